@@ -1,0 +1,615 @@
+using System;
+using System.Collections.Generic;
+using Galtarix.Eclipse.EclipseStorage;
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.EclipseScanManagement;
+using Galtarix.Eclipse.Tools;
+using Galtarix.Eclipse.Toolkit;
+using Galtarix.Eclipse.Toolkit.Controllers;
+using ToolkitSetting = Galtarix.Eclipse.Toolkit.ScannerSetting;
+using Galtarix.VRS.UI.Common.Tools;
+
+namespace Galtarix.Eclipse.GeneralUI
+{
+  /// <summary>
+  /// Handles ribbon bar commands both by setting UI state and calling business
+  /// </summary>
+  public partial class RibbonBarManager : IUndoableManager
+  {
+    #region BarcodeMinLength
+
+    /// <summary>
+    /// Updates UI state for barcode min length.
+    /// </summary>
+    private void UpdateUI_BarcodeMinLength()
+    {
+      var eclipseValidator = EScanSettingsManager.BarcodeMinLength;
+      int settingValue = eclipseValidator.Value;
+
+      RibbonForm.SetValue(EclipseRibbonItemID.BarcodeMinLength_ComboBox, settingValue);
+
+      // Update super tip tail
+      CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.BarcodeMinLength_ComboBox);
+
+      UpdateUI_SetAvailableForRibbonItem(
+          EclipseRibbonItemID.BarcodeMinLength_ComboBox,
+          eclipseValidator.Enabled);
+    }
+    /// <summary>
+    /// Common ribbon item setter method for DiscreteSetting<> toolkit settings.
+    /// </summary>
+    private void UpdateUI_OnToolkitScanSettingsDiscreteSettingChanged(
+      EclipseRibbonItemID ribbonItemID,
+      Setting setting,
+      ChangedEventArgs e)
+    {
+      switch (ribbonItemID)
+      {
+        case EclipseRibbonItemID.OutputSmoothing_ToggleButton:
+          {
+            SmoothingColor SetterValue = ((DiscreteSetting<SmoothingColor>)setting).Value;
+            this.RibbonForm.SetCheck(ribbonItemID, SetterValue == SmoothingColor.COLOR);
+            this.CheckToUpdateDisabledMessageFromToolkit(ribbonItemID);
+            this.UpdateUI_SetAvailableForRibbonItem(ribbonItemID, setting.Enabled);
+            return;
+          }
+        case EclipseRibbonItemID.Settings_DropDownButton:
+          {
+            this.UpdateUI_SetAvailableForRibbonItem(ribbonItemID, setting.Enabled);
+            this.CheckToUpdateDisabledMessageFromToolkit(ribbonItemID);
+            return;
+          }
+      }
+
+      // Toggles whose value can be mapped to a setting value are handled below; the two cases
+      // above never reach this mapping.
+      object itemValue = this.ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
+
+      switch (ribbonItemID)
+      {
+        case EclipseRibbonItemID.DropoutColor_Large_ToggleButton:
+        case EclipseRibbonItemID.DropoutColor_Small_ToggleButton:
+        case EclipseRibbonItemID.DropoutColor_Custom_ToggleButton:
+        case EclipseRibbonItemID.DropoutColor_Whitish_ToggleButton:
+        case EclipseRibbonItemID.DropoutColor_Reddish_ToggleButton:
+        case EclipseRibbonItemID.DropoutColor_Greenish_ToggleButton:
+        case EclipseRibbonItemID.DropoutColor_Bluish_ToggleButton:
+        case EclipseRibbonItemID.DropoutColor_Auto_ToggleButton:
+          {
+            // Every dropout colour toggle is backed by the same setting, so the casts hold only
+            // while the caller passes the matching setting for these item IDs.
+            var p = (DiscreteSetting<ToolkitSetting.ColorDropout>)setting;
+            var q = (ToolkitSetting.ColorDropout)itemValue;
+            var s = p.Value == q;
+            this.RibbonForm.SetCheck(ribbonItemID, s);
+
+            var v = p.ValueCapable(q);
+            // Availability combines whether the scanner can do this particular colour with the
+            // enabled state of the settings manager as a whole, not the enabled state of this
+            // setting.
+            this.UpdateUI_SetAvailableForRibbonItem(ribbonItemID, v && EScanSettingsManager.Enabled);
+            this.CheckToUpdateDisabledMessageFromToolkit(ribbonItemID);
+            return;
+          }
+
+        // Feeder Speed
+        case EclipseRibbonItemID.FeederSpeed_Low_ToggleButton:
+        case EclipseRibbonItemID.FeederSpeed_Auto_ToggleButton:
+      {
+        var setterController = (DiscreteSetting<ToolkitSetting.FeederSpeed>)setting;
+
+        var setterValue = (ToolkitSetting.FeederSpeed)itemValue;
+        bool currentValue = setterController.Value == setterValue;
+        this.RibbonForm.SetCheck(ribbonItemID, currentValue);
+
+        // Handle Enabled and disabled messages
+        var newEnabled = setterController.ValueEnabled(setterValue);
+        // A single feeder speed button is available only when the setting is enabled and this
+        // particular speed value is enabled.
+        this.UpdateUI_SetAvailableForRibbonItem(ribbonItemID, setting.Enabled & newEnabled);
+        this.CheckToUpdateDisabledMessageFromToolkit(ribbonItemID);
+
+        // Handle capability.  Only "Auto" should be On, but w/e
+        bool capable = setterController.ValueCapable(setterValue);
+        // Speeds the scanner cannot do are hidden, not just disabled.
+        this.RibbonForm.SetVisible(ribbonItemID, capable);
+
+        // KE2-21816 Set the settings image to the etlFeederSpeed on the Settings options button if it is relevant
+        if (currentValue)
+        {
+          RibbonForm.SetImageAndTextFromRibbonItem(EclipseRibbonItemID.Settings_DropDownButton,
+                                                   ribbonItemID, true, false);
+        }
+      }
+                return;
+      }
+    }
+    #endregion
+
+    #region Paper
+
+    private void UpdateUI_PaperSize()
+    {
+      var setting = this.EScanSettingsManager.PaperSize;
+
+      var paperSizes = setting.EnabledValues;
+
+      // Put them in a sorted list.  They're ordered roughly in the core too, but w/e
+      SortedList<string, ComboBoxItem> sortedList = new SortedList<string, ComboBoxItem>();
+      foreach (var paperSize in paperSizes)
+      {
+        var text = this.EScanSettingsManager.GetValueText(ScanSettingsID.PaperSize, paperSize);
+        var cachedItem = new ComboBoxItem(paperSize, text);
+        // Keyed by display text, so the list comes out in alphabetical order. Two sizes with the
+        // same text overwrite each other, and only the last one added stays in the list.
+        sortedList[cachedItem.DisplayText] = cachedItem;
+      }
+
+      // Get the items
+      List<object> itemList = new List<object>();
+      var settingValue = setting.Value;
+      ComboBoxItem selectedItem = null;
+      foreach (var pair in sortedList)
+      {
+        // Note... in case there ever are two duplicately named entries,
+        // this will show the first one it finds.
+        itemList.Add(pair.Value);
+        var item = (ToolkitSetting.PaperSize)pair.Value.Value;
+        // If the current value is not among the enabled sizes, selectedItem stays null and the
+        // combo box is given a null value.
+        if (item == settingValue)
+        {
+          selectedItem = pair.Value;
+        }
+      }
+
+      RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.PaperSize_ComboBox, itemList.ToArray());
+      RibbonForm.SetValue(EclipseRibbonItemID.PaperSize_ComboBox, selectedItem);
+      
+      UpdateUI_SetAvailableForRibbonItem(
+        EclipseRibbonItemID.PaperSize_ComboBox,
+        setting.Enabled);
+      // Update our controls disabled message
+      CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.PaperSize_ComboBox);
+    }
+
+    private void UpdateUI_DPI()
+    {
+
+      var setting = this.EScanSettingsManager.ActiveDPI;
+      var dpis = setting.EnabledValues;
+      var itemList = new List<object>();
+      foreach (var dpi in dpis)
+      {
+        itemList.Add(dpi);
+      }
+      // Sorts with the default comparer of the boxed values, so all the DPI values need to be of
+      // one comparable type.
+      itemList.Sort();
+      var id = EclipseRibbonItemID.Resolution_ComboBox;
+      RibbonForm.ComboBox_SetItems(id, itemList.ToArray());
+      var settingValue = setting.Value;
+
+      RibbonForm.ComboBox_SetSelectedItem(EclipseRibbonItemID.Resolution_ComboBox, settingValue);
+      UpdateUI_SetAvailableForRibbonItem(
+        id,
+       setting.Enabled);
+
+      // Update our controls disabled message
+      CheckToUpdateDisabledMessageFromToolkit(id);
+
+    }
+
+    #endregion Paper
+
+    #region Feeder
+    #region Sides
+    private void UpdateUI_Sides()
+    {
+      var id = ScanSettingsID.Sides;
+
+
+      var controller = (DiscreteSetting<ToolkitSetting.Sides>)EScanSettingsManager.GetController(id);
+
+      var idList = this.ScanSettings_GetRibbonItemIdList(id);
+      foreach (var itemID in idList)
+      {
+        var setterValue = (ToolkitSetting.Sides)ScanSettings_MapRibbonItemToSettingsValue(itemID);
+        // The check state is set only in scanning mode. In any other mode the checks are left as
+        // they were and only availability is refreshed.
+        if (EclipseScanManager.CurrentScanSettingsMode == ScanSettingsMode.Scanning )
+        {
+          // Handle Checked
+          var currentValue = controller.Value == setterValue;
+          RibbonForm.SetCheck(itemID, currentValue);
+        }
+        // Handle Enabled and disabled messages
+        var newEnabled = controller.ValueEnabled(setterValue);
+        this.UpdateUI_SetAvailableForRibbonItem(itemID, controller.Enabled & newEnabled);
+        // The disabled message is likewise updated only in scanning mode.
+        if (EclipseScanManager.CurrentScanSettingsMode == ScanSettingsMode.Scanning)
+        {
+          this.CheckToUpdateDisabledMessageFromToolkit(itemID);
+        }
+      }
+    }
+    #endregion
+    #region Feeder
+
+    /// <summary>
+    /// Updates Feeder ComboBox& buttons Bound items based their external Controllers
+    /// </summary>
+    private void UpdateUI_Feeder()
+    {
+      #region check value part
+      // Only the matching check box is set to true and the other one is never cleared here. This
+      // works only if the two boxes form a group where checking one unchecks the other.
+      if (EScanSettingsManager.Feeder.Value == ToolkitSetting.Feeder.ADF)
+      {
+        RibbonForm.SetCheck(EclipseRibbonItemID.Feeder_ADF_CheckBox, true);
+      }
+      else
+      {//FB
+        RibbonForm.SetCheck(EclipseRibbonItemID.Feeder_FB_CheckBox, true);
+      }
+      if (EScanSettingsManager.RescanFeeder.Value == ToolkitSetting.Feeder.ADF)
+      {
+        RibbonForm.SetCheck(EclipseRibbonItemID.RescanButton_ADF_CheckBox, true);
+      }
+      else
+      {//FB
+        RibbonForm.SetCheck(EclipseRibbonItemID.RescanButton_FB_CheckBox, true);
+      }
+      #endregion
+
+      var feeders = new EclipseRibbonItemID[]{
+        EclipseRibbonItemID.Feeder_ADF_CheckBox,
+        EclipseRibbonItemID.Feeder_FB_CheckBox,
+        EclipseRibbonItemID.RescanButton_ADF_CheckBox,
+        EclipseRibbonItemID.RescanButton_FB_CheckBox
+  };
+      var feederController = EScanSettingsManager.Feeder;
+
+      foreach (var idRibbon in feeders)
+      {
+        // The default here is overwritten for every ID in the array, since each of the four IDs
+        // has its own case.
+        var feederValue = ToolkitSetting.Feeder.ADF;
+
+        switch (idRibbon)
+        {
+          case EclipseRibbonItemID.RescanButton_ADF_CheckBox:
+            feederValue = ToolkitSetting.Feeder.ADF;
+            break;
+          case EclipseRibbonItemID.RescanButton_FB_CheckBox:
+            feederValue = ToolkitSetting.Feeder.FB;
+            break;
+          case EclipseRibbonItemID.Feeder_ADF_CheckBox:
+            feederValue = ToolkitSetting.Feeder.ADF;
+            break;
+          case EclipseRibbonItemID.Feeder_FB_CheckBox:
+            feederValue = ToolkitSetting.Feeder.FB;
+            break;
+        }
+
+        //Handle capability
+        var capable = feederController.ValueCapable(feederValue);
+        this.UpdateUI_SetAvailableForRibbonItem(idRibbon, feederController.Enabled & capable);
+
+        //Handle enabled and disabled messages
+        var newMessage = feederController.ValueDisabledMessage(feederValue);
+        // The disabled text is taken directly from the controller for each value. It does not go
+        // through CheckToUpdateDisabledMessageFromToolkit.
+        RibbonForm.SetSuperTipTail(idRibbon, newMessage);
+      }
+    }
+    #endregion Feeder
+    #region Paper Orientation
+
+    /// <summary>
+    /// Updates UI state for paper orientation items on edit scan settings ribbon form.
+    /// </summary>
+    private void UpdateUI_PaperOrientation()
+    {
+      var id = ScanSettingsID.PaperOrientation;
+
+      // The controller must be a DiscreteSetting of PaperOrientation, or this cast throws.
+      var setterController = (DiscreteSetting<ToolkitSetting.PaperOrientation>)EScanSettingsManager.GetController(id);
+
+      var idList = this.ScanSettings_GetRibbonItemIdList(id);
+      foreach (var itemID in idList)
+      {
+        var setterValue = (ToolkitSetting.PaperOrientation)ScanSettings_MapRibbonItemToSettingsValue(itemID);
+
+        //Handle Checked
+        var currentValue = setterController.Value == setterValue;
+        RibbonForm.SetCheck(itemID, currentValue);
+
+        var newEnabled = setterController.ValueEnabled(setterValue);
+        this.UpdateUI_SetAvailableForRibbonItem(itemID, setterController.Enabled & newEnabled);
+        this.CheckToUpdateDisabledMessageFromToolkit(itemID);
+      }
+    }
+    #endregion
+    #endregion
+
+    #region Color
+    #region Output Color Mode
+
+    /// <summary>
+    /// Updates UI state for output color mode items on edit scan settings ribbon form.
+    /// </summary>
+    private void UpdateUI_OutputColor()
+    {
+      var setting = EScanSettingsManager.OutputColorMode;
+      switch (setting.Value)
+      {
+        case ColorMode.BlackAndWhite:
+          RibbonForm.SetCheck(EclipseRibbonItemID.OutColorBW_CheckBox, true);
+          break;
+
+        case ColorMode.Grayscale:
+          RibbonForm.SetCheck(EclipseRibbonItemID.OutColorGray_CheckBox, true);
+          break;
+
+        case ColorMode.Color:
+          RibbonForm.SetCheck(EclipseRibbonItemID.OutColorColor_CheckBox, true);
+          break;
+
+        default:
+          // An output colour mode other than B/W, gray or colour, such as AutoColor, throws
+          // instead of leaving the check boxes unchanged.
+          throw new InvalidOperationException();
+      }
+
+      // The checked state comes from OutputColorMode, but availability comes from
+      // EOutputColorMode.
+      this.UpdateUI_SetAvailableForRibbonItem(
+        EclipseRibbonItemID.OutColorBW_CheckBox,
+        EScanSettingsManager.EOutputColorMode.Enabled &&
+        EScanSettingsManager.EOutputColorMode.ValueCapable(ColorMode.BlackAndWhite));
+      
+      this.UpdateUI_SetAvailableForRibbonItem(
+        EclipseRibbonItemID.OutColorGray_CheckBox,
+        EScanSettingsManager.EOutputColorMode.Enabled &&
+        EScanSettingsManager.EOutputColorMode.ValueCapable(ColorMode.Grayscale));
+      
+      this.UpdateUI_SetAvailableForRibbonItem(
+        EclipseRibbonItemID.OutColorColor_CheckBox,
+        EScanSettingsManager.EOutputColorMode.Enabled &&
+        EScanSettingsManager.EOutputColorMode.ValueCapable(ColorMode.Color));
+
+      
+      // Set message, if present
+      var disabledMessage = string.Empty;
+      // While colour detection is on, all three buttons get a message built from the Resolution
+      // and ExtendedColorAuto setting names.
+      if (EScanSettingsManager.EColorDetect.Value)
+      {
+        disabledMessage = string.Format(Properties.Resources.RibbonBarManager_OutputColorDisableIfDetectColorTurnOnFormat,
+          EScanSettingsManager.GetSettingsName(ScanSettingsID.Resolution),
+          EScanSettingsManager.GetSettingsName(ScanSettingsID.ExtendedColorAuto));
+      }
+      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.OutColorBW_CheckBox, disabledMessage);
+      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.OutColorGray_CheckBox, disabledMessage);
+      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.OutColorColor_CheckBox, disabledMessage);
+    }
+    #endregion
+
+    #region Raw Image Mode
+
+    private void UpdateUI_RawImageColor()
+    {
+
+      var controller = (DiscreteSetting<ColorMode>)EScanSettingsManager.GetController(ScanSettingsID.ERawImageColorMode);
+
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageColor_CheckBox,
+                                              controller.Enabled && controller.ValueCapable(ColorMode.Color));
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageGray_CheckBox,
+                                              controller.Enabled && controller.ValueCapable(ColorMode.Grayscale));
+      // The B/W button depends only on whether the setting is enabled, with no capability check.
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageBW_CheckBox, controller.Enabled);
+
+      // When a job is loaded, the value comes from the ERawImageColorMode property instead of the
+      // controller.
+      var colorModeValue = (JobsManager.CurrentJob != null) ? this.EScanSettingsManager.ERawImageColorMode.Value : controller.Value;
+      EclipseRibbonItemID itemToCheck;
+      switch (colorModeValue)
+      {
+        case ColorMode.BlackAndWhite:
+          itemToCheck = EclipseRibbonItemID.RawImageBW_CheckBox;
+          break;
+
+        case ColorMode.Grayscale:
+          itemToCheck = EclipseRibbonItemID.RawImageGray_CheckBox;
+          break;
+
+        case ColorMode.Color:
+          itemToCheck = EclipseRibbonItemID.RawImageColor_CheckBox;
+          break;
+
+        // Any other mode, such as AutoColor, checks the B/W button.
+        default:
+          itemToCheck = EclipseRibbonItemID.RawImageBW_CheckBox;
+          break;
+      }
+      // SetCheck is called only when the button is not already checked, so a button that is
+      // already checked is not set again.
+      if (!this.RibbonForm.IsChecked(itemToCheck))
+      {
+        RibbonForm.SetCheck(itemToCheck, true);
+      }
+
+      // Must run after the checks above so the menu button shows the mode that was just chosen.
+      UpdateUI_RawImageMenu();
+    }
+
+    private void UpdateUI_RawImageMenu()
+    {
+      var newRibbonID = EclipseRibbonItemID.Invalid;
+      var controller = (DiscreteSetting<ColorMode>)EScanSettingsManager.GetController(ScanSettingsID.ERawImageColorMode);
+      var colorModeValue = controller.Value;
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageSetting_MenuButton, controller.Enabled);
+
+      if (this.JobsManager.CurrentJob != null)
+      {
+        // Raw Image mode may only be changed when no job is loaded
+        colorModeValue = this.EScanSettingsManager.ERawImageColorMode.Value;
+      }
+
+      switch (colorModeValue)
+      {
+        // AutoColor shows the B/W button's image and text.
+        case ColorMode.AutoColor:
+          newRibbonID = EclipseRibbonItemID.RawImageBW_CheckBox;
+          break;
+        case ColorMode.BlackAndWhite:
+          // For BlackAndWhite, newRibbonID stays Invalid, and that value is passed on to
+          // SetImageAndTextFromRibbonItem below.
+          break;
+        case ColorMode.Grayscale:
+          newRibbonID = EclipseRibbonItemID.RawImageGray_CheckBox;
+          break;
+        case ColorMode.Color:
+          newRibbonID = EclipseRibbonItemID.RawImageColor_CheckBox;
+          break;
+        case ColorMode.Invalid:
+          // Invalid and unknown values leave the menu button's image and text unchanged.
+          return;
+        default:
+          return;
+      }
+
+
+      this.RibbonForm.SetImageAndTextFromRibbonItem(EclipseRibbonItemID.RawImageSetting_MenuButton,
+                                                    newRibbonID, true, true);
+    }
+    #endregion Raw Image Mode
+
+
+    #endregion
+
+    #region Multifeed Detect UI
+    private void UpdateUI_MultifeedDetect()
+    {
+      var id = EclipseRibbonItemID.MultifeedDetect_CheckBox;
+      var setterController = EScanSettingsManager.MultiFeedDetect;
+
+      this.RibbonForm.SetCheck(id, setterController.Value);
+
+      this.UpdateUI_SetAvailableForRibbonItem(id, setterController.Enabled);
+      this.CheckToUpdateDisabledMessageFromToolkit(id);
+
+      // The current action is read before the controller is fetched, from the same property.
+      var currentErrorAction = this.EScanSettingsManager.MultiFeedAction.Value;
+      var doubleFeedController = this.EScanSettingsManager.MultiFeedAction;
+      var isMS = doubleFeedController.ValueCapable(ToolkitSetting.ErrorAction.MultiSheet);
+
+
+      EclipseRibbonItemID ribbonID = EclipseRibbonItemID.Invalid;
+
+      // When multifeed detection is disabled, ribbonID stays Invalid and the check box gets no
+      // action icon.
+      if (setterController.Enabled)
+      {
+        // Make sure it's the right icon visible for Piggy Back
+        switch (currentErrorAction)
+        {
+          case ToolkitSetting.ErrorAction.MultiSheet:
+            ribbonID = EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton;
+            break;
+
+          case ToolkitSetting.ErrorAction.DoubleFed:
+            ribbonID = EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton;
+            break;
+
+          default:
+            break;
+        }
+      }
+      this.RibbonForm.SetImageAndTextFromRibbonItem(id, ribbonID, true, false);
+
+
+
+      if (setterController.Enabled)
+      {
+        // When only MultiSheet is possible, the caption reads Caption_BeepOnMultifeed. When only
+        // DoubleFed is possible, it reads Caption_StopOnMultifeed. In every other case it reads
+        // the generic caption.
+        if (isMS && !doubleFeedController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed))
+        {
+          this.RibbonForm.SetText(EclipseRibbonItemID.MultifeedDetect_CheckBox,
+                                  Properties.Resources.Caption_BeepOnMultifeed);
+        }
+        else if (!isMS &&
+          doubleFeedController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed))
+        {
+          this.RibbonForm.SetText(EclipseRibbonItemID.MultifeedDetect_CheckBox,
+                                  Properties.Resources.Caption_StopOnMultifeed);
+        }
+        else
+        {
+          this.RibbonForm.SetText(EclipseRibbonItemID.MultifeedDetect_CheckBox,
+                                  Properties.Resources.Caption_MultifeedDetect);
+        }
+      }
+      else
+      {
+        this.RibbonForm.SetText(EclipseRibbonItemID.MultifeedDetect_CheckBox,
+                                    Properties.Resources.Caption_MultifeedDetect);
+
+      }
+    }
+    /// <summary>
+    /// Update UI state for double feed items on edit scan settings ribbon form
+    /// </summary>
+    private void UpdateUI_MultiFeedAction()
+    {
+      // Handle error action here
+      var setterController = this.EScanSettingsManager.MultiFeedAction;
+      var sensitivityController = this.EScanSettingsManager.MultiFeedSensitivityRange;
+
+      var currentValue = this.EScanSettingsManager.MultiFeedAction.Value;
+      var hasStopOnErrorValue = setterController.ValueCapable(ToolkitSetting.ErrorAction.MultiSheet);
+
+      // Both radio buttons show only when the scanner can do both actions. With a single action
+      // there is nothing to choose, so both are hidden.
+      this.RibbonForm.SetVisible(EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton, hasStopOnErrorValue && setterController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed));
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton, setterController.ValueEnabled(ToolkitSetting.ErrorAction.MultiSheet));
+
+      this.RibbonForm.SetVisible(EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton, hasStopOnErrorValue && setterController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed));
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton, setterController.ValueEnabled(ToolkitSetting.ErrorAction.DoubleFed));
+
+      EclipseRibbonItemID newSelectedComboItem = EclipseRibbonItemID.Invalid;
+      switch (currentValue)
+      {
+        case ToolkitSetting.ErrorAction.MultiSheet:
+          newSelectedComboItem = EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton;
+          break;
+        case ToolkitSetting.ErrorAction.DoubleFed:
+          newSelectedComboItem = EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton;
+          break;
+        default:
+          break;
+      }
+
+      // No radio button is checked for an action that maps to neither button.
+      if (newSelectedComboItem != EclipseRibbonItemID.Invalid)
+      {
+        this.RibbonForm.SetCheck(newSelectedComboItem, true);
+      }
+      this.CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton);
+      this.CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton);
+
+      // This must follow the visibility updates above, because it reads their result. The menu
+      // stays available when either button is visible or when sensitivity can be adjusted.
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MultifeedDetect_OptionMenu, 
+        this.RibbonForm.IsVisible(EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton) ||
+        this.RibbonForm.IsVisible(EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton) ||
+        sensitivityController.Capable);
+
+    }
+    #endregion
+  }
+}

@@ -1,0 +1,14 @@
+namespace Galtarix.Eclipse.GeneralUI
+{
+	/// <summary>
+	/// None is 0, the default value of an unset field.
+	/// </summary>
+	public enum TaskProgressState
+	{
+		None,
+		InProgress,
+		Pause,
+		Remain,
+		Done
+	}
+}
