@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Collections;
+using Galtarix.VRS.UI.Common.OCR;
+using OCREventArgs = Galtarix.VRS.UI.Common.OCR.OCREventArgs;
+using EngineConfig = Galtarix.VRS.UI.Common.OCR.FR.FREngineConfig;
 
 namespace Galtarix.VRS.UI.Common.IOCR
 {

@@ -1,0 +1,26 @@
+namespace Galtarix.Eclipse.EclipseTools
+{
+    /// <summary>
+    /// User role, as given by the /role switch.
+    /// </summary>
+    public enum RoleType
+    {
+        None = 0,
+        Scanner = 1,
+        Indexer = 2,
+        Exporter = 3,
+        Operator = 4,
+        Administrator = 5,
+        Standalone = 6,
+
+        /// <summary>
+        /// The /role switch is absent or empty.
+        /// </summary>
+        NotSupport,
+
+        /// <summary>
+        /// The /role switch holds a value that no role has.
+        /// </summary>
+        Error
+    }
+}
