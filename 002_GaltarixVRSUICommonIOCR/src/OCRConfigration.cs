@@ -76,7 +76,12 @@ namespace Galtarix.VRS.UI.Common.IOCR
         /// <summary>
         /// Alphabetic
         /// </summary>
-        Alphabetic
+        Alphabetic,
+
+        /// <summary>
+        /// Every character: the same as Alphanumeric
+        /// </summary>
+        CONTENTTYPE_ALL = Alphanumeric
     }
 
 

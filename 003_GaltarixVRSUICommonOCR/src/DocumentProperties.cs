@@ -27,6 +27,12 @@ namespace Galtarix.VRS.UI.Common.OCR
         int m_nUseDefaultsOfFRVersion;
         bool m_bImageOverText;
         bool m_bImageUnderText;
+        FREngine.FieldMarkingTypeEnum m_ICRFieldMarkingTypeEnum;
+        FREngine.PDFAComplianceModeEnum m_Compliance = FREngine.PDFAComplianceModeEnum.PCM_None;
+        FREngine.PDFVersionEnum m_Version = FREngine.PDFVersionEnum.PDFVN_Auto;
+        FREngine.PictureFormatEnum m_ColorPictureFormat = FREngine.PictureFormatEnum.PF_Auto;
+        FREngine.PictureFormatEnum m_GrayPictureFormat = FREngine.PictureFormatEnum.PF_Auto;
+        FREngine.PictureFormatEnum m_BwPictureFormat = FREngine.PictureFormatEnum.PF_Auto;
         #endregion
 
         #region Recognition
@@ -101,6 +107,15 @@ namespace Galtarix.VRS.UI.Common.OCR
         }
 
         /// <summary>
+        /// How the character cells of a hand print zone are marked.
+        /// </summary>
+        public FREngine.FieldMarkingTypeEnum ICRFieldMarkingTypeEnum
+        {
+            get { return m_ICRFieldMarkingTypeEnum; }
+            set { m_ICRFieldMarkingTypeEnum = value; }
+        }
+
+        /// <summary>
         /// True to read zones as CMC-7 magnetic ink.
         /// </summary>
         public bool MICR_CMC7
@@ -154,6 +169,45 @@ namespace Galtarix.VRS.UI.Common.OCR
         {
             get { return m_strPDFCorrectSkewModes; }
             set { m_strPDFCorrectSkewModes = value; }
+        }
+
+        /// <summary>
+        /// PDF/A conformance of an exported PDF.
+        /// </summary>
+        public FREngine.PDFAComplianceModeEnum Compliance
+        {
+            get { return m_Compliance; }
+            set { m_Compliance = value; }
+        }
+
+        /// <summary>
+        /// Version of an exported PDF.
+        /// </summary>
+        public FREngine.PDFVersionEnum Version
+        {
+            get { return m_Version; }
+            set { m_Version = value; }
+        }
+
+        /// <summary>
+        /// Formats of the colour, gray and black-and-white pictures of an exported PDF.
+        /// </summary>
+        public FREngine.PictureFormatEnum ColorPictureFormat
+        {
+            get { return m_ColorPictureFormat; }
+            set { m_ColorPictureFormat = value; }
+        }
+
+        public FREngine.PictureFormatEnum GrayPictureFormat
+        {
+            get { return m_GrayPictureFormat; }
+            set { m_GrayPictureFormat = value; }
+        }
+
+        public FREngine.PictureFormatEnum BwPictureFormat
+        {
+            get { return m_BwPictureFormat; }
+            set { m_BwPictureFormat = value; }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 
+using Galtarix.VRS.UI.Common.IOCR;
 using Galtarix.VRS.UI.Common.OCR.FR;
 
 namespace Galtarix.VRS.UI.Common.OCR

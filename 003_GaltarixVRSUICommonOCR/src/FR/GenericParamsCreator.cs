@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
+using Galtarix.VRS.UI.Common.IOCR;
 using Galtarix.VRS.UI.Common.OCR.Exceptions;
 using Galtarix.VRS.UI.Common.OCR.Helpers;
 
@@ -95,7 +96,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 			catch
 			{
 				if (params_ != null)
-					Marshal.ReleaseComObject(params_);
+					Utility.ReleaseComObject(params_);
 				throw;
 			}
 
@@ -119,7 +120,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 			catch
 			{
 				if (params_ != null)
-					Marshal.ReleaseComObject(params_);
+					Utility.ReleaseComObject(params_);
 				throw;
 			}
 			return params_;
@@ -195,7 +196,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 				// Only params_ is released here, and any sub-objects already assigned stay with
 				// the caller through the ref arguments.
 				if (params_ != null)
-					Marshal.ReleaseComObject(params_);
+					Utility.ReleaseComObject(params_);
 				throw;
 			}
 
@@ -238,7 +239,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 				catch
 				{
 					if (params_ != null)
-						Marshal.ReleaseComObject(params_);
+						Utility.ReleaseComObject(params_);
 
 					//Do not automatically skip if there are problems
 					if (nRetries == 0)
@@ -305,13 +306,13 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 						// The changed copy is assigned back before the local reference is
 						// released.
 						params_.FontFormattingDetectionParams = ffdparams;
-						Marshal.ReleaseComObject(ffdparams);
+						Utility.ReleaseComObject(ffdparams);
 					}
 				}
 				catch
 				{
 					if (params_ != null)
-						Marshal.ReleaseComObject(params_);
+						Utility.ReleaseComObject(params_);
 
 					//Do not automatically skip if there are problems
 					if (nRetries == 0)
@@ -469,13 +470,13 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 			catch
 			{
 				if (params_ != null)
-					Marshal.ReleaseComObject(params_);
+					Utility.ReleaseComObject(params_);
 				throw;
 			}
 			finally
 			{
 				if (memChars != null)
-					Marshal.ReleaseComObject(memChars);
+					Utility.ReleaseComObject(memChars);
 			}
 
 			return params_;
@@ -555,7 +556,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 							}
 						}
 						params_.FontFormattingDetectionParams = ffdparams;
-						Marshal.ReleaseComObject(ffdparams);
+						Utility.ReleaseComObject(ffdparams);
 						// It is set to null so the catch block cannot touch a reference that has
 						// already been released.
 						ffdparams = null;
@@ -564,7 +565,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 				catch
 				{
 					if (params_ != null)
-						Marshal.ReleaseComObject(params_);
+						Utility.ReleaseComObject(params_);
 
 					//Do not automatically skip if there are problems
 					if (nRetries == 0)
@@ -617,7 +618,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 				catch
 				{
 					if (params_ != null)
-						Marshal.ReleaseComObject(params_);
+						Utility.ReleaseComObject(params_);
 
 					//Do not automatically skip if there are problems
 					if (nRetries == 0)

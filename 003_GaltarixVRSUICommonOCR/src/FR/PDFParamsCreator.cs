@@ -138,7 +138,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
             catch (System.Exception)
             {
                 //This will be logged at the higher level in the calling code
-                if (oPDFExportParams != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(oPDFExportParams);
+                if (oPDFExportParams != null) Helpers.Utility.ReleaseComObject(oPDFExportParams);
                 // The caller logs the rethrown exception.
                 throw;
             }

@@ -31,7 +31,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 			catch
 			{
 				if (params_ != null)
-					Marshal.ReleaseComObject(params_);
+					Helpers.Utility.ReleaseComObject(params_);
 				throw;
 			}
 			return params_;
@@ -58,7 +58,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 				// The base method has already released its own object on failure, so this only
 				// catches errors from the line above.
 				if (params_ != null)
-					Marshal.ReleaseComObject(params_);
+					Helpers.Utility.ReleaseComObject(params_);
 				throw;
 			}
 

@@ -35,7 +35,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
                 // Null when CreateXLExportParams itself threw; there is nothing to release then.
                 if (oXLSExportParams != null)
                 {
-                    System.Runtime.InteropServices.Marshal.
+                    Helpers.Utility.
                         ReleaseComObject(oXLSExportParams);
                 }
                 // Rethrow keeps the original stack; callers log and handle the failure.
@@ -66,7 +66,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
             }
             catch
             {
-                if (oPSP != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(oPSP);
+                if (oPSP != null) Helpers.Utility.ReleaseComObject(oPSP);
 
                 throw;
             }
@@ -117,7 +117,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
             catch
             {
                 // Only the outer object is released here; the ref objects stay with the caller.
-                if (oPPOld != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(oPPOld);
+                if (oPPOld != null) Helpers.Utility.ReleaseComObject(oPPOld);
                 
                 throw;
             }
@@ -142,7 +142,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
             }
             catch
             {
-                if (oTAP != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(oTAP);
+                if (oTAP != null) Helpers.Utility.ReleaseComObject(oTAP);
                 throw;
             }
             // The caller owns the returned COM object.
