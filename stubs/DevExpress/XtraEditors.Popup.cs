@@ -33,6 +33,7 @@ namespace DevExpress.XtraEditors
             m_oButton.FlatAppearance.BorderSize = 0;
             m_oButton.Click += (sender, e) => OnButtonClick();
             Controls.Add(m_oButton);
+            m_oButton.BringToFront();
             m_oTextBox.MouseDown += (sender, e) =>
             {
                 if (IsTextLocked && Properties.ShowDropDown != ShowDropDown.Never && !Properties.ReadOnly)

@@ -421,13 +421,22 @@ namespace DevExpress.XtraGrid.Views.Grid
                     return;
                 }
                 Func<int, bool> filter = ParseFilter();
-                for (int i = 0; i < source.Count; i++)
+                m_oRows.AddRange(Enumerable.Range(0, source.Count).Where(filter));
+                GridColumn sortColumn = Columns.FirstOrDefault(c => c.SortOrder != DevExpress.Data.ColumnSortOrder.None);
+                if (sortColumn != null)
                 {
-                    if (filter(i))
-                    {
-                        m_oRows.Add(i);
-                        grid.Rows.Add(columns.Select(c => GetValue(source[i], i, c)).ToArray());
-                    }
+                    Func<int, object> key = i => sortColumn.SortMode == ColumnSortMode.DisplayText
+                        ? GetValue(source[i], i, sortColumn)?.ToString() ?? string.Empty
+                        : GetValue(source[i], i, sortColumn);
+                    List<int> sorted = sortColumn.SortOrder == DevExpress.Data.ColumnSortOrder.Ascending
+                        ? m_oRows.OrderBy(key, Comparer<object>.Default).ToList()
+                        : m_oRows.OrderByDescending(key, Comparer<object>.Default).ToList();
+                    m_oRows.Clear();
+                    m_oRows.AddRange(sorted);
+                }
+                foreach (int i in m_oRows)
+                {
+                    grid.Rows.Add(columns.Select(c => GetValue(source[i], i, c)).ToArray());
                 }
             }
             finally
@@ -526,6 +535,7 @@ namespace DevExpress.XtraGrid.Columns
         private bool m_bVisible;
         private int m_nVisibleIndex = -1;
         private string m_strCaption = string.Empty;
+        private ColumnSortOrder m_eSortOrder;
 
         /// <summary>The view of the column.</summary>
         public GridView View { get; internal set; }
@@ -581,8 +591,12 @@ namespace DevExpress.XtraGrid.Columns
         /// <summary>How rows are compared when sorting.</summary>
         public ColumnSortMode SortMode { get; set; }
 
-        /// <summary>The sort order.</summary>
-        public ColumnSortOrder SortOrder { get; set; }
+        /// <summary>The sort order; setting it sorts the rows.</summary>
+        public ColumnSortOrder SortOrder
+        {
+            get { return m_eSortOrder; }
+            set { m_eSortOrder = value; View?.Fill(); }
+        }
     }
 
     /// <summary>
