@@ -1,30 +1,102 @@
 namespace Galtarix.Eclipse.EclipseTools
 {
+    using System;
+    using System.Drawing;
+    using System.IO;
+    using System.Windows.Forms;
+    using Galtarix.Eclipse.Toolkit;
+    using Galtarix.VRS.UI.Common.Tools;
+
     /// <summary>
-    /// Settings of the running program, set at the start from its switches.
+    /// Settings of the running program: the switches it was started with, and the user's settings,
+    /// which are kept in one file of the data folder.
     /// </summary>
-    public class AppSettingsManager
+    public class AppSettingsManager : ISerialize
     {
+        /// <summary>
+        /// Name of the settings file in the data folder.
+        /// </summary>
+        public const string c_SettingsFileName = "Settings.xml";
+
+        /// <summary>
+        /// Name of the root element of the settings file.
+        /// </summary>
+        private const string c_SettingsName = "AppSettings";
+
+        /// <summary>
+        /// Folder of the role files in the data folder.
+        /// </summary>
+        private const string c_RolesFolderName = "Roles";
+
         private static AppSettingsManager m_instance = null;
+        private static string m_strDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Galtarix", "Eclipse");
+
+        #region private members
 
         private RoleType m_roleType = RoleType.NotSupport;
         private bool m_bDisableExportConfirmation = false;
+        private AppRole m_role = null;
+
+        private string m_strSelectedUILanguage = string.Empty;
+        private string m_strThemeName = string.Empty;
+        private string m_strHelpFile = string.Empty;
+        private LogLevel2 m_logLevel = LogLevel2.SILENT_LOG_LEVEL;
+        private Rectangle m_mainFormBounds = Rectangle.Empty;
+        private FormWindowState m_mainFormWindowState = FormWindowState.Normal;
+
+        #endregion
 
         protected AppSettingsManager()
         {
         }
 
         /// <summary>
-        /// Returns the AppSettingsManager instance.
+        /// Returns the AppSettingsManager instance, with the settings read from the settings file.
         /// </summary>
         public static AppSettingsManager GetInstance()
         {
             if (m_instance == null)
             {
-                m_instance = new AppSettingsManager();
+                m_instance = LoadSettings();
             }
             return m_instance;
         }
+
+        /// <summary>
+        /// Raised when the user changed the settings.
+        /// </summary>
+        public event EventHandler ApplicationSettingsChanged;
+
+        #region data folder
+
+        /// <summary>
+        /// The program's data folder: settings, log, roles, jobs, batches, profiles and scripts.
+        /// </summary>
+        public static string DataPath
+        {
+            get { return m_strDataPath; }
+            set { m_strDataPath = value; }
+        }
+
+        /// <summary>
+        /// Full name of the settings file.
+        /// </summary>
+        public static string SettingsFilePath
+        {
+            get { return Path.Combine(m_strDataPath, c_SettingsFileName); }
+        }
+
+        /// <summary>
+        /// Folder of the role files.
+        /// </summary>
+        public string RolesPath
+        {
+            get { return Path.Combine(m_strDataPath, c_RolesFolderName); }
+        }
+
+        #endregion
+
+        #region start switches
 
         /// <summary>
         /// Role the program runs in.
@@ -32,7 +104,11 @@ namespace Galtarix.Eclipse.EclipseTools
         public RoleType RoleType
         {
             get { return m_roleType; }
-            set { m_roleType = value; }
+            set
+            {
+                m_roleType = value;
+                m_role = null;
+            }
         }
 
         /// <summary>
@@ -43,5 +119,174 @@ namespace Galtarix.Eclipse.EclipseTools
             get { return m_bDisableExportConfirmation; }
             set { m_bDisableExportConfirmation = value; }
         }
+
+        /// <summary>
+        /// What the role the program runs in shows: its role file in RolesPath, else the role's
+        /// defaults.
+        /// </summary>
+        public AppRole Role
+        {
+            get
+            {
+                if (m_role == null)
+                {
+                    string roleFile = Path.Combine(RolesPath, AppRole.GetRoleFile(m_roleType));
+                    m_role = File.Exists(roleFile) ? AppRole.Load(File.OpenRead(roleFile)) : AppRole.CreateDefaultAppRole(m_roleType);
+                }
+                return m_role;
+            }
+        }
+
+        /// <summary>
+        /// True when the role shows the ribbon tab.
+        /// </summary>
+        public bool GetRibbonPageVisible(EclipseRibbonTabID tabID)
+        {
+            return Role.GetVisible(tabID.ToString());
+        }
+
+        /// <summary>
+        /// True when the role shows the ribbon group.
+        /// </summary>
+        public bool GetRibbonPageGroupVisible(EclipseRibbonTabGroupID groupID)
+        {
+            return Role.GetVisible(groupID.ToString());
+        }
+
+        /// <summary>
+        /// True when the role shows the ribbon item.
+        /// </summary>
+        public bool GetRibbonItemVisible(EclipseRibbonItemID itemID)
+        {
+            return Role.GetVisible(itemID.ToString());
+        }
+
+        #endregion
+
+        #region user settings
+
+        /// <summary>
+        /// Culture name of the user-interface language; empty for the system's.
+        /// </summary>
+        public string SelectedUILanguage
+        {
+            get { return m_strSelectedUILanguage; }
+            set { m_strSelectedUILanguage = value; }
+        }
+
+        /// <summary>
+        /// Name of the theme; empty for the default one.
+        /// </summary>
+        public string ThemeName
+        {
+            get { return m_strThemeName; }
+            set { m_strThemeName = value; }
+        }
+
+        /// <summary>
+        /// The help file, an HTML page with one anchor per help topic; empty when none is installed.
+        /// </summary>
+        public string HelpFile
+        {
+            get { return m_strHelpFile; }
+            set { m_strHelpFile = value; }
+        }
+
+        /// <summary>
+        /// The least level that the log writes.
+        /// </summary>
+        public LogLevel2 LogLevel
+        {
+            get { return m_logLevel; }
+            set { m_logLevel = value; }
+        }
+
+        /// <summary>
+        /// Position and size of the main window in its normal state; empty until it was saved.
+        /// </summary>
+        public Rectangle MainFormBounds
+        {
+            get { return m_mainFormBounds; }
+            set { m_mainFormBounds = value; }
+        }
+
+        /// <summary>
+        /// Whether the main window was maximized.
+        /// </summary>
+        public FormWindowState MainFormWindowState
+        {
+            get { return m_mainFormWindowState; }
+            set { m_mainFormWindowState = value; }
+        }
+
+        #endregion
+
+        #region load and save
+
+        /// <summary>
+        /// Reads the settings from the settings file; defaults when there is none.
+        /// </summary>
+        public static AppSettingsManager LoadSettings()
+        {
+            if (!File.Exists(SettingsFilePath))
+            {
+                return new AppSettingsManager();
+            }
+            return TextDeserializer.ReadStream<AppSettingsManager>(File.OpenRead(SettingsFilePath), c_SettingsName, true);
+        }
+
+        /// <summary>
+        /// Writes the settings to the settings file.
+        /// </summary>
+        public void SaveSettings()
+        {
+            Directory.CreateDirectory(m_strDataPath);
+            TextSerializer.WriteFile(SettingsFilePath, c_SettingsName, this);
+        }
+
+        /// <summary>
+        /// Tells the subscribers that the user changed the settings.
+        /// </summary>
+        public void RaiseApplicationSettingsChanged()
+        {
+            if (ApplicationSettingsChanged != null)
+            {
+                ApplicationSettingsChanged(this, EventArgs.Empty);
+            }
+        }
+
+        #endregion
+
+        #region ISerialize Members
+
+        /// <summary>
+        /// Version of the settings layout.
+        /// </summary>
+        public int ClassVersion
+        {
+            get { return 1; }
+        }
+
+        public void Serialize(Serializer serializer)
+        {
+            serializer.Write("SelectedUILanguage", m_strSelectedUILanguage);
+            serializer.Write("ThemeName", m_strThemeName);
+            serializer.Write("HelpFile", m_strHelpFile);
+            serializer.Write("LogLevel", m_logLevel);
+            serializer.Write("MainFormBounds", m_mainFormBounds);
+            serializer.Write("MainFormWindowState", m_mainFormWindowState);
+        }
+
+        public void Deserialize(Deserializer deserializer, int classVersion)
+        {
+            m_strSelectedUILanguage = deserializer.Read<string>("SelectedUILanguage") ?? string.Empty;
+            m_strThemeName = deserializer.Read<string>("ThemeName") ?? string.Empty;
+            m_strHelpFile = deserializer.Read<string>("HelpFile") ?? string.Empty;
+            m_logLevel = deserializer.Read<LogLevel2>("LogLevel");
+            m_mainFormBounds = deserializer.Read<Rectangle>("MainFormBounds");
+            m_mainFormWindowState = deserializer.Read<FormWindowState>("MainFormWindowState");
+        }
+
+        #endregion
     }
 }

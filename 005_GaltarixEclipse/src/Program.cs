@@ -3,7 +3,9 @@ namespace Galtarix.Eclipse
     using System;
     using System.Windows.Forms;
     using Galtarix.Eclipse.EclipseTools;
+    using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
+    using Galtarix.VRS.UI.Common.Tools;
 
     /// <summary>
     /// The program's start.
@@ -11,8 +13,9 @@ namespace Galtarix.Eclipse
     public static class Program
     {
         /// <summary>
-        /// Reads the /role and /disableexportconfirmation switches and runs the main window. A
-        /// switch with a wrong value is reported and the program does not start.
+        /// Reads the /role and /disableexportconfirmation switches, creates the program's parts
+        /// behind the splash screen and runs the main window. A switch with a wrong value is
+        /// reported and the program does not start.
         /// </summary>
         [STAThread]
         static void Main(string[] args)
@@ -40,8 +43,30 @@ namespace Galtarix.Eclipse
             {
                 appSettingsManager.DisableExportConfirmation = disableExportConfirmation == EnumDisableExportConfirmation.Yes;
             }
+            Utilities.SetVrsLanguage(Utilities.GetVRSLanguage(appSettingsManager.SelectedUILanguage));
 
-            Application.Run(new MainForm());
+            SplashScreenStatusManager splashScreen = new SplashScreenStatusManager();
+            splashScreen.Show();
+            MainForm mainForm = CreateParts(appSettingsManager, splashScreen);
+            splashScreen.Close();
+
+            Application.Run(mainForm);
+        }
+
+        /// <summary>
+        /// Creates and initialises the program's services and managers in order, and the main
+        /// window that they serve.
+        /// </summary>
+        private static MainForm CreateParts(AppSettingsManager appSettingsManager, SplashScreenStatusManager splashScreen)
+        {
+            splashScreen.SetStatusText(Resources.Splash_LoadingSettings);
+            LogManager logManager = LogManager.GetInstance();
+            logManager.LogLevel = appSettingsManager.LogLevel;
+            ThemesManager.GetInstance().LoadTheme(appSettingsManager.ThemeName);
+
+            splashScreen.SetStatusText(Resources.Splash_CreatingMainWindow);
+            MainForm mainForm = new MainForm();
+            return mainForm;
         }
 
         private static void RefuseStart(string message)
