@@ -1,0 +1,13 @@
+namespace Galtarix.Eclipse.Toolkit
+{
+    /// <summary>
+    /// Licence level of this computer, as the licence manager holds it.
+    /// </summary>
+    public enum EclipseLicenseLevel
+    {
+        /// <summary>
+        /// No licence is active.
+        /// </summary>
+        None = 0
+    }
+}
