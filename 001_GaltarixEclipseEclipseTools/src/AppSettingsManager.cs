@@ -40,6 +40,7 @@ namespace Galtarix.Eclipse.EclipseTools
         private string m_strSelectedUILanguage = string.Empty;
         private string m_strThemeName = string.Empty;
         private string m_strHelpFile = string.Empty;
+        private string m_strLicenseServerAddress = "127.0.0.1:47011";
         private LogLevel2 m_logLevel = LogLevel2.SILENT_LOG_LEVEL;
         private Rectangle m_mainFormBounds = Rectangle.Empty;
         private FormWindowState m_mainFormWindowState = FormWindowState.Normal;
@@ -193,6 +194,15 @@ namespace Galtarix.Eclipse.EclipseTools
         }
 
         /// <summary>
+        /// Address ("host:port") of the licence server; this computer by default.
+        /// </summary>
+        public string LicenseServerAddress
+        {
+            get { return m_strLicenseServerAddress; }
+            set { m_strLicenseServerAddress = value; }
+        }
+
+        /// <summary>
         /// The least level that the log writes.
         /// </summary>
         public LogLevel2 LogLevel
@@ -272,6 +282,7 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("SelectedUILanguage", m_strSelectedUILanguage);
             serializer.Write("ThemeName", m_strThemeName);
             serializer.Write("HelpFile", m_strHelpFile);
+            serializer.Write("LicenseServerAddress", m_strLicenseServerAddress);
             serializer.Write("LogLevel", m_logLevel);
             serializer.Write("MainFormBounds", m_mainFormBounds);
             serializer.Write("MainFormWindowState", m_mainFormWindowState);
@@ -282,6 +293,7 @@ namespace Galtarix.Eclipse.EclipseTools
             m_strSelectedUILanguage = deserializer.Read<string>("SelectedUILanguage") ?? string.Empty;
             m_strThemeName = deserializer.Read<string>("ThemeName") ?? string.Empty;
             m_strHelpFile = deserializer.Read<string>("HelpFile") ?? string.Empty;
+            m_strLicenseServerAddress = deserializer.Read<string>("LicenseServerAddress") ?? m_strLicenseServerAddress;
             m_logLevel = deserializer.Read<LogLevel2>("LogLevel");
             m_mainFormBounds = deserializer.Read<Rectangle>("MainFormBounds");
             m_mainFormWindowState = deserializer.Read<FormWindowState>("MainFormWindowState");

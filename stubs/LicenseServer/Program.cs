@@ -7,18 +7,14 @@ namespace LicenseServer
     using System.Threading;
 
     /// <summary>
-    /// Starts the server at the address of its argument ("ip:port"), else of the environment
-    /// variable GALTARIX_LICENSE_SERVER, else 127.0.0.1:47011, and runs until it is ended.
+    /// Starts the server at the address of its argument ("ip:port"), else at 127.0.0.1:47011, the
+    /// program's default licence server address, and runs until it is ended.
     /// </summary>
     public static class Program
     {
         static void Main(string[] args)
         {
-            string address = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GALTARIX_LICENSE_SERVER");
-            if (string.IsNullOrEmpty(address))
-            {
-                address = "127.0.0.1:47011";
-            }
+            string address = args.Length > 0 ? args[0] : "127.0.0.1:47011";
             int separator = address.LastIndexOf(':');
             Server server = new Server(new IPEndPoint(IPAddress.Parse(address.Substring(0, separator)), int.Parse(address.Substring(separator + 1))));
             server.Start();

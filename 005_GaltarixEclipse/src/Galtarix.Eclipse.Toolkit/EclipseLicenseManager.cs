@@ -2,10 +2,11 @@ namespace Galtarix.Eclipse.Toolkit
 {
     using System;
     using System.Collections.Generic;
-    using System.Diagnostics;
     using System.IO;
     using System.Net.Sockets;
     using System.Text;
+    using Galtarix.Eclipse.EclipseTools;
+    using Galtarix.VRS.UI.Common.Tools;
 
     /// <summary>
     /// The licence manager: holds this computer's licence level and sends activation, deactivation
@@ -18,16 +19,6 @@ namespace Galtarix.Eclipse.Toolkit
     public class EclipseLicenseManager
     {
         #region Constants
-
-        /// <summary>
-        /// Environment variable that names the licence server's address ("host:port").
-        /// </summary>
-        public const string c_ServerAddressVariable = "GALTARIX_LICENSE_SERVER";
-
-        /// <summary>
-        /// Address of the licence server when no setting names one: this computer.
-        /// </summary>
-        public const string c_DefaultServerAddress = "127.0.0.1:47011";
 
         private const int c_nTimeout = 10000;
 
@@ -46,11 +37,7 @@ namespace Galtarix.Eclipse.Toolkit
 
         protected EclipseLicenseManager()
         {
-            m_strServerAddress = Environment.GetEnvironmentVariable(c_ServerAddressVariable);
-            if (string.IsNullOrEmpty(m_strServerAddress))
-            {
-                m_strServerAddress = c_DefaultServerAddress;
-            }
+            m_strServerAddress = AppSettingsManager.GetInstance().LicenseServerAddress;
         }
 
         /// <summary>
@@ -152,7 +139,7 @@ namespace Galtarix.Eclipse.Toolkit
 
             if (ToolkitManager.ToolkitLogging)
             {
-                Trace.WriteLine(string.Format("Licence server {0}: {1} -> {2}", m_strServerAddress, request, strReply ?? "no connection"));
+                LogManager.GetInstance().Log(this, string.Format("Licence server {0}: {1} -> {2}", m_strServerAddress, request, strReply ?? "no connection"), LogLevel2.Info);
             }
             return strReply == null
                 ? new LicenseServerReply(LicenseServerResult.NoConnection, string.Format("No licence server answers at {0}.", m_strServerAddress))

@@ -17,7 +17,7 @@ namespace Galtarix.Eclipse.Toolkit
         }
 
         /// <summary>
-        /// True when the toolkit traces its licence requests and answers.
+        /// True when the toolkit logs its licence requests and answers.
         /// </summary>
         internal static bool ToolkitLogging
         {
@@ -51,9 +51,9 @@ namespace Galtarix.Eclipse.Toolkit
         }
 
         /// <summary>
-        /// Turns the toolkit's tracing of licence requests on or off.
+        /// Turns the toolkit's logging of licence requests on or off.
         /// </summary>
-        /// <param name="bEnable">True traces each request and answer.</param>
+        /// <param name="bEnable">True logs each request and answer.</param>
         public static void SetToolkitLogging(bool bEnable)
         {
             m_bToolkitLogging = bEnable;
