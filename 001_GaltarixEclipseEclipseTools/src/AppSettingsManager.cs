@@ -4,6 +4,7 @@ namespace Galtarix.Eclipse.EclipseTools
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
+    using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.VRS.UI.Common.Tools;
 
@@ -44,6 +45,9 @@ namespace Galtarix.Eclipse.EclipseTools
         private LogLevel2 m_logLevel = LogLevel2.SILENT_LOG_LEVEL;
         private Rectangle m_mainFormBounds = Rectangle.Empty;
         private FormWindowState m_mainFormWindowState = FormWindowState.Normal;
+        private string m_strPreferredScannerName = string.Empty;
+        private bool m_bPerformanceAdvanced = false;
+        private FolderScan m_FolderScan = new FolderScan();
 
         #endregion
 
@@ -229,6 +233,32 @@ namespace Galtarix.Eclipse.EclipseTools
             set { m_mainFormWindowState = value; }
         }
 
+        /// <summary>
+        /// The scanner used last.
+        /// </summary>
+        public string PreferredScannerName
+        {
+            get { return m_strPreferredScannerName; }
+            set { m_strPreferredScannerName = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// Whether the performance panel shows all its figures.
+        /// </summary>
+        public bool PerformanceAdvanced
+        {
+            get { return m_bPerformanceAdvanced; }
+            set { m_bPerformanceAdvanced = value; }
+        }
+
+        /// <summary>
+        /// The folder scan and its settings.
+        /// </summary>
+        public FolderScan FolderScan
+        {
+            get { return m_FolderScan; }
+        }
+
         #endregion
 
         #region load and save
@@ -286,6 +316,9 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("LogLevel", m_logLevel);
             serializer.Write("MainFormBounds", m_mainFormBounds);
             serializer.Write("MainFormWindowState", m_mainFormWindowState);
+            serializer.Write("PreferredScannerName", m_strPreferredScannerName);
+            serializer.Write("PerformanceAdvanced", m_bPerformanceAdvanced);
+            serializer.Write("FolderScan", m_FolderScan);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -297,6 +330,9 @@ namespace Galtarix.Eclipse.EclipseTools
             m_logLevel = deserializer.Read<LogLevel2>("LogLevel");
             m_mainFormBounds = deserializer.Read<Rectangle>("MainFormBounds");
             m_mainFormWindowState = deserializer.Read<FormWindowState>("MainFormWindowState");
+            PreferredScannerName = deserializer.Read<string>("PreferredScannerName");
+            m_bPerformanceAdvanced = deserializer.Read<bool>("PerformanceAdvanced");
+            m_FolderScan = deserializer.Read<FolderScan>("FolderScan") ?? new FolderScan();
         }
 
         #endregion

@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.Resources;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Controllers;
 using System;
