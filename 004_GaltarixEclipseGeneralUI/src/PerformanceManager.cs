@@ -13,7 +13,7 @@ using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Analysis;
 using Galtarix.Eclipse.Toolkit.Controllers;
-using Galtarix.Eclipse.Toolkit.ScannerSetting;
+using static Galtarix.Eclipse.Toolkit.ScannerSetting;
 using Galtarix.VRS.UI.Common.Tools;
 
 namespace Galtarix.Eclipse.GeneralUI

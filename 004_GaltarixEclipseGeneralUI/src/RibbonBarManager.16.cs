@@ -19,7 +19,7 @@ using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseDataContract.Objects;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Controllers;
-using Galtarix.Eclipse.Toolkit.ScannerSetting;
+using static Galtarix.Eclipse.Toolkit.ScannerSetting;
 
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.VRS.UI.Common.OCR;

@@ -1,6 +1,6 @@
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Controllers;
-using Galtarix.Eclipse.Toolkit.ScannerSetting;
+using static Galtarix.Eclipse.Toolkit.ScannerSetting;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.Tools;

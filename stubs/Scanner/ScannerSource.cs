@@ -110,7 +110,10 @@ namespace Scanner
                 using (Image image = Image.FromFile(file))
                 {
                     Bitmap copy = new Bitmap(image.Width, image.Height);
-                    copy.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                    if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+                    {
+                        copy.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                    }
                     using (Graphics graphics = Graphics.FromImage(copy))
                     {
                         graphics.Clear(Color.White);

@@ -211,7 +211,10 @@ namespace Galtarix.VRS.UI.Common.VRSCorrections
         private static Bitmap ToArgb(Image image)
         {
             Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
-            bitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+            {
+                bitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            }
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 graphics.Clear(Color.White);

@@ -178,7 +178,10 @@ namespace Galtarix.Eclipse.EclipseScanManagement
                     image.SelectActiveFrame(FrameDimension.Page, frame);
                 }
                 Bitmap copy = new Bitmap(image.Width, image.Height);
-                copy.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+                {
+                    copy.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                }
                 using (Graphics graphics = Graphics.FromImage(copy))
                 {
                     graphics.Clear(Color.White);

@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using Galtarix.Eclipse.CommonException;
+using Galtarix.Eclipse.EclipseScanManagement;
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.Toolkit;
+using Galtarix.Eclipse.Toolkit.Pages;
+using Xunit;
+
+namespace Galtarix.Eclipse.Tests
+{
+    public class ScanTests : IDisposable
+    {
+        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
+        private readonly EclipseScanManager m_ScanManager = EclipseScanManager.GetInstance();
+
+        public ScanTests()
+        {
+            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(AppSettingsManager.DataPath);
+            m_ScanManager.EScanSettingsManager.RefreshScanProfilesList();
+            m_ScanManager.EScanSettingsManager.LoadScanProfile(EScanSettingsManager.c_DefaultScanProfileName);
+        }
+
+        public void Dispose()
+        {
+            AppSettingsManager.DataPath = m_strOldDataPath;
+        }
+
+        internal static Bitmap MakePage(int width, int height, Action<Graphics> draw)
+        {
+            Bitmap page = new Bitmap(width, height);
+            using (Graphics graphics = Graphics.FromImage(page))
+            {
+                graphics.Clear(Color.White);
+                draw(graphics);
+            }
+            return page;
+        }
+
+        [Fact]
+        public void FolderScanImportsItsFilesInTheOrderSetAndDeletesThemWhenTold()
+        {
+            string folder = Path.Combine(AppSettingsManager.DataPath, "Incoming");
+            Directory.CreateDirectory(folder);
+            MakePage(100, 50, g => g.FillRectangle(Brushes.Black, 10, 10, 20, 20)).Save(Path.Combine(folder, "a.bmp"), ImageFormat.Bmp);
+            MakePage(120, 50, g => g.FillRectangle(Brushes.Black, 10, 10, 20, 20)).Save(Path.Combine(folder, "b.jpg"), ImageFormat.Jpeg);
+            MakePage(140, 50, g => g.FillRectangle(Brushes.Black, 10, 10, 20, 20)).Save(Path.Combine(folder, "c.tif"), ImageFormat.Tiff);
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "not an image");
+            FolderScan folderScan = m_ScanManager.ScanManager.FolderScan;
+            folderScan.FolderPath = folder;
+            folderScan.FileName = string.Empty;
+            folderScan.Ordering = FileOrdering.Descending;
+            folderScan.NewSheetPerFile = true;
+            folderScan.DeleteFiles = true;
+            Assert.True(m_ScanManager.ReserveScanner(FolderScan.c_FolderScanName));
+
+            List<ScannedPage> pages = new List<ScannedPage>();
+            m_ScanManager.Scan(ScanMode.ScanBatch, true, pages.Add);
+
+            Assert.Equal(new[] { 140, 120, 100 }, pages.Select(page => page.Image.Width));
+            Assert.All(pages, page => Assert.True(page.StartsDocument));
+            Assert.Equal(new[] { "notes.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void ScanProfileSavedRenamedAndLoadedGivesBackItsSettings()
+        {
+            EScanSettingsManager settings = m_ScanManager.EScanSettingsManager;
+            settings.NewScanProfile("Office");
+            settings.SetValue(ScanSettingsID.DPI, 200);
+            settings.SetValue(ScanSettingsID.Sides, ScannerSetting.Sides.Duplex, true);
+            Assert.True(settings.IsNotMatch);
+            settings.SaveScanProfile();
+            settings.RenameScanProfile("Archive");
+
+            settings.LoadScanProfile(EScanSettingsManager.c_DefaultScanProfileName);
+            Assert.Equal(300, settings.ActiveDPI.Value);
+            settings.LoadScanProfile("Archive");
+
+            Assert.Equal(200, settings.ActiveDPI.Value);
+            Assert.Equal(ScannerSetting.Sides.Duplex, settings.Sides.Value);
+            Assert.False(settings.IsNotMatch);
+            Assert.Equal(new[] { "Archive", "Default" }, settings.ScanProfileNames);
+            EclipseCommonException error = Assert.Throws<EclipseCommonException>(() => settings.SaveScanProfileAs("Default"));
+            Assert.Equal((int)ScanExceptionEnum.SCAN_PROFILE_EXISTS, error.ErrorCode);
+        }
+
+        [Fact]
+        public void ASettingRefusesAValueItIsNotCapableOf()
+        {
+            EScanSettingsManager settings = m_ScanManager.EScanSettingsManager;
+
+            EclipseCommonException outOfRange = Assert.Throws<EclipseCommonException>(() => settings.SetValue(ScanSettingsID.MultifeedSensitivity, 150, true));
+            EclipseCommonException notOffered = Assert.Throws<EclipseCommonException>(() => settings.SetValue(ScanSettingsID.Resolution, 123));
+
+            Assert.Equal((int)ScanExceptionEnum.SETTING_VALUE_NOT_CAPABLE, outOfRange.ErrorCode);
+            Assert.Equal((int)ScanExceptionEnum.SETTING_VALUE_NOT_CAPABLE, notOffered.ErrorCode);
+            Assert.Equal(50, settings.MultiFeedSensitivityRange.Value);
+            Assert.Equal(300, settings.ActiveDPI.Value);
+        }
+
+        [Fact]
+        public void RotationTurnsTheProcessedImage()
+        {
+            m_ScanManager.EScanSettingsManager.SetValue(ScanSettingsID.ROTATE_FRONT, Rotation.RIGHT, true);
+            Bitmap page = MakePage(40, 20, g => g.FillRectangle(Brushes.Black, 0, 0, 4, 4));
+
+            Bitmap front = m_ScanManager.ECorrectionsManager.ProcessScannedImage(page, false);
+            Bitmap back = m_ScanManager.ECorrectionsManager.ProcessScannedImage(page, true);
+
+            Assert.Equal(new Size(20, 40), front.Size);
+            Assert.Equal(Color.Black.ToArgb(), front.GetPixel(18, 1).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), front.GetPixel(1, 1).ToArgb());
+            Assert.Equal(new Size(40, 20), back.Size);
+        }
+
+        [Fact]
+        public void SelectScannerAnswersTheListedScanners()
+        {
+            File.WriteAllText(Path.Combine(AppSettingsManager.DataPath, "Scanner.ini"), "Scanners=Alpha;Beta\n");
+            AppSettingsManager.GetInstance().PreferredScannerName = "Gamma";
+            SelectScannerManager manager = new SelectScannerManager(m_ScanManager);
+            manager.Initialize();
+
+            Assert.Equal(new[] { "Alpha", "Beta", FolderScan.c_FolderScanName }, manager.ScannerSelection.CapableValues.Select(scanner => scanner.ScannerName));
+            Assert.Contains("Gamma", manager.StatusLabel.Value);
+
+            manager.ScannerSelection.Value = manager.ScannerSelection.CapableValues[1];
+            manager.OkButton.Push();
+
+            Assert.Equal("Beta", manager.SelectedScannerInfo.ScannerName);
+            Assert.Equal(System.Windows.Forms.DialogResult.OK, manager.DialogResult);
+        }
+    }
+}
