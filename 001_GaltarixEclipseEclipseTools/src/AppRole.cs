@@ -2,6 +2,7 @@ namespace Galtarix.Eclipse.EclipseTools
 {
     using System;
     using System.IO;
+    using System.Linq;
     using Galtarix.Eclipse.Toolkit;
     using System.Collections.Generic;
     using Galtarix.VRS.UI.Common.Tools;
@@ -815,7 +816,9 @@ namespace Galtarix.Eclipse.EclipseTools
                     listItems.Add(item);
                 }
             }
-            return listItems;
+            // A name that stands in more than one of the ribbon enums gets one entry, as the
+            // entries are keyed by name.
+            return listItems.GroupBy(item => item.RibbonItemID).Select(group => group.First()).ToList();
         }
 
 

@@ -6,6 +6,27 @@ namespace Galtarix.Eclipse.EclipseTools
     public enum EclipseRibbonTabID
     {
         None,
+        Home,
+        ScanSettings,
+        Document,
+        Rescan,
+        VrsCorrections,
+        JobSetup,
+        BarCode,
+        IndexSetup,
+        rtIndex,
+        rtKeyFromImage,
+        rtViewer,
+        EclipseRibbonTab_Pages,
+        ID_OCR,
+        Help,
+        EclipseRibbonTab_Home,
+        Scan,
+        ID_SCANSETTING,
         tabRescan,
+        VRSCorrections,
+        VRS_CORRECTIONS,
+        ID_VRSCORRECTION,
+        ID_EDIT,
     }
 }

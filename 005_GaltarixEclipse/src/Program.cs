@@ -41,7 +41,7 @@ namespace Galtarix.Eclipse
                 appSettingsManager.DisableExportConfirmation = disableExportConfirmation == EnumDisableExportConfirmation.Yes;
             }
 
-            Application.Run(new MainForm());
+            Application.Run(new MainForm(AppRole.CreateDefaultAppRole(roleType)));
         }
 
         private static void RefuseStart(string message)

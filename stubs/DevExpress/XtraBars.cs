@@ -369,6 +369,28 @@ namespace DevExpress.XtraBars
         /// <inheritdoc/>
         public IEnumerator GetEnumerator() => m_oLinks.ToList().GetEnumerator();
 
+        /// <summary>
+        /// Disposes and removes tool strip items that showed links, so none is left to a finalizer;
+        /// a popup container outlives the drop-downs that showed it.
+        /// </summary>
+        internal static void ClearRendered(ToolStripItemCollection target)
+        {
+            foreach (ToolStripItem item in target.Cast<ToolStripItem>().ToList())
+            {
+                if (item is ToolStripControlHost host && host.Control is PopupControlContainer)
+                {
+                    continue;
+                }
+                if (item is ToolStripDropDownItem dropDownItem)
+                {
+                    dropDownItem.HideDropDown();
+                    ClearRendered(dropDownItem.DropDownItems);
+                }
+                item.Dispose();
+            }
+            target.Clear();
+        }
+
         /// <summary>Adds tool strip items that show the links.</summary>
         internal void RenderInto(ToolStripItemCollection target, bool inMenu)
         {
@@ -442,6 +464,9 @@ namespace DevExpress.XtraBars
     {
         private bool m_bDown;
 
+        /// <summary>Raised when Down changes.</summary>
+        public event ItemClickEventHandler DownChanged;
+
         /// <summary>How the button behaves.</summary>
         public BarButtonStyle ButtonStyle { get; set; }
 
@@ -449,7 +474,15 @@ namespace DevExpress.XtraBars
         public bool Down
         {
             get { return m_bDown; }
-            set { m_bDown = value; RefreshLinks(); }
+            set
+            {
+                if (m_bDown != value)
+                {
+                    m_bDown = value;
+                    RefreshLinks();
+                    DownChanged?.Invoke(this, new ItemClickEventArgs(this, null));
+                }
+            }
         }
 
         /// <summary>The control the button drops down: a popup container or a popup menu.</summary>
@@ -471,6 +504,8 @@ namespace DevExpress.XtraBars
             {
                 var button = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
                 button.DropDownOpening += (sender, e) => menu.RenderInto(button.DropDownItems);
+                button.DropDownOpened += (sender, e) => menu.OnPopup();
+                button.DropDownClosed += (sender, e) => menu.OnCloseUp();
                 menu.RenderInto(button.DropDownItems);
                 return button;
             }
@@ -619,7 +654,7 @@ namespace DevExpress.XtraBars
             {
                 if (link.ToolStripItem is ToolStripDropDownItem item)
                 {
-                    item.DropDownItems.Clear();
+                    BarItemLinkCollection.ClearRendered(item.DropDownItems);
                     ItemLinks.RenderInto(item.DropDownItems, true);
                 }
             }
@@ -690,7 +725,7 @@ namespace DevExpress.XtraBars
             editor.Enter += (sender, e) => ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link));
             editor.Leave += (sender, e) => HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link));
             editLink.ActiveEditor = editor;
-            var panel = new EditItemPanel { Height = editor.Height, BackColor = Color.Transparent };
+            var panel = new EditItemPanel { Height = editor.Height };
             var label = new Label { AutoSize = true, Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleLeft, Text = Caption };
             editor.Dock = DockStyle.Fill;
             panel.Controls.Add(editor);
@@ -809,7 +844,6 @@ namespace DevExpress.XtraBars
                 m_oMenu.Opened += (sender, e) => Popup?.Invoke(this, EventArgs.Empty);
                 m_oMenu.Closed += (sender, e) => CloseUp?.Invoke(this, EventArgs.Empty);
             }
-            m_oMenu.Items.Clear();
             RenderInto(m_oMenu.Items);
             m_oMenu.Show(screenPoint);
         }
@@ -822,9 +856,13 @@ namespace DevExpress.XtraBars
 
         internal void RenderInto(ToolStripItemCollection target)
         {
-            target.Clear();
+            BarItemLinkCollection.ClearRendered(target);
             ItemLinks.RenderInto(target, true);
         }
+
+        internal void OnPopup() => Popup?.Invoke(this, EventArgs.Empty);
+
+        internal void OnCloseUp() => CloseUp?.Invoke(this, EventArgs.Empty);
 
         void ISupportInitialize.BeginInit()
         {
@@ -936,7 +974,7 @@ namespace DevExpress.XtraBars
 
         private void Render()
         {
-            m_oStrip.Items.Clear();
+            BarItemLinkCollection.ClearRendered(m_oStrip.Items);
             ItemLinks.RenderInto(m_oStrip.Items, false);
         }
     }
@@ -1097,7 +1135,9 @@ namespace DevExpress.XtraBars
 namespace DevExpress.XtraBars.Ribbon
 {
     using System;
+    using System.Collections.Generic;
     using System.Collections.ObjectModel;
+    using System.Linq;
     using System.Drawing;
     using System.Windows.Forms;
     using DevExpress.XtraEditors;
@@ -1173,6 +1213,7 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonPage
     {
         private string m_strText = string.Empty;
+        private bool m_bVisible = true;
 
         /// <summary>Creates the page.</summary>
         public RibbonPage()
@@ -1191,6 +1232,13 @@ namespace DevExpress.XtraBars.Ribbon
         {
             get { return m_strText; }
             set { m_strText = value; Ribbon?.RenderTabs(); }
+        }
+
+        /// <summary>The page's tab shows.</summary>
+        public bool Visible
+        {
+            get { return m_bVisible; }
+            set { m_bVisible = value; Ribbon?.RenderTabs(); }
         }
 
         /// <summary>The groups.</summary>
@@ -1247,14 +1295,31 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>
-    /// A ribbon on two tool strips: one of page tabs, and one of the selected page's groups and
-    /// their links.
+    /// The quick access toolbar of a ribbon: links shown before the page tabs.
+    /// </summary>
+    public class RibbonQuickAccessToolbar
+    {
+        internal RibbonQuickAccessToolbar(RibbonControl ribbon)
+        {
+            ItemLinks = new BarItemLinkCollection(new List<BarItemLink>(), ribbon.RenderTabs);
+        }
+
+        /// <summary>The links.</summary>
+        public BarItemLinkCollection ItemLinks { get; }
+    }
+
+    /// <summary>
+    /// A ribbon on two tool strips: one of the application button, the quick access toolbar and
+    /// the page tabs, and one of the selected page's groups and their links.
     /// </summary>
     public class RibbonControl : Control
     {
-        private readonly ToolStrip m_oTabs = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
-        private readonly ToolStrip m_oGroups = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
+        private readonly ToolStrip m_oTabs = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, LayoutStyle = ToolStripLayoutStyle.Flow };
+        private readonly ToolStrip m_oGroups = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, LayoutStyle = ToolStripLayoutStyle.Flow };
         private RibbonPage m_oSelectedPage;
+        private PopupMenu m_oApplicationMenu;
+        private bool m_bMinimized;
+        private int m_nRenderedWidth;
 
         /// <summary>Creates the ribbon.</summary>
         public RibbonControl()
@@ -1262,9 +1327,72 @@ namespace DevExpress.XtraBars.Ribbon
             Dock = DockStyle.Top;
             Pages = new RibbonPageCollection(this);
             Manager = new RibbonBarManager(this);
+            Toolbar = new RibbonQuickAccessToolbar(this);
             Controls.Add(m_oGroups);
             Controls.Add(m_oTabs);
-            Height = m_oTabs.PreferredSize.Height + m_oGroups.PreferredSize.Height;
+            m_oGroups.SizeChanged += (sender, e) => FitHeight();
+            m_oTabs.SizeChanged += (sender, e) => FitHeight();
+            FitHeight();
+        }
+
+        /// <summary>The quick access toolbar.</summary>
+        public RibbonQuickAccessToolbar Toolbar { get; }
+
+        /// <summary>The menu the application button opens.</summary>
+        public PopupMenu ApplicationButtonDropDownControl
+        {
+            get { return m_oApplicationMenu; }
+            set { m_oApplicationMenu = value; RenderTabs(); }
+        }
+
+        /// <summary>The text of the application button.</summary>
+        public string ApplicationButtonText { get; set; } = "File";
+
+        /// <summary>Only the tabs show; the groups of the selected page are hidden.</summary>
+        public bool Minimized
+        {
+            get { return m_bMinimized; }
+            set { m_bMinimized = value; m_oGroups.Visible = !value; FitHeight(); }
+        }
+
+        private void FitHeight()
+        {
+            Height = PreferredHeight(m_oTabs) + (m_bMinimized ? 0 : PreferredHeight(m_oGroups));
+        }
+
+        /// <summary>The height a strip needs to show its items in rows as wide as the ribbon.</summary>
+        internal static int PreferredHeight(ToolStrip strip)
+        {
+            return strip.GetPreferredSize(new Size(Math.Max(strip.Width, 1), 0)).Height;
+        }
+
+        /// <inheritdoc/>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            RenderTabs();
+        }
+
+        /// <inheritdoc/>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                BarItemLinkCollection.ClearRendered(m_oTabs.Items);
+                BarItemLinkCollection.ClearRendered(m_oGroups.Items);
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <inheritdoc/>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (Created && Width != m_nRenderedWidth)
+            {
+                RenderPage();
+            }
+            FitHeight();
         }
 
         /// <summary>Raised when another page is selected.</summary>
@@ -1297,9 +1425,28 @@ namespace DevExpress.XtraBars.Ribbon
 
         internal void RenderTabs()
         {
-            m_oTabs.Items.Clear();
+            if (!Created)
+            {
+                return;
+            }
+            BarItemLinkCollection.ClearRendered(m_oTabs.Items);
+            if (m_oApplicationMenu != null)
+            {
+                var applicationButton = new ToolStripButton(ApplicationButtonText);
+                applicationButton.Click += (sender, e) => m_oApplicationMenu.ShowPopup(m_oTabs.PointToScreen(new Point(applicationButton.Bounds.Left, applicationButton.Bounds.Bottom)));
+                m_oTabs.Items.Add(applicationButton);
+            }
+            Toolbar?.ItemLinks.RenderInto(m_oTabs.Items, false);
+            if (m_oTabs.Items.Count > 0)
+            {
+                m_oTabs.Items.Add(new ToolStripSeparator());
+            }
             foreach (RibbonPage page in Pages)
             {
+                if (!page.Visible)
+                {
+                    continue;
+                }
                 RibbonPage tabPage = page;
                 var tab = new ToolStripButton(page.Text) { Checked = page == m_oSelectedPage };
                 tab.Click += (sender, e) => SelectedPage = tabPage;
@@ -1308,29 +1455,67 @@ namespace DevExpress.XtraBars.Ribbon
             RenderPage();
         }
 
+        /// <summary>
+        /// Shows the groups of the selected page. Groups that do not fit in the ribbon's width
+        /// show as drop-downs of their links, the widest first, as a narrow ribbon collapses them.
+        /// </summary>
         internal void RenderPage()
         {
-            m_oGroups.Items.Clear();
-            if (m_oSelectedPage == null)
+            if (!Created)
             {
                 return;
             }
-            foreach (RibbonPageGroup group in m_oSelectedPage.Groups)
+            m_nRenderedWidth = Width;
+            List<RibbonPageGroup> groups = m_oSelectedPage == null ? new List<RibbonPageGroup>() : m_oSelectedPage.Groups.Where(group => group.Visible).ToList();
+            BarItemLinkCollection.ClearRendered(m_oGroups.Items);
+            Dictionary<RibbonPageGroup, int> widths = groups.ToDictionary(group => group, group => RenderGroup(group, false));
+            var collapsed = new HashSet<RibbonPageGroup>();
+            int total = widths.Values.Sum();
+            foreach (RibbonPageGroup group in groups.OrderByDescending(group => widths[group]))
             {
-                if (!group.Visible)
+                if (total <= m_oGroups.DisplayRectangle.Width)
                 {
-                    continue;
+                    break;
                 }
-                if (m_oGroups.Items.Count > 0)
-                {
-                    m_oGroups.Items.Add(new ToolStripSeparator());
-                }
+                collapsed.Add(group);
+                total += TextRenderer.MeasureText(group.Text, m_oGroups.Font).Width + 30 - widths[group];
+            }
+            if (collapsed.Count > 0)
+            {
+                BarItemLinkCollection.ClearRendered(m_oGroups.Items);
+                groups.ForEach(group => RenderGroup(group, collapsed.Contains(group)));
+            }
+            FitHeight();
+        }
+
+        /// <summary>Shows a group, inline or as a drop-down, and returns the width it takes.</summary>
+        private int RenderGroup(RibbonPageGroup group, bool collapsed)
+        {
+            int first = m_oGroups.Items.Count;
+            if (first > 0)
+            {
+                m_oGroups.Items.Add(new ToolStripSeparator());
+            }
+            if (collapsed)
+            {
+                var button = new ToolStripDropDownButton(group.Text);
+                group.ItemLinks.RenderInto(button.DropDownItems, true);
+                m_oGroups.Items.Add(button);
+            }
+            else
+            {
                 if (!string.IsNullOrEmpty(group.Text))
                 {
                     m_oGroups.Items.Add(new ToolStripLabel(group.Text) { ForeColor = SystemColors.GrayText });
                 }
                 group.ItemLinks.RenderInto(m_oGroups.Items, false);
             }
+            int width = 0;
+            for (int i = first; i < m_oGroups.Items.Count; i++)
+            {
+                width += m_oGroups.Items[i].GetPreferredSize(Size.Empty).Width + m_oGroups.Items[i].Margin.Horizontal;
+            }
+            return width;
         }
     }
 
@@ -1471,6 +1656,64 @@ namespace DevExpress.XtraBars.Ribbon
     /// </summary>
     public class ApplicationMenu : PopupMenu
     {
+    }
+
+    /// <summary>
+    /// The status bar of a ribbon form: a tool strip at the bottom of the form showing its links.
+    /// </summary>
+    public class RibbonStatusBar : Control
+    {
+        private readonly ToolStrip m_oStrip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Fill, LayoutStyle = ToolStripLayoutStyle.Flow };
+
+        /// <summary>Creates the status bar.</summary>
+        public RibbonStatusBar()
+        {
+            Dock = DockStyle.Bottom;
+            ItemLinks = new BarItemLinkCollection(new List<BarItemLink>(), Render);
+            Controls.Add(m_oStrip);
+            Height = RibbonControl.PreferredHeight(m_oStrip);
+        }
+
+        /// <summary>The ribbon of the form.</summary>
+        public RibbonControl Ribbon { get; set; }
+
+        /// <summary>The links.</summary>
+        public BarItemLinkCollection ItemLinks { get; }
+
+        private void Render()
+        {
+            if (!Created)
+            {
+                return;
+            }
+            BarItemLinkCollection.ClearRendered(m_oStrip.Items);
+            ItemLinks.RenderInto(m_oStrip.Items, false);
+            Height = RibbonControl.PreferredHeight(m_oStrip);
+        }
+
+        /// <inheritdoc/>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            Render();
+        }
+
+        /// <inheritdoc/>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                BarItemLinkCollection.ClearRendered(m_oStrip.Items);
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <inheritdoc/>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            Height = RibbonControl.PreferredHeight(m_oStrip);
+        }
     }
 }
 
