@@ -49,9 +49,14 @@ namespace Galtarix.Eclipse.Tests
 
             AppRole role = AppRole.CreateDefaultAppRole(RoleType.Scanner);
             role.SetRibbonItemIDValue(EclipseRibbonTabID.tabRescan.ToString(), true);
+            role.Invisible.Add(EclipseRibbonTabGroupID.IndexSetup.ToString());
             role.Save(Path.Combine(settings.RolesPath, AppRole.c_ScannerRoleFile));
             settings.RoleType = RoleType.Scanner;
             Assert.True(settings.GetRibbonPageVisible(EclipseRibbonTabID.tabRescan));
+            Assert.False(settings.GetRibbonPageGroupVisible(EclipseRibbonTabGroupID.IndexSetup));
+
+            settings.RoleType = RoleType.Operator;
+            Assert.True(settings.GetRibbonPageGroupVisible(EclipseRibbonTabGroupID.IndexSetup));
         }
 
         [Fact]
