@@ -2,6 +2,7 @@ namespace Galtarix.Eclipse
 {
     using System;
     using System.Windows.Forms;
+    using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
@@ -64,8 +65,15 @@ namespace Galtarix.Eclipse
             logManager.LogLevel = appSettingsManager.LogLevel;
             ThemesManager.GetInstance().LoadTheme(appSettingsManager.ThemeName);
 
+            splashScreen.SetStatusText(Resources.Splash_LoadingScanSettings);
+            EclipseScanManager eclipseScanManager = EclipseScanManager.GetInstance();
+            eclipseScanManager.EScanSettingsManager.RefreshScanProfilesList();
+
             splashScreen.SetStatusText(Resources.Splash_CreatingMainWindow);
-            MainForm mainForm = new MainForm();
+            MainForm mainForm = new MainForm(appSettingsManager.Role);
+            EclipseToolsManager eclipseToolsManager = EclipseToolsManager.GetInstance();
+            eclipseToolsManager.RibbonForm = mainForm;
+            eclipseToolsManager.MainForm = mainForm;
             return mainForm;
         }
 
