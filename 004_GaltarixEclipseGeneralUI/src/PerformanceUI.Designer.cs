@@ -54,7 +54,7 @@ namespace Galtarix.Eclipse.GeneralUI
                                      Resources.Performance_Label_SecondsPerImage,
                                      Resources.Performance_Label_ElapsedTime,
                                      EScanSettingsManager.GetSettingsName(ScanSettingsID.Resolution),
-                                     EScanSettingsManager.GetSettingsName(ScanSettingsID.ImageColorMode),
+                                     EScanSettingsManager.GetSettingsName(ScanSettingsID.Sides),
                                      EScanSettingsManager.GetSettingsName(ScanSettingsID.OutputColorMode),
                                      EScanSettingsManager.EffectiveRawImageColorModeSettingsName,
                                      EScanSettingsManager.GetSettingsName(ScanSettingsID.ScannerPaperSize),

@@ -6,6 +6,7 @@ namespace Galtarix.Eclipse.EclipseScanManagement
     using System.IO;
     using System.Linq;
     using Galtarix.Eclipse.CommonException;
+    using Galtarix.Eclipse.EclipseStorage.Metadata;
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.Eclipse.Toolkit.Controllers;
@@ -347,6 +348,14 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         public bool InSetCurrentScanProfile
         {
             get { return m_bInSetCurrentScanProfile; }
+        }
+
+        /// <summary>
+        /// The scan profiles, in name order, with the times their files were last written.
+        /// </summary>
+        public List<ProfileInfo> GetScanProfileInfos()
+        {
+            return m_ScanProfileNames.Select(name => new ProfileInfo(name, File.GetLastWriteTime(GetScanProfileFile(name)))).ToList();
         }
 
         /// <summary>
