@@ -4,6 +4,7 @@ namespace Galtarix.Eclipse.EclipseTools
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
+    using Galtarix.Eclipse.EclipseStorage;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.VRS.UI.Common.Tools;
 
@@ -44,6 +45,12 @@ namespace Galtarix.Eclipse.EclipseTools
         private LogLevel2 m_logLevel = LogLevel2.SILENT_LOG_LEVEL;
         private Rectangle m_mainFormBounds = Rectangle.Empty;
         private FormWindowState m_mainFormWindowState = FormWindowState.Normal;
+        private AppMode m_appMode = AppMode.Standalone;
+        private string m_strStorageFolder = string.Empty;
+        private bool m_bOpenLastUsedJob = true;
+        private string m_strLastUsedJob = string.Empty;
+        private int m_nMaximumMRUJobs = 9;
+        private string m_strCheckedRecentJobs = string.Empty;
 
         #endregion
 
@@ -229,6 +236,61 @@ namespace Galtarix.Eclipse.EclipseTools
             set { m_mainFormWindowState = value; }
         }
 
+        /// <summary>
+        /// Where the jobs are kept: in the data folder (Standalone), or in StorageFolder on a
+        /// server share (Client, FullClientServer).
+        /// </summary>
+        public AppMode AppMode
+        {
+            get { return m_appMode; }
+            set { m_appMode = value; }
+        }
+
+        /// <summary>
+        /// The storage folder on the server share that holds the jobs outside Standalone mode.
+        /// </summary>
+        public string StorageFolder
+        {
+            get { return m_strStorageFolder; }
+            set { m_strStorageFolder = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// True to open the last used job at the start.
+        /// </summary>
+        public bool OpenLastUsedJob
+        {
+            get { return m_bOpenLastUsedJob; }
+            set { m_bOpenLastUsedJob = value; }
+        }
+
+        /// <summary>
+        /// Name of the job that was open last; empty for none.
+        /// </summary>
+        public string LastUsedJob
+        {
+            get { return m_strLastUsedJob; }
+            set { m_strLastUsedJob = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// How many jobs the recent-jobs list of the application menu holds.
+        /// </summary>
+        public int MaximumMRUJobs
+        {
+            get { return m_nMaximumMRUJobs; }
+            set { m_nMaximumMRUJobs = value; }
+        }
+
+        /// <summary>
+        /// The pinned entries of the recent-jobs list, each name followed by a comma.
+        /// </summary>
+        public string CheckedRecentJobs
+        {
+            get { return m_strCheckedRecentJobs; }
+            set { m_strCheckedRecentJobs = value ?? string.Empty; }
+        }
+
         #endregion
 
         #region load and save
@@ -286,6 +348,12 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("LogLevel", m_logLevel);
             serializer.Write("MainFormBounds", m_mainFormBounds);
             serializer.Write("MainFormWindowState", m_mainFormWindowState);
+            serializer.Write("AppMode", m_appMode);
+            serializer.Write("StorageFolder", m_strStorageFolder);
+            serializer.Write("OpenLastUsedJob", m_bOpenLastUsedJob);
+            serializer.Write("LastUsedJob", m_strLastUsedJob);
+            serializer.Write("MaximumMRUJobs", m_nMaximumMRUJobs);
+            serializer.Write("CheckedRecentJobs", m_strCheckedRecentJobs);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -297,6 +365,12 @@ namespace Galtarix.Eclipse.EclipseTools
             m_logLevel = deserializer.Read<LogLevel2>("LogLevel");
             m_mainFormBounds = deserializer.Read<Rectangle>("MainFormBounds");
             m_mainFormWindowState = deserializer.Read<FormWindowState>("MainFormWindowState");
+            m_appMode = deserializer.Read<AppMode>("AppMode");
+            m_strStorageFolder = deserializer.Read<string>("StorageFolder") ?? string.Empty;
+            m_bOpenLastUsedJob = deserializer.Read<string>("OpenLastUsedJob") == null || deserializer.Read<bool>("OpenLastUsedJob");
+            m_strLastUsedJob = deserializer.Read<string>("LastUsedJob") ?? string.Empty;
+            m_nMaximumMRUJobs = deserializer.Read<string>("MaximumMRUJobs") == null ? m_nMaximumMRUJobs : deserializer.Read<int>("MaximumMRUJobs");
+            m_strCheckedRecentJobs = deserializer.Read<string>("CheckedRecentJobs") ?? string.Empty;
         }
 
         #endregion

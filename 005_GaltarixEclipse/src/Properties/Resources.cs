@@ -25,6 +25,86 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("Splash_CreatingMainWindow"); }
         }
 
+        internal static string Storage_ConnectionLost
+        {
+            get { return GetString("Storage_ConnectionLost"); }
+        }
+
+        internal static string Storage_ConnectionRestored
+        {
+            get { return GetString("Storage_ConnectionRestored"); }
+        }
+
+        internal static string JobsManager_NewJobName
+        {
+            get { return GetString("JobsManager_NewJobName"); }
+        }
+
+        internal static string JobsManager_NewBatchName
+        {
+            get { return GetString("JobsManager_NewBatchName"); }
+        }
+
+        internal static string JobsManager_NewIndexFieldLabel
+        {
+            get { return GetString("JobsManager_NewIndexFieldLabel"); }
+        }
+
+        internal static string JobsManager_AskPublish
+        {
+            get { return GetString("JobsManager_AskPublish"); }
+        }
+
+        internal static string JobsManager_JobExporting
+        {
+            get { return GetString("JobsManager_JobExporting"); }
+        }
+
+        internal static string ReleaseManager_StatusQueued
+        {
+            get { return GetString("ReleaseManager_StatusQueued"); }
+        }
+
+        internal static string ReleaseManager_StatusReleasing
+        {
+            get { return GetString("ReleaseManager_StatusReleasing"); }
+        }
+
+        internal static string ReleaseManager_StatusReleased
+        {
+            get { return GetString("ReleaseManager_StatusReleased"); }
+        }
+
+        internal static string ReleaseManager_StatusCancelling
+        {
+            get { return GetString("ReleaseManager_StatusCancelling"); }
+        }
+
+        internal static string ReleaseManager_StatusCancelled
+        {
+            get { return GetString("ReleaseManager_StatusCancelled"); }
+        }
+
+        internal static string PDFExporter_Name
+        {
+            get { return GetString("PDFExporter_Name"); }
+        }
+
+        internal static string PDFAExporter_Name
+        {
+            get { return GetString("PDFAExporter_Name"); }
+        }
+
+        internal static string PDFReleaseScript_Name
+        {
+            get { return GetString("PDFReleaseScript_Name"); }
+        }
+
+        internal static string PDFReleaseScript_Description
+        {
+            get { return GetString("PDFReleaseScript_Description"); }
+        }
+
         private static string GetString(string name)
         {
             return m_resourceManager.GetString(name, CultureInfo.CurrentUICulture);

@@ -1,0 +1,98 @@
+namespace Galtarix.Eclipse.JobsManagement
+{
+    using System;
+    using Galtarix.Eclipse.Toolkit;
+
+    /// <summary>
+    /// The export settings of a job: the release script, what it makes of the pages, where it
+    /// writes and what becomes of the batch after.
+    /// </summary>
+    public class JobProfile : ISerialize
+    {
+        #region Fields
+
+        private Guid m_CurrentReleaseScriptId = PDFReleaseScript.ScriptId;
+        private PDFOptionsType m_PDFOptions = PDFOptionsType.PDF;
+        private string m_strExportPath = string.Empty;
+        private bool m_bIsDeleteBatchAfterExport;
+        private bool m_bIsBackgroundExport;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Id of the release script that exports the job's batches.
+        /// </summary>
+        public Guid CurrentReleaseScriptId
+        {
+            get { return m_CurrentReleaseScriptId; }
+            set { m_CurrentReleaseScriptId = value; }
+        }
+
+        /// <summary>
+        /// What export makes of the pages of a document.
+        /// </summary>
+        public PDFOptionsType PDFOptions
+        {
+            get { return m_PDFOptions; }
+            set { m_PDFOptions = value; }
+        }
+
+        /// <summary>
+        /// The folder export writes to; empty for the storage's export folder.
+        /// </summary>
+        public string ExportPath
+        {
+            get { return m_strExportPath; }
+            set { m_strExportPath = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// True to delete a batch once it is exported, false to keep it as exported.
+        /// </summary>
+        public bool IsDeleteBatchAfterExport
+        {
+            get { return m_bIsDeleteBatchAfterExport; }
+            set { m_bIsDeleteBatchAfterExport = value; }
+        }
+
+        /// <summary>
+        /// True to export in the background, false to show the export window.
+        /// </summary>
+        public bool IsBackgroundExport
+        {
+            get { return m_bIsBackgroundExport; }
+            set { m_bIsBackgroundExport = value; }
+        }
+
+        #endregion
+
+        #region ISerialize Members
+
+        public int ClassVersion
+        {
+            get { return 1; }
+        }
+
+        public void Serialize(Serializer serializer)
+        {
+            serializer.Write("CurrentReleaseScriptId", m_CurrentReleaseScriptId);
+            serializer.Write("PDFOptions", m_PDFOptions);
+            serializer.Write("ExportPath", m_strExportPath);
+            serializer.Write("IsDeleteBatchAfterExport", m_bIsDeleteBatchAfterExport);
+            serializer.Write("IsBackgroundExport", m_bIsBackgroundExport);
+        }
+
+        public void Deserialize(Deserializer deserializer, int classVersion)
+        {
+            m_CurrentReleaseScriptId = deserializer.Read<Guid>("CurrentReleaseScriptId");
+            m_PDFOptions = deserializer.Read<PDFOptionsType>("PDFOptions");
+            m_strExportPath = deserializer.Read<string>("ExportPath") ?? string.Empty;
+            m_bIsDeleteBatchAfterExport = deserializer.Read<bool>("IsDeleteBatchAfterExport");
+            m_bIsBackgroundExport = deserializer.Read<bool>("IsBackgroundExport");
+        }
+
+        #endregion
+    }
+}

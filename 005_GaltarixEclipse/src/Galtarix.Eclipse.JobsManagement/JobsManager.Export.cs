@@ -1,0 +1,136 @@
+namespace Galtarix.Eclipse.JobsManagement
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.IO;
+
+    /// <summary>
+    /// Export: the release scripts and exporters, and the batches' export through the
+    /// ReleaseManager.
+    /// </summary>
+    public partial class JobsManager
+    {
+        #region Fields
+
+        private List<IReleaseScript> m_ReleaseScriptsBuildin = new List<IReleaseScript> { new PDFReleaseScript() };
+        private IExporter m_PDFExporter = new PDFExporter();
+        private IExporter m_PDFAExporter = new PDFAExporter();
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// The release scripts a job can export with.
+        /// </summary>
+        public ReadOnlyCollection<IReleaseScript> ReleaseScripts
+        {
+            get { return m_ReleaseScriptsBuildin.AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// The release scripts built into the program.
+        /// </summary>
+        public ReadOnlyCollection<IReleaseScript> ReleaseScriptsBuildin
+        {
+            get { return m_ReleaseScriptsBuildin.AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// The exporter of PDF files.
+        /// </summary>
+        public IExporter PDFExporter
+        {
+            get { return m_PDFExporter; }
+        }
+
+        /// <summary>
+        /// The exporter of PDF/A files.
+        /// </summary>
+        public IExporter PDFAExporter
+        {
+            get { return m_PDFAExporter; }
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Queues the batches for export.
+        /// </summary>
+        public void BeginExport(ExportDataCollection data)
+        {
+            ReleaseManager.GetInstance().Queue(data);
+        }
+
+        /// <summary>
+        /// Stops the export of the batches, queued or under way.
+        /// </summary>
+        public void StopExport(ExportDataCollection data)
+        {
+            ReleaseManager.GetInstance().Stop(data);
+        }
+
+        /// <summary>
+        /// True when the batch is being exported.
+        /// </summary>
+        public bool IsExporting(string jobName, string batchName)
+        {
+            return ReleaseManager.GetInstance().IsExporting(jobName, batchName);
+        }
+
+        /// <summary>
+        /// True when a batch is being exported or waits for export.
+        /// </summary>
+        public bool IsExportingOrQueued()
+        {
+            return ReleaseManager.GetInstance().IsExportingOrQueued();
+        }
+
+        /// <summary>
+        /// True when the batch is being exported or waits for export.
+        /// </summary>
+        public bool IsExportingOrQueued(string jobName, string batchName)
+        {
+            return ReleaseManager.GetInstance().IsExportingOrQueued(jobName, batchName);
+        }
+
+        /// <summary>
+        /// The release script of the given id; the built-in PDF script when there is none.
+        /// </summary>
+        internal IReleaseScript GetReleaseScript(Guid releaseScriptId)
+        {
+            foreach (IReleaseScript script in ReleaseScripts)
+            {
+                if (script.Id == releaseScriptId)
+                {
+                    return script;
+                }
+            }
+            return m_ReleaseScriptsBuildin[0];
+        }
+
+        /// <summary>
+        /// The named batch of the named job; null when there is none.
+        /// </summary>
+        internal DiskBatch FindBatch(string jobName, string batchName)
+        {
+            DiskJob job = FindJob(JobsList, jobName);
+            return job == null ? null : job.GetBatch(batchName);
+        }
+
+        /// <summary>
+        /// Deletes a batch once exported.
+        /// </summary>
+        internal void RemoveExportedBatch(DiskBatch batch)
+        {
+            Directory.Delete(batch.BatchPath, true);
+            batch.OfJob.Batches.Remove(batch);
+            Raise(BatchDeleted, new BatchDeletedEventArgs(batch.OfJob.Name, batch.Name));
+        }
+
+        #endregion
+    }
+}
