@@ -9,6 +9,7 @@ using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Remote;
 using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.GeneralUI;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.VRS.UI.Common.Tools;
 using PdfSharp.Pdf.IO;
@@ -202,11 +203,22 @@ namespace Galtarix.Eclipse.Tests
             ExportDataCollection data = new ExportDataCollection();
             data.AddItem(new ExportDataItem("March", "Batch 1"));
 
+            ReleaseFormManager releaseFormManager = ReleaseFormManager.GetInstance();
+            releaseFormManager.ShowReleaseForm();
+            ReleaseForm releaseForm = releaseFormManager.ReleaseForm;
             m_JobsManager.BeginExport(data);
-            for (int i = 0; i < 600 && m_JobsManager.IsExportingOrQueued(); i++)
+            for (int i = 0; i < 600 && (m_JobsManager.IsExportingOrQueued() || !releaseForm.closeButton.Enabled); i++)
             {
                 Thread.Sleep(100);
+                Application.DoEvents();
             }
+
+            Assert.Equal(new[] { "March", "Batch 1", "2", "2", "3", "3" }, new[] { releaseForm.jobNameLabel.Text, releaseForm.batchNameLabel.Text,
+                releaseForm.docProcessedLabel.Text, releaseForm.docTotalLabel.Text, releaseForm.pageProcessedLabel.Text, releaseForm.pageTotalLabel.Text });
+            bool closed = false;
+            releaseFormManager.ReleaseFormClosed += (sender, e) => closed = true;
+            releaseForm.closeButton.PerformClick();
+            Assert.True(closed);
 
             string exportFolder = Path.Combine(Storage.StorageInfo.ExportPath, "March", "Batch 1");
             Assert.Equal(2, PdfReader.Open(Path.Combine(exportFolder, "Batch 1_0001.pdf"), PdfDocumentOpenMode.Import).PageCount);

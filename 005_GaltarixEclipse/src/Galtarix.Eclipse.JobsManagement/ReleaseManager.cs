@@ -431,9 +431,10 @@ namespace Galtarix.Eclipse.JobsManagement
                     m_bCancelCurrent = false;
                     m_Current = item;
                 }
+                ReleaseStopEventArgs stop = null;
                 try
                 {
-                    ReleaseBatch(item);
+                    stop = ReleaseBatch(item);
                 }
                 catch (Exception exception)
                 {
@@ -447,19 +448,24 @@ namespace Galtarix.Eclipse.JobsManagement
                         m_CurrentBatch = null;
                     }
                 }
+                if (stop != null)
+                {
+                    Raise(ReleaseBatchStopped, stop);
+                }
             }
         }
 
         /// <summary>
         /// Exports one batch through its job's release script.
         /// </summary>
-        private void ReleaseBatch(ExportDataItem item)
+        /// <returns>The data of the end of the export; null when the batch is gone</returns>
+        private ReleaseStopEventArgs ReleaseBatch(ExportDataItem item)
         {
             JobsManager jobsManager = JobsManager.GetInstance();
             DiskBatch batch = jobsManager.FindBatch(item.JobName, item.BatchName);
             if (batch == null)
             {
-                return;
+                return null;
             }
             DiskJob job = batch.OfJob;
             m_CurrentBatch = batch;
@@ -531,7 +537,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 header.Locked = false;
                 batch.SaveHeader();
             }
-            Raise(ReleaseBatchStopped, new ReleaseStopEventArgs(batch, job, deleted, cancelled, error, emptyDocuments));
+            return new ReleaseStopEventArgs(batch, job, deleted, cancelled, error, emptyDocuments);
         }
 
         private void Raise<T>(EventHandler<T> handler, T e) where T : EventArgs
