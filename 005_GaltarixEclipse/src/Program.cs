@@ -65,7 +65,10 @@ namespace Galtarix.Eclipse
             ThemesManager.GetInstance().LoadTheme(appSettingsManager.ThemeName);
 
             splashScreen.SetStatusText(Resources.Splash_CreatingMainWindow);
-            MainForm mainForm = new MainForm();
+            MainForm mainForm = new MainForm(appSettingsManager.Role);
+            EclipseToolsManager eclipseToolsManager = EclipseToolsManager.GetInstance();
+            eclipseToolsManager.RibbonForm = mainForm;
+            eclipseToolsManager.MainForm = mainForm;
             return mainForm;
         }
 
