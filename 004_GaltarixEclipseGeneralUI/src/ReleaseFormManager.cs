@@ -3,6 +3,7 @@ namespace Galtarix.Eclipse.GeneralUI
     using System;
     using System.Globalization;
     using System.Windows.Forms;
+    using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.GeneralUI.Properties;
     using Galtarix.Eclipse.JobsManagement;
     using ReleaseEventArgs = Galtarix.Eclipse.JobsManagement.ReleaseManager.ReleaseEventArgs;
@@ -86,7 +87,8 @@ namespace Galtarix.Eclipse.GeneralUI
             m_ReleaseManager.ReleaseBatchCancelling += new EventHandler<ReleaseCancellingEventArgs>(ReleaseManager_ReleaseBatchCancelling);
 
             UpdateUI_Buttons();
-            m_ReleaseForm.Show();
+            IMainForm mainForm = EclipseToolsManager.GetInstance().MainForm;
+            m_ReleaseForm.Show(mainForm == null ? null : mainForm.GetMainForm());
         }
 
         #region Event handlers

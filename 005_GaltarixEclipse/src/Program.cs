@@ -1,8 +1,18 @@
 namespace Galtarix.Eclipse
 {
     using System;
+    using System.Drawing;
     using System.Windows.Forms;
+    using DevExpress.XtraBars;
+    using DevExpress.XtraBars.Ribbon;
+    using DevExpress.XtraEditors;
+    using Galtarix.Eclipse.CommonException;
+    using Galtarix.Eclipse.EclipseStorage;
+    using Galtarix.Eclipse.EclipseStorage.Remote;
     using Galtarix.Eclipse.EclipseTools;
+    using Galtarix.Eclipse.GeneralUI;
+    using Galtarix.Eclipse.GeneralUI.Dialog_boxes;
+    using Galtarix.Eclipse.JobsManagement;
     using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.VRS.UI.Common.Tools;
@@ -12,6 +22,11 @@ namespace Galtarix.Eclipse
     /// </summary>
     public static class Program
     {
+        /// <summary>
+        /// Milliseconds between two checks of the storage folder on the server.
+        /// </summary>
+        private const int c_ConnectionCheckInterval = 5000;
+
         /// <summary>
         /// Reads the /role and /disableexportconfirmation switches, creates the program's parts
         /// behind the splash screen and runs the main window. A switch with a wrong value is
@@ -64,12 +79,81 @@ namespace Galtarix.Eclipse
             logManager.LogLevel = appSettingsManager.LogLevel;
             ThemesManager.GetInstance().LoadTheme(appSettingsManager.ThemeName);
 
+            splashScreen.SetStatusText(Resources.Splash_OpeningStorage);
+            Storage.Initialize(appSettingsManager);
+            JobsManager jobsManager = JobsManager.GetInstance();
+            ReleaseManager.GetInstance();
+
             splashScreen.SetStatusText(Resources.Splash_CreatingMainWindow);
             MainForm mainForm = new MainForm(appSettingsManager.Role);
             EclipseToolsManager eclipseToolsManager = EclipseToolsManager.GetInstance();
             eclipseToolsManager.RibbonForm = mainForm;
             eclipseToolsManager.MainForm = mainForm;
+
+            if (Storage.Connection != null)
+            {
+                ConnectionAutoResolveManager connectionAutoResolveManager = new ConnectionAutoResolveManager(Storage.Connection, ServerFailureDialog.CreateAutoResolveDialog);
+                Storage.Connection.StartMonitoring(c_ConnectionCheckInterval);
+                mainForm.FormClosed += delegate { Storage.Connection.StopMonitoring(); connectionAutoResolveManager.Dispose(); };
+            }
+            CreateRecentJobs(mainForm, appSettingsManager, jobsManager, eclipseToolsManager);
+            mainForm.FormClosed += delegate { jobsManager.CloseJob(); };
+
+            if (appSettingsManager.OpenLastUsedJob && appSettingsManager.LastUsedJob.Length > 0)
+            {
+                splashScreen.SetStatusText(string.Format(Resources.Splash_OpeningJob, appSettingsManager.LastUsedJob));
+                try
+                {
+                    jobsManager.OpenJob(appSettingsManager.LastUsedJob);
+                }
+                catch (EclipseException exception)
+                {
+                    logManager.Log(typeof(Program), exception.Message, LogLevel2.Warning);
+                }
+            }
             return mainForm;
+        }
+
+        /// <summary>
+        /// Puts the recent-jobs list into the right pane of the main window's application menu: a
+        /// click opens the job, and the pins are kept in the settings.
+        /// </summary>
+        private static void CreateRecentJobs(MainForm mainForm, AppSettingsManager appSettingsManager, JobsManager jobsManager, EclipseToolsManager eclipseToolsManager)
+        {
+            XtraScrollableControl recentJobsList = new XtraScrollableControl();
+            recentJobsList.Dock = DockStyle.Fill;
+            PopupControlContainer recentJobsPane = new PopupControlContainer();
+            recentJobsPane.Size = new Size(250, 240);
+            recentJobsPane.Controls.Add(recentJobsList);
+            ApplicationMenu applicationMenu = mainForm.GetApplicationMenu();
+            applicationMenu.RightPaneControlContainer = recentJobsPane;
+            applicationMenu.ShowRightPane = true;
+
+            RecentJobsManager recentJobsManager = new RecentJobsManager();
+            recentJobsManager.Initialize(recentJobsList, null, null, appSettingsManager, jobsManager, eclipseToolsManager, ThemesManager.GetInstance());
+            recentJobsManager.InitializeMostRecentItems(appSettingsManager.CheckedRecentJobs.Split(','));
+            recentJobsManager.ItemClicked += delegate(object sender, EventArgs e)
+            {
+                applicationMenu.HidePopup();
+                try
+                {
+                    if (jobsManager.AskAndPublish() != DialogResult.Cancel)
+                    {
+                        jobsManager.OpenJob(((AppMenuFileLabel)sender).Tag.ToString());
+                    }
+                }
+                catch (EclipseException exception)
+                {
+                    EclipseMessageBox.ShowException(mainForm, exception);
+                }
+            };
+            applicationMenu.CloseUp += delegate { recentJobsManager.RaiseAppMenuClosed(); };
+            mainForm.FormClosed += delegate
+            {
+                appSettingsManager.CheckedRecentJobs = recentJobsManager.GetItemsNames();
+                appSettingsManager.SaveSettings();
+                recentJobsManager.Exit();
+            };
         }
 
         private static void RefuseStart(string message)

@@ -854,7 +854,7 @@ namespace DevExpress.XtraBars
             m_oMenu?.Close();
         }
 
-        internal void RenderInto(ToolStripItemCollection target)
+        internal virtual void RenderInto(ToolStripItemCollection target)
         {
             BarItemLinkCollection.ClearRendered(target);
             ItemLinks.RenderInto(target, true);
@@ -1656,6 +1656,24 @@ namespace DevExpress.XtraBars.Ribbon
     /// </summary>
     public class ApplicationMenu : PopupMenu
     {
+        /// <summary>The pane shown with the links (above them here), such as the recent files.</summary>
+        public PopupControlContainer RightPaneControlContainer { get; set; }
+
+        /// <summary>The right pane shows.</summary>
+        public bool ShowRightPane { get; set; }
+
+        /// <summary>The width of the right pane.</summary>
+        public int RightPaneWidth { get; set; } = 250;
+
+        internal override void RenderInto(ToolStripItemCollection target)
+        {
+            base.RenderInto(target);
+            if (ShowRightPane && RightPaneControlContainer != null)
+            {
+                target.Insert(0, new ToolStripSeparator());
+                target.Insert(0, new ToolStripControlHost(RightPaneControlContainer) { AutoSize = false, Size = new Size(RightPaneWidth, RightPaneControlContainer.Height), Margin = Padding.Empty });
+            }
+        }
     }
 
     /// <summary>

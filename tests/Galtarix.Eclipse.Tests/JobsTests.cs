@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Galtarix.Eclipse.CommonException;
@@ -10,6 +11,7 @@ using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Remote;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.GeneralUI.Dialog_boxes;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.VRS.UI.Common.Tools;
 using PdfSharp.Pdf.IO;
@@ -176,7 +178,7 @@ namespace Galtarix.Eclipse.Tests
             Assert.Contains(m_JobsManager.JobsList, job => job.Name == "Default");
 
             List<Form> dialogs = new List<Form>();
-            using (ConnectionAutoResolveManager manager = new ConnectionAutoResolveManager(Storage.Connection, resolver => { Form dialog = new Form(); dialogs.Add(dialog); return dialog; }))
+            using (ConnectionAutoResolveManager manager = new ConnectionAutoResolveManager(Storage.Connection, resolver => { dialogs.Add(ServerFailureDialog.CreateAutoResolveDialog(resolver)); return dialogs[0]; }))
             {
                 manager.RetryCount = 2;
                 string movedFolder = storageFolder + ".away";
@@ -192,6 +194,50 @@ namespace Galtarix.Eclipse.Tests
                 Assert.True(Storage.Connection.CheckConnection());
                 Assert.Null(manager.Dialog);
                 Assert.Equal(DialogResult.OK, dialogs[0].DialogResult);
+                Assert.True(manager.AutoResolveCancelled);
+            }
+        }
+
+        /// <summary>
+        /// Shows the job dialog as the program does; once it shows, fill sets its fields and OK is
+        /// clicked.
+        /// </summary>
+        private static DialogResult ShowJobDialog(JobDlgType type, Action<CommonJobDialog> fill)
+        {
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                CommonJobDialog dialog = Application.OpenForms.OfType<CommonJobDialog>().FirstOrDefault();
+                if (dialog != null && dialog.Visible)
+                {
+                    Application.Idle -= idle;
+                    fill(dialog);
+                    dialog.ok.PerformClick();
+                }
+            };
+            Application.Idle += idle;
+            return CommonJobDialogManager.Show(type);
+        }
+
+        [Fact]
+        public void TheJobDialogCreatesAJobFromATemplateAndOpensAJob()
+        {
+            CreateIndexedBatch();
+            using (MainForm mainForm = new MainForm(AppSettingsManager.GetInstance().Role))
+            {
+                EclipseToolsManager.GetInstance().MainForm = mainForm;
+
+                Assert.Equal(DialogResult.OK, ShowJobDialog(JobDlgType.CreateJob, dialog =>
+                {
+                    dialog.jobName.Text = "April";
+                    dialog.jobListCombo.SelectedIndex = dialog.jobListCombo.Properties.Items.IndexOf("Invoices");
+                }));
+                Assert.Equal("April", m_JobsManager.CurrentJob.Name);
+                Assert.Equal(new[] { "Invoice", "Customer" }, Array.ConvertAll(m_JobsManager.IndexFieldsList, field => field.Label));
+
+                Assert.Equal(DialogResult.OK, ShowJobDialog(JobDlgType.OpenJob, dialog => dialog.jobName.Text = "March"));
+                Assert.Equal("March", m_JobsManager.CurrentJob.Name);
+                EclipseToolsManager.GetInstance().MainForm = null;
             }
         }
 

@@ -25,6 +25,16 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("Splash_CreatingMainWindow"); }
         }
 
+        internal static string Splash_OpeningStorage
+        {
+            get { return GetString("Splash_OpeningStorage"); }
+        }
+
+        internal static string Splash_OpeningJob
+        {
+            get { return GetString("Splash_OpeningJob"); }
+        }
+
         internal static string Storage_ConnectionLost
         {
             get { return GetString("Storage_ConnectionLost"); }
