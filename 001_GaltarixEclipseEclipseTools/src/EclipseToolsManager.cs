@@ -14,6 +14,7 @@ namespace Galtarix.Eclipse.EclipseTools
         private IRibbonForm m_ribbonForm;
         private IMainForm m_mainForm;
         private InitStatus m_applicationInitStatus = InitStatus.NotInitialized;
+        private bool m_bTerminating;
 
         protected EclipseToolsManager()
         {
@@ -71,6 +72,11 @@ namespace Galtarix.Eclipse.EclipseTools
         /// </summary>
         public void TerminateApplication()
         {
+            if (m_bTerminating)
+            {
+                return;
+            }
+            m_bTerminating = true;
             Application.Exit();
         }
 

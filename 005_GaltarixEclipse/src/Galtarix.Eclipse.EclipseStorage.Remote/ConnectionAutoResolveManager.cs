@@ -145,17 +145,21 @@ namespace Galtarix.Eclipse.EclipseStorage.Remote
         private void Dialog_FormClosed(object sender, FormClosedEventArgs e)
         {
             m_Dialog.FormClosed -= new FormClosedEventHandler(Dialog_FormClosed);
-            m_Dialog.Dispose();
             m_Dialog = null;
         }
 
         /// <summary>
-        /// Stops resolving the connection's losses.
+        /// Stops resolving the connection's losses, and closes the dialog if it shows.
         /// </summary>
         public void Dispose()
         {
             m_Connection.StatusChanged -= new EventHandler<StatusChangedEventArgs>(Connection_StatusChanged);
             m_RetryTimer.Dispose();
+            if (m_Dialog != null)
+            {
+                m_Dialog.DialogResult = DialogResult.OK;
+                m_Dialog.Close();
+            }
         }
 
         #endregion

@@ -31,7 +31,7 @@ namespace Galtarix.Eclipse.EclipseStorage.Remote
         public StorageConnection(string storagePath)
         {
             m_strStoragePath = storagePath;
-            m_bConnected = Directory.Exists(storagePath);
+            m_bConnected = true;
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Galtarix.Eclipse.EclipseStorage.Remote
         }
 
         /// <summary>
-        /// True when the storage folder could be reached at the last check.
+        /// True when the storage folder could be reached at the last check, and before the first.
         /// </summary>
         public bool IsConnected
         {
@@ -72,12 +72,12 @@ namespace Galtarix.Eclipse.EclipseStorage.Remote
         }
 
         /// <summary>
-        /// Checks the connection every interval on a worker thread.
+        /// Checks the connection now and then every interval, on a worker thread.
         /// </summary>
         public void StartMonitoring(int intervalMilliseconds)
         {
             StopMonitoring();
-            m_Timer = new Timer(delegate { CheckConnection(); }, null, intervalMilliseconds, intervalMilliseconds);
+            m_Timer = new Timer(delegate { CheckConnection(); }, null, 0, intervalMilliseconds);
         }
 
         /// <summary>

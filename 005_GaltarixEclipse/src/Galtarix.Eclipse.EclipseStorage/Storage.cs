@@ -74,7 +74,7 @@ namespace Galtarix.Eclipse.EclipseStorage
                 m_Connection = new StorageConnection(appSettingsManager.StorageFolder);
             }
 
-            if (m_Connection == null || m_Connection.IsConnected)
+            if (Directory.Exists(m_StorageInfo.RootPath) || m_AppMode == AppMode.Standalone)
             {
                 CopyPredefinedData(m_StorageInfo.JobsPath, "Jobs");
                 CopyPredefinedData(m_StorageInfo.JobTemplatesPath, "JobTemplates");

@@ -116,7 +116,7 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// The batches of the job, read from its folder.
+        /// The batches of the job, read from its folder; the open batch is kept as it is.
         /// </summary>
         public List<DiskBatch> Batches
         {
@@ -130,7 +130,8 @@ namespace Galtarix.Eclipse.JobsManagement
                     {
                         foreach (string batchPath in Directory.GetDirectories(batchesPath))
                         {
-                            m_Batches.Add(DiskBatch.Load(this, batchPath));
+                            bool isCurrent = m_CurrentBatch != null && m_CurrentBatch.Name == Path.GetFileName(batchPath);
+                            m_Batches.Add(isCurrent ? m_CurrentBatch : DiskBatch.Load(this, batchPath));
                         }
                     }
                 }
@@ -252,7 +253,7 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// Reads the batches again from the job's folder.
+        /// Reads the batches again from the job's folder, all but the open one.
         /// </summary>
         internal void RefreshBatches()
         {
