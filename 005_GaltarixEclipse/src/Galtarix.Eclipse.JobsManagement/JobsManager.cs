@@ -142,11 +142,6 @@ namespace Galtarix.Eclipse.JobsManagement
         public event EventHandler<BatchDocumentCountChangedEventArgs> BatchDocumentCountChanged;
 
         /// <summary>
-        /// Raised when the number of pages of the open batch changed.
-        /// </summary>
-        public event EventHandler<BatchPageCountChangedEventArgs> BatchPageCountChanged;
-
-        /// <summary>
         /// Raised when another document is current.
         /// </summary>
         public event EventHandler<CurrentDocumentChangedEventArgs> CurrentDocumentChanged;
