@@ -5,6 +5,7 @@ namespace Galtarix.Eclipse.EclipseTools
     using System.IO;
     using System.Windows.Forms;
     using Galtarix.Eclipse.EclipseScanManagement;
+    using Galtarix.Eclipse.EclipseStorage;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.VRS.UI.Common.Tools;
 
@@ -48,6 +49,12 @@ namespace Galtarix.Eclipse.EclipseTools
         private string m_strPreferredScannerName = string.Empty;
         private bool m_bPerformanceAdvanced = false;
         private FolderScan m_FolderScan = new FolderScan();
+        private AppMode m_appMode = AppMode.Standalone;
+        private string m_strStorageFolder = string.Empty;
+        private bool m_bOpenLastUsedJob = true;
+        private string m_strLastUsedJob = string.Empty;
+        private int m_nMaximumMRUJobs = 9;
+        private string m_strCheckedRecentJobs = string.Empty;
 
         #endregion
 
@@ -259,6 +266,61 @@ namespace Galtarix.Eclipse.EclipseTools
             get { return m_FolderScan; }
         }
 
+        /// <summary>
+        /// Where the jobs are kept: in the data folder (Standalone), or in StorageFolder on a
+        /// server share (Client, FullClientServer).
+        /// </summary>
+        public AppMode AppMode
+        {
+            get { return m_appMode; }
+            set { m_appMode = value; }
+        }
+
+        /// <summary>
+        /// The storage folder on the server share that holds the jobs outside Standalone mode.
+        /// </summary>
+        public string StorageFolder
+        {
+            get { return m_strStorageFolder; }
+            set { m_strStorageFolder = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// True to open the last used job at the start.
+        /// </summary>
+        public bool OpenLastUsedJob
+        {
+            get { return m_bOpenLastUsedJob; }
+            set { m_bOpenLastUsedJob = value; }
+        }
+
+        /// <summary>
+        /// Name of the job that was open last; empty for none.
+        /// </summary>
+        public string LastUsedJob
+        {
+            get { return m_strLastUsedJob; }
+            set { m_strLastUsedJob = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// How many jobs the recent-jobs list of the application menu holds.
+        /// </summary>
+        public int MaximumMRUJobs
+        {
+            get { return m_nMaximumMRUJobs; }
+            set { m_nMaximumMRUJobs = value; }
+        }
+
+        /// <summary>
+        /// The pinned entries of the recent-jobs list, each name followed by a comma.
+        /// </summary>
+        public string CheckedRecentJobs
+        {
+            get { return m_strCheckedRecentJobs; }
+            set { m_strCheckedRecentJobs = value ?? string.Empty; }
+        }
+
         #endregion
 
         #region load and save
@@ -319,6 +381,12 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("PreferredScannerName", m_strPreferredScannerName);
             serializer.Write("PerformanceAdvanced", m_bPerformanceAdvanced);
             serializer.Write("FolderScan", m_FolderScan);
+            serializer.Write("AppMode", m_appMode);
+            serializer.Write("StorageFolder", m_strStorageFolder);
+            serializer.Write("OpenLastUsedJob", m_bOpenLastUsedJob);
+            serializer.Write("LastUsedJob", m_strLastUsedJob);
+            serializer.Write("MaximumMRUJobs", m_nMaximumMRUJobs);
+            serializer.Write("CheckedRecentJobs", m_strCheckedRecentJobs);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -333,6 +401,12 @@ namespace Galtarix.Eclipse.EclipseTools
             PreferredScannerName = deserializer.Read<string>("PreferredScannerName");
             m_bPerformanceAdvanced = deserializer.Read<bool>("PerformanceAdvanced");
             m_FolderScan = deserializer.Read<FolderScan>("FolderScan") ?? new FolderScan();
+            m_appMode = deserializer.Read<AppMode>("AppMode");
+            m_strStorageFolder = deserializer.Read<string>("StorageFolder") ?? string.Empty;
+            m_bOpenLastUsedJob = deserializer.Read<string>("OpenLastUsedJob") == null || deserializer.Read<bool>("OpenLastUsedJob");
+            m_strLastUsedJob = deserializer.Read<string>("LastUsedJob") ?? string.Empty;
+            m_nMaximumMRUJobs = deserializer.Read<string>("MaximumMRUJobs") == null ? m_nMaximumMRUJobs : deserializer.Read<int>("MaximumMRUJobs");
+            m_strCheckedRecentJobs = deserializer.Read<string>("CheckedRecentJobs") ?? string.Empty;
         }
 
         #endregion

@@ -7,7 +7,6 @@ using DevExpress.XtraTreeList.Nodes;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.EclipseTools.ShortcutKey;
 using Galtarix.Eclipse.GeneralUI.Properties;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Toolkit;

@@ -6,10 +6,17 @@ using System.IO;
 using System.Linq;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
+using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Pages;
+using Galtarix.VRS.UI.Common.Tools;
+using Scanner;
 using Xunit;
+using ZXing;
+using ZXing.Common;
 
 namespace Galtarix.Eclipse.Tests
 {
@@ -28,7 +35,76 @@ namespace Galtarix.Eclipse.Tests
 
         public void Dispose()
         {
+            JobsManager.GetInstance().CloseJob();
             AppSettingsManager.DataPath = m_strOldDataPath;
+        }
+
+        /// <summary>
+        /// Puts page images into the stand-in scanner's feeder, a Code 128 barcode on those that
+        /// have a text, and opens a new job to scan into.
+        /// </summary>
+        private JobsManager FeedSheetsAndOpenJob(params string[] barcodes)
+        {
+            string feed = Path.Combine(AppSettingsManager.DataPath, ScannerDriver.DefaultFeedFolderName);
+            Directory.CreateDirectory(feed);
+            BarcodeWriter writer = new BarcodeWriter { Format = BarcodeFormat.CODE_128, Options = new EncodingOptions { Width = 300, Height = 80 } };
+            for (int i = 0; i < barcodes.Length; i++)
+            {
+                string barcode = barcodes[i];
+                MakePage(400, 300, g =>
+                {
+                    g.FillRectangle(Brushes.Black, 40, 200, 200, 20);
+                    if (barcode != null)
+                    {
+                        g.DrawImage(writer.Write(barcode), 40, 40);
+                    }
+                }).Save(Path.Combine(feed, "sheet" + i + ".png"), ImageFormat.Png);
+            }
+            Storage.Initialize(AppSettingsManager.GetInstance());
+            JobsManager jobsManager = JobsManager.GetInstance();
+            jobsManager.RefreshJobsList();
+            jobsManager.NewJob("Scanned");
+            Assert.True(m_ScanManager.ReserveScanner(ScannerDriver.DefaultScannerName));
+            return jobsManager;
+        }
+
+        [Fact]
+        public void ABatchScannedFromTheFeederHoldsItsPagesSplitAtTheBarcodes()
+        {
+            EScanSettingsManager settings = m_ScanManager.EScanSettingsManager;
+            settings.SetValue(ScanSettingsID.DocumentSeparationEnable, true);
+            settings.SetValue(ScanSettingsID.DocumentSeparationMode, DocumentSeparationMode.Barcode);
+            settings.SetValue(ScanSettingsID.DOCUMENT_SEPARATION_BARCODE_TYPE_FLAGS, BarcodeTypeFlags.Code128);
+            JobsManager jobsManager = FeedSheetsAndOpenJob("DOC-1", null, null, "DOC-2", null);
+
+            jobsManager.Scan(ScanMode.ScanBatch);
+
+            DiskBatch batch = jobsManager.CurrentBatch;
+            Assert.Equal(new[] { 3, 2 }, batch.Documents.Select(document => document.PageCount));
+            Assert.True(File.Exists(batch.Documents[1].Pages[0].ImageFile));
+            Assert.Equal(5, batch.Performance.SheetCount);
+            Assert.Equal(ScanMode.None, m_ScanManager.CurrentScanMode);
+        }
+
+        [Fact]
+        public void ThePerformancePanelCopiesTheStatisticsOfTheScannedBatch()
+        {
+            JobsManager jobsManager = FeedSheetsAndOpenJob(null, null);
+            PerformanceUI performanceUI = new PerformanceUI();
+            PerformanceManager performanceManager = new PerformanceManager();
+            performanceManager.Initialize(performanceUI, AppSettingsManager.GetInstance(), jobsManager, m_ScanManager,
+                ShortcutKeysManager.GetInstance(), LogManager.GetInstance(), ThemesManager.GetInstance());
+
+            jobsManager.Scan(ScanMode.ScanBatch);
+            performanceUI.btnCopyToClipboard.PerformClick();
+
+            string[] lines = System.Windows.Forms.Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal("Pages\t2", lines[0]);
+            Assert.Equal("Images\t2", lines[1]);
+            Assert.Contains("Resolution\t300", lines);
+            Assert.Contains("Sides\tOne side", lines);
+            Assert.Contains("Output color mode\tBlack and white", lines);
+            performanceManager.Exit();
         }
 
         internal static Bitmap MakePage(int width, int height, Action<Graphics> draw)

@@ -11,6 +11,7 @@ namespace Galtarix.Eclipse.EclipseScanManagement
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.GeneralUI;
     using Galtarix.Eclipse.GeneralUI.Dialog_boxes;
+    using Galtarix.Eclipse.JobsManagement;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.Eclipse.Toolkit.Analysis;
     using Galtarix.Eclipse.Toolkit.Controllers;
@@ -93,6 +94,32 @@ namespace Galtarix.Eclipse.EclipseScanManagement
                 m_instance = new EclipseScanManager();
             }
             return m_instance;
+        }
+
+        /// <summary>
+        /// Reads the scan profiles, and from now on loads the scan profile of each job that is
+        /// opened: the job's associated profile, else the predefined one.
+        /// </summary>
+        public void Initialize(JobsManager jobsManager)
+        {
+            m_EScanSettingsManager.RefreshScanProfilesList();
+            jobsManager.CurrentJobChanged += delegate
+            {
+                DiskJob job = jobsManager.CurrentJob;
+                if (job == null)
+                {
+                    return;
+                }
+                string profile = job.Settings.AssociatedProfile;
+                if (!m_EScanSettingsManager.ScanProfileNames.Contains(profile))
+                {
+                    profile = EScanSettingsManager.c_DefaultScanProfileName;
+                }
+                if (m_EScanSettingsManager.ScanProfileNames.Contains(profile))
+                {
+                    m_EScanSettingsManager.LoadScanProfile(profile);
+                }
+            };
         }
 
         #endregion
