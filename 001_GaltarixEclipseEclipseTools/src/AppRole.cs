@@ -457,8 +457,8 @@ namespace Galtarix.Eclipse.EclipseTools
         /// <param name="rolesPath"></param>
         public void Save(RoleType roleType, string rolesPath)
         {
-            // An unknown role gives an empty file name, which leaves a path ending in a backslash.
-            String strFile = string.Format("{0}\\{1}", rolesPath, GetRoleFile(roleType));
+            // An unknown role gives an empty file name, which leaves the roles folder's own path.
+            String strFile = Path.Combine(rolesPath, GetRoleFile(roleType));
             Save(strFile);
         }
         /// <summary>

@@ -55,12 +55,26 @@ namespace Galtarix.Eclipse.EclipseTools
         private string m_strLastUsedJob = string.Empty;
         private int m_nMaximumMRUJobs = 9;
         private string m_strCheckedRecentJobs = string.Empty;
+        private string m_strSelectedButtonMenuName = string.Empty;
+        private bool m_bAutoRefresh = true;
+        private bool m_bAutoSave = false;
+        private int m_nAutoSaveBatchIdleTimeout = 60;
+        private bool m_bAutoSaveBatchPerPages = false;
+        private int m_nAutoSaveBatchPerScanningPages = 10;
+        private bool m_bDisableAllAdmin = false;
+        private EclipseRibbonGroupType m_SelectedScanSettingsButton = EclipseRibbonGroupType.Scan;
+        private EclipseRibbonGroupType m_SelectedVRSCorrectionsButton = EclipseRibbonGroupType.VRSCorrection;
 
         #endregion
 
         protected AppSettingsManager()
         {
         }
+
+        /// <summary>
+        /// Milliseconds a balloon tip stays on screen.
+        /// </summary>
+        public const uint BalloonDelay = 5000;
 
         /// <summary>
         /// Returns the AppSettingsManager instance, with the settings read from the settings file.
@@ -321,6 +335,87 @@ namespace Galtarix.Eclipse.EclipseTools
             set { m_strCheckedRecentJobs = value ?? string.Empty; }
         }
 
+        /// <summary>
+        /// Name of the menu button of the options dialog's page shown last; empty for the first.
+        /// </summary>
+        public string SelectedButtonMenuName
+        {
+            get { return m_strSelectedButtonMenuName; }
+            set { m_strSelectedButtonMenuName = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// Whether the batch list is read again on its own.
+        /// </summary>
+        public bool AutoRefresh
+        {
+            get { return m_bAutoRefresh; }
+            set { m_bAutoRefresh = value; }
+        }
+
+        /// <summary>
+        /// Whether the open batch is saved after AutoSaveBatchIdleTimeout seconds without work.
+        /// </summary>
+        public bool AutoSave
+        {
+            get { return m_bAutoSave; }
+            set { m_bAutoSave = value; }
+        }
+
+        /// <summary>
+        /// Seconds without work after which the open batch is saved.
+        /// </summary>
+        public int AutoSaveBatchIdleTimeout
+        {
+            get { return m_nAutoSaveBatchIdleTimeout; }
+            set { m_nAutoSaveBatchIdleTimeout = value; }
+        }
+
+        /// <summary>
+        /// Whether the batch being scanned is saved every AutoSaveBatchPerScanningPages pages.
+        /// </summary>
+        public bool AutoSaveBatchPerPages
+        {
+            get { return m_bAutoSaveBatchPerPages; }
+            set { m_bAutoSaveBatchPerPages = value; }
+        }
+
+        /// <summary>
+        /// Number of scanned pages after which the batch being scanned is saved.
+        /// </summary>
+        public int AutoSaveBatchPerScanningPages
+        {
+            get { return m_nAutoSaveBatchPerScanningPages; }
+            set { m_nAutoSaveBatchPerScanningPages = value; }
+        }
+
+        /// <summary>
+        /// True locks the administration settings of the options dialog.
+        /// </summary>
+        public bool DisableAllAdmin
+        {
+            get { return m_bDisableAllAdmin; }
+            set { m_bDisableAllAdmin = value; }
+        }
+
+        /// <summary>
+        /// The scan settings group shown on the scan settings tab.
+        /// </summary>
+        public EclipseRibbonGroupType SelectedScanSettingsButton
+        {
+            get { return m_SelectedScanSettingsButton; }
+            set { m_SelectedScanSettingsButton = value; }
+        }
+
+        /// <summary>
+        /// The image corrections group shown on the corrections tab.
+        /// </summary>
+        public EclipseRibbonGroupType SelectedVRSCorrectionsButton
+        {
+            get { return m_SelectedVRSCorrectionsButton; }
+            set { m_SelectedVRSCorrectionsButton = value; }
+        }
+
         #endregion
 
         #region load and save
@@ -387,6 +482,15 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("LastUsedJob", m_strLastUsedJob);
             serializer.Write("MaximumMRUJobs", m_nMaximumMRUJobs);
             serializer.Write("CheckedRecentJobs", m_strCheckedRecentJobs);
+            serializer.Write("SelectedButtonMenuName", m_strSelectedButtonMenuName);
+            serializer.Write("AutoRefresh", m_bAutoRefresh);
+            serializer.Write("AutoSave", m_bAutoSave);
+            serializer.Write("AutoSaveBatchIdleTimeout", m_nAutoSaveBatchIdleTimeout);
+            serializer.Write("AutoSaveBatchPerPages", m_bAutoSaveBatchPerPages);
+            serializer.Write("AutoSaveBatchPerScanningPages", m_nAutoSaveBatchPerScanningPages);
+            serializer.Write("DisableAllAdmin", m_bDisableAllAdmin);
+            serializer.Write("SelectedScanSettingsButton", m_SelectedScanSettingsButton);
+            serializer.Write("SelectedVRSCorrectionsButton", m_SelectedVRSCorrectionsButton);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -407,6 +511,15 @@ namespace Galtarix.Eclipse.EclipseTools
             m_strLastUsedJob = deserializer.Read<string>("LastUsedJob") ?? string.Empty;
             m_nMaximumMRUJobs = deserializer.Read<string>("MaximumMRUJobs") == null ? m_nMaximumMRUJobs : deserializer.Read<int>("MaximumMRUJobs");
             m_strCheckedRecentJobs = deserializer.Read<string>("CheckedRecentJobs") ?? string.Empty;
+            m_strSelectedButtonMenuName = deserializer.Read<string>("SelectedButtonMenuName") ?? string.Empty;
+            m_bAutoRefresh = deserializer.Read<string>("AutoRefresh") == null || deserializer.Read<bool>("AutoRefresh");
+            m_bAutoSave = deserializer.Read<bool>("AutoSave");
+            m_nAutoSaveBatchIdleTimeout = deserializer.Read<string>("AutoSaveBatchIdleTimeout") == null ? m_nAutoSaveBatchIdleTimeout : deserializer.Read<int>("AutoSaveBatchIdleTimeout");
+            m_bAutoSaveBatchPerPages = deserializer.Read<bool>("AutoSaveBatchPerPages");
+            m_nAutoSaveBatchPerScanningPages = deserializer.Read<string>("AutoSaveBatchPerScanningPages") == null ? m_nAutoSaveBatchPerScanningPages : deserializer.Read<int>("AutoSaveBatchPerScanningPages");
+            m_bDisableAllAdmin = deserializer.Read<bool>("DisableAllAdmin");
+            m_SelectedScanSettingsButton = deserializer.Read<string>("SelectedScanSettingsButton") == null ? m_SelectedScanSettingsButton : deserializer.Read<EclipseRibbonGroupType>("SelectedScanSettingsButton");
+            m_SelectedVRSCorrectionsButton = deserializer.Read<string>("SelectedVRSCorrectionsButton") == null ? m_SelectedVRSCorrectionsButton : deserializer.Read<EclipseRibbonGroupType>("SelectedVRSCorrectionsButton");
         }
 
         #endregion

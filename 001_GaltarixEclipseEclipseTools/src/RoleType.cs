@@ -10,7 +10,9 @@ namespace Galtarix.Eclipse.EclipseTools
         Indexer = 2,
         Exporter = 3,
         Operator = 4,
+        OPERATOR = Operator,
         Administrator = 5,
+        ADMIN = Administrator,
         Standalone = 6,
 
         /// <summary>

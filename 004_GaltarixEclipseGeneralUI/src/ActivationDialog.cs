@@ -11,6 +11,7 @@ using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Controllers;
 using Galtarix.VRS.UI.Common.Tools;
+using LogLevel = Galtarix.VRS.UI.Common.Tools.LogLevel2;
 
 namespace Galtarix.Eclipse.GeneralUI
 {

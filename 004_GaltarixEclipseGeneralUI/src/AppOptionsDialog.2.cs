@@ -351,7 +351,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 {
                     CheckEdit cbControl = (CheckEdit)flowUserInterface.Controls[controlIndex];
                     //set the control value check equals with the appsettings checked value
-                    cbControl.Checked = m_AppSettingsManager.Role.GetRibbonItemIDValue(cbControl.Name);
+                    cbControl.Checked = m_AppSettingsManager.Role.GetRibbonItemIDValue(cbControl.Tag.ToString());
                 }
             }
 
@@ -467,7 +467,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 if (flowUserInterface.Controls[controlIndex] is CheckEdit && flowUserInterface.Controls[controlIndex].Tag != null && !(flowUserInterface.Controls[controlIndex].Tag.ToString() == string.Empty))
                 {
                     CheckEdit cbControl = (CheckEdit) flowUserInterface.Controls[controlIndex];
-                    m_AppSettingsManager.Role.SetRibbonItemIDValue(cbControl.Name, cbControl.Checked);
+                    m_AppSettingsManager.Role.SetRibbonItemIDValue(cbControl.Tag.ToString(), cbControl.Checked);
                 }
             }    
 
@@ -482,25 +482,25 @@ namespace Galtarix.Eclipse.GeneralUI
                 switch (selectedScanSettingsGroupType)
                 {
                     // Standard falls back to VRS first, then VRSColor.
-                    case EclipseRibbonGroupType.ScanSettings_Standard:
+                    case EclipseRibbonGroupType.Scan:
                         if (VrsScanSettings.Checked)
-                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.ScanSettings_VRS;
+                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.VRSScan;
                         else if (VrsScanColorSettings.Checked)
-                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.ScanSettings_VRSColor;
+                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.VRSScanColor;
                         break;
                     // VRS falls back to VRSColor first, then Standard.
-                    case EclipseRibbonGroupType.ScanSettings_VRS:
+                    case EclipseRibbonGroupType.VRSScan:
                         if (VrsScanColorSettings.Checked)
-                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.ScanSettings_VRSColor;
+                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.VRSScanColor;
                         else if (StandardScanSettings.Checked)
-                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.ScanSettings_Standard;
+                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.Scan;
                         break;
                     // VRSColor falls back to Standard first, then VRS.
-                    case EclipseRibbonGroupType.ScanSettings_VRSColor:
+                    case EclipseRibbonGroupType.VRSScanColor:
                         if (StandardScanSettings.Checked)
-                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.ScanSettings_Standard;
+                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.Scan;
                         else if (VrsScanSettings.Checked)
-                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.ScanSettings_VRS;
+                            m_AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.VRSScan;
                         break;
                 }
             }
@@ -514,13 +514,13 @@ namespace Galtarix.Eclipse.GeneralUI
                 //select another visible
                 switch (selectedVRSCorrectionsGroupType)
                 {
-                    case EclipseRibbonGroupType.Corrections_VRS:
+                    case EclipseRibbonGroupType.VRSCorrection:
                         if (VrsCorrectionColorSettings.Checked)
-                            m_AppSettingsManager.SelectedVRSCorrectionsButton = EclipseRibbonGroupType.Corrections_VRSColor;
+                            m_AppSettingsManager.SelectedVRSCorrectionsButton = EclipseRibbonGroupType.VRSCorrColor;
                         break;
-                    case EclipseRibbonGroupType.Corrections_VRSColor:
+                    case EclipseRibbonGroupType.VRSCorrColor:
                         if (VrsCorrectionSettings.Checked)
-                            m_AppSettingsManager.SelectedVRSCorrectionsButton = EclipseRibbonGroupType.Corrections_VRS;
+                            m_AppSettingsManager.SelectedVRSCorrectionsButton = EclipseRibbonGroupType.VRSCorrection;
                         break;
                 }
             }

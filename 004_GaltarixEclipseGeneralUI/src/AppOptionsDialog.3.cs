@@ -5,20 +5,17 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using Galtarix.Eclipse.BatchThumbnailViewer;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI.Properties;
-using Galtarix.Eclipse.ImageViewers;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
-using Galtarix.Eclipse.JobsManagement.Release;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.VRS.UI.Common.Tools;
 using System.Data;
-using KXPPredefinedCreation;
+using Galtarix.KXPPredefinedCreation;
 using KfxConfigIO;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.Base;
@@ -36,23 +33,23 @@ namespace Galtarix.Eclipse.GeneralUI
 		{
 			switch (ribbonGroupType)
 			{
-				case EclipseRibbonGroupType.ScanBatch_ScanSettings:
+				case EclipseRibbonGroupType.Scan:
 					groupScanSettings_AutoResolve.Enabled = groupScanSettings_Scanner.Enabled = groupScanSettings_Orientation.Enabled = groupScanSettings_PaperSize.Enabled = groupScanSettings_Sides.Enabled = groupScanSettings_Feeder.Enabled = groupScanSettings_Detail.Enabled = bEnable;
 					break;
 
-				case EclipseRibbonGroupType.Scan_ImprovingScan:
+				case EclipseRibbonGroupType.VRSScan:
 					groupVrsScanSettings_Reset.Enabled = groupVrsScanSettings_BWFilters.Enabled = groupVrsScanSettings_Clarity.Enabled = groupVrsScanSettings_AutoCorrections.Enabled = bEnable;
 					break;
 
-				case EclipseRibbonGroupType.ScanColor_ImprovingScan:
+				case EclipseRibbonGroupType.VRSScanColor:
 					groupVrsScanColorSettings_Reset.Enabled = groupVrsScanColorSettings_Background.Enabled = groupVrsScanColorSettings_ColorDetection.Enabled = bEnable;
 					break;
 
-				case EclipseRibbonGroupType.Review_Corrections:
+				case EclipseRibbonGroupType.VRSCorrection:
 					groupVrsCorrections_Reset.Enabled = groupVrsCorrections_BWFilters.Enabled = groupVrsCorrections_Clarity.Enabled = groupVrsCorrections_ManualCorrections.Enabled = groupVrsCorrections_AutomaticCorrections.Enabled = bEnable;
 					break;
 
-				case EclipseRibbonGroupType.ReviewColor_Corrections:
+				case EclipseRibbonGroupType.VRSCorrColor:
 					groupVrsColorCorrections_Reset.Enabled = groupVrsColorCorrections_Background.Enabled = bEnable;
                     break;
 			}

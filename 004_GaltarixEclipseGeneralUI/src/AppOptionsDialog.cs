@@ -5,14 +5,11 @@ namespace Galtarix.Eclipse.GeneralUI
     using DevExpress.XtraTab.ViewInfo;
     using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseTools;
-    using Galtarix.Eclipse.EclipseTools.VrsScanAdapter;
     using Galtarix.Eclipse.JobsManagement;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.KXPPredefinedCreation;
-    using Galtarix.VRS.UI.Common.DatabaseLookup;
     using Galtarix.VRS.UI.Common.OCR;
     using Galtarix.VRS.UI.Common.Tools;
-    using Galtarix.VRS.UI.OEMBase;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -608,6 +608,33 @@ namespace Galtarix.Eclipse.EclipseScanManagement
             m_LicenseControllers[LicenseButtonID.UpgradeID].Enabled = licensed;
         }
 
+        /// <summary>
+        /// Shows the activation dialog, then sets the licence buttons from the licence level.
+        /// </summary>
+        public void ActivateLicense()
+        {
+            new ActivationDialogManager().ShowDialog();
+            UpdateLicenseControllers();
+        }
+
+        /// <summary>
+        /// Shows the deactivation dialog, then sets the licence buttons from the licence level.
+        /// </summary>
+        public void DeactivateLicense()
+        {
+            new DeactivationDialogManager().ShowDialog();
+            UpdateLicenseControllers();
+        }
+
+        /// <summary>
+        /// Shows the registration dialog, then sets the licence buttons from the licence level.
+        /// </summary>
+        public void RegisterLicense()
+        {
+            new RegistrationDialogManager().ShowDialog();
+            UpdateLicenseControllers();
+        }
+
         private void OnLicenseControllerChanged(object sender, ChangedEventArgs e)
         {
             if (LicenseUpdatedEvent != null)

@@ -4,6 +4,7 @@ namespace Galtarix.Eclipse.JobsManagement
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.IO;
+    using Galtarix.Eclipse.JobsManagement.KCECRelease;
 
     /// <summary>
     /// Export: the release scripts and exporters, and the batches' export through the
@@ -98,7 +99,8 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// The release script of the given id; the built-in PDF script when there is none.
+        /// The release script of the given id, built in or of a registered export connector; the
+        /// built-in PDF script when there is none.
         /// </summary>
         internal IReleaseScript GetReleaseScript(Guid releaseScriptId)
         {
@@ -108,6 +110,11 @@ namespace Galtarix.Eclipse.JobsManagement
                 {
                     return script;
                 }
+            }
+            ExportConnectorInfo connector;
+            if (KCECRegManager.Instance.Connectors.TryGetValue(releaseScriptId, out connector))
+            {
+                return connector.ReleaseScript;
             }
             return m_ReleaseScriptsBuildin[0];
         }

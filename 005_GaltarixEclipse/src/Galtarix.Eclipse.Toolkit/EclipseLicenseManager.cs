@@ -22,6 +22,11 @@ namespace Galtarix.Eclipse.Toolkit
 
         private const int c_nTimeout = 10000;
 
+        /// <summary>
+        /// Name of the licence file in the data folder.
+        /// </summary>
+        public const string c_LicenseFileName = "LicenseRequest.txt";
+
         #endregion
 
         #region Fields
@@ -73,6 +78,15 @@ namespace Galtarix.Eclipse.Toolkit
             get { return m_LicenseLevel; }
         }
 
+        /// <summary>
+        /// Full name of the licence file: a request that no licence server answered is written
+        /// there, to be sent from another computer.
+        /// </summary>
+        public string LicenseFilePath
+        {
+            get { return Path.Combine(AppSettingsManager.DataPath, c_LicenseFileName); }
+        }
+
         #endregion
 
         #region Requests
@@ -105,6 +119,44 @@ namespace Galtarix.Eclipse.Toolkit
         }
 
         /// <summary>
+        /// Writes an activation request into the licence file, as it would be sent to the server.
+        /// </summary>
+        public void SaveActivationRequest(IDictionary<string, string> fields)
+        {
+            SaveRequest("ACTIVATE", fields);
+        }
+
+        /// <summary>
+        /// Writes a deactivation request into the licence file, as it would be sent to the server.
+        /// </summary>
+        public void SaveDeactivationRequest(IDictionary<string, string> fields)
+        {
+            SaveRequest("DEACTIVATE", fields);
+        }
+
+        private void SaveRequest(string request, IDictionary<string, string> fields)
+        {
+            Directory.CreateDirectory(AppSettingsManager.DataPath);
+            using (StreamWriter writer = new StreamWriter(LicenseFilePath, false, new UTF8Encoding(false)))
+            {
+                WriteRequest(writer, request, fields);
+            }
+        }
+
+        /// <summary>
+        /// Writes the request's name on one line, then one "name=value" line per field.
+        /// </summary>
+        private static void WriteRequest(TextWriter writer, string request, IDictionary<string, string> fields)
+        {
+            writer.WriteLine(request);
+            foreach (KeyValuePair<string, string> field in fields)
+            {
+                writer.WriteLine(field.Key + "=" + field.Value);
+            }
+            writer.Flush();
+        }
+
+        /// <summary>
         /// Sends one request and reads the server's answer. The licence level stays as it was.
         /// </summary>
         private LicenseServerReply Send(string request, IDictionary<string, string> fields)
@@ -120,12 +172,7 @@ namespace Galtarix.Eclipse.Toolkit
                     client.Connect(m_strServerAddress.Substring(0, nSeparator), int.Parse(m_strServerAddress.Substring(nSeparator + 1)));
                     NetworkStream stream = client.GetStream();
                     StreamWriter writer = new StreamWriter(stream, new UTF8Encoding(false));
-                    writer.WriteLine(request);
-                    foreach (KeyValuePair<string, string> field in fields)
-                    {
-                        writer.WriteLine(field.Key + "=" + field.Value);
-                    }
-                    writer.Flush();
+                    WriteRequest(writer, request, fields);
                     client.Client.Shutdown(SocketShutdown.Send);
                     strReply = new StreamReader(stream, Encoding.UTF8).ReadLine();
                 }

@@ -67,13 +67,18 @@ namespace Galtarix.VRS.UI.Common.Tools
         }
 
         /// <summary>
-        /// The language of a culture name ("fr-FR", or only "fr"); UI_LANG_NONE when no language has it.
+        /// The language of a culture name ("fr-FR", or only "fr") or of a VrsLanguage member's name, as
+        /// the configuration store keeps it; UI_LANG_NONE when no language has it.
         /// </summary>
         public static VrsLanguage GetVRSLanguage(string cultureName)
         {
             if (string.IsNullOrEmpty(cultureName))
             {
                 return VrsLanguage.UI_LANG_NONE;
+            }
+            if (Array.IndexOf(Enum.GetNames(typeof(VrsLanguage)), cultureName) >= 0)
+            {
+                return (VrsLanguage)Enum.Parse(typeof(VrsLanguage), cultureName);
             }
             int index = Array.FindIndex(m_CultureNames, name => string.Equals(name, cultureName, StringComparison.OrdinalIgnoreCase));
             if (index < 0)

@@ -120,6 +120,51 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("PDFReleaseScript_Description"); }
         }
 
+        internal static string License_Refused
+        {
+            get { return GetString("License_Refused"); }
+        }
+
+        internal static string Activation_LicenseCodeLabel
+        {
+            get { return GetString("Activation_LicenseCodeLabel"); }
+        }
+
+        internal static string Activation_LicenseActive
+        {
+            get { return GetString("Activation_LicenseActive"); }
+        }
+
+        internal static string Activation_UpdateButton
+        {
+            get { return GetString("Activation_UpdateButton"); }
+        }
+
+        internal static string Deactivation_TopLabel
+        {
+            get { return GetString("Deactivation_TopLabel"); }
+        }
+
+        internal static string Deactivation_LicenseInfo
+        {
+            get { return GetString("Deactivation_LicenseInfo"); }
+        }
+
+        internal static string Deactivation_BottomLabel
+        {
+            get { return GetString("Deactivation_BottomLabel"); }
+        }
+
+        internal static string Deactivation_DeactivateButton
+        {
+            get { return GetString("Deactivation_DeactivateButton"); }
+        }
+
+        internal static string Registration_Why
+        {
+            get { return GetString("Registration_Why"); }
+        }
+
         private static string GetString(string name)
         {
             return m_resourceManager.GetString(name, CultureInfo.CurrentUICulture);
