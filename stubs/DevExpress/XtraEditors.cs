@@ -1017,10 +1017,36 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>
-    /// A push button.
+    /// A push button. On a modal form its Click handlers run before its DialogResult closes the
+    /// form, as on Windows, where the form closes once the click is handled (Mono closes it as soon
+    /// as the result is set); a result the handlers gave the form stands.
     /// </summary>
     public class BaseButton : Button
     {
+        /// <summary>Raises Click, then gives the form the button's DialogResult.</summary>
+        protected override void OnClick(EventArgs e)
+        {
+            DialogResult result = DialogResult;
+            Form form = FindForm();
+            if (result == DialogResult.None || form == null || !form.Modal)
+            {
+                base.OnClick(e);
+                return;
+            }
+            DialogResult = DialogResult.None;
+            try
+            {
+                base.OnClick(e);
+            }
+            finally
+            {
+                DialogResult = result;
+            }
+            if (form.DialogResult == DialogResult.None)
+            {
+                form.DialogResult = result;
+            }
+        }
     }
 
     /// <summary>

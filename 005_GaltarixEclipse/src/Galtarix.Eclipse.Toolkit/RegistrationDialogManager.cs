@@ -132,10 +132,15 @@ namespace Galtarix.Eclipse.Toolkit
         }
 
         /// <summary>
-        /// Ends the dialog: with its buttons disabled, the dialog takes the result.
+        /// Ends the dialog once: with its buttons disabled, the dialog takes the result; closing
+        /// the dialog pushes Remind Later, which leaves the result as it is.
         /// </summary>
         private void EndDialog(DialogResult result)
         {
+            if (m_DialogResult != DialogResult.None)
+            {
+                return;
+            }
             m_DialogResult = result;
             RegisterButton.Enabled = false;
             WhyRegisterButton.Enabled = false;
