@@ -5,6 +5,7 @@ namespace Galtarix.Eclipse.EclipseTools
     using System.IO;
     using System.Windows.Forms;
     using Galtarix.Eclipse.EclipseStorage;
+    using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.VRS.UI.Common.Tools;
 
@@ -51,6 +52,9 @@ namespace Galtarix.Eclipse.EclipseTools
         private string m_strLastUsedJob = string.Empty;
         private int m_nMaximumMRUJobs = 9;
         private string m_strCheckedRecentJobs = string.Empty;
+        private string m_strPreferredScannerName = string.Empty;
+        private bool m_bPerformanceAdvanced = false;
+        private FolderScan m_FolderScan = new FolderScan();
 
         #endregion
 
@@ -291,6 +295,32 @@ namespace Galtarix.Eclipse.EclipseTools
             set { m_strCheckedRecentJobs = value ?? string.Empty; }
         }
 
+        /// <summary>
+        /// The scanner used last.
+        /// </summary>
+        public string PreferredScannerName
+        {
+            get { return m_strPreferredScannerName; }
+            set { m_strPreferredScannerName = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// Whether the performance panel shows all its figures.
+        /// </summary>
+        public bool PerformanceAdvanced
+        {
+            get { return m_bPerformanceAdvanced; }
+            set { m_bPerformanceAdvanced = value; }
+        }
+
+        /// <summary>
+        /// The folder scan and its settings.
+        /// </summary>
+        public FolderScan FolderScan
+        {
+            get { return m_FolderScan; }
+        }
+
         #endregion
 
         #region load and save
@@ -354,6 +384,9 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("LastUsedJob", m_strLastUsedJob);
             serializer.Write("MaximumMRUJobs", m_nMaximumMRUJobs);
             serializer.Write("CheckedRecentJobs", m_strCheckedRecentJobs);
+            serializer.Write("PreferredScannerName", m_strPreferredScannerName);
+            serializer.Write("PerformanceAdvanced", m_bPerformanceAdvanced);
+            serializer.Write("FolderScan", m_FolderScan);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -371,6 +404,9 @@ namespace Galtarix.Eclipse.EclipseTools
             m_strLastUsedJob = deserializer.Read<string>("LastUsedJob") ?? string.Empty;
             m_nMaximumMRUJobs = deserializer.Read<string>("MaximumMRUJobs") == null ? m_nMaximumMRUJobs : deserializer.Read<int>("MaximumMRUJobs");
             m_strCheckedRecentJobs = deserializer.Read<string>("CheckedRecentJobs") ?? string.Empty;
+            PreferredScannerName = deserializer.Read<string>("PreferredScannerName");
+            m_bPerformanceAdvanced = deserializer.Read<bool>("PerformanceAdvanced");
+            m_FolderScan = deserializer.Read<FolderScan>("FolderScan") ?? new FolderScan();
         }
 
         #endregion
