@@ -2,6 +2,7 @@ namespace Galtarix.Eclipse
 {
     using System;
     using System.Windows.Forms;
+    using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
@@ -63,6 +64,10 @@ namespace Galtarix.Eclipse
             LogManager logManager = LogManager.GetInstance();
             logManager.LogLevel = appSettingsManager.LogLevel;
             ThemesManager.GetInstance().LoadTheme(appSettingsManager.ThemeName);
+
+            splashScreen.SetStatusText(Resources.Splash_LoadingScanSettings);
+            EclipseScanManager eclipseScanManager = EclipseScanManager.GetInstance();
+            eclipseScanManager.EScanSettingsManager.RefreshScanProfilesList();
 
             splashScreen.SetStatusText(Resources.Splash_CreatingMainWindow);
             MainForm mainForm = new MainForm(appSettingsManager.Role);

@@ -20,6 +20,11 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("Splash_LoadingSettings"); }
         }
 
+        internal static string Splash_LoadingScanSettings
+        {
+            get { return GetString("Splash_LoadingScanSettings"); }
+        }
+
         internal static string Splash_CreatingMainWindow
         {
             get { return GetString("Splash_CreatingMainWindow"); }
