@@ -543,14 +543,14 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseKeysAction.KEY_MULTIPLY:
                     if (activeMgr != null)
                     {
-                        ((IZoomManager)activeMgr).Zoom_ZoomIn(true);
+                        ((IEclipseZoomManager)activeMgr).Zoom_ZoomIn(true);
                     }
                     break;
                 case EclipseKeysAction.ADD_IMAGE_ZOOM_OUT:
                 case EclipseKeysAction.KEY_DIVIDE:
                     if (activeMgr != null)
                     {
-                        ((IZoomManager)activeMgr).Zoom_ZoomOut(true);
+                        ((IEclipseZoomManager)activeMgr).Zoom_ZoomOut(true);
                     }
                     break;
                 case EclipseKeysAction.GoTo:

@@ -12,7 +12,6 @@ using static Galtarix.Eclipse.EclipseTools.Events.TaskEvents;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.GeneralUI.Properties;
 using Galtarix.VRS.UI.Common.Tools;
-using Galtarix.Eclipse.GeneralUI.Events;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Remote;
@@ -310,6 +309,7 @@ namespace Galtarix.Eclipse.GeneralUI
 			StatusBarUI.RibbonForm.RibbonItemClick -= new EventHandler<ItemClickEventArgs>( RibbonForm_RibbonItemClick );
 
 			EclipseScanManager.ScanStatusChanged -= new EventHandler<ScanStatusChangedEventArgs>( EclipseScanManager_ScanStatusChanged );
+			EScanSettingsManager.CurrentScanSettingsChanged -= new EventHandler( EScanSettingsManager_CurrentScanSettingsChanged );
 			EclipseScanManager.PerformanceUpdated -= new EventHandler<PerformanceUpdatedEventArgs>( EclipseScanManager_PerformanceUpdated );
 
 			JobsManager jobsManager = JobsManager.GetInstance();
@@ -325,6 +325,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
 			TaskEvents.EventTaskDone -= new TaskDoneHandler( TaskEvents_TaskDone );
 			TaskEvents.EventTaskProgress -= new TaskProgressHandler( TaskEvents_TaskProgress );
+			TaskEvents.EventTaskStatusText -= new TaskStatusTextHandler( TaskEvents_TaskStatusText );
 
 			foreach( EclipseImageViewersManager viewerManager in ViewerManagerList )
 			{

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using Galtarix.VRS.UI.Common.Tools;
+using Galtarix.Eclipse.EclipseScanManagement;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors.Repository;
 using Galtarix.Eclipse.GeneralUI.Properties;
@@ -127,17 +128,17 @@ namespace Galtarix.Eclipse.GeneralUI
             SetEnable(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_SCANNERSGROUP, false);
             SetEnable(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_BATCHGROUP, false);
             SetEnable(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_PAGECOUNTER, false);
-			SetEnable(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_ZOOMBOX, false);
-            SetEnable(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_ZOOMTRACKBAR, false);
+			SetEnable(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_ScaleEdit, false);
+            SetEnable(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_TrackBar, false);
 
 
-			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_DOCUMENTCOUNT, false);
+			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_DocumentCount, false);
 			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_DOCUMENTGROUP, false);
 
 			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_OPERATION, false);
 			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_OPERATIONGROUP, false);
 
-			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_TOTALIMAGECOUNT, false);
+			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_PageCount, false);
 			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_TOTALIMAGEGROUP, false);
 
 			// setup events
@@ -199,7 +200,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
 		internal void UpdateUI_SetOperationText(string strOperationText)
 		{
-			RibbonForm.SetText(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_OPERATIONTEXT, strOperationText);
+			RibbonForm.SetText(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_Operation, strOperationText);
 		}
 
         internal void UpdateUI_ActiveScannerName(string strScannerName, bool bVisible)
@@ -215,7 +216,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
         internal void UpdateUI_SetDocumentCount(int nDocumentCount)
         {
-            Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID itemId = Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.DOCUMENT_STATISTICS_POPUP_GROUP;
+            Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID itemId = Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_DocumentCount;
             string strNewText = string.Format(Resources.StatusBar_DocumentCountFormat, nDocumentCount);
             RibbonForm.SetText(itemId, strNewText);
 
@@ -227,7 +228,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
         internal void UpdateUI_SetBatchPageCount(int nBatchPageCount)
         {
-            Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID itemId = Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.PAGE_STATISTICS_POPUP_GROUP;
+            Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID itemId = Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_PageCount;
             string strNewText = string.Format(Resources.StatusBar_TotalImageCountFormat, nBatchPageCount);
             RibbonForm.SetText(itemId, strNewText);
 
@@ -269,14 +270,14 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             // The progress item is hidden only in Initial and Done, so it stays visible while
             // paused. Initial has no timer case, so entering it leaves the timer as it was.
-            this.SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_PROGRESS,
+            this.SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_Progress,
                 (this.TaskProgressState != TaskProgressState.Initial) && (this.TaskProgressState != TaskProgressState.Done));
         }
 
         private void StatusBarUI_TaskProgressPercentChanged(
         object sender, System.EventArgs e)
         {
-            RibbonForm.SetValue(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_PROGRESS, TaskProgressPercent);
+            RibbonForm.SetValue(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_Progress, TaskProgressPercent);
         }
 
         private void TaskProgressTimer_Tick(object sender, System.EventArgs e)

@@ -6,6 +6,7 @@ namespace Galtarix.Eclipse.GeneralUI
 	public enum TaskProgressState
 	{
 		None,
+		Initial = None,
 		InProgress,
 		Pause,
 		Remain,

@@ -415,6 +415,8 @@ namespace Galtarix.Eclipse
         {
             base.OnShown(e);
             EclipseToolsManager.GetInstance().ApplicationInitStatus = InitStatus.Initialized;
+            EclipseViewersManager viewersManager = EclipseViewersManager.GetInstance();
+            viewersManager.SetCurrentWorkingMode(viewersManager.WorkingMode, true);
         }
 
         /// <summary>

@@ -1,11 +1,17 @@
 namespace Galtarix.Eclipse
 {
     using System;
+    using System.Collections.Generic;
     using System.Windows.Forms;
+    using Galtarix.Eclipse.BatchThumbnailViewer;
     using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseTools;
+    using Galtarix.Eclipse.GeneralUI;
+    using Galtarix.Eclipse.ImagesViewers;
+    using Galtarix.Eclipse.JobsManagement;
     using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
+    using Galtarix.Eclipse.Tools;
     using Galtarix.VRS.UI.Common.Tools;
 
     /// <summary>
@@ -74,6 +80,21 @@ namespace Galtarix.Eclipse
             EclipseToolsManager eclipseToolsManager = EclipseToolsManager.GetInstance();
             eclipseToolsManager.RibbonForm = mainForm;
             eclipseToolsManager.MainForm = mainForm;
+
+            JobsManager jobsManager = JobsManager.GetInstance();
+            EclipseViewersManager viewersManager = EclipseViewersManager.GetInstance();
+            viewersManager.Initialize(jobsManager);
+            UndoRedoManager.GetInstance().Initialize(jobsManager);
+            ClipboardManager.GetInstance();
+            BatchThumbnailViewerManager batchThumbnailViewerManager = new BatchThumbnailViewerManager();
+            batchThumbnailViewerManager.Initialize(jobsManager, eclipseScanManager.ECorrectionsManager);
+            SingleImageViewerManager singleImageViewerManager = new SingleImageViewerManager();
+            singleImageViewerManager.Initialize(jobsManager, eclipseScanManager.ECorrectionsManager);
+            mainForm.ViewersArea.Controls.Add(batchThumbnailViewerManager.ImageViewerUI);
+            mainForm.ViewersArea.Controls.Add(singleImageViewerManager.ImageViewerUI);
+            StatusBarManager statusBarManager = StatusBarManager.GetInstance();
+            statusBarManager.Initialize(logManager, eclipseToolsManager, viewersManager, eclipseScanManager, jobsManager);
+            statusBarManager.SetImageViewerManagerList(new List<EclipseImageViewersManager> { batchThumbnailViewerManager, singleImageViewerManager });
             return mainForm;
         }
 

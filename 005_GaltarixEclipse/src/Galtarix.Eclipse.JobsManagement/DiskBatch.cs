@@ -6,6 +6,7 @@ namespace Galtarix.Eclipse.JobsManagement
     using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.DataContract;
     using Galtarix.Eclipse.EclipseStorage;
+    using Galtarix.Eclipse.EclipseStorage.Metadata;
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.Toolkit;
 
@@ -31,6 +32,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private int m_nCurrentDocumentNumber;
         private int m_nCurrentPageNumber;
         private bool m_bDamaged;
+        private readonly List<DiskPage> m_SelectedPages = new List<DiskPage>();
 
         #endregion
 
@@ -156,6 +158,35 @@ namespace Galtarix.Eclipse.JobsManagement
         public DiskDocument CurrentDocument
         {
             get { return GetDocument(m_nCurrentDocumentNumber); }
+        }
+
+        /// <summary>
+        /// The scan statistics of the batch; null while it was not scanned.
+        /// </summary>
+        public BatchPerformance Performance { get; set; }
+
+        /// <summary>
+        /// The pages chosen in the thumbnail viewer, which the page commands act on.
+        /// </summary>
+        internal List<DiskPage> SelectedPages
+        {
+            get { return m_SelectedPages; }
+        }
+
+        /// <summary>
+        /// Number of documents whose pages are all chosen; the document commands act on them.
+        /// </summary>
+        public int SelectedDocumentCount
+        {
+            get { return SelectedDocuments.Count; }
+        }
+
+        /// <summary>
+        /// The documents whose pages are all chosen, in order.
+        /// </summary>
+        internal List<DiskDocument> SelectedDocuments
+        {
+            get { return m_Documents.FindAll(document => document.PageCount > 0 && document.Pages.TrueForAll(m_SelectedPages.Contains)); }
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             if (releasable)
             {
-                batch.Header.State = BatchState.Releasable;
+                batch.Header.State = EclipseTools.BatchState.Releasable;
             }
             if (save)
             {

@@ -110,6 +110,61 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("PDFReleaseScript_Description"); }
         }
 
+        internal static string Undo_DeletePages
+        {
+            get { return GetString("Undo_DeletePages"); }
+        }
+
+        internal static string Undo_DeleteDocuments
+        {
+            get { return GetString("Undo_DeleteDocuments"); }
+        }
+
+        internal static string Undo_Cut
+        {
+            get { return GetString("Undo_Cut"); }
+        }
+
+        internal static string Undo_Paste
+        {
+            get { return GetString("Undo_Paste"); }
+        }
+
+        internal static string Undo_FlipPageHorizontal
+        {
+            get { return GetString("Undo_FlipPageHorizontal"); }
+        }
+
+        internal static string JobsManager_PendingAction
+        {
+            get { return GetString("JobsManager_PendingAction"); }
+        }
+
+        internal static string DocumentCaption
+        {
+            get { return GetString("DocumentCaption"); }
+        }
+
+        internal static string PageCaption
+        {
+            get { return GetString("PageCaption"); }
+        }
+
+        internal static string SingleImageViewer_Original
+        {
+            get { return GetString("SingleImageViewer_Original"); }
+        }
+
+        internal static string SingleImageViewer_Processed
+        {
+            get { return GetString("SingleImageViewer_Processed"); }
+        }
+
+        internal static string SingleImageViewer_ZoomScaleFormat
+        {
+            get { return GetString("SingleImageViewer_ZoomScaleFormat"); }
+        }
+
         private static string GetString(string name)
         {
             return m_resourceManager.GetString(name, CultureInfo.CurrentUICulture);
