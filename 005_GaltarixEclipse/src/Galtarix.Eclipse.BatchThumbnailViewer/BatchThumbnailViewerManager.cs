@@ -113,7 +113,7 @@ namespace Galtarix.Eclipse.BatchThumbnailViewer
                         ListViewItem item = new ListViewItem(string.Format(Resources.PageCaption, page.Number), m_imageList.Images.Count - 1, group);
                         item.Tag = page;
                         item.Selected = selectedPages.Contains(page);
-                        item.Font = new Font(m_listView.Font, page == currentPage ? FontStyle.Bold : FontStyle.Regular);
+                        item.ForeColor = page == currentPage ? SystemColors.HotTrack : SystemColors.WindowText;
                         m_listView.Items.Add(item);
                     }
                 }
@@ -189,7 +189,7 @@ namespace Galtarix.Eclipse.BatchThumbnailViewer
             DiskPage currentPage = m_jobsManager.CurrentPage;
             foreach (ListViewItem item in m_listView.Items)
             {
-                item.Font = new Font(m_listView.Font, item.Tag == currentPage ? FontStyle.Bold : FontStyle.Regular);
+                item.ForeColor = item.Tag == currentPage ? SystemColors.HotTrack : SystemColors.WindowText;
                 if (item.Tag == currentPage)
                 {
                     item.EnsureVisible();

@@ -30,6 +30,8 @@ namespace Galtarix.Eclipse.ImagesViewers
         private readonly TabControl m_tabControl = new TabControl { Dock = DockStyle.Fill };
         private readonly TabPage m_originalTabPage = new TabPage(Resources.SingleImageViewer_Original);
         private readonly TabPage m_processedTabPage = new TabPage(Resources.SingleImageViewer_Processed);
+        private readonly ToolTip m_toolTip = new ToolTip();
+        private readonly int m_nToolTipInitialDelay;
 
         private JobsManager m_jobsManager;
         private ECorrectionsManager m_correctionsManager;
@@ -52,6 +54,8 @@ namespace Galtarix.Eclipse.ImagesViewers
                 picture.MouseUp += (sender, e) => SingleImageViewerMouseUp?.Invoke(this, EventArgs.Empty);
                 picture.DoubleClick += (sender, e) => OnRequestChangeViewMode(ViewMode == EclipseImageViewModes.TabbedView ? EclipseImageViewModes.TwoImagesView : EclipseImageViewModes.TabbedView);
             }
+            m_nToolTipInitialDelay = m_toolTip.InitialDelay;
+            m_toolTip.Popup += (sender, e) => m_toolTip.InitialDelay = m_nToolTipInitialDelay;
             m_processedPanel.Resize += (sender, e) => ApplyZoom();
             m_splitContainer.SizeChanged += (sender, e) => m_splitContainer.SplitterDistance = Math.Max(m_splitContainer.Panel1MinSize, m_splitContainer.Width / 2);
             LayoutView(EclipseImageViewModes.TwoImagesView);
@@ -137,6 +141,14 @@ namespace Galtarix.Eclipse.ImagesViewers
         }
 
         /// <summary>
+        /// Makes the page's tooltip wait the given time, in milliseconds, the next time it shows.
+        /// </summary>
+        public void SetTooltipInitialDelayOneTime(int nInitialDelay)
+        {
+            m_toolTip.InitialDelay = nInitialDelay;
+        }
+
+        /// <summary>
         /// How far the processed image is scrolled.
         /// </summary>
         public Point GetViewOffset()
@@ -211,6 +223,9 @@ namespace Galtarix.Eclipse.ImagesViewers
             }
             SetImage(m_originalPicture, original);
             SetImage(m_processedPicture, processed);
+            string strToolTip = page == null ? string.Empty : string.Format(Resources.SingleImageViewer_PageToolTip, page.OfDocument.Number, page.Number);
+            m_toolTip.SetToolTip(m_originalPicture, strToolTip);
+            m_toolTip.SetToolTip(m_processedPicture, strToolTip);
             ApplyZoom();
         }
 

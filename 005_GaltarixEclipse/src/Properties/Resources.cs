@@ -165,6 +165,11 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("SingleImageViewer_ZoomScaleFormat"); }
         }
 
+        internal static string SingleImageViewer_PageToolTip
+        {
+            get { return GetString("SingleImageViewer_PageToolTip"); }
+        }
+
         private static string GetString(string name)
         {
             return m_resourceManager.GetString(name, CultureInfo.CurrentUICulture);
