@@ -33,6 +33,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private int m_nCurrentPageNumber;
         private bool m_bDamaged;
         private readonly List<DiskPage> m_SelectedPages = new List<DiskPage>();
+        private BatchPerformance m_Performance;
 
         #endregion
 
@@ -72,6 +73,15 @@ namespace Galtarix.Eclipse.JobsManagement
         public string Name
         {
             get { return m_Header.BatchName; }
+        }
+
+        /// <summary>
+        /// The scan statistics of the batch's last scan; null until it was scanned.
+        /// </summary>
+        public BatchPerformance Performance
+        {
+            get { return m_Performance; }
+            set { m_Performance = value; }
         }
 
         /// <summary>
@@ -159,11 +169,6 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             get { return GetDocument(m_nCurrentDocumentNumber); }
         }
-
-        /// <summary>
-        /// The scan statistics of the batch; null while it was not scanned.
-        /// </summary>
-        public BatchPerformance Performance { get; set; }
 
         /// <summary>
         /// The pages chosen in the thumbnail viewer, which the page commands act on.
@@ -315,12 +320,14 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             serializer.Write("Header", m_Header);
             serializer.WriteList("Documents", m_Documents);
+            serializer.Write("Performance", m_Performance);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
         {
             m_Header = deserializer.Read<BatchHeader>("Header") ?? new BatchHeader();
             m_Documents = deserializer.ReadList<DiskDocument>("Documents") ?? new List<DiskDocument>();
+            m_Performance = deserializer.Read<BatchPerformance>("Performance");
             foreach (DiskDocument document in m_Documents)
             {
                 document.OfBatch = this;
