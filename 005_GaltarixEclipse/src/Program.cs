@@ -1,11 +1,13 @@
 namespace Galtarix.Eclipse
 {
     using System;
+    using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
     using DevExpress.XtraBars;
     using DevExpress.XtraBars.Ribbon;
     using DevExpress.XtraEditors;
+    using Galtarix.Eclipse.BatchThumbnailViewer;
     using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseStorage;
@@ -13,9 +15,11 @@ namespace Galtarix.Eclipse
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.GeneralUI;
     using Galtarix.Eclipse.GeneralUI.Dialog_boxes;
+    using Galtarix.Eclipse.ImagesViewers;
     using Galtarix.Eclipse.JobsManagement;
     using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
+    using Galtarix.Eclipse.Tools;
     using Galtarix.VRS.UI.Common.Tools;
 
     /// <summary>
@@ -103,6 +107,19 @@ namespace Galtarix.Eclipse
             }
             CreateRecentJobs(mainForm, appSettingsManager, jobsManager, eclipseToolsManager);
             CreatePerformancePanel(mainForm, appSettingsManager, jobsManager, eclipseScanManager, logManager);
+            EclipseViewersManager viewersManager = EclipseViewersManager.GetInstance();
+            viewersManager.Initialize(jobsManager);
+            UndoRedoManager.GetInstance().Initialize(jobsManager);
+            ClipboardManager.GetInstance();
+            BatchThumbnailViewerManager batchThumbnailViewerManager = new BatchThumbnailViewerManager();
+            batchThumbnailViewerManager.Initialize(jobsManager, eclipseScanManager.ECorrectionsManager);
+            SingleImageViewerManager singleImageViewerManager = new SingleImageViewerManager();
+            singleImageViewerManager.Initialize(jobsManager, eclipseScanManager.ECorrectionsManager);
+            mainForm.ViewersArea.Controls.Add(batchThumbnailViewerManager.ImageViewerUI);
+            mainForm.ViewersArea.Controls.Add(singleImageViewerManager.ImageViewerUI);
+            StatusBarManager statusBarManager = StatusBarManager.GetInstance();
+            statusBarManager.Initialize(logManager, eclipseToolsManager, viewersManager, eclipseScanManager, jobsManager);
+            statusBarManager.SetImageViewerManagerList(new List<EclipseImageViewersManager> { batchThumbnailViewerManager, singleImageViewerManager });
             mainForm.FormClosed += delegate { jobsManager.CloseJob(); };
 
             if (appSettingsManager.OpenLastUsedJob && appSettingsManager.LastUsedJob.Length > 0)

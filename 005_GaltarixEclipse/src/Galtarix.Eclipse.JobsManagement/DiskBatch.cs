@@ -32,6 +32,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private int m_nCurrentDocumentNumber;
         private int m_nCurrentPageNumber;
         private bool m_bDamaged;
+        private readonly List<DiskPage> m_SelectedPages = new List<DiskPage>();
         private BatchPerformance m_Performance;
 
         #endregion
@@ -167,6 +168,30 @@ namespace Galtarix.Eclipse.JobsManagement
         public DiskDocument CurrentDocument
         {
             get { return GetDocument(m_nCurrentDocumentNumber); }
+        }
+
+        /// <summary>
+        /// The pages chosen in the thumbnail viewer, which the page commands act on.
+        /// </summary>
+        internal List<DiskPage> SelectedPages
+        {
+            get { return m_SelectedPages; }
+        }
+
+        /// <summary>
+        /// Number of documents whose pages are all chosen; the document commands act on them.
+        /// </summary>
+        public int SelectedDocumentCount
+        {
+            get { return SelectedDocuments.Count; }
+        }
+
+        /// <summary>
+        /// The documents whose pages are all chosen, in order.
+        /// </summary>
+        internal List<DiskDocument> SelectedDocuments
+        {
+            get { return m_Documents.FindAll(document => document.PageCount > 0 && document.Pages.TrueForAll(m_SelectedPages.Contains)); }
         }
 
         /// <summary>
