@@ -727,7 +727,7 @@ namespace Galtarix.Eclipse.EclipseTools
             // Each None value is skipped.
             foreach (EclipseRibbonTabID e in Enum.GetValues(typeof(EclipseRibbonTabID)))
             {
-                if (e == EclipseRibbonTabID.tabRescan)
+                if (e == EclipseRibbonTabID.Rescan)
                 {
                     RibbonItemVisible item = new RibbonItemVisible();
                     item.RibbonItemID = e.ToString();
@@ -871,14 +871,14 @@ namespace Galtarix.Eclipse.EclipseTools
             invisibles.Add("BatchListColumnOwner");
             invisibles.Add("BatchListColumnWorkstation");
 
-            invisibles.Add(EclipseRibbonItemID.barButtonItemNext.ToString());
-            invisibles.Add(EclipseRibbonItemID.barButtonItemClose.ToString());
-            invisibles.Add(EclipseRibbonItemID.barButtonItemSuspend.ToString());
-            invisibles.Add(EclipseRibbonItemID.barButtonItemAutoExport.ToString());
-            invisibles.Add(EclipseRibbonItemID.barButtonItemPublishJob.ToString());
-            invisibles.Add(EclipseRibbonItemID.barButtonItemPublishJobAsTemplate.ToString());
-            invisibles.Add(EclipseRibbonItemID.barButtonItemPublishScanProfile.ToString());
-            invisibles.Add(EclipseRibbonItemID.barButtonItemPublishScanProfiles.ToString());
+            invisibles.Add(EclipseRibbonItemID.ItemExportBatch.ToString());
+            invisibles.Add(EclipseRibbonItemID.ItemCloseBatch.ToString());
+            invisibles.Add(EclipseRibbonItemID.ItemSuspendBatch.ToString());
+            invisibles.Add(EclipseRibbonItemID.CheckAutoExport.ToString());
+            invisibles.Add(EclipseRibbonItemID.ItemPublishJob.ToString());
+            invisibles.Add(EclipseRibbonItemID.ItemPublishJobAsTemplate.ToString());
+            invisibles.Add(EclipseRibbonItemID.ItemPublishScanProfile.ToString());
+            invisibles.Add(EclipseRibbonItemID.ItemPublishMultipleScanProfiles.ToString());
             return invisibles;
         }
 

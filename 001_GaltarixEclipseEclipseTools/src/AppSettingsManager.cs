@@ -58,6 +58,7 @@ namespace Galtarix.Eclipse.EclipseTools
         private string m_strSelectedButtonMenuName = string.Empty;
         private bool m_bAutoRefresh = true;
         private bool m_bAutoSave = false;
+        private bool m_bAutoExport = false;
         private int m_nAutoSaveBatchIdleTimeout = 60;
         private bool m_bAutoSaveBatchPerPages = false;
         private int m_nAutoSaveBatchPerScanningPages = 10;
@@ -363,6 +364,15 @@ namespace Galtarix.Eclipse.EclipseTools
         }
 
         /// <summary>
+        /// Whether the batches ready for export are exported on their own.
+        /// </summary>
+        public bool AutoExport
+        {
+            get { return m_bAutoExport; }
+            set { m_bAutoExport = value; }
+        }
+
+        /// <summary>
         /// Seconds without work after which the open batch is saved.
         /// </summary>
         public int AutoSaveBatchIdleTimeout
@@ -485,6 +495,7 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("SelectedButtonMenuName", m_strSelectedButtonMenuName);
             serializer.Write("AutoRefresh", m_bAutoRefresh);
             serializer.Write("AutoSave", m_bAutoSave);
+            serializer.Write("AutoExport", m_bAutoExport);
             serializer.Write("AutoSaveBatchIdleTimeout", m_nAutoSaveBatchIdleTimeout);
             serializer.Write("AutoSaveBatchPerPages", m_bAutoSaveBatchPerPages);
             serializer.Write("AutoSaveBatchPerScanningPages", m_nAutoSaveBatchPerScanningPages);
@@ -514,6 +525,7 @@ namespace Galtarix.Eclipse.EclipseTools
             m_strSelectedButtonMenuName = deserializer.Read<string>("SelectedButtonMenuName") ?? string.Empty;
             m_bAutoRefresh = deserializer.Read<string>("AutoRefresh") == null || deserializer.Read<bool>("AutoRefresh");
             m_bAutoSave = deserializer.Read<bool>("AutoSave");
+            m_bAutoExport = deserializer.Read<bool>("AutoExport");
             m_nAutoSaveBatchIdleTimeout = deserializer.Read<string>("AutoSaveBatchIdleTimeout") == null ? m_nAutoSaveBatchIdleTimeout : deserializer.Read<int>("AutoSaveBatchIdleTimeout");
             m_bAutoSaveBatchPerPages = deserializer.Read<bool>("AutoSaveBatchPerPages");
             m_nAutoSaveBatchPerScanningPages = deserializer.Read<string>("AutoSaveBatchPerScanningPages") == null ? m_nAutoSaveBatchPerScanningPages : deserializer.Read<int>("AutoSaveBatchPerScanningPages");

@@ -17,16 +17,7 @@ namespace Galtarix.Eclipse.EclipseTools
         rtIndex,
         rtKeyFromImage,
         rtViewer,
-        EclipseRibbonTab_Pages,
         ID_OCR,
         Help,
-        EclipseRibbonTab_Home,
-        Scan,
-        ID_SCANSETTING,
-        tabRescan,
-        VRSCorrections,
-        VRS_CORRECTIONS,
-        ID_VRSCORRECTION,
-        ID_EDIT,
     }
 }

@@ -15,6 +15,7 @@ namespace Galtarix.Eclipse.EclipseTools
         private IMainForm m_mainForm;
         private InitStatus m_applicationInitStatus = InitStatus.NotInitialized;
         private bool m_bTerminating;
+        private EclipseVrsViewMode m_vrsViewMode = EclipseVrsViewMode.NONE;
 
         protected EclipseToolsManager()
         {
@@ -30,6 +31,15 @@ namespace Galtarix.Eclipse.EclipseTools
                 m_instance = new EclipseToolsManager();
             }
             return m_instance;
+        }
+
+        /// <summary>
+        /// Whether the image corrections show on the viewed page.
+        /// </summary>
+        public EclipseVrsViewMode VrsViewMode
+        {
+            get { return m_vrsViewMode; }
+            set { m_vrsViewMode = value; }
         }
 
         /// <summary>

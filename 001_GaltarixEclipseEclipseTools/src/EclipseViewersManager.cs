@@ -175,7 +175,7 @@ namespace Galtarix.Eclipse.EclipseTools
         /// viewer then stays.</param>
         public void SwitchToVRSScanSetting(bool bSwitchViewer)
         {
-            SwitchToVRS(EclipseRibbonTabID.ID_SCANSETTING, bSwitchViewer);
+            SwitchToVRS(EclipseRibbonTabID.ScanSettings, bSwitchViewer);
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace Galtarix.Eclipse.EclipseTools
         /// viewer then stays.</param>
         public void SwitchToVRSCorrection(bool bSwitchViewer)
         {
-            SwitchToVRS(EclipseRibbonTabID.ID_VRSCORRECTION, bSwitchViewer);
+            SwitchToVRS(EclipseRibbonTabID.VrsCorrections, bSwitchViewer);
         }
 
         private void SwitchToVRS(EclipseRibbonTabID ribbonTabID, bool bSwitchViewer)

@@ -11,22 +11,15 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
-using Galtarix.Eclipse.EclipseStorage.General;
-using Galtarix.Eclipse.EclipseStorage.Utils;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.Exceptions;
 using Galtarix.Eclipse.GeneralUI.Properties;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.Toolkit.Properties;
-using Galtarix.VRS.UI.Common.Forms;
 using Galtarix.VRS.UI.Common.Tools;
 
 using EclipseStorageMetadata = Galtarix.Eclipse.EclipseStorage.Metadata;
 using EclipseTools = Galtarix.Eclipse.EclipseTools;
 using EclipseToolsManager = Galtarix.Eclipse.EclipseTools.EclipseToolsManager;
 using JobsManager = Galtarix.Eclipse.JobsManagement.JobsManager;
-using JobsManagementMetadata = Galtarix.Eclipse.JobsManagement.Metadata;
-using StorageSettings = Galtarix.Eclipse.EclipseStorage.Settings;
 
 namespace Galtarix.Eclipse.GeneralUI
 {

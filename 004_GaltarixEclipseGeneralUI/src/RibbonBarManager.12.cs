@@ -19,7 +19,6 @@ using Galtarix.Eclipse.Base;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.JobsManagement.Script;
 using Galtarix.Eclipse.Tools;
 using Galtarix.VRS.UI.Common.DatabaseLookup;
 using Galtarix.VRS.UI.Common.OCR;
@@ -221,19 +220,19 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             if (currentIndexField != null)
             {
-                RibbonForm.SetCheck(EclipseRibbonItemID.ShowIndexfieldInDocumentTitles, currentIndexField.ShowInDocTitle);
-                RibbonForm.SetCheck(EclipseRibbonItemID.ReadOnly, currentIndexField.ReadOnly);
-                RibbonForm.SetText(EclipseRibbonItemID.Label, currentIndexField.Label);
-                RibbonForm.SetText(EclipseRibbonItemID.Default, currentIndexField.Default);
-                RibbonForm.SetValue(EclipseRibbonItemID.IsOnPage2, currentIndexField.OnPage);
-                RibbonForm.SetText(EclipseRibbonItemID.Format, currentIndexField.Format);
-                RibbonForm.SetValue(EclipseRibbonItemID.Length, currentIndexField.MinimumLength);
-                RibbonForm.SetValue(EclipseRibbonItemID.CBX_INDEX_FIELD, IndexField.GetTypeName(currentIndexField.FieldType));
-                RibbonForm.SetText(EclipseRibbonItemID.BarCodeType, currentIndexField.IndexSetupBarCodeTypeXText);
-                RibbonForm.SetText(EclipseRibbonItemID.BarCodeFormat, currentIndexField.IndexSetupBarCodeValueXText);
+                RibbonForm.SetCheck(EclipseRibbonItemID.CheckDisplayIndexFieldInDocTitle, currentIndexField.ShowInDocTitle);
+                RibbonForm.SetCheck(EclipseRibbonItemID.CheckIndexFieldReadOnly, currentIndexField.ReadOnly);
+                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldLabel, currentIndexField.Label);
+                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, currentIndexField.Default);
+                RibbonForm.SetValue(EclipseRibbonItemID.SpinIndexFieldPage, currentIndexField.OnPage);
+                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldFormat, currentIndexField.Format);
+                RibbonForm.SetValue(EclipseRibbonItemID.SpinMatchQuality, currentIndexField.MinimumLength);
+                RibbonForm.SetValue(EclipseRibbonItemID.EditIndexFieldType, IndexField.GetTypeName(currentIndexField.FieldType));
+                RibbonForm.SetText(EclipseRibbonItemID.Index_Set_Up_Default_Value_Bar_BarcodeType_X, currentIndexField.IndexSetupBarCodeTypeXText);
+                RibbonForm.SetText(EclipseRibbonItemID.Index_Set_Up_Default_Value_Bar_Barcode_X, currentIndexField.IndexSetupBarCodeValueXText);
 
                 
-                var minLengthItem = ((RibbonForm.GetRibbonItem(EclipseRibbonItemID.Length) as BarEditItem).Edit as RepositoryItemSpinEdit);
+                var minLengthItem = ((RibbonForm.GetRibbonItem(EclipseRibbonItemID.SpinMatchQuality) as BarEditItem).Edit as RepositoryItemSpinEdit);
                 // A MaximumLength of 0 leaves the spin edit's current limit as it is. With no
                 // format, the limit is 999 regardless of MaximumLength; e.g. MaximumLength 20 with
                 // an empty format still allows up to 999.
@@ -242,20 +241,20 @@ namespace Galtarix.Eclipse.GeneralUI
                     minLengthItem.MaxValue = (decimal)(string.IsNullOrEmpty(currentIndexField.Format) ? 999 : currentIndexField.MaximumLength);
                 }
 
-                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.Length, currentIndexField.MinimumLengthEnabled);
-                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ReadOnly, currentIndexField.ReadOnlyEnabled);
-                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.Required, currentIndexField.RequiredEnabled);
-                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.Format, currentIndexField.FormatEnabled);
+                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.SpinMatchQuality, currentIndexField.MinimumLengthEnabled);
+                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.CheckIndexFieldReadOnly, currentIndexField.ReadOnlyEnabled);
+                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.CheckIndexDataRequired, currentIndexField.RequiredEnabled);
+                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.EditIndexFieldFormat, currentIndexField.FormatEnabled);
                 UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.INSERT_INDEX_VALUE, currentIndexField.FormatEnabled);
                 UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.INSERT_INDEX_VALUE_SEPARATOR, currentIndexField.FormatEnabled);
                 UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.REPLACE_INDEX_LINE_BREAK_WITH_SPACE, currentIndexField.FormatEnabled);
-                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.IsOnPage2, currentIndexField.OnPageEnabled);
+                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.SpinIndexFieldPage, currentIndexField.OnPageEnabled);
                 UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.DefineAvailableIndexChoices, IndexField.HasSetup(currentIndexField.FieldType));
-                RibbonForm.SetEditForeColor(EclipseRibbonItemID.Default, IndexSetupDefaultValueColor(currentIndexField.Default));
-                RibbonForm.SetEditForeColor(EclipseRibbonItemID.Format, FormatColor(currentIndexField.Format));
+                RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldDefaultValue, IndexSetupDefaultValueColor(currentIndexField.Default));
+                RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldFormat, FormatColor(currentIndexField.Format));
                 RibbonForm.SetCheck(EclipseRibbonItemID.STICKY, currentIndexField.Sticky);
                 UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.STICKY, currentIndexField.StickyAvailable);
-                RibbonForm.SetCheck(EclipseRibbonItemID.Required, currentIndexField.Required);
+                RibbonForm.SetCheck(EclipseRibbonItemID.CheckIndexDataRequired, currentIndexField.Required);
                 // Runs after the field values above are set, so the validation menu reflects the
                 // same field.
                 UpdateUI_IndexSetupIndexFieldValidationMenu();
@@ -290,7 +289,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 typeNames[i] = String.Format("{0} - {1}", IndexField.GetTypeName((IndexFieldInfo.Type)(types.GetValue(i))), IndexField.GetTypeDescription((IndexFieldInfo.Type)(types.GetValue(i))));
             }
 
-            RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.CBX_INDEX_FIELD, typeNames);
+            RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.EditIndexFieldType, typeNames);
         }
 
         /// <summary>
@@ -302,7 +301,7 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             if ((JobsManager.CurrentJob.DbLookupIndexField != null) && (JobsManager.CurrentJob.CurrentIndexField.FieldType != IndexFieldInfo.Type.Database))
             {
-                BarEditItem barEditItem = (BarEditItem)(RibbonForm.GetRibbonItem(EclipseRibbonItemID.CBX_INDEX_FIELD));
+                BarEditItem barEditItem = (BarEditItem)(RibbonForm.GetRibbonItem(EclipseRibbonItemID.EditIndexFieldType));
                 RepositoryItemComboBox repositoryItemComboBox = (RepositoryItemComboBox)(barEditItem.Edit);
                 ComboBoxItemCollection comboBoxItems = null;
                 try
@@ -334,7 +333,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
 
             // Read-only cannot be toggled for database lookup fields.
-            RibbonForm.SetEnable(EclipseRibbonItemID.ReadOnly, (JobsManager.CurrentJob.CurrentIndexField.FieldType != IndexFieldInfo.Type.Database));
+            RibbonForm.SetEnable(EclipseRibbonItemID.CheckIndexFieldReadOnly, (JobsManager.CurrentJob.CurrentIndexField.FieldType != IndexFieldInfo.Type.Database));
         }
 
 
@@ -380,7 +379,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     // The Label edit is only focused when the role hides the index setup group.
                     if (!m_appSettingsManager.Role.GetVisible(EclipseRibbonTabGroupID.IndexSetup.ToString()))
                     {
-                        RibbonForm.SetFocus(EclipseRibbonItemID.Label);
+                        RibbonForm.SetFocus(EclipseRibbonItemID.EditIndexFieldLabel);
                     }
                     break;
                 case EclipseRibbonItemID.ID_BUTTONINDEXFIELDDELETE:
@@ -607,49 +606,40 @@ namespace Galtarix.Eclipse.GeneralUI
                     isHandled = true;
                     break;                
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB1:
-                case EclipseKeysAction.OPEN_SCAN_JOB1:
                     // Both key bindings of a slot load the same profile; slots 1 to 9 map to
                     // indexes 0 to 8.
                     LoadScanProfile(0);
                     isHandled = true;
                     break;
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB2:
-                case EclipseKeysAction.OPEN_SCAN_JOB2:
                     LoadScanProfile(1);
                     isHandled = true;
                     break;
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB3:
-                case EclipseKeysAction.OPEN_SCAN_JOB3:
                     LoadScanProfile(2);
                     isHandled = true;
                     break;
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB4:
-                case EclipseKeysAction.OPEN_SCAN_JOB4:
                     LoadScanProfile(3);
                     isHandled = true;
                     break;
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB5:
-                case EclipseKeysAction.OPEN_SCAN_JOB5:
                     LoadScanProfile(4);
                     isHandled = true;
                     break;
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB6:
-                case EclipseKeysAction.OPEN_SCAN_JOB6:
                     LoadScanProfile(5);
                     isHandled = true;
                     break;
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB7:
-                case EclipseKeysAction.OPEN_SCAN_JOB7:
                     LoadScanProfile(6);
                     isHandled = true;
                     break;
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB8:
-                case EclipseKeysAction.OPEN_SCAN_JOB8:
                     LoadScanProfile(7);
                     isHandled = true;
                     break;
                 case EclipseKeysAction.KEY_OPEN_SCAN_JOB9:
-                case EclipseKeysAction.OPEN_SCAN_JOB9:
                     LoadScanProfile(8);
                     isHandled = true;
                     break;
@@ -670,7 +660,7 @@ namespace Galtarix.Eclipse.GeneralUI
             //Merge the release scripts with the registered export connectors
             var destinations = ReleasePrograms.Union(JobsManagement.KCECRelease.KCECRegManager.Instance.Connectors.Values.Select(s => s.LocalizedName));
 
-            RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.CBX_SELECT_RELEASE_PROGRAM, destinations.ToArray());
+            RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.ID_PG_EXPORT_STEP_RELEASESCRIPT, destinations.ToArray());
         }
     }
 }

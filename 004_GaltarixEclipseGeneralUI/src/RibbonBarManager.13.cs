@@ -39,30 +39,30 @@ namespace Galtarix.Eclipse.GeneralUI
 					value = ScannerSetting.Feeder.Rear;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_Orientation_Portrait:
+				case EclipseRibbonItemID.ScanSettings_PaperOrientation_Portrait:
 					value = ScannerSetting.PaperOrientation.Portrait;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_Orientation_Landscape:
+				case EclipseRibbonItemID.ScanSettings_PaperOrientation_Landscape:
 					value = ScannerSetting.PaperOrientation.Landscape;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_StanardSystemSide:
+				case EclipseRibbonItemID.ScanSettings_Sides_Simplex:
 					value = ScannerSetting.Sides.Simplex;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_DuplexSystemSide:
+				case EclipseRibbonItemID.ScanSettings_Sides_Duplex:
 					value = ScannerSetting.Sides.Duplex;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_GrayscaleScanMode:
+				case EclipseRibbonItemID.ColorMode_Gray:
 					value = ColorMode.GrayScale;
 					break;
 
 				// The normal and plane scan-mode buttons both yield Color256. Because the mapping
 				// is many-to-one, the ribbon button cannot be recovered from the returned value
 				// alone.
-				case EclipseRibbonItemID.ScanSettings_NormalScanMode:
+				case EclipseRibbonItemID.ColorMode_Color:
 				case EclipseRibbonItemID.ScanSettings_PlaneScanMode:
 					value = ColorMode.Color256;
 					break;
@@ -71,7 +71,7 @@ namespace Galtarix.Eclipse.GeneralUI
 				// given its own colour mode, the ScanMode and ColorMode groups in
 				// ScanSettings_GetRibbonItemIdList keep listing both buttons, so both places need
 				// to change together.
-				case EclipseRibbonItemID.ScanSettings_BlackWhiteScanMode:
+				case EclipseRibbonItemID.ColorMode_BlackWhite:
 				case EclipseRibbonItemID.ScanSettings_MicroScanMode:
 					value = ColorMode.Bitonal;
 					break;
@@ -88,11 +88,11 @@ namespace Galtarix.Eclipse.GeneralUI
 					value = ScannerSetting.ErrorAction.Stop;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_FeedSpeed_Fast:
+				case EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast:
 					value = ScannerSetting.FeederSpeed.Fast;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_FeedSpeed_Slow:
+				case EclipseRibbonItemID.ScanSettings_FeederSpeed_Slow:
 					value = ScannerSetting.FeederSpeed.Slow;
 					break;
 
@@ -100,23 +100,23 @@ namespace Galtarix.Eclipse.GeneralUI
 				// ColorDropout button: Normal to Default, Plane to Red, Micro to Green and Ideal
 				// to Blue. Changing one side of a pair without the other makes the two ribbon
 				// groups disagree about what is applied.
-				case EclipseRibbonItemID.ScanSettings_ColorDropout_Default:
-				case EclipseRibbonItemID.ScanSettings_ColorDropout_Remove_Normal:
+				case EclipseRibbonItemID.ColorDropoutColor_None:
+				case EclipseRibbonItemID.BWDropoutColor_None:
 					value = ScannerSetting.ColorDropout.Default;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_ColorDropout_Red:
-				case EclipseRibbonItemID.ScanSettings_ColorDropout_Remove_Plane:
+				case EclipseRibbonItemID.ColorDropoutColor_Red:
+				case EclipseRibbonItemID.BWDropoutColor_Red:
 					value = ScannerSetting.ColorDropout.Red;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_ColorDropout_Green:
-				case EclipseRibbonItemID.ScanSettings_ColorDropout_Remove_Micro:
+				case EclipseRibbonItemID.ColorDropoutColor_Green:
+				case EclipseRibbonItemID.BWDropoutColor_Green:
 					value = ScannerSetting.ColorDropout.Green;
 					break;
 
-				case EclipseRibbonItemID.ScanSettings_ColorDropout_Blue:
-				case EclipseRibbonItemID.ScanSettings_ColorDropout_Remove_Ideal:
+				case EclipseRibbonItemID.ColorDropoutColor_Blue:
+				case EclipseRibbonItemID.BWDropoutColor_Blue:
 					value = ScannerSetting.ColorDropout.Blue;
 					break;
 				// The power-saving buttons return null, which is the same result as the default
@@ -156,14 +156,14 @@ namespace Galtarix.Eclipse.GeneralUI
 					}
 				case ScanSettingsID.Orientation:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Orientation_Portrait);
-						id.Add(EclipseRibbonItemID.ScanSettings_Orientation_Landscape);
+						id.Add(EclipseRibbonItemID.ScanSettings_PaperOrientation_Portrait);
+						id.Add(EclipseRibbonItemID.ScanSettings_PaperOrientation_Landscape);
 						break;
 					}
 				case ScanSettingsID.SystemSide:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_StanardSystemSide);
-						id.Add(EclipseRibbonItemID.ScanSettings_DuplexSystemSide);
+						id.Add(EclipseRibbonItemID.ScanSettings_Sides_Simplex);
+						id.Add(EclipseRibbonItemID.ScanSettings_Sides_Duplex);
 						break;
 					}
 				case ScanSettingsID.Thresholding:
@@ -181,7 +181,7 @@ namespace Galtarix.Eclipse.GeneralUI
 				case ScanSettingsID.ScanMode:
 				case ScanSettingsID.ScanModeAlternate:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_GrayscaleScanMode);
+						id.Add(EclipseRibbonItemID.ColorMode_Gray);
 						id.Add(EclipseRibbonItemID.ScanSettings_PlaneScanMode);
 						id.Add(EclipseRibbonItemID.ScanSettings_MicroScanMode);
 						break;
@@ -192,8 +192,8 @@ namespace Galtarix.Eclipse.GeneralUI
 				case ScanSettingsID.ColorMode:
 				case ScanSettingsID.ColorModeAlternate:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_BlackWhiteScanMode);
-						id.Add(EclipseRibbonItemID.ScanSettings_NormalScanMode);
+						id.Add(EclipseRibbonItemID.ColorMode_BlackWhite);
+						id.Add(EclipseRibbonItemID.ColorMode_Color);
 						id.Add(EclipseRibbonItemID.ScanSettings_IdealScanMode);
 						break;
 					}
@@ -206,9 +206,9 @@ namespace Galtarix.Eclipse.GeneralUI
 				// fast and slow buttons.
 				case ScanSettingsID.FeedSpeed:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_IDRUN_ClearScanSettings_Normal);
-						id.Add(EclipseRibbonItemID.ScanSettings_FeedSpeed_Fast);
-						id.Add(EclipseRibbonItemID.ScanSettings_FeedSpeed_Slow);
+						id.Add(EclipseRibbonItemID.Settings_DropDownButton);
+						id.Add(EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast);
+						id.Add(EclipseRibbonItemID.ScanSettings_FeederSpeed_Slow);
 						break;
 					}
 				case ScanSettingsID.ErrorAction:
@@ -229,18 +229,18 @@ namespace Galtarix.Eclipse.GeneralUI
 					}
 				case ScanSettingsID.ColorDropout:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropout_Default);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropout_Red);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropout_Green);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropout_Blue);
+						id.Add(EclipseRibbonItemID.ColorDropoutColor_None);
+						id.Add(EclipseRibbonItemID.ColorDropoutColor_Red);
+						id.Add(EclipseRibbonItemID.ColorDropoutColor_Green);
+						id.Add(EclipseRibbonItemID.ColorDropoutColor_Blue);
 						break;
 					}
 				case ScanSettingsID.ColorDropoutRemove:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropout_Remove_Normal);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropout_Remove_Plane);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropout_Remove_Micro);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropout_Remove_Ideal);
+						id.Add(EclipseRibbonItemID.BWDropoutColor_None);
+						id.Add(EclipseRibbonItemID.BWDropoutColor_Red);
+						id.Add(EclipseRibbonItemID.BWDropoutColor_Green);
+						id.Add(EclipseRibbonItemID.BWDropoutColor_Blue);
 						break;
 					}
 				// Only the time button is listed for power saving. The level button is not

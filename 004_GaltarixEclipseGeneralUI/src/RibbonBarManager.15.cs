@@ -46,7 +46,7 @@ namespace Galtarix.Eclipse.GeneralUI
     {
       switch (ribbonItemID)
       {
-        case EclipseRibbonItemID.OutputSmoothing_ToggleButton:
+        case EclipseRibbonItemID.ScanSettings_Smoothing:
           {
             SmoothingColor SetterValue = ((DiscreteSetting<SmoothingColor>)setting).Value;
             this.RibbonForm.SetCheck(ribbonItemID, SetterValue == SmoothingColor.COLOR);
@@ -64,17 +64,17 @@ namespace Galtarix.Eclipse.GeneralUI
 
       // Toggles whose value can be mapped to a setting value are handled below; the two cases
       // above never reach this mapping.
-      object itemValue = this.ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
+      object itemValue = ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
 
       switch (ribbonItemID)
       {
         case EclipseRibbonItemID.DropoutColor_Large_ToggleButton:
         case EclipseRibbonItemID.DropoutColor_Small_ToggleButton:
         case EclipseRibbonItemID.DropoutColor_Custom_ToggleButton:
-        case EclipseRibbonItemID.DropoutColor_Whitish_ToggleButton:
-        case EclipseRibbonItemID.DropoutColor_Reddish_ToggleButton:
-        case EclipseRibbonItemID.DropoutColor_Greenish_ToggleButton:
-        case EclipseRibbonItemID.DropoutColor_Bluish_ToggleButton:
+        case EclipseRibbonItemID.ColorDropoutColor_None:
+        case EclipseRibbonItemID.ColorDropoutColor_Red:
+        case EclipseRibbonItemID.ColorDropoutColor_Green:
+        case EclipseRibbonItemID.ColorDropoutColor_Blue:
         case EclipseRibbonItemID.DropoutColor_Auto_ToggleButton:
           {
             // Every dropout colour toggle is backed by the same setting, so the casts hold only
@@ -94,8 +94,8 @@ namespace Galtarix.Eclipse.GeneralUI
           }
 
         // Feeder Speed
-        case EclipseRibbonItemID.FeederSpeed_Low_ToggleButton:
-        case EclipseRibbonItemID.FeederSpeed_Auto_ToggleButton:
+        case EclipseRibbonItemID.ScanSettings_FeederSpeed_Slow:
+        case EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast:
       {
         var setterController = (DiscreteSetting<ToolkitSetting.FeederSpeed>)setting;
 
@@ -164,14 +164,14 @@ namespace Galtarix.Eclipse.GeneralUI
         }
       }
 
-      RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.PaperSize_ComboBox, itemList.ToArray());
-      RibbonForm.SetValue(EclipseRibbonItemID.PaperSize_ComboBox, selectedItem);
+      RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.ScanSettings_PaperSize, itemList.ToArray());
+      RibbonForm.SetValue(EclipseRibbonItemID.ScanSettings_PaperSize, selectedItem);
       
       UpdateUI_SetAvailableForRibbonItem(
-        EclipseRibbonItemID.PaperSize_ComboBox,
+        EclipseRibbonItemID.ScanSettings_PaperSize,
         setting.Enabled);
       // Update our controls disabled message
-      CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.PaperSize_ComboBox);
+      CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.ScanSettings_PaperSize);
     }
 
     private void UpdateUI_DPI()
@@ -187,11 +187,11 @@ namespace Galtarix.Eclipse.GeneralUI
       // Sorts with the default comparer of the boxed values, so all the DPI values need to be of
       // one comparable type.
       itemList.Sort();
-      var id = EclipseRibbonItemID.Resolution_ComboBox;
+      var id = EclipseRibbonItemID.ScanSettings_DPI;
       RibbonForm.ComboBox_SetItems(id, itemList.ToArray());
       var settingValue = setting.Value;
 
-      RibbonForm.ComboBox_SetSelectedItem(EclipseRibbonItemID.Resolution_ComboBox, settingValue);
+      RibbonForm.ComboBox_SetSelectedItem(EclipseRibbonItemID.ScanSettings_DPI, settingValue);
       UpdateUI_SetAvailableForRibbonItem(
         id,
        setting.Enabled);
@@ -247,27 +247,27 @@ namespace Galtarix.Eclipse.GeneralUI
       // works only if the two boxes form a group where checking one unchecks the other.
       if (EScanSettingsManager.Feeder.Value == ToolkitSetting.Feeder.ADF)
       {
-        RibbonForm.SetCheck(EclipseRibbonItemID.Feeder_ADF_CheckBox, true);
+        RibbonForm.SetCheck(EclipseRibbonItemID.ScanSettings_Feeder_Automatic, true);
       }
       else
       {//FB
-        RibbonForm.SetCheck(EclipseRibbonItemID.Feeder_FB_CheckBox, true);
+        RibbonForm.SetCheck(EclipseRibbonItemID.ScanSettings_Feeder_Flatbed, true);
       }
       if (EScanSettingsManager.RescanFeeder.Value == ToolkitSetting.Feeder.ADF)
       {
-        RibbonForm.SetCheck(EclipseRibbonItemID.RescanButton_ADF_CheckBox, true);
+        RibbonForm.SetCheck(EclipseRibbonItemID.ScanSettings_CurrentFeeder_Automatic, true);
       }
       else
       {//FB
-        RibbonForm.SetCheck(EclipseRibbonItemID.RescanButton_FB_CheckBox, true);
+        RibbonForm.SetCheck(EclipseRibbonItemID.ScanSettings_CurrentFeeder_Flatbed, true);
       }
       #endregion
 
       var feeders = new EclipseRibbonItemID[]{
-        EclipseRibbonItemID.Feeder_ADF_CheckBox,
-        EclipseRibbonItemID.Feeder_FB_CheckBox,
-        EclipseRibbonItemID.RescanButton_ADF_CheckBox,
-        EclipseRibbonItemID.RescanButton_FB_CheckBox
+        EclipseRibbonItemID.ScanSettings_Feeder_Automatic,
+        EclipseRibbonItemID.ScanSettings_Feeder_Flatbed,
+        EclipseRibbonItemID.ScanSettings_CurrentFeeder_Automatic,
+        EclipseRibbonItemID.ScanSettings_CurrentFeeder_Flatbed
   };
       var feederController = EScanSettingsManager.Feeder;
 
@@ -279,16 +279,16 @@ namespace Galtarix.Eclipse.GeneralUI
 
         switch (idRibbon)
         {
-          case EclipseRibbonItemID.RescanButton_ADF_CheckBox:
+          case EclipseRibbonItemID.ScanSettings_CurrentFeeder_Automatic:
             feederValue = ToolkitSetting.Feeder.ADF;
             break;
-          case EclipseRibbonItemID.RescanButton_FB_CheckBox:
+          case EclipseRibbonItemID.ScanSettings_CurrentFeeder_Flatbed:
             feederValue = ToolkitSetting.Feeder.FB;
             break;
-          case EclipseRibbonItemID.Feeder_ADF_CheckBox:
+          case EclipseRibbonItemID.ScanSettings_Feeder_Automatic:
             feederValue = ToolkitSetting.Feeder.ADF;
             break;
-          case EclipseRibbonItemID.Feeder_FB_CheckBox:
+          case EclipseRibbonItemID.ScanSettings_Feeder_Flatbed:
             feederValue = ToolkitSetting.Feeder.FB;
             break;
         }
@@ -346,15 +346,15 @@ namespace Galtarix.Eclipse.GeneralUI
       switch (setting.Value)
       {
         case ColorMode.BlackAndWhite:
-          RibbonForm.SetCheck(EclipseRibbonItemID.OutColorBW_CheckBox, true);
+          RibbonForm.SetCheck(EclipseRibbonItemID.ColorMode_BlackWhite, true);
           break;
 
         case ColorMode.Grayscale:
-          RibbonForm.SetCheck(EclipseRibbonItemID.OutColorGray_CheckBox, true);
+          RibbonForm.SetCheck(EclipseRibbonItemID.ColorMode_Gray, true);
           break;
 
         case ColorMode.Color:
-          RibbonForm.SetCheck(EclipseRibbonItemID.OutColorColor_CheckBox, true);
+          RibbonForm.SetCheck(EclipseRibbonItemID.ColorMode_Color, true);
           break;
 
         default:
@@ -366,17 +366,17 @@ namespace Galtarix.Eclipse.GeneralUI
       // The checked state comes from OutputColorMode, but availability comes from
       // EOutputColorMode.
       this.UpdateUI_SetAvailableForRibbonItem(
-        EclipseRibbonItemID.OutColorBW_CheckBox,
+        EclipseRibbonItemID.ColorMode_BlackWhite,
         EScanSettingsManager.EOutputColorMode.Enabled &&
         EScanSettingsManager.EOutputColorMode.ValueCapable(ColorMode.BlackAndWhite));
       
       this.UpdateUI_SetAvailableForRibbonItem(
-        EclipseRibbonItemID.OutColorGray_CheckBox,
+        EclipseRibbonItemID.ColorMode_Gray,
         EScanSettingsManager.EOutputColorMode.Enabled &&
         EScanSettingsManager.EOutputColorMode.ValueCapable(ColorMode.Grayscale));
       
       this.UpdateUI_SetAvailableForRibbonItem(
-        EclipseRibbonItemID.OutColorColor_CheckBox,
+        EclipseRibbonItemID.ColorMode_Color,
         EScanSettingsManager.EOutputColorMode.Enabled &&
         EScanSettingsManager.EOutputColorMode.ValueCapable(ColorMode.Color));
 
@@ -391,9 +391,9 @@ namespace Galtarix.Eclipse.GeneralUI
           EScanSettingsManager.GetSettingsName(ScanSettingsID.Resolution),
           EScanSettingsManager.GetSettingsName(ScanSettingsID.ExtendedColorAuto));
       }
-      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.OutColorBW_CheckBox, disabledMessage);
-      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.OutColorGray_CheckBox, disabledMessage);
-      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.OutColorColor_CheckBox, disabledMessage);
+      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.ColorMode_BlackWhite, disabledMessage);
+      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.ColorMode_Gray, disabledMessage);
+      this.RibbonForm.SetSuperTipTail(EclipseRibbonItemID.ColorMode_Color, disabledMessage);
     }
     #endregion
 
@@ -404,12 +404,12 @@ namespace Galtarix.Eclipse.GeneralUI
 
       var controller = (DiscreteSetting<ColorMode>)EScanSettingsManager.GetController(ScanSettingsID.ERawImageColorMode);
 
-      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageColor_CheckBox,
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageColor_Color,
                                               controller.Enabled && controller.ValueCapable(ColorMode.Color));
-      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageGray_CheckBox,
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageColor_Gray,
                                               controller.Enabled && controller.ValueCapable(ColorMode.Grayscale));
       // The B/W button depends only on whether the setting is enabled, with no capability check.
-      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageBW_CheckBox, controller.Enabled);
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RawImageColor_Mixed, controller.Enabled);
 
       // When a job is loaded, the value comes from the ERawImageColorMode property instead of the
       // controller.
@@ -418,20 +418,20 @@ namespace Galtarix.Eclipse.GeneralUI
       switch (colorModeValue)
       {
         case ColorMode.BlackAndWhite:
-          itemToCheck = EclipseRibbonItemID.RawImageBW_CheckBox;
+          itemToCheck = EclipseRibbonItemID.RawImageColor_Mixed;
           break;
 
         case ColorMode.Grayscale:
-          itemToCheck = EclipseRibbonItemID.RawImageGray_CheckBox;
+          itemToCheck = EclipseRibbonItemID.RawImageColor_Gray;
           break;
 
         case ColorMode.Color:
-          itemToCheck = EclipseRibbonItemID.RawImageColor_CheckBox;
+          itemToCheck = EclipseRibbonItemID.RawImageColor_Color;
           break;
 
         // Any other mode, such as AutoColor, checks the B/W button.
         default:
-          itemToCheck = EclipseRibbonItemID.RawImageBW_CheckBox;
+          itemToCheck = EclipseRibbonItemID.RawImageColor_Mixed;
           break;
       }
       // SetCheck is called only when the button is not already checked, so a button that is
@@ -462,17 +462,17 @@ namespace Galtarix.Eclipse.GeneralUI
       {
         // AutoColor shows the B/W button's image and text.
         case ColorMode.AutoColor:
-          newRibbonID = EclipseRibbonItemID.RawImageBW_CheckBox;
+          newRibbonID = EclipseRibbonItemID.RawImageColor_Mixed;
           break;
         case ColorMode.BlackAndWhite:
           // For BlackAndWhite, newRibbonID stays Invalid, and that value is passed on to
           // SetImageAndTextFromRibbonItem below.
           break;
         case ColorMode.Grayscale:
-          newRibbonID = EclipseRibbonItemID.RawImageGray_CheckBox;
+          newRibbonID = EclipseRibbonItemID.RawImageColor_Gray;
           break;
         case ColorMode.Color:
-          newRibbonID = EclipseRibbonItemID.RawImageColor_CheckBox;
+          newRibbonID = EclipseRibbonItemID.RawImageColor_Color;
           break;
         case ColorMode.Invalid:
           // Invalid and unknown values leave the menu button's image and text unchanged.
@@ -493,7 +493,7 @@ namespace Galtarix.Eclipse.GeneralUI
     #region Multifeed Detect UI
     private void UpdateUI_MultifeedDetect()
     {
-      var id = EclipseRibbonItemID.MultifeedDetect_CheckBox;
+      var id = EclipseRibbonItemID.MultiFeedDetection_Checked;
       var setterController = EScanSettingsManager.MultiFeedDetect;
 
       this.RibbonForm.SetCheck(id, setterController.Value);
@@ -517,11 +517,11 @@ namespace Galtarix.Eclipse.GeneralUI
         switch (currentErrorAction)
         {
           case ToolkitSetting.ErrorAction.MultiSheet:
-            ribbonID = EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton;
+            ribbonID = EclipseRibbonItemID.MultiFeedActions_StopPrinterLight;
             break;
 
           case ToolkitSetting.ErrorAction.DoubleFed:
-            ribbonID = EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton;
+            ribbonID = EclipseRibbonItemID.MultiFeedActions_StopPrinterLightAndMessage;
             break;
 
           default:
@@ -539,24 +539,24 @@ namespace Galtarix.Eclipse.GeneralUI
         // the generic caption.
         if (isMS && !doubleFeedController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed))
         {
-          this.RibbonForm.SetText(EclipseRibbonItemID.MultifeedDetect_CheckBox,
+          this.RibbonForm.SetText(EclipseRibbonItemID.MultiFeedDetection_Checked,
                                   Properties.Resources.Caption_BeepOnMultifeed);
         }
         else if (!isMS &&
           doubleFeedController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed))
         {
-          this.RibbonForm.SetText(EclipseRibbonItemID.MultifeedDetect_CheckBox,
+          this.RibbonForm.SetText(EclipseRibbonItemID.MultiFeedDetection_Checked,
                                   Properties.Resources.Caption_StopOnMultifeed);
         }
         else
         {
-          this.RibbonForm.SetText(EclipseRibbonItemID.MultifeedDetect_CheckBox,
+          this.RibbonForm.SetText(EclipseRibbonItemID.MultiFeedDetection_Checked,
                                   Properties.Resources.Caption_MultifeedDetect);
         }
       }
       else
       {
-        this.RibbonForm.SetText(EclipseRibbonItemID.MultifeedDetect_CheckBox,
+        this.RibbonForm.SetText(EclipseRibbonItemID.MultiFeedDetection_Checked,
                                     Properties.Resources.Caption_MultifeedDetect);
 
       }
@@ -575,20 +575,20 @@ namespace Galtarix.Eclipse.GeneralUI
 
       // Both radio buttons show only when the scanner can do both actions. With a single action
       // there is nothing to choose, so both are hidden.
-      this.RibbonForm.SetVisible(EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton, hasStopOnErrorValue && setterController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed));
-      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton, setterController.ValueEnabled(ToolkitSetting.ErrorAction.MultiSheet));
+      this.RibbonForm.SetVisible(EclipseRibbonItemID.MultiFeedActions_StopPrinterLight, hasStopOnErrorValue && setterController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed));
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MultiFeedActions_StopPrinterLight, setterController.ValueEnabled(ToolkitSetting.ErrorAction.MultiSheet));
 
-      this.RibbonForm.SetVisible(EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton, hasStopOnErrorValue && setterController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed));
-      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton, setterController.ValueEnabled(ToolkitSetting.ErrorAction.DoubleFed));
+      this.RibbonForm.SetVisible(EclipseRibbonItemID.MultiFeedActions_StopPrinterLightAndMessage, hasStopOnErrorValue && setterController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed));
+      this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MultiFeedActions_StopPrinterLightAndMessage, setterController.ValueEnabled(ToolkitSetting.ErrorAction.DoubleFed));
 
       EclipseRibbonItemID newSelectedComboItem = EclipseRibbonItemID.Invalid;
       switch (currentValue)
       {
         case ToolkitSetting.ErrorAction.MultiSheet:
-          newSelectedComboItem = EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton;
+          newSelectedComboItem = EclipseRibbonItemID.MultiFeedActions_StopPrinterLight;
           break;
         case ToolkitSetting.ErrorAction.DoubleFed:
-          newSelectedComboItem = EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton;
+          newSelectedComboItem = EclipseRibbonItemID.MultiFeedActions_StopPrinterLightAndMessage;
           break;
         default:
           break;
@@ -599,14 +599,14 @@ namespace Galtarix.Eclipse.GeneralUI
       {
         this.RibbonForm.SetCheck(newSelectedComboItem, true);
       }
-      this.CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton);
-      this.CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton);
+      this.CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.MultiFeedActions_StopPrinterLight);
+      this.CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.MultiFeedActions_StopPrinterLightAndMessage);
 
       // This must follow the visibility updates above, because it reads their result. The menu
       // stays available when either button is visible or when sensitivity can be adjusted.
       this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MultifeedDetect_OptionMenu, 
-        this.RibbonForm.IsVisible(EclipseRibbonItemID.MultifeedDetect_BeepOnMultifeed_RadioButton) ||
-        this.RibbonForm.IsVisible(EclipseRibbonItemID.MultifeedDetect_StopOnMultifeed_RadioButton) ||
+        this.RibbonForm.IsVisible(EclipseRibbonItemID.MultiFeedActions_StopPrinterLightAndMessage) ||
+        this.RibbonForm.IsVisible(EclipseRibbonItemID.MultiFeedActions_StopPrinterLight) ||
         sensitivityController.Capable);
 
     }

@@ -13,10 +13,8 @@ using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.ImagesViewers;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.EclipseStorage;
-using Galtarix.Eclipse.EclipseException;
-using Galtarix.Eclipse.EclipseDataContract;
+using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
-using Galtarix.Eclipse.EclipseDataContract.Objects;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Controllers;
 using static Galtarix.Eclipse.Toolkit.ScannerSetting;
@@ -26,7 +24,6 @@ using Galtarix.VRS.UI.Common.OCR;
 using Galtarix.VRS.UI.Common.DatabaseLookup;
 using Galtarix.VRS.UI.Common;
 
-using Galtarix.Express.ScriptInterface.EclipseModule;
 
 namespace Galtarix.Eclipse.GeneralUI
 {
@@ -39,7 +36,7 @@ namespace Galtarix.Eclipse.GeneralUI
         #region Multifeed Sensitivity
         void UpdateUI_MultiFeedSensitivity()
         {
-            EclipseRibbonItemID ribItemID = EclipseRibbonItemID.MultifeedSensitivityTrackBar;
+            EclipseRibbonItemID ribItemID = EclipseRibbonItemID.ScanSettings_MultifeedSensitivity;
             RangeSetting multiFeedSensitivity = EScanSettingsManager.MultiFeedSensitivityRange;
             int minVal = multiFeedSensitivity.Range.Min;
             int maxVal = multiFeedSensitivity.Range.Max;
@@ -102,7 +99,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
 
             // If we are setting multifeed detect value setting, then the other settings should be enabled and set to default value
-            if (RibbonForm.IsRibbonItemShownEditor(EclipseRibbonItemID.MultifeedSensitivityTrackBar))
+            if (RibbonForm.IsRibbonItemShownEditor(EclipseRibbonItemID.ScanSettings_MultifeedSensitivity))
             {
                 if (!EScanSettingsManager.MultiFeedDetect.Value)
                 {
@@ -262,16 +259,16 @@ namespace Galtarix.Eclipse.GeneralUI
             if (ViewersManager.WorkingMode == EclipseWorkingMode.KfiEditBatch)
             {
                 // KWI-5512
-                RibbonForm.SetVisible(EclipseRibbonItemID.ScannerDriverSetup, false);
+                RibbonForm.SetVisible(EclipseRibbonItemID.ScanSettings_ScannerDriverSetup, false);
                 return;
             }
 
             // Outside KFI edit mode, the item is visible only while a job is open.
-            RibbonForm.SetVisible(EclipseRibbonItemID.ScannerDriverSetup, (JobsManager.CurrentJob != null));
+            RibbonForm.SetVisible(EclipseRibbonItemID.ScanSettings_ScannerDriverSetup, (JobsManager.CurrentJob != null));
 
             Controller displayDriverDialog = EScanSettingsManager.DisplayDriverDialog;
 
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ScannerDriverSetup, displayDriverDialog.Enabled);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ScanSettings_ScannerDriverSetup, displayDriverDialog.Enabled);
 
             string contents;
             string tooltipDisabledMessage;
@@ -280,7 +277,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // resource text is shown. The disabled message from the toolkit is not used here.
             if (!String.IsNullOrEmpty(EclipseScanManager.ReservedScannerName))
             {
-                GetTooltipFromToolkit(EclipseRibbonItemID.ScannerDriverSetup, out contents, out tooltipDisabledMessage);
+                GetTooltipFromToolkit(EclipseRibbonItemID.ScanSettings_ScannerDriverSetup, out contents, out tooltipDisabledMessage);
             }
             else
             {
@@ -288,9 +285,9 @@ namespace Galtarix.Eclipse.GeneralUI
                 contents = Properties.Resources.RibbonBarManager_ScannerDriverSetupTooltip;
             }
 
-            RibbonForm.SetSupertipContents(EclipseRibbonItemID.ScannerDriverSetup, contents);
+            RibbonForm.SetSupertipContents(EclipseRibbonItemID.ScanSettings_ScannerDriverSetup, contents);
 
-            CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.ScannerDriverSetup);
+            CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.ScanSettings_ScannerDriverSetup);
         }
         #endregion
 
@@ -308,7 +305,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             switch (ribbonItemID)
             {
-                case EclipseRibbonItemID.DocumentSeparationBlankSheet:
+                case EclipseRibbonItemID.dsBlankPage:
                     UpdateUI_DocumentSeparationBlankSheet();
                     break;
 
@@ -578,104 +575,55 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             switch (ribbonItemID)
             {
-                //Issue 2647 Admin Setup, Admin Unbatch, Load Profile
-                case EclipseRibbonItemID.Administration_Setup:
-                case EclipseRibbonItemID.Administration_TableView:
-                case EclipseRibbonItemID.AdministrationUnbatch:
-                case EclipseRibbonItemID.AdministrationIndexMaintenance:
-                case EclipseRibbonItemID.AdminDependencySetup:
-                case EclipseRibbonItemID.AdminDong:
-                case EclipseRibbonItemID.AdminValidation:
-                case EclipseRibbonItemID.AdminDependencySetup_Vrs:
-                case EclipseRibbonItemID.AdminDong_Vrs:
-                case EclipseRibbonItemID.AdminValidation_Vrs:
-                case EclipseRibbonItemID.AdminIndexFieldSetup_Vrs:
-                case EclipseRibbonItemID.AdminResetDataDefinition_Vrs:
-                case EclipseRibbonItemID.AdminSetDefault_Vrs:
-                case EclipseRibbonItemID.DeployDataDefinitionChanges:
-                case EclipseRibbonItemID.LoadLastProfile:
-                case EclipseRibbonItemID.CreateProfile:
-                case EclipseRibbonItemID.EditProfile:
-                case EclipseRibbonItemID.PasswordReset:
-                case EclipseRibbonItemID.ChangePassword:
-                case EclipseRibbonItemID.OpenMainForm:
-                case EclipseRibbonItemID.AdminSplitDocuments:
-                case EclipseRibbonItemID.AdminSplitDocumentbyLength:
-                case EclipseRibbonItemID.AdminSplitDocumentsUsingSplitFieldsAndCriteria:
-                case EclipseRibbonItemID.AdminSplitDocumentsUsingSplitFieldsOnValueChange:
-                case EclipseRibbonItemID.SwitchToKfiMode:
-                case EclipseRibbonItemID.ActivateSystem:
-
-                case EclipseRibbonItemID.Thumbnails_View:
-                case EclipseRibbonItemID.Thumbnails_Insert:
-                case EclipseRibbonItemID.Thumbnails_PDF_Append:
-                case EclipseRibbonItemID.Thumbnails_PDF_Insert:
-                case EclipseRibbonItemID.Thumbnails_Delete:
-                case EclipseRibbonItemID.Thumbnails_Undo:
-                case EclipseRibbonItemID.Thumbnails_Redo:
-                case EclipseRibbonItemID.Thumbnails_Cancellast:
-                case EclipseRibbonItemID.Thumbnails_CancelallforThisSide:
-                case EclipseRibbonItemID.Thumbnails_CancelAllForBatch:
-                case EclipseRibbonItemID.Thumbnails_Document:
-                case EclipseRibbonItemID.Thumbnails_Batch:
-                case EclipseRibbonItemID.SplitToolsStopOnImage:
-                case EclipseRibbonItemID.SplitToolsStopOnSheet:
-
-                case EclipseRibbonItemID.Alert_SetStopAlert:
-                case EclipseRibbonItemID.Alert_RemoveStopAlert:
-                case EclipseRibbonItemID.Alert_SetDoubleFeedAlert:
-                case EclipseRibbonItemID.Alert_RemoveDoubleFeed:
-                case EclipseRibbonItemID.Alert_Alarm:
-                case EclipseRibbonItemID.Alert_Custom:
-                case EclipseRibbonItemID.Alert_PrintReport:
-                case EclipseRibbonItemID.Alert_Next_Alert:
-                case EclipseRibbonItemID.Alert_ClearAll:
-                    // IVE-31104 KFI thumbnail
-                case EclipseRibbonItemID.KfiThumbnails_View:
-                case EclipseRibbonItemID.KfiThumbnails_Document:
-                case EclipseRibbonItemID.KfiThumbnails_Batch:
-                case EclipseRibbonItemID.KfiThumbnails_Insert:
-                case EclipseRibbonItemID.KfiThumbnails_PDF_Append:
-                case EclipseRibbonItemID.KfiThumbnails_PDF_Insert:
-                case EclipseRibbonItemID.KfiThumbnails_Delete:
-                    // MODS-178
-                case EclipseRibbonItemID.Thumbnails_Side:
-                case EclipseRibbonItemID.KfiThumbnails_Side:
-                // IVE-25745 
-                case EclipseRibbonItemID.RecogniseBarCode:
-                case EclipseRibbonItemID.PageIdentification_SeparatorOCR:
-                case EclipseRibbonItemID.Thumbnails_PDF_Protection:
-                case EclipseRibbonItemID.KfiThumbnails_PDF_Protection:
-                case EclipseRibbonItemID.Thumbnails_PDF_FormField:
-                case EclipseRibbonItemID.KfiThumbnails_PDF_FormField:
-                case EclipseRibbonItemID.BatchFieldPage_Options:
-                // PDF with extra tags
-                case EclipseRibbonItemID.Thumbnails_PDFwithExtraTags:
+                case EclipseRibbonItemID.VrsLoadOriginalScanSettings:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_0:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_AUTO:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_90:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_180:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_0:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_AUTO:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_90:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_180:
+                case EclipseRibbonItemID.VrsScanSettingsColor:
+                case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPage:
+                case EclipseRibbonItemID.VrsScanSettingsSmoothing:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCodabar:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCode32:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCode128:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCode39:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCode93:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableEan128:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableEan13:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableEan8:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableExt39:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableExt93:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableI2of5:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableIsbn13:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnableMsi:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeEnablePdf417:
+                case EclipseRibbonItemID.dsBarcodeType1:
+                case EclipseRibbonItemID.dsBarcodeType2:
+                case EclipseRibbonItemID.dsBarcodeType3:
+                case EclipseRibbonItemID.dsBarcodeType4:
+                case EclipseRibbonItemID.dsBarcodeType5:
+                case EclipseRibbonItemID.dsBarcodeType6:
+                case EclipseRibbonItemID.dsBarcodeType7:
+                case EclipseRibbonItemID.dsBarcodeType8:
+                case EclipseRibbonItemID.dsBarcodeType9:
+                case EclipseRibbonItemID.dsBarcodeType10:
+                case EclipseRibbonItemID.dsBarcodeType11:
+                case EclipseRibbonItemID.dsBarcodeType12:
+                case EclipseRibbonItemID.dsBarcodeType13:
+                case EclipseRibbonItemID.dsBarcodeType14:
+                case EclipseRibbonItemID.enableDocSeparation:
+                case EclipseRibbonItemID.dsBlankPage:
+                case EclipseRibbonItemID.treatAllBlankAsSeparator:
+                case EclipseRibbonItemID.VrsScanSettingsEnableUncSharePathSupport:
+                case EclipseRibbonItemID.VrsSuppressCredentialDialogUnc:
+                case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageThreshold:
                     return true;
-
-                // Add Batch/Capture
-                case EclipseRibbonItemID.TabHome:
-                case EclipseRibbonItemID.ExportPanelGroup:
-                case EclipseRibbonItemID.Export_PanelGroup:
-
-                case EclipseRibbonItemID.CancelBatchBarButtonItem:
-                case EclipseRibbonItemID.PauseBatchBarButtonItem:
-                case EclipseRibbonItemID.ContinueBatchBarButtonItem:
-                case EclipseRibbonItemID.CloseCurrentBatch:
-                case EclipseRibbonItemID.CloseCurrentBatchAndScan:
-                case EclipseRibbonItemID.CaptureButtonItem:
-                case EclipseRibbonItemID.ContinueScan:
-                case EclipseRibbonItemID.ScanHelpBarButtonItem:
-                case EclipseRibbonItemID.Scan_PanelGroup:
-                case EclipseRibbonItemID.Batch_PanelGroup:
-
-                case EclipseRibbonItemID.ImageRotationAngle:
-                case EclipseRibbonItemID.ImageRotationToggleButton:
-                    return true;
-
-                default:
-                    return false;
             }
+            return false;
         }
     }
 }

@@ -15,60 +15,24 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         public static bool Vrs_IsVrsCorrectionsRibbonItem(EclipseRibbonItemID ribbonItemID)
         {
-            // The grey variants are listed on their own because each one is a separate id, not a
-            // flag on its colour counterpart.
             switch (ribbonItemID)
             {
-                case EclipseRibbonItemID.ConvertToBW:
-                case EclipseRibbonItemID.ConvertToColor:
-                case EclipseRibbonItemID.CorrectionsDeskew:
-                case EclipseRibbonItemID.CorrectionsDespeckle:
-                case EclipseRibbonItemID.CorrectionsCropZones:
-                case EclipseRibbonItemID.CorrectionsRemovePunches:
-                case EclipseRibbonItemID.CorrectionsAutoOrient:
-                case EclipseRibbonItemID.CorrectionsFindPages:
-                case EclipseRibbonItemID.Whiteframecorrection:
-                case EclipseRibbonItemID.Stretchdistortioncorrection:
-                case EclipseRibbonItemID.ShadowRemoval:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleThreshold:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteScale:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleRange:
-                case EclipseRibbonItemID.ConvertToBlackAndWhite:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleDynamicThreshold:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleAdaptiveBinarization:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleCustomLookupTable:
-                case EclipseRibbonItemID.CorrectionsRemovePunchesShrink:
-                case EclipseRibbonItemID.CorrectionsDeNoise:
-                case EclipseRibbonItemID.CorrectionsBorderRemovalFindBlackBorders:
-                case EclipseRibbonItemID.CorrectionsBorderRemovalFindWhiteBorders:
-                case EclipseRibbonItemID.CorrectionsColorDrop:
-                case EclipseRibbonItemID.CorrectionsColorDespeckle:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteOrdinaryDithering:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteDynamicDithering:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteOtsuAutomaticThreshold:
-                case EclipseRibbonItemID.CorrectionsDfp:
-                case EclipseRibbonItemID.CorrectionsScanlineSpotNoiseRemoval:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteOrdinaryDitheringGrey:
-                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveLines:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteDynamicDitheringGrey:
-                case EclipseRibbonItemID.ConvertToBlackAndWhiteOtsuAutomaticThresholdGrey:
-                case EclipseRibbonItemID.CorrectionsDfpGrey:
-                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveShapes:
-                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveSpots:
-                case EclipseRibbonItemID.CorrectionsScanlineSpotNoiseRemovalGrey:
+                case EclipseRibbonItemID.VrsCorrectionsDeskew:
+                case EclipseRibbonItemID.VrsCorrectionsDespeckle:
+                case EclipseRibbonItemID.VrsCorrectionsBlackHolePunchRemoval:
+                case EclipseRibbonItemID.VrsCorrectionsDropoutColor:
+                case EclipseRibbonItemID.VrsCorrectionsAutoOrientation:
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemoval:
+                case EclipseRibbonItemID.VrsCorrectionsColorWhite:
+                case EclipseRibbonItemID.VrsCorrectionsColorBlack:
+                case EclipseRibbonItemID.VrsCorrectionsColorDetectionRemoval:
+                case EclipseRibbonItemID.VrsCorrectionsSetUnSetTransformation:
+                case EclipseRibbonItemID.VrsCorrectionsCutMargin:
+                case EclipseRibbonItemID.VrsCorrectionsPadMargin:
+                case EclipseRibbonItemID.FlipCurrentPageHorizontal:
                     return true;
-
-                // ConvertBW is kept apart from the group above but gives the same result. It has a
-                // CorrectionsSettingsID.ConvertBW entry in the reverse list below, but no case in
-                // Vrs_GetVrsCorrectionsSettingsType.
-                case EclipseRibbonItemID.ConvertBW:
-                    return true;
-
-                // Any id not listed, including every ConvertBlackAndWhite* scan-setting command,
-                // counts as not a correction.
-                default:
-                    return false;
             }
+            return false;
         }
 
         /// <summary>
@@ -211,6 +175,22 @@ namespace Galtarix.Eclipse.GeneralUI
                     return ScanSettingsID.BlackAndWhiteAuto;
                 // Unlisted ids throw instead of returning a default, so a missing mapping shows up
                 // at once rather than editing the wrong settings.
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_AUTO:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_0:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_90:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_180:
+                    return ScanSettingsID.ROTATE_FRONT;
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_AUTO:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_0:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_90:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_180:
+                    return ScanSettingsID.ROTATE_BACK;
+                case EclipseRibbonItemID.VrsScanSettingsColor:
+                    return ScanSettingsID.EDetectColor;
+                case EclipseRibbonItemID.VrsScanSettingsSmoothing:
+                    return ScanSettingsID.Smoothing;
+                case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageThreshold:
+                    return ScanSettingsID.DeleteBlankPageStrictness;
                 default:
                     throw new ArgumentException(ribbonItemID.ToString());
             }
@@ -238,13 +218,13 @@ namespace Galtarix.Eclipse.GeneralUI
 
                 // ConvertToColor and ConvertToBW map to separate types, Color and BlackWhite.
                 // BlackWhite is also distinct from BlackAndWhite below.
-                case EclipseRibbonItemID.ConvertToColor:
+                case EclipseRibbonItemID.VrsCorrectionsColorWhite:
                     return CorrectionsSettingsID.Color;
 
-                case EclipseRibbonItemID.ConvertToBW:
+                case EclipseRibbonItemID.VrsCorrectionsColorBlack:
                     return CorrectionsSettingsID.BlackWhite;
 
-                case EclipseRibbonItemID.ConvertToBlackAndWhite:
+                case EclipseRibbonItemID.VrsCorrectionsColorDetectionRemoval:
                     return CorrectionsSettingsID.BlackAndWhite;
 
                 case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleAdaptiveBinarization:
@@ -256,13 +236,13 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.CorrectionsRemovePunchesShrink:
                     return CorrectionsSettingsID.RemovePunchesShrink;
 
-                case EclipseRibbonItemID.CorrectionsAutoOrient:
+                case EclipseRibbonItemID.VrsCorrectionsAutoOrientation:
                     return CorrectionsSettingsID.AutoOrient;
 
-                case EclipseRibbonItemID.CorrectionsRemovePunches:
+                case EclipseRibbonItemID.VrsCorrectionsBlackHolePunchRemoval:
                     return CorrectionsSettingsID.RemovePunches;
 
-                case EclipseRibbonItemID.CorrectionsFindPages:
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemoval:
                     return CorrectionsSettingsID.FindPages;
 
                 case EclipseRibbonItemID.Whiteframecorrection:
@@ -289,10 +269,10 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.CorrectionsDfpGrey:
                     return CorrectionsSettingsID.DynamicFilterProcessing;
 
-                case EclipseRibbonItemID.CorrectionsColorDrop:
+                case EclipseRibbonItemID.VrsCorrectionsDropoutColor:
                     return CorrectionsSettingsID.ColorDrop;
 
-                case EclipseRibbonItemID.CorrectionsColorDespeckle:
+                case EclipseRibbonItemID.VrsCorrectionsDespeckle:
                     return CorrectionsSettingsID.ColorDespeckle;
 
                 case EclipseRibbonItemID.CorrectionsDeNoiseRemoveLines:
@@ -314,7 +294,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.Stretchdistortioncorrection:
                     return CorrectionsSettingsID.StretchDistortionCorrection;
 
-                case EclipseRibbonItemID.CorrectionsDeskew:
+                case EclipseRibbonItemID.VrsCorrectionsDeskew:
                     return CorrectionsSettingsID.Deskew;
 
                 // Correction ids with no case here also end up in this throw. That includes ids
@@ -336,13 +316,13 @@ namespace Galtarix.Eclipse.GeneralUI
             switch (vrsSettingsType)
             {
                 case CorrectionsSettingsID.AutoOrient:
-                    result.Add(EclipseRibbonItemID.CorrectionsAutoOrient);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsAutoOrientation);
                     break;
                 case CorrectionsSettingsID.RemovePunches:
-                    result.Add(EclipseRibbonItemID.CorrectionsRemovePunches);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsBlackHolePunchRemoval);
                     break;
                 case CorrectionsSettingsID.FindPages:
-                    result.Add(EclipseRibbonItemID.CorrectionsFindPages);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsBlackBorderRemoval);
                     break;
                 case CorrectionsSettingsID.WhiteFrameCorrection:
                     result.Add(EclipseRibbonItemID.Whiteframecorrection);
@@ -359,13 +339,13 @@ namespace Galtarix.Eclipse.GeneralUI
                     result.Add(EclipseRibbonItemID.ConvertToBlackAndWhiteScaleDynamicThreshold);
                     break;
                 case CorrectionsSettingsID.Color:
-                    result.Add(EclipseRibbonItemID.ConvertToColor);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsColorWhite);
                     break;
                 case CorrectionsSettingsID.BlackWhite:
-                    result.Add(EclipseRibbonItemID.ConvertToBW);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsColorBlack);
                     break;
                 case CorrectionsSettingsID.BlackAndWhite:
-                    result.Add(EclipseRibbonItemID.ConvertToBlackAndWhite);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsColorDetectionRemoval);
                     break;
                 case CorrectionsSettingsID.BlackAndWhiteAdaptiveBinarization:
                     result.Add(EclipseRibbonItemID.ConvertToBlackAndWhiteScaleAdaptiveBinarization);
@@ -399,10 +379,10 @@ namespace Galtarix.Eclipse.GeneralUI
                     result.Add(EclipseRibbonItemID.CorrectionsDfp);
                     break;
                 case CorrectionsSettingsID.ColorDrop:
-                    result.Add(EclipseRibbonItemID.CorrectionsColorDrop);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDropoutColor);
                     break;
                 case CorrectionsSettingsID.ColorDespeckle:
-                    result.Add(EclipseRibbonItemID.CorrectionsColorDespeckle);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDespeckle);
                     break;
                 case CorrectionsSettingsID.DeNoiseRemoveLines:
                     result.Add(EclipseRibbonItemID.CorrectionsDeNoiseRemoveLines);
@@ -438,7 +418,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     result.Add(EclipseRibbonItemID.ConvertBW);
                     break;
                 case CorrectionsSettingsID.Deskew:
-                    result.Add(EclipseRibbonItemID.CorrectionsDeskew);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskew);
                     break;
                 // None returns an empty list, the same as an unlisted type.
                 case CorrectionsSettingsID.None:

@@ -6,7 +6,7 @@ using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.Tools;
 using Galtarix.Eclipse.Base;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.EclipseException;
+using Galtarix.Eclipse.CommonException;
 
 using System;
 using System.Windows.Forms;
@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 
-using VRS = Galtarix.VRS.UI.Common.Tools;
 
 
 namespace Galtarix.Eclipse.GeneralUI
@@ -40,14 +39,14 @@ namespace Galtarix.Eclipse.GeneralUI
                     // value.
                     EScanSettingsManager.LoadOriginalScanSettings(true);
                     break;
-                case EclipseRibbonItemID.VrsScanSettingsRotateNone:
-                case EclipseRibbonItemID.VrsScanSettingsRotateLeft:
-                case EclipseRibbonItemID.VrsScanSettingsRotateRight:
-                case EclipseRibbonItemID.VrsScanSettingsRotate180:
-                case EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackNone:
-                case EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackLeft:
-                case EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackRight:
-                case EclipseRibbonItemID.VrsScanSettingsRotateDuplexBack180:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_0:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_AUTO:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_90:
+                case EclipseRibbonItemID.VRS_ROTATE_FRONT_180:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_0:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_AUTO:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_90:
+                case EclipseRibbonItemID.VRS_ROTATE_BACK_180:
                     Vrs_OnPaperOrientationRibbonItemClick(ribbonItemID, e);
                     break;
                 case EclipseRibbonItemID.VrsScanSettingsFeedeMode:
@@ -89,7 +88,7 @@ namespace Galtarix.Eclipse.GeneralUI
                             EclipseToolsManager.RibbonForm.ShowBalloonEx(
                                 message,
                                 ToolTipLocation.TopCenter,
-                                VRS.PlaceID.MainForm_1);
+                                Galtarix.VRS.UI.Common.Tools.PlaceID.MainForm_1);
                         }
                     }
                     break;
@@ -167,20 +166,20 @@ namespace Galtarix.Eclipse.GeneralUI
 
                     break;
                 }
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableCodabar:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableCode32:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableCode128:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableCode39:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableCode93:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableEan128:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableEan13:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableEan8:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableExt39:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableExt93:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableI2of5:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableIsbn13:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnableMsi:
-                case EclipseRibbonItemID.VrsScanSettingsDocSepEnablePdf417:
+                case EclipseRibbonItemID.dsBarcodeType1:
+                case EclipseRibbonItemID.dsBarcodeType2:
+                case EclipseRibbonItemID.dsBarcodeType3:
+                case EclipseRibbonItemID.dsBarcodeType4:
+                case EclipseRibbonItemID.dsBarcodeType5:
+                case EclipseRibbonItemID.dsBarcodeType6:
+                case EclipseRibbonItemID.dsBarcodeType7:
+                case EclipseRibbonItemID.dsBarcodeType8:
+                case EclipseRibbonItemID.dsBarcodeType9:
+                case EclipseRibbonItemID.dsBarcodeType10:
+                case EclipseRibbonItemID.dsBarcodeType11:
+                case EclipseRibbonItemID.dsBarcodeType12:
+                case EclipseRibbonItemID.dsBarcodeType13:
+                case EclipseRibbonItemID.dsBarcodeType14:
                 {
                     // update document separation barcode type in settings from ribbon ui
                     Vrs_SetDocumentSeperationBarcodeTypeFromUI();
@@ -191,9 +190,9 @@ namespace Galtarix.Eclipse.GeneralUI
                     break;
                 }
 
-                case EclipseRibbonItemID.VrsScanSettingsDsEnabled:
-                case EclipseRibbonItemID.VrsScanSettingsDsBlankImage:
-                case EclipseRibbonItemID.VrsScanSettingsDsManualDspDetection:
+                case EclipseRibbonItemID.enableDocSeparation:
+                case EclipseRibbonItemID.dsBlankPage:
+                case EclipseRibbonItemID.treatAllBlankAsSeparator:
                 {
                     DocumentSeparationItem_Click(ribbonItemID);
 
@@ -648,24 +647,24 @@ namespace Galtarix.Eclipse.GeneralUI
 
             // update availability of backside rotate buttons
             UpdateUI_SetAvailableForRibbonItem(
-                EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackNone, isRotateBackAvailable & isDuplex);
+                EclipseRibbonItemID.VRS_ROTATE_BACK_0, isRotateBackAvailable & isDuplex);
             // All four backside buttons share one condition: rotate back must be enabled and the
             // scanner must be in duplex mode.
             UpdateUI_SetAvailableForRibbonItem(
-                EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackLeft, isRotateBackAvailable & isDuplex);
+                EclipseRibbonItemID.VRS_ROTATE_BACK_AUTO, isRotateBackAvailable & isDuplex);
             UpdateUI_SetAvailableForRibbonItem(
-                EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackRight, isRotateBackAvailable & isDuplex);
+                EclipseRibbonItemID.VRS_ROTATE_BACK_90, isRotateBackAvailable & isDuplex);
             UpdateUI_SetAvailableForRibbonItem(
-                EclipseRibbonItemID.VrsScanSettingsRotateDuplexBack180, isRotateBackAvailable & isDuplex);
+                EclipseRibbonItemID.VRS_ROTATE_BACK_180, isRotateBackAvailable & isDuplex);
 
             // update visibility of rotate backside in ui
-            RibbonForm.SetVisible(EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackNone, isDuplex);
-            RibbonForm.SetVisible(EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackLeft, isDuplex);
-            RibbonForm.SetVisible(EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackRight, isDuplex);
-            RibbonForm.SetVisible(EclipseRibbonItemID.VrsScanSettingsRotateDuplexBack180, isDuplex);
+            RibbonForm.SetVisible(EclipseRibbonItemID.VRS_ROTATE_BACK_0, isDuplex);
+            RibbonForm.SetVisible(EclipseRibbonItemID.VRS_ROTATE_BACK_AUTO, isDuplex);
+            RibbonForm.SetVisible(EclipseRibbonItemID.VRS_ROTATE_BACK_90, isDuplex);
+            RibbonForm.SetVisible(EclipseRibbonItemID.VRS_ROTATE_BACK_180, isDuplex);
 
             // update visibility of rotate backside in configurator combobox
-            RibbonForm.SetVisible(EclipseRibbonItemID.VrsToDoListScanSideRotateBack, isDuplex);
+            RibbonForm.SetVisible(EclipseRibbonItemID.VRS_PAPER_ORIENTATION_BACK, isDuplex);
             // The disabled variant is shown exactly when the normal item is hidden, so one of the
             // pair is always visible.
             RibbonForm.SetVisible(
@@ -678,16 +677,16 @@ namespace Galtarix.Eclipse.GeneralUI
             switch (EScanSettingsManager.RotateBack.Value)
             {
                 case Rotation.None:
-                    eclipseRibbonItemId = EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackNone;
+                    eclipseRibbonItemId = EclipseRibbonItemID.VRS_ROTATE_BACK_0;
                     break;
                 case Rotation.Counterclockwise:
-                    eclipseRibbonItemId = EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackLeft;
+                    eclipseRibbonItemId = EclipseRibbonItemID.VRS_ROTATE_BACK_AUTO;
                     break;
                 case Rotation.Clockwise:
-                    eclipseRibbonItemId = EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackRight;
+                    eclipseRibbonItemId = EclipseRibbonItemID.VRS_ROTATE_BACK_90;
                     break;
                 case Rotation.Flip:
-                    eclipseRibbonItemId = EclipseRibbonItemID.VrsScanSettingsRotateDuplexBack180;
+                    eclipseRibbonItemId = EclipseRibbonItemID.VRS_ROTATE_BACK_180;
                     break;
                 default:
                     break;
@@ -697,14 +696,14 @@ namespace Galtarix.Eclipse.GeneralUI
             // The availability of this configurator item depends only on the rotate-back setting
             // being enabled. Whether it shows for simplex scanning is governed by the visibility
             // set above.
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.VrsToDoListScanSideRotateBack, isRotateBackAvailable);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.VRS_PAPER_ORIENTATION_BACK, isRotateBackAvailable);
 
             // update configurator combobox item
             RibbonForm.SetImageAndTextFromRibbonItem(
-                EclipseRibbonItemID.VrsToDoListScanSideRotateBack, eclipseRibbonItemId, true, false);
+                EclipseRibbonItemID.VRS_PAPER_ORIENTATION_BACK, eclipseRibbonItemId, true, false);
 
             // update information in pop-up form menu bar
-            CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.VrsToDoListScanSideRotateBack);
+            CheckToUpdateDisabledMessageFromToolkit(EclipseRibbonItemID.VRS_PAPER_ORIENTATION_BACK);
         }
 
         #endregion

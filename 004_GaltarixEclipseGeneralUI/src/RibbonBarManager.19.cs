@@ -6,23 +6,16 @@ using DevExpress.XtraEditors;
 
 using Galtarix.VRS.UI.Common.Tools;
 
-using Galtarix.Eclipse.Analytics;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Controllers;
 using Galtarix.Eclipse.Toolkit.Pages;
-using Galtarix.Eclipse.Toolkit.Images;
 using Galtarix.Eclipse.Tools;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.EclipseScanManagement;
-using Galtarix.Eclipse.BatchManagement;
 using Galtarix.Eclipse.GeneralUI.Properties;
 using Galtarix.Eclipse.ImagesViewers;
-using Galtarix.Eclipse.ImagesViewers.Helpers;
-using Galtarix.Eclipse.Background;
 using DevExpress.Utils;
-using Galtarix.VRS.UI.OEMBase;
-using Galtarix.Eclipse.Connection;
 
 
 namespace Galtarix.Eclipse.GeneralUI
@@ -83,7 +76,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // Item IDs other than those listed fall through and leave the ribbon unchanged.
             switch (ribbonItemID)
             {
-                case EclipseRibbonItemID.VRS_SMOOTHING_COLOR:
+                case EclipseRibbonItemID.VrsScanSettingsSmoothing:
                     SmoothingColor smoothingColor = ((DiscreteSetting<SmoothingColor>)setting).Value;
                     // A single toggle button: checked only for BROWN, unchecked for any other
                     // smoothing color.
@@ -153,7 +146,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     {
                         // The tab title is read from the ribbon so the message names the tab as
                         // the user sees it.
-                        RibbonPage tab = this.RibbonForm.GetRibbonTab(EclipseRibbonTabID.VRS_CORRECTIONS);
+                        RibbonPage tab = this.RibbonForm.GetRibbonTab(EclipseRibbonTabID.VrsCorrections);
                         disableMessage = string.Format(Resources.RibbonBarManager_OnlyAvailableInTabFormat, tab.Text);
                     }
                 }
@@ -307,15 +300,15 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             PatchCodeType patchCodeType;
 
-            if (RibbonForm.IsChecked(EclipseRibbonItemID.VRS_DS_PATCHCODETYPE_T))
+            if (RibbonForm.IsChecked(EclipseRibbonItemID.setDocSepPatchcodeSingle))
             {
                 patchCodeType = PatchCodeType.PATCH_T;
             }
-            else if (RibbonForm.IsChecked(EclipseRibbonItemID.VRS_DS_PATCHCODETYPE_E))
+            else if (RibbonForm.IsChecked(EclipseRibbonItemID.setDocSepPatchcodeSinglePlus))
             {
                 patchCodeType = PatchCodeType.PATCH_E;
             }
-            else if (RibbonForm.IsChecked(EclipseRibbonItemID.VRS_DS_PATCHCODETYPE_3))
+            else if (RibbonForm.IsChecked(EclipseRibbonItemID.setDocSepPatchcodeMultiple))
             {
                 patchCodeType = PatchCodeType.PATCH_3;
             }

@@ -13,22 +13,13 @@ using Galtarix.Eclipse.EclipseTools.Events;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.ImagesViewers;
 using Galtarix.Eclipse.BatchThumbnailViewer;
-using Galtarix.Eclipse.EclipseTools.Events.ImageEvents;
-using Galtarix.Eclipse.EclipseDataContracts;
-using Galtarix.EclipseStorageCL;
-using Galtarix.EclipseException;
-using Galtarix.VRS.UI.OEMBase;
 using Galtarix.Eclipse.Tools;
-using Galtarix.Eclipse.Tools.Commands;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.JobsManagement.KCECRelease;
 using Galtarix.Eclipse.GeneralUI.Events;
-using Galtarix.Eclipse.GeneralUI.Helpers;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Controllers;
-using Galtarix.VRS.CaptureProfile;
 using Galtarix.VRS.UI.Common.DatabaseLookup;
-using Galtarix.VRS.UI.Common.Database.Common;
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.VRS.UI.Common.OCR;
 using Galtarix.VRS.UI.Common.IOCR;
@@ -137,7 +128,7 @@ namespace Galtarix.Eclipse.GeneralUI
             repositoryItemPopupContainerEditIndexSetupFields.CloseUp += new DevExpress.XtraEditors.Controls.CloseUpEventHandler(repositoryItemPopupContainerEditIndexSetupFields_CloseUp);
             repositoryItemPopupContainerEditIndexSetupFields.QueryPopUp += repositoryItemPopupContainerEditIndexSetupFields_QueryPopUp;
 
-            BarEditItem barItemCurrentScanProfile = (BarEditItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.EditBoxCurrentScanProfile);
+            BarEditItem barItemCurrentScanProfile = (BarEditItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.ID_MN_JOB_PROFILE);
 
             RepositoryItemComboBox repositoryItemComboBoxCurrentScanProfile = (RepositoryItemComboBox)barItemCurrentScanProfile.Edit;
             repositoryItemComboBoxCurrentScanProfile.Closed += new DevExpress.XtraEditors.Controls.ClosedEventHandler(repositoryItemComboBoxCurrentScanProfile_Closed);
@@ -146,7 +137,7 @@ namespace Galtarix.Eclipse.GeneralUI
             subItemDocSepBarcodeType.Popup += barSubItemDocumentSeperationBarcodeType_Popup;
             subItemDocSepBarcodeType.CloseUp += barSubItemDocumentSeperationBarcodeType_CloseUp;
 
-            BarButtonItem menuIndexFieldDefaultValues = (BarButtonItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.EditIndexSetupFieldsBtn);
+            BarButtonItem menuIndexFieldDefaultValues = (BarButtonItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List);
             PopupControlContainer popupChoiceListDefaultMenu = (PopupControlContainer)menuIndexFieldDefaultValues.DropDownControl;
             popupChoiceListDefaultMenu.Enter += popupChoiceListDefaultMenu_Enter;
             // This relies on the grid being the first child control of the popup container. Any
@@ -275,7 +266,7 @@ namespace Galtarix.Eclipse.GeneralUI
             gridView.FocusedColumn = gridView.Columns[0];
 
             List<String> choiceItemList = (List<String>)gcMain.DataSource;
-            string defaultValue = RibbonForm.GetText(EclipseRibbonItemID.EditIndexSetupFields);
+            string defaultValue = RibbonForm.GetText(EclipseRibbonItemID.EditIndexFieldDefaultValue);
             // A choice entry matches the current default when it equals it or starts with it
             // followed by ';'. For example, with the default "Red", both "Red" and "Red;x" match
             // but "Redwood" does not. When no entry matches, FindIndex returns -1 and the focus
@@ -321,7 +312,7 @@ namespace Galtarix.Eclipse.GeneralUI
             #region Start the progress bar if it's not already started by saving document profile
             // A progress bar that was already started for saving the document profile is left as
             // it is, so its increment is not reset halfway through the task.
-            if (StatusBarManager.TaskProgressID == StatusBarManager.StatusBarProgressID.Undefined)
+            if (StatusBarManager.TaskProgressID == TaskProgressID.None)
             {
                 // Saving advances the progress bar in steps of one two-hundredth of the image
                 // count, never less than 1. For example, 450 images gives 450 / 200 = 2, while 150
@@ -350,7 +341,7 @@ namespace Galtarix.Eclipse.GeneralUI
             #region Start the progress bar if it's not already started by opening the batch
             // If the bar was already started when the batch was opened, its running increment is
             // kept rather than replaced.
-            if (StatusBarManager.TaskProgressID == StatusBarManager.StatusBarProgressID.Undefined)
+            if (StatusBarManager.TaskProgressID == TaskProgressID.None)
             {
                 // Loading uses one hundredth of the image count, at least 1. For example, 450
                 // images gives 4, and 50 images gives 0, which is raised to 1.
@@ -502,7 +493,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // viewer.
             bool isEnabled = hasClipboard && ViewersManager.WorkingMode == EclipseWorkingMode.Scanning &&
                 ViewersManager.CurrentImageViewerID != EclipseImageViewerID.Keyboard;
-            RibbonForm.SetEnable(EclipseRibbonItemID.DuplicateHere, isEnabled);
+            RibbonForm.SetEnable(EclipseRibbonItemID.ItemPaste, isEnabled);
         }
 
         #region ReleaseManager Event Handlers

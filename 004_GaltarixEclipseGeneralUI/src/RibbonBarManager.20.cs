@@ -17,12 +17,10 @@ namespace Galtarix.Eclipse.GeneralUI
     public partial class RibbonBarManager : IUndoableManager
     {
         /// <summary>
-        /// One flag per ribbon item, indexed by the numeric value of its EclipseRibbonItemID. The
-        /// length of 502 covers indexes 0 to 501, so any ID from these lists can be used as an
-        /// index; the largest value cast below is 500. An ID of 502 or more added to the enum would
-        /// throw IndexOutOfRangeException if used as an index here.
+        /// One flag per ribbon item, indexed by the numeric value of its EclipseRibbonItemID, from
+        /// None to End.
         /// </summary>
-        readonly bool[] m_bIsRibbonItemAvailable = new bool[502];
+        readonly bool[] m_bIsRibbonItemAvailable = new bool[(int)EclipseRibbonItemID.End + 1];
         /// <summary>
         /// Keyed by string, so every lookup and removal has to build the key the same way it was
         /// stored, or a saved shortcut is never found again.
@@ -57,37 +55,37 @@ namespace Galtarix.Eclipse.GeneralUI
 
         // Barcode Type Rebuild button IDs
         private readonly EclipseRibbonItemID[] m_ribbonItemIDArrayBarcodeType = new EclipseRibbonItemID[]{
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_UPC_A_RETAIL,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_UPC_E_RETAIL,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_UPC_EAN_EXTENSIONS,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_INTERLEAVED_2_OF_5_INDUSTRIAL,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_CODE_PDF_417,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_STANDARD_2_OF_5_INDUSTRIAL,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_STANDARD_2_OF_5_IATA,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_STANDARD_2_OF_5_MATRIX,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_CODE_39,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_CODE_128,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_CODE_93,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_CODE_11,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_CODABAR,
-                                                                                      EclipseRibbonItemID.SINGLE_PAGE_MENU_MSI };
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCodabar,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCode32,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCode128,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCode39,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableCode93,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableEan128,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableEan13,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableEan8,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableExt39,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableExt93,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableI2of5,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableIsbn13,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnableMsi,
+                                                                                      EclipseRibbonItemID.VrsScanSettingsBarcodeEnablePdf417 };
 
         // Duplicate Barcode Type Rebuild button IDs
         private readonly EclipseRibbonItemID[] m_ribbonItemIDArrayBarcodeTypeDS = new EclipseRibbonItemID[]{
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_UPC_A_RETAIL,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_UPC_E_RETAIL,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_UPC_EAN_EXTENSIONS,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_INTERLEAVED_2_OF_5_INDUSTRIAL,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_CODE_PDF_417,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_STANDARD_2_OF_5_INDUSTRIAL,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_STANDARD_2_OF_5_IATA,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_STANDARD_2_OF_5_MATRIX,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_CODE_39,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_CODE_128,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_CODE_93,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_CODE_11,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_CODABAR,
-                                                                                      EclipseRibbonItemID.DS_SINGLE_PAGE_MENU_MSI };
+                                                                                      EclipseRibbonItemID.dsBarcodeType1,
+                                                                                      EclipseRibbonItemID.dsBarcodeType2,
+                                                                                      EclipseRibbonItemID.dsBarcodeType3,
+                                                                                      EclipseRibbonItemID.dsBarcodeType4,
+                                                                                      EclipseRibbonItemID.dsBarcodeType5,
+                                                                                      EclipseRibbonItemID.dsBarcodeType6,
+                                                                                      EclipseRibbonItemID.dsBarcodeType7,
+                                                                                      EclipseRibbonItemID.dsBarcodeType8,
+                                                                                      EclipseRibbonItemID.dsBarcodeType9,
+                                                                                      EclipseRibbonItemID.dsBarcodeType10,
+                                                                                      EclipseRibbonItemID.dsBarcodeType11,
+                                                                                      EclipseRibbonItemID.dsBarcodeType12,
+                                                                                      EclipseRibbonItemID.dsBarcodeType13,
+                                                                                      EclipseRibbonItemID.dsBarcodeType14 };
 
         /// <summary>
         /// Point.Empty stands for "no location chosen yet" until a balloon position is set.
@@ -105,8 +103,8 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private EclipseRibbonItemID[] toolsAvailableDuringScanningPage = new EclipseRibbonItemID[]
             {
-                EclipseRibbonItemID.BUTTON_STOP
-                , EclipseRibbonItemID.STOP_ALL_FEEDERS_PAGE
+                EclipseRibbonItemID.ItemStopScan
+                , EclipseRibbonItemID.ItemStopScan
             };
 
         /// <summary>
@@ -115,8 +113,8 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private readonly EclipseRibbonItemID[] toolsAvailableDuringScanningBatch = new EclipseRibbonItemID[]
             {
-                EclipseRibbonItemID.BUTTON_STOP
-                , EclipseRibbonItemID.STOP_ALL_FEEDERS_PAGE
+                EclipseRibbonItemID.ItemStopScan
+                , EclipseRibbonItemID.ItemStopScan
             };
 
         /// <summary>
@@ -158,7 +156,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private EclipseRibbonItemID[] toolsAlwaysAvailable = new EclipseRibbonItemID[]
             {
                 EclipseRibbonItemID.CONTROL_BUTTON_ZOOMIN_OVERVIEW
-                , EclipseRibbonItemID.BUTTON_STOP
+                , EclipseRibbonItemID.ItemStopScan
                 , (EclipseRibbonItemID)77
                 , (EclipseRibbonItemID)78
                 , (EclipseRibbonItemID)79
@@ -182,6 +180,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 , (EclipseRibbonItemID)86
                 , (EclipseRibbonItemID)315
                 , (EclipseRibbonItemID)316
+                , EclipseRibbonItemID.ID_MN_OPEN_JOB
             };
 
         /// <summary>
@@ -479,6 +478,36 @@ namespace Galtarix.Eclipse.GeneralUI
                 , (EclipseRibbonItemID)481
                 , (EclipseRibbonItemID)411
                 , (EclipseRibbonItemID)412
+                , EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE
+                , EclipseRibbonItemID.ID_MN_JOB_PROFILE
+                , EclipseRibbonItemID.ID_MN_NEXT_BATCH
+                , EclipseRibbonItemID.ID_MN_JOB_RENAME
+                , EclipseRibbonItemID.ID_MN_SCANNING_DOCUMENT
+                , EclipseRibbonItemID.ID_MN_CURRENT_DOCUMENT
+                , EclipseRibbonItemID.ID_MN_CURRENT_PAGE
+                , EclipseRibbonItemID.ID_PG_EXPORT_STEP_RELEASESCRIPT
+                , EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_PDFOPTION
+                , EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_DELETE_BATCH_AFTER_EXPORT
+                , EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_CREATE_NEW_BATCH_AFTER_EXPORT
+                , EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_EXPORT_DOCS_IN_BACKGROUND
+                , EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_DELETE_FIRST_PAGE
+                , EclipseRibbonItemID.ID_PG_RELEASE_XPORT_FIRST_PAGE
+                , EclipseRibbonItemID.ID_PG_RELEASE_XPORT_BARCODE_WHEN_VALUE_CHANGES
+                , EclipseRibbonItemID.InitialPagesToDelete
+                , EclipseRibbonItemID.FinalPagesToDelete
+                , EclipseRibbonItemID.EditJobsBatchesPath
+                , EclipseRibbonItemID.IndexSetupFieldsText
+                , EclipseRibbonItemID.EditIndexFieldLabel
+                , EclipseRibbonItemID.EditIndexFieldDefaultValue
+                , EclipseRibbonItemID.EditIndexFieldType
+                , EclipseRibbonItemID.CheckDisplayIndexFieldInDocTitle
+                , EclipseRibbonItemID.EditIndexSetupBarCodeFormat
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Sub_Menu
+                , EclipseRibbonItemID.IndexSetupIndexFieldFormatSetupSubItem
+                , EclipseRibbonItemID.SUBITEM_IndexSetupBarCodeFormat
+                , EclipseRibbonItemID.BarcodeType
+                , EclipseRibbonItemID.FeederDocSepTypeBlankSetting
+                , EclipseRibbonItemID.ScanSettingsBackSideRotation
             };
 
         /// <summary>
@@ -487,8 +516,8 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private readonly EclipseRibbonItemID[] toolsAlsoAvailableIfDocsOrPagesSelected = new EclipseRibbonItemID[]
             {
-                EclipseRibbonItemID.BUTTON_CUT
-                , EclipseRibbonItemID.BUTTON_COPY
+                EclipseRibbonItemID.ItemCut
+                , EclipseRibbonItemID.ItemCopy
                 , EclipseRibbonItemID.BUTTON_COPY_TEMPLATE
             };
 

@@ -21,8 +21,6 @@ using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.GeneralUI.Controller;
-using Galtarix.Eclipse.GeneralUI.Dialog;
 using Galtarix.Eclipse.GeneralUI.Properties;
 using Galtarix.Eclipse.ImagesViewers;
 using Galtarix.Eclipse.JobsManagement;
@@ -32,10 +30,8 @@ using Galtarix.Eclipse.Toolkit.Controllers;
 using Galtarix.VRS.UI.Common.IOCR;
 using Galtarix.VRS.UI.Common.Tools;
 
-using KPEngineClass = Galtarix.VRS.UI.Common.DatabaseLookup.KPEngineClass;
 using ButtonController = Galtarix.Eclipse.Toolkit.Controllers.ButtonController;
 using GroupController = Galtarix.Eclipse.Toolkit.Controllers.GroupController;
-using Galtarix.VRS.UI.Common.Tools.PopupMenu;
 
 
 using DWORD = System.UInt32;
@@ -117,9 +113,9 @@ namespace Galtarix.Eclipse.GeneralUI
             // This applies only to an operator in Sorter mode while the Exports monitor button is
             // visible. Closing the release form then turns off auto-export, both on the button and
             // in the stored settings.
-            if (Storage.AppMode == AppMode.Sorter && AppSettingsManager.RoleType == RoleType.Operator && RibbonForm.IsVisible(EclipseRibbonItemID.Monitor_Exports))
+            if (Storage.AppMode == AppMode.Sorter && AppSettingsManager.RoleType == RoleType.Operator && RibbonForm.IsVisible(EclipseRibbonItemID.CheckAutoExport))
             {
-                RibbonForm.SetCheck(EclipseRibbonItemID.Monitor_Exports, false);
+                RibbonForm.SetCheck(EclipseRibbonItemID.CheckAutoExport, false);
                 AppSettingsManager.AutoExport = false;
                 // The setting is saved at once, so auto-export stays off after a restart.
                 AppSettingsManager.SaveSettings();
@@ -335,7 +331,7 @@ namespace Galtarix.Eclipse.GeneralUI
             redoMenu.HeightChanged -= new EventHandler<UndoRedoMenu.UndoRedoListHeightArgs>(redoMenu_HeightChanged);
 
             // UnRegister ChoiceListDefaultMenu event handler
-            BarButtonItem barChoiceListDefaultMenu = (BarButtonItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.ScanSettings_ChoiceList);
+            BarButtonItem barChoiceListDefaultMenu = (BarButtonItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List);
             PopupControlContainer popupChoiceListDefaultMenu = (PopupControlContainer)barChoiceListDefaultMenu.DropDownControl;
             popupChoiceListDefaultMenu.Enter -= new EventHandler(popupChoiceListDefaultMenu_Enter);
             GridControl gridControlChoiceListDefaultMenu = (GridControl)popupChoiceListDefaultMenu.Controls[0];
@@ -441,20 +437,20 @@ namespace Galtarix.Eclipse.GeneralUI
                     // Any barcode symbology toggle rebuilds the whole set of separation barcode
                     // types from the UI state, not just the one item that changed.
                     case EclipseRibbonItemID.VRS_Barcode_BarcodeType:
-                    case EclipseRibbonItemID.VRS_Barcode_Limit2DF417:
-                    case EclipseRibbonItemID.VRS_Barcode_DataMatrix:
-                    case EclipseRibbonItemID.VRS_Barcode_DataMatrixRectangularSymbols:
-                    case EclipseRibbonItemID.VRS_Barcode_QRCode:
-                    case EclipseRibbonItemID.VRS_Barcode_MicroQR:
-                    case EclipseRibbonItemID.VRS_Barcode_HanXinCode:
-                    case EclipseRibbonItemID.VRS_Barcode_Aztec:
-                    case EclipseRibbonItemID.VRS_Barcode_MaxiCode:
-                    case EclipseRibbonItemID.VRS_Barcode_MaxiCodeType:
-                    case EclipseRibbonItemID.VRS_Barcode_POSTNET:
-                    case EclipseRibbonItemID.VRS_Barcode_Planet:
-                    case EclipseRibbonItemID.VRS_Barcode_RoyalMail:
-                    case EclipseRibbonItemID.VRS_Barcode_KIX:
-                    case EclipseRibbonItemID.VRS_Barcode_AustraliaPost:
+                    case EclipseRibbonItemID.dsBarcodeType1:
+                    case EclipseRibbonItemID.dsBarcodeType2:
+                    case EclipseRibbonItemID.dsBarcodeType3:
+                    case EclipseRibbonItemID.dsBarcodeType4:
+                    case EclipseRibbonItemID.dsBarcodeType5:
+                    case EclipseRibbonItemID.dsBarcodeType6:
+                    case EclipseRibbonItemID.dsBarcodeType7:
+                    case EclipseRibbonItemID.dsBarcodeType8:
+                    case EclipseRibbonItemID.dsBarcodeType9:
+                    case EclipseRibbonItemID.dsBarcodeType10:
+                    case EclipseRibbonItemID.dsBarcodeType11:
+                    case EclipseRibbonItemID.dsBarcodeType12:
+                    case EclipseRibbonItemID.dsBarcodeType13:
+                    case EclipseRibbonItemID.dsBarcodeType14:
                         Vrs_SetDocumentSeperationBarcodeTypeFromUI();
                         break;
 
@@ -668,7 +664,7 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 // Every other code gets a modal error box that shows the numeric code in front of
                 // the message text.
-                ToolkitMessageBox.Show(e.KerrCode + " " + e.Message, Resources.ScanningErrorCaption,
+                EclipseMessageBox.ShowMessage(RibbonForm.GetMainForm(), e.KerrCode + " " + e.Message, Resources.ScanningErrorCaption,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }//EclipseScanManager_ScanError

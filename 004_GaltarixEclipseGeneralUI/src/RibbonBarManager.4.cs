@@ -10,23 +10,14 @@ using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
-using Galtarix.Eclipse.GeneralUI.DatabaseLookup;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.StorageManagement;
 using Galtarix.Eclipse.Toolkit.Controllers;
 using Galtarix.VRS.UI.Common.DatabaseLookup;
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.VRS.UI.Common.OCR;
 using DevExpress.XtraBars;
-using Galtarix.Eclipse.Toolkit.Retry;
-using Galtarix.Eclipse.Toolkit.Changers;
 using DevExpress.XtraBars.Ribbon;
-using Galtarix.Eclipse.EclipseTools.ShowPopupFormSafer;
-using Galtarix.Desktop.Business.Scanning;
-using Distribution.PDF;
-using Galtarix.Eclipse.StorageManagement.PDF;
-using Galtarix.Eclipse.GeneralUI.ChangePasswordForm;
 
 namespace Galtarix.Eclipse.GeneralUI {
     public partial class RibbonBarManager : Galtarix.Eclipse.Tools.IUndoableManager {
@@ -52,15 +43,15 @@ namespace Galtarix.Eclipse.GeneralUI {
                 missingResource = Properties.Resources.RibbonBarManager_NoIndexField;
             }
 
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ID_MN_KEYFIND, available);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE, available);
 
             // When the item is available the tail is set to empty, so a reason left from an
             // earlier call does not stay in the super tip.
-            RibbonForm.UpdateSuperTipContents(EclipseRibbonItemID.ID_MN_KEYFIND, true);
+            RibbonForm.UpdateSuperTipContents(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE, true);
             if (!available)
-                RibbonForm.SetSuperTipTail(EclipseRibbonItemID.ID_MN_KEYFIND, missingResource);
+                RibbonForm.SetSuperTipTail(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE, missingResource);
             else
-                RibbonForm.SetSuperTipTail(EclipseRibbonItemID.ID_MN_KEYFIND, string.Empty);
+                RibbonForm.SetSuperTipTail(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE, string.Empty);
         }
 
         private void dragDropList_SelectedIndexChanged(object sender, System.EventArgs e) {
@@ -84,12 +75,12 @@ namespace Galtarix.Eclipse.GeneralUI {
             // the tab, then the page-dependent items are restyled, and the VRS state is recomputed
             // last.
             switch (newRibbonTabID) {
-                case EclipseRibbonTabID.ID_SCANSETTING:
+                case EclipseRibbonTabID.ScanSettings:
                     // The flag is negated, so this argument is false when the tab change came from
                     // opening a batch.
                     ViewersManager.SwitchToVRSScanSetting(!_isRibbonTabChangedWhenOpenBatch);
                     break;
-                case EclipseRibbonTabID.ID_VRSCORRECTION:
+                case EclipseRibbonTabID.VrsCorrections:
                     ViewersManager.SwitchToVRSCorrection(!_isRibbonTabChangedWhenOpenBatch);
                     break;
                 default:
@@ -121,11 +112,11 @@ namespace Galtarix.Eclipse.GeneralUI {
             // Only the edit, OCR and scan setting tabs restyle these items; any other tab returns
             // early and leaves them in their previous style.
             switch (selectedRibbonTabID) {
-                case EclipseRibbonTabID.ID_EDIT:
+                case EclipseRibbonTabID.Document:
                 case EclipseRibbonTabID.ID_OCR:
                     editVisibility = true;
                     break;
-                case EclipseRibbonTabID.ID_SCANSETTING:
+                case EclipseRibbonTabID.ScanSettings:
                     editVisibility = false;
                     break;
                 default:
@@ -165,7 +156,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                         // This range test depends on the declaration order of the enum: every ID
                         // declared between these two bounds is treated as an index field item, so
                         // reordering the enum changes which items land here.
-                        if (ribbonItemIdentifier >= EclipseRibbonItemID.ID_PG_INDEX_FIELDS_FICAPTURE_CURRENTFIELD
+                        if (ribbonItemIdentifier >= EclipseRibbonItemID.IndexSetupFieldsText
                             && ribbonItemIdentifier <= EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_HORIZONTAL_ALIGMENT) {
                             // The active ribbon editor is closed and the selection cleared before
                             // focus moves to the viewer, so the ribbon does not keep the keyboard.
@@ -173,7 +164,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                             EclipseToolsManager.RibbonForm.GetRibbonControl().Manager.SelectLink(null);
                             StatusBarManager.UpdateUI_SetFocusToCurrentViewer();
                             // Only the capture item also moves focus to the key field.
-                            if (EclipseRibbonItemID.ID_PG_INDEX_FIELDS_FICAPTURE_CURRENTFIELD == ribbonItemIdentifier) {
+                            if (EclipseRibbonItemID.IndexSetupFieldsText == ribbonItemIdentifier) {
                                 UpdateUI_SetFocusToKFI();
                             }
                         }
@@ -202,7 +193,7 @@ namespace Galtarix.Eclipse.GeneralUI {
 
             try {
                 switch (ribbonItemIdentifier) {
-                    case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_FORMAT_INDEXFIELD:
+                    case EclipseRibbonItemID.EditIndexFieldFormat:
                         // The validators run first, and the balloon only reports the format
                         // validity; the change itself is not cancelled here.
                         ValidateIndexFieldFormat(sender, e);
@@ -212,7 +203,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                             RibbonForm.HideBalloon();
                         }
                         break;
-                    case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_BARCODE_FORMAT:
+                    case EclipseRibbonItemID.EditIndexSetupBarCodeFormat:
                         ValidateBarcodeFormat(sender, e);
                         if (!FormatString.IsValid(e.NewValue.ToString())) {
                             ShowBalloon(barEditItem, Properties.Resources.RibbonBarManager_InvalidIndexFieldFormatString);
@@ -220,7 +211,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                             RibbonForm.HideBalloon();
                         }
                         break;
-                    case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_FICAPTURE_FORMAT_INDEXFIELD_UI:
+                    case EclipseRibbonItemID.EditIndexFieldDefaultValue:
                         ValidateDefaultIndexValue(sender, e);
                         // Sticky availability is recomputed from the pending value on every
                         // change.
@@ -251,7 +242,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                         DiskBatch.ValidateDocumentNumber(e.NewValue.ToString().Trim());
                         RibbonForm.HideBalloon();
                         break;
-                    case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_RENAME:
+                    case EclipseRibbonItemID.EditIndexFieldLabel:
                         JobsManager.ValidateIndexField(e.NewValue.ToString().Trim());
                         RibbonForm.HideBalloon();
                         break;
@@ -274,7 +265,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                 // item logs the exception and shows a message box.
                 switch (ribbonItemIdentifier) {
                     case EclipseRibbonItemID.ID_MN_SCANNING_DOCUMENT:
-                    case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_RENAME:
+                    case EclipseRibbonItemID.EditIndexFieldLabel:
                     case EclipseRibbonItemID.ID_MN_JOB_RENAME:
                         RibbonForm.ShowBalloon(ee.Message, ToolTipLocation.LeftBottom, globalLocation);
                         break;
@@ -459,19 +450,16 @@ namespace Galtarix.Eclipse.GeneralUI {
                             string exportOption = barEditItem.EditValue == null ? string.Empty : barEditItem.EditValue.ToString();
                             UpdateUI_SelectedPDFOption(exportOption);
                             break;
-                        case EclipseRibbonItemID.ID_PG_SCANSETTING_MIN_PAPERLENGTH:
-                        case EclipseRibbonItemID.ID_PG_SCANSETTING_MAX_PAPERLENGTH:
-                        case EclipseRibbonItemID.ID_PG_SCANSETTING_AUTO_LENGTH_DETECTION:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_DELETE_RENAME://Index Field
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_DELETE:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_RENAME:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_X_COORDINATE:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_REGION_OF_INTEREST_UI:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_SET_PAGE_TEST:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_FORMAT_INDEXFIELD:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_BARCODE_FORMAT:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_BARCODE_TYPE:
-                        case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_FICAPTURE_FORMAT_INDEXFIELD_UI:
+                        case EclipseRibbonItemID.CheckDisplayIndexFieldInDocTitle://Index Field
+                        case EclipseRibbonItemID.CheckIndexFieldReadOnly:
+                        case EclipseRibbonItemID.EditIndexFieldLabel:
+                        case EclipseRibbonItemID.SpinMatchQuality:
+                        case EclipseRibbonItemID.CheckIndexDataRequired:
+                        case EclipseRibbonItemID.SpinIndexFieldPage:
+                        case EclipseRibbonItemID.EditIndexFieldFormat:
+                        case EclipseRibbonItemID.EditIndexSetupBarCodeFormat:
+                        case EclipseRibbonItemID.EditIndexFieldType:
+                        case EclipseRibbonItemID.EditIndexFieldDefaultValue:
                             RibbonForm.HideBalloon();
                             IndexSetupRibbonItem_ValueChanged(ribbonItemIdentifier, barEditItem.EditValue);
                             break;

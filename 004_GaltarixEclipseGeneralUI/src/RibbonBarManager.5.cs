@@ -11,10 +11,9 @@ using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.EclipseTools.Events;
-using Galtarix.Eclipse.EclipseTools.ShortcutKey;
 using Galtarix.Eclipse.GeneralUI.Properties;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.JobsManagement.JobsManager;
+using static Galtarix.Eclipse.JobsManagement.JobsManager;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Tools;
 using Galtarix.VRS.UI.Common.Tools;
@@ -155,15 +154,13 @@ namespace Galtarix.Eclipse.GeneralUI
 					case EclipseRibbonItemID.ItemAbout:
 						About_Click();
 						break;
-					case EclipseRibbonItemID.ItemRegister:
-						RegistrationUI.DisplayRegistrationDialog();
-						break;
 					case EclipseRibbonItemID.ItemActivateLicense:
 						EclipseScanManager.ActivateLicense();
 						break;
 					case EclipseRibbonItemID.ItemDeactivateLicense:
 						EclipseScanManager.DeactivateLicense();
 						break;
+					case EclipseRibbonItemID.ItemRegister:
 					case EclipseRibbonItemID.ItemRegisterFreeformLicense:
 						EclipseScanManager.RegisterLicense();
 						break;
@@ -332,12 +329,11 @@ namespace Galtarix.Eclipse.GeneralUI
 					case EclipseRibbonItemID.ItemRescanInsert:
 						RescanInsert_Click();
 						break;
-					case EclipseRibbonItemID.ItemSetupBatchClass:
-					case EclipseRibbonItemID.ItemJobManagerSetupTree:
-					case EclipseRibbonItemID.ItemIndex1:
-					case EclipseRibbonItemID.ItemIndex2:
-					case EclipseRibbonItemID.ContextItemIndex1:
-					case EclipseRibbonItemID.ContextItemIndex2:
+					case EclipseRibbonItemID.AddIndexField:
+					case EclipseRibbonItemID.DefineAvailableIndexChoices:
+					case EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE:
+					case EclipseRibbonItemID.ID_BUTTONINDEXFIELDDELETE:
+					case EclipseRibbonItemID.STICKY:
 						IndexSetupRibbonItem_Click(eclipseRibbonItemID);
 						break;
 					case EclipseRibbonItemID.ItemSetupBatchClassField:
@@ -373,38 +369,26 @@ namespace Galtarix.Eclipse.GeneralUI
 						JobsManager.QueueUncountableTask(new UndoActionsWorkItem(JobsManager.CurrentBatch, UndoRedoManager, 1, undoRedoLabel));
 						break;
 					}
-					case EclipseRibbonItemID.ItemSetSeparatorNewBatch:
+					case EclipseRibbonItemID.dsBarcode:
 						// Items that open a popup at the clicked position record the link's
 						// location first, because DocumentSeparationItem_Click may need it.
-						// ItemSetSeparator, Start and End do not record it.
+						// noSeparation, dsPatchcode and treatfirstpageascovererTransferred do not record it.
 						SetClickedRibbonItemLocation(e.Link);
 						DocumentSeparationItem_Click(eclipseRibbonItemID);
 						break;
-					case EclipseRibbonItemID.ItemSetSeparator:
-					case EclipseRibbonItemID.ItemSetSeparatorStart:
-					case EclipseRibbonItemID.ItemSetSeparatorEnd:
+					case EclipseRibbonItemID.noSeparation:
+					case EclipseRibbonItemID.dsPatchcode:
+					case EclipseRibbonItemID.treatfirstpageascovererTransferred:
 						DocumentSeparationItem_Click(eclipseRibbonItemID);
 						break;
-					case EclipseRibbonItemID.ItemAppendSeparator:
-					case EclipseRibbonItemID.ItemInsertSeparator:
+					case EclipseRibbonItemID.separateAllBarcodes:
+					case EclipseRibbonItemID.dsBarcodeSettings:
 						SetClickedRibbonItemLocation(e.Link);
 						DocumentSeparationItem_Click(eclipseRibbonItemID);
 						break;
-					case EclipseRibbonItemID.ItemSetPatchStart:
-					case EclipseRibbonItemID.ItemSetPatchEnd:
-					case EclipseRibbonItemID.ItemSetAutoNewDoc:
-					case EclipseRibbonItemID.ItemSetBCOnly:
-					case EclipseRibbonItemID.ItemSetBCPatchFront:
-					case EclipseRibbonItemID.ItemSetBCPatchBack:
-					case EclipseRibbonItemID.ItemSetNewDocTop:
-					case EclipseRibbonItemID.ItemSetNewDocBottom:
-					case EclipseRibbonItemID.ItemSetOMR90Front:
-					case EclipseRibbonItemID.ItemSetOMR90Back:
-					case EclipseRibbonItemID.ItemSetOMR180Front:
-					case EclipseRibbonItemID.ItemSetOMR180Back:
-					case EclipseRibbonItemID.ItemSetOMR270Front:
-					case EclipseRibbonItemID.ItemSetOMR270Back:
-					case EclipseRibbonItemID.ItemSetBlankPage:
+					case EclipseRibbonItemID.setDocSepPatchcodeSingle:
+					case EclipseRibbonItemID.setDocSepPatchcodeSinglePlus:
+					case EclipseRibbonItemID.setDocSepPatchcodeMultiple:
 						DocumentSeparationItem_Click(eclipseRibbonItemID);
 						break;
 					case EclipseRibbonItemID.ItemExport:
@@ -474,29 +458,29 @@ namespace Galtarix.Eclipse.GeneralUI
 						// The selected settings panel is stored in app settings before the UI
 						// update so the same panel is shown next time; the tab is then refreshed
 						// to show it.
-						AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.ScanSettings;
+						AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.Scan;
 						UpdateUI_ShowStandardScanSettings();
-						ForceTabRefresh(EclipseRibbonTabID.Scan);
+						ForceTabRefresh(EclipseRibbonTabID.ScanSettings);
 						break;
 					case EclipseRibbonItemID.ItemScanSettingsVrsSettings:
-						AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.VrsOptions;
+						AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.VRSScan;
 						UpdateUI_ShowVrsScanSettings();
-						ForceTabRefresh(EclipseRibbonTabID.Scan);
+						ForceTabRefresh(EclipseRibbonTabID.ScanSettings);
 						break;
 					case EclipseRibbonItemID.ItemScanSettingsColorDetection:
-						AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.ColorDetection;
+						AppSettingsManager.SelectedScanSettingsButton = EclipseRibbonGroupType.VRSScanColor;
 						UpdateUI_ShowVrsScanColorSettings();
-						ForceTabRefresh(EclipseRibbonTabID.Scan);
+						ForceTabRefresh(EclipseRibbonTabID.ScanSettings);
 						break;
 					case EclipseRibbonItemID.ItemImageCorrectionsStandard:
-						AppSettingsManager.SelectedVRSCorrectionsButton = EclipseRibbonGroupType.StandardCorrections;
+						AppSettingsManager.SelectedVRSCorrectionsButton = EclipseRibbonGroupType.VRSCorrection;
 						UpdateUI_ShowVrsCorrectionsStandard();
-						ForceTabRefresh(EclipseRibbonTabID.VRSCorrections);
+						ForceTabRefresh(EclipseRibbonTabID.VrsCorrections);
 						break;
 					case EclipseRibbonItemID.ItemImageCorrectionsColorEnhanced:
-						AppSettingsManager.SelectedVRSCorrectionsButton = EclipseRibbonGroupType.ColorCorrections;
+						AppSettingsManager.SelectedVRSCorrectionsButton = EclipseRibbonGroupType.VRSCorrColor;
 						UpdateUI_ShowVrsCorrectionsColor();
-						ForceTabRefresh(EclipseRibbonTabID.VRSCorrections);
+						ForceTabRefresh(EclipseRibbonTabID.VrsCorrections);
 						break;
 					case EclipseRibbonItemID.ItemExportResultViewer:
 						EclipseToolsManager.FeatureNotAvailable();
@@ -674,13 +658,13 @@ namespace Galtarix.Eclipse.GeneralUI
 					{
 						switch (eclipseRibbonItemID)
 						{
-						case EclipseRibbonItemID.ItemZoom100Percent:
-						case EclipseRibbonItemID.ItemZoom200Percent:
-						case EclipseRibbonItemID.ItemZoom300Percent:
-						case EclipseRibbonItemID.ItemTransferPage:
-						case EclipseRibbonItemID.ItemViewPageRight:
-						case EclipseRibbonItemID.ItemViewPageLeft:
-						case EclipseRibbonItemID.ItemZonalOCRStatus:
+						case EclipseRibbonItemID.EclipseRibbonItem_Zoom_NoZoom:
+						case EclipseRibbonItemID.EclipseRibbonItem_Zoom_FitWidth:
+						case EclipseRibbonItemID.EclipseRibbonItem_Zoom_FitHeight:
+						case EclipseRibbonItemID.EclipseRibbonItem_ViewMode_TabView:
+						case EclipseRibbonItemID.EclipseRibbonItem_ViewMode_TwoImages:
+						case EclipseRibbonItemID.EclipseRibbonItem_ViewMode_SingleImage:
+						case EclipseRibbonItemID.EclipseRibbonItem_View_IndexingView:
 							UpdateUI_SetFocusToKFI();
 							break;
 						}

@@ -15,7 +15,8 @@ namespace Galtarix.Eclipse.GeneralUI
     using Galtarix.Eclipse.EclipseStorage;
     using Galtarix.Eclipse.EclipseStorage.Metadata;
     using Galtarix.Eclipse.EclipseTools;
-    using Galtarix.Eclipse.EclipseTools.Events.TaskEvents;
+    using Galtarix.Eclipse.EclipseTools.Events;
+    using static Galtarix.Eclipse.EclipseTools.Events.TaskEvents;
     using Galtarix.Eclipse.GeneralUI.Properties;
     using Galtarix.Eclipse.JobsManagement;
     using Galtarix.Eclipse.Toolkit;
@@ -191,47 +192,47 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void UpdateUI_ShowVrsCorrectionsColor()
         {
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsColorStd, false);
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsCorrectionsColor, true);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSCorrection, false);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSCorrColor, true);
         }
 
         private void UpdateUI_ShowVrsCorrectionsStandard()
         {
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsColorStd, true);
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsCorrectionsColor, false);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSCorrection, true);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSCorrColor, false);
         }
 
 
         private void UpdateUI_ShowVrsScanColorSettings()
         {
-            ShowRibbonTabGroups(EclipseRibbonGroupType.V4Standard, false);
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsStandard, false);
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsColor, true);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.Scan, false);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSScan, false);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSScanColor, true);
         }
 
 
         private void UpdateUI_ShowVrsScanSettings()
         {
-            ShowRibbonTabGroups(EclipseRibbonGroupType.V4Standard, false);
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsStandard, true);
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsColor, false);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.Scan, false);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSScan, true);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSScanColor, false);
         }
 
         public void UpdateUI_ShowStandardScanSettings()
         {
-            ShowRibbonTabGroups(EclipseRibbonGroupType.V4Standard, true);
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsStandard, false);
-            ShowRibbonTabGroups(EclipseRibbonGroupType.VrsColor, false);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.Scan, true);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSScan, false);
+            ShowRibbonTabGroups(EclipseRibbonGroupType.VRSScanColor, false);
         }
 
         public void UpdateUI_VrsCorrectionsTab()
         {
             switch (AppSettingsManager.SelectedVRSCorrectionsButton)
             {
-                case EclipseRibbonGroupType.VrsColorStd:
+                case EclipseRibbonGroupType.VRSCorrection:
                     UpdateUI_ShowVrsCorrectionsStandard();
                 break;
-                case EclipseRibbonGroupType.VrsCorrectionsColor:
+                case EclipseRibbonGroupType.VRSCorrColor:
                     UpdateUI_ShowVrsCorrectionsColor();
                 break;
             }
@@ -250,13 +251,13 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             switch (AppSettingsManager.SelectedScanSettingsButton)
             {
-                case EclipseRibbonGroupType.V4Standard:
+                case EclipseRibbonGroupType.Scan:
                     UpdateUI_ShowStandardScanSettings();
                     break;
-                case EclipseRibbonGroupType.VrsStandard:
+                case EclipseRibbonGroupType.VRSScan:
                     UpdateUI_ShowVrsScanSettings();
                 break;
-                case EclipseRibbonGroupType.VrsColor:
+                case EclipseRibbonGroupType.VRSScanColor:
                     UpdateUI_ShowVrsScanColorSettings();
                 break;
             }
@@ -320,12 +321,12 @@ namespace Galtarix.Eclipse.GeneralUI
                 if (AppSettingsManager.RoleType == RoleType.Scan_and_Full_OCR_Index)
                 {
                     // Suspend and Close ribbon bar toolbuttons show status on the new/open/close/start jobs.
-                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.SuspendBatch, JobsManager.CurrentBatch != null);
-                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.CloseBatch, JobsManager.CurrentBatch != null);
+                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemSuspendBatch, JobsManager.CurrentBatch != null);
+                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemCloseBatch, JobsManager.CurrentBatch != null);
 
                     // Next and Process ribbon bar toolbuttons show status on the new/open/close/start jobs.
-                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.NextBatch, JobsManager.CurrentBatch != null);
-                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ProcessBatch, JobsManager.CurrentBatch != null);
+                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemExportBatch, JobsManager.CurrentBatch != null);
+                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemExport, JobsManager.CurrentBatch != null);
                 }
 
                 UpdateUI_ApplyJobSettings();
@@ -647,14 +648,14 @@ namespace Galtarix.Eclipse.GeneralUI
             if (bUpdateJobList == true)
             {
                 string[] vJobsList = GetSortedJobNamesList();
-                RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.ComboBox_SelectJob, vJobsList);
+                RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.ID_MN_OPEN_JOB, vJobsList);
             }
 
             if (bUpdateJobList == true || bUpdateCurrentJob == true)
             {
                 string oldText;
                 string newText = string.Empty;
-                oldText = RibbonForm.GetValue(EclipseRibbonItemID.ComboBox_SelectJob) as string;
+                oldText = RibbonForm.GetValue(EclipseRibbonItemID.ID_MN_OPEN_JOB) as string;
                 if (JobsManager.CurrentJob != null)
                 {
                     newText = JobsManager.CurrentJob.Name;
@@ -662,7 +663,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
                 if (oldText != newText)
                 {
-                    RibbonForm.SetValue(EclipseRibbonItemID.ComboBox_SelectJob, newText);
+                    RibbonForm.SetValue(EclipseRibbonItemID.ID_MN_OPEN_JOB, newText);
                 }
             }
         }

@@ -9,18 +9,13 @@ namespace Galtarix.Eclipse.GeneralUI
 
     using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.Base;
-    using Galtarix.Eclipse.Constant;
-    using Galtarix.Eclipse.EclipseEnum;
     using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseStorage;
-    using Galtarix.Eclipse.EclipseStorage.Defaults;
     using Galtarix.Eclipse.EclipseStorage.Metadata;
-    using Galtarix.Eclipse.EclipseTableEntry;
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.EclipseTools.Events;
-    using Galtarix.Eclipse.EclipseTools.Events.TaskEvents;
+    using static Galtarix.Eclipse.EclipseTools.Events.TaskEvents;
     using Galtarix.Eclipse.JobsManagement;
-    using Galtarix.Eclipse.ReleaseManager;
     using Galtarix.Eclipse.Tools;
     using Galtarix.VRS.UI.Common.DatabaseLookup;
     using Galtarix.VRS.UI.Common.Tools;
@@ -111,7 +106,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
                     bool enablePasteRibbonButton = JobsManager.CanPaste() && ViewersManager.WorkingMode == EclipseWorkingMode.Viewing &&
                                                    ViewersManager.CurrentImageViewerID != EclipseImageViewerID.MagnifierViewer;
-                    RibbonForm.SetEnable(EclipseRibbonItemID.miEditPaste, enablePasteRibbonButton);
+                    RibbonForm.SetEnable(EclipseRibbonItemID.ItemPaste, enablePasteRibbonButton);
                     break;
                 case EclipseScanStatus.ReserveScannerFailed:
                     {
@@ -311,7 +306,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
             // The index mode item depends on the current mode, scan and batch, not just the table,
             // so it is worked out from context.
-            if (ribbonItemID == EclipseRibbonItemID.miIndexMode)
+            if (ribbonItemID == EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE)
             {
                 this.UpdateUI_SetEnableRibbonItemBasedOnContext(ribbonItemID);
             }
@@ -371,7 +366,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void SIVManager_ViewModeChanged(EclipseImageViewModes viewMode)
         {
-            RibbonForm.SetCheck(EclipseRibbonItemID.miViewActualSize, viewMode == EclipseImageViewModes.ActualSize);
+            RibbonForm.SetCheck(EclipseRibbonItemID.EclipseRibbonItem_Zoom_NoZoom, viewMode == EclipseImageViewModes.ActualSize);
         }
 
         private void ViewersManager_WorkingModeChanged(object sender, EclipseWorkingModeChangedEventArgs e)
@@ -400,13 +395,13 @@ namespace Galtarix.Eclipse.GeneralUI
             // update scanning profile selection bar
             UpdateUI_ScanProfileBar();
 
-            bool bIsIndexingModeChecked = RibbonForm.IsChecked(EclipseRibbonItemID.bcbIndexMode);
+            bool bIsIndexingModeChecked = RibbonForm.IsChecked(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE);
             bool bIsIndexingMode = ViewersManager.WorkingMode == EclipseWorkingMode.KeyfromImage;
             // The check is only written when it differs, which avoids raising the check-changed
             // handling again.
             if (bIsIndexingModeChecked != bIsIndexingMode)
             {
-                RibbonForm.SetCheck(EclipseRibbonItemID.bcbIndexMode, bIsIndexingMode);
+                RibbonForm.SetCheck(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE, bIsIndexingMode);
             }
 
             if (bIsIndexingMode == true)
@@ -414,7 +409,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 // clear items enable
                 UpdateUI_SetEnableForAllRibbonBarItems(false);
 
-                this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.miClose);
+                this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.ItemCloseJob);
                 this.UpdateUI_SetEnableForRibbonBarItemFromAvailableTable(EclipseRibbonItemID.miControl);  // Show/Hide Toolbar
                 this.UpdateUI_SetEnableForRibbonBarItemFromAvailableTable(EclipseRibbonItemID.miNag);
                 this.UpdateUI_SetEnableForRibbonBarItemFromAvailableTable(EclipseRibbonItemID.miEdit);
@@ -427,7 +422,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 // A zone action needs a removable zone and a field that is not locked. Locked
                 // means both ReadOnly and ReadOnlyEnabled are set. These three items share the
                 // same rule.
-                RibbonForm.SetEnable(EclipseRibbonItemID.miRemoveZone, JobsManager.CanRemoveZone() &&
+                RibbonForm.SetEnable(EclipseRibbonItemID.ItemRemoveZonalOCR, JobsManager.CanRemoveZone() &&
                                                                         (!JobsManager.CurrentIndexField.ReadOnly ||
                                                                         !JobsManager.CurrentIndexField.ReadOnlyEnabled));
                 RibbonForm.SetEnable(EclipseRibbonItemID.miResizeAllZones, JobsManager.CanRemoveZone() &&
@@ -464,7 +459,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // Paste needs something to paste, Viewing mode, and a viewer other than the magnifier.
             bool bEnablePasteRibbonButton = JobsManager.CanPaste() && ViewersManager.WorkingMode == EclipseWorkingMode.Viewing &&
                 ViewersManager.CurrentImageViewerID != EclipseImageViewerID.MagnifierViewer;
-            RibbonForm.SetEnable(EclipseRibbonItemID.miEditPaste, bEnablePasteRibbonButton);
+            RibbonForm.SetEnable(EclipseRibbonItemID.ItemPaste, bEnablePasteRibbonButton);
 
             // During a scan the export state is left alone; ScanStopped applies it when the scan
             // ends.
@@ -506,10 +501,10 @@ namespace Galtarix.Eclipse.GeneralUI
                 bool nextDoc = JobsManager.CanGotoNextDocument();
                 bool lastDoc = JobsManager.CanGotoLastDocument();
 
-                RibbonForm.SetEnable(EclipseRibbonItemID.miFirstdocument, firstDoc);
-                RibbonForm.SetEnable(EclipseRibbonItemID.miPrevdocument, prevDoc);
-                RibbonForm.SetEnable(EclipseRibbonItemID.miNextdocument, nextDoc);
-                RibbonForm.SetEnable(EclipseRibbonItemID.miLastdocument, lastDoc);
+                RibbonForm.SetEnable(EclipseRibbonItemID.ItemFirstDocument, firstDoc);
+                RibbonForm.SetEnable(EclipseRibbonItemID.ItemPreviousDocument, prevDoc);
+                RibbonForm.SetEnable(EclipseRibbonItemID.ItemNextDocument, nextDoc);
+                RibbonForm.SetEnable(EclipseRibbonItemID.ItemLastDocument, lastDoc);
             }
         }
 
@@ -585,7 +580,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 return;
             }
 
-            RibbonForm.SetText(EclipseRibbonItemID.miFirstSupertipItem, JobsManager.NextBatchName);
+            RibbonForm.SetText(EclipseRibbonItemID.ID_MN_NEXT_BATCH, JobsManager.NextBatchName);
         }
 
         private void jobsManager_BatchesListChanged(object sender, EventArgs e)
@@ -598,7 +593,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
             this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.miRecent);
             // Index mode needs an unreleased batch, so it is rechecked whenever the list changes.
-            this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.miIndexMode); // Index cannot run if no unreleased batch open
+            this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE); // Index cannot run if no unreleased batch open
         }
 
         private void UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID ribbonItem)
@@ -609,17 +604,17 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.miRecent:
                     // New-from-template needs Viewing mode and at least one template.
                     if (ViewersManager.WorkingMode == EclipseWorkingMode.Viewing)
-                        this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.miNewJobWithTemplate, JobsManager.JobTemplatesList.Count > 0);
+                        this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemNewJob, JobsManager.JobTemplatesList.Count > 0);
                     else
-                        this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.miNewJobWithTemplate, false);
+                        this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemNewJob, false);
 
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, ViewersManager.WorkingMode == EclipseWorkingMode.Viewing);
                     break;
-                case EclipseRibbonItemID.miClose:
-                case EclipseRibbonItemID.miDelete:
+                case EclipseRibbonItemID.ItemCloseJob:
+                case EclipseRibbonItemID.ItemDeleteJob:
                     // Close, Delete and the job-strip delete all follow whether any job exists.
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, JobsManager.JobsList.Count > 0);
-                    this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.bbbjsDeleteJob, JobsManager.JobsList.Count > 0);
+                    this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemDeleteJob, JobsManager.JobsList.Count > 0);
                     break;
                 case EclipseRibbonItemID.miRelease:
                 case EclipseRibbonItemID.miException:
@@ -631,7 +626,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.bebsiFree:
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, GetScanProfileNameList().Length > 0);
                     break;
-                case EclipseRibbonItemID.miIndexMode:
+                case EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE:
                     // Index mode needs Viewing mode, no running scan, a current batch, and a next
                     // batch available.
                     bEnable = ViewersManager.WorkingMode == EclipseWorkingMode.Viewing &&
@@ -657,7 +652,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     bEnable = (rs != null);
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, bEnable);
                     break;
-                case EclipseRibbonItemID.bcbPDFOptions:
+                case EclipseRibbonItemID.ItemPDFOptions:
                     // When PDFs are not generated, the item is disabled and its tooltip explains
                     // why.
                     if (JobsManager.CurrentJob.Profile.PDFOptions != PDFOptionsType.NotGeneratePDF)

@@ -58,8 +58,8 @@ namespace Galtarix.Eclipse.GeneralUI
                     UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ExportIndexDataButtonId, JobsManager.CurrentBatch != null);
                     UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ExportImageRingFileButtonId, JobsManager.CurrentBatch != null);
 
-                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ScanButtonId, JobsManager.CurrentBatch != null);
-                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ScanGroupButtonId, JobsManager.CurrentBatch != null);
+                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemScanBatch, JobsManager.CurrentBatch != null);
+                    UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemScanPage, JobsManager.CurrentBatch != null);
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace Galtarix.Eclipse.GeneralUI
             else
             {
                 //Deal with NewBatchButton
-                this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.NewBatchButtonId, this.JobsManager.JobTemplatesList == null || this.JobsManager.JobTemplatesList.Count > 0);
+                this.UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemNewBatch, this.JobsManager.JobTemplatesList == null || this.JobsManager.JobTemplatesList.Count > 0);
 
                 //Make sure the ItemsList button who's represented by the BatchesList class gets updated
                 this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.BarSubItemBatchListId);
@@ -105,7 +105,7 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             // Filtering the batch list can change whether delete is possible, so the context rule
             // is evaluated again.
-            UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.BarButtonItemDeleteBatchId);
+            UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.ItemDeleteBatch);
         }
 
 
@@ -230,7 +230,7 @@ namespace Galtarix.Eclipse.GeneralUI
             AppOptionsDialogManager.ShowDialog();
 
             // The previous export selection is read but left unused below.
-            object oldComboVal = RibbonForm.ComboBox_GetSelectedItem(EclipseRibbonItemID.BarComboBoxExportDeliversId);
+            object oldComboVal = RibbonForm.ComboBox_GetSelectedItem(EclipseRibbonItemID.ID_PG_EXPORT_STEP_RELEASESCRIPT);
             string oldSelectedItem = (null == oldComboVal) ? string.Empty : oldComboVal.ToString();
 
             KCECRegManager.Instance.RefreshConnectors();
@@ -265,7 +265,7 @@ namespace Galtarix.Eclipse.GeneralUI
             EclipseRibbonItemID eRibbonItemID = EclipseRibbonItemID.UnknownId;
 
             // Getting EclipseRibbonItemID by the item name in the configure xml files
-            for (int i = 1; i < 501; i++)
+            for (int i = 1; i < (int)EclipseRibbonItemID.End; i++)
             {
                 if (strItemID == ((EclipseRibbonItemID)i).ToString())
                 {
@@ -282,8 +282,8 @@ namespace Galtarix.Eclipse.GeneralUI
             // disabled.
             RibbonForm.GetUndoRedoMenu(true).Add(e.Actions);
             RibbonForm.GetUndoRedoMenu(false).Empty();
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.UndoButtonId, true);
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RedoButtonId, false);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessUndo, true);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessRedo, false);
         }
         private void undoRedoManager_ActionsUndone(object sender, UndoRedoManager.ActionsEventArgs e)
         {
@@ -291,8 +291,8 @@ namespace Galtarix.Eclipse.GeneralUI
             // stays enabled only while the manager still has undoable actions.
             RibbonForm.GetUndoRedoMenu(true).Remove(e.Actions.Count);
             RibbonForm.GetUndoRedoMenu(false).Add(e.Actions);
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.UndoButtonId, ((UndoRedoManager)sender).IsUndoable);
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RedoButtonId, true);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessUndo, ((UndoRedoManager)sender).IsUndoable);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessRedo, true);
         }
         private void undoRedoManager_ActionsRedone(object sender, UndoRedoManager.ActionsEventArgs e)
         {
@@ -300,15 +300,15 @@ namespace Galtarix.Eclipse.GeneralUI
             // This is the reverse of undo: the entries move back, and Redo stays enabled only
             // while more actions remain to redo.
             RibbonForm.GetUndoRedoMenu(false).Remove(e.Actions.Count);
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.UndoButtonId, true);
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RedoButtonId, ((UndoRedoManager)sender).IsRedoable);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessUndo, true);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessRedo, ((UndoRedoManager)sender).IsRedoable);
         }
         private void undoRedoManager_ActionsCleared(object sender, System.EventArgs e)
         {
             RibbonForm.GetUndoRedoMenu(true).Empty();
             RibbonForm.GetUndoRedoMenu(false).Empty();
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.UndoButtonId, false);
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.RedoButtonId, false);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessUndo, false);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessRedo, false);
         }
 
         private void undoMenu_LabelClicked(object sender, System.EventArgs e)
@@ -376,7 +376,7 @@ namespace Galtarix.Eclipse.GeneralUI
             bool available = JobsManager.CanPaste() &&
                 ViewersManager.WorkingMode == EclipseWorkingMode.Viewing &&
                 ViewersManager.CurrentImageViewerID != EclipseImageViewerID.IndexSetupViewerId;
-            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.PasteButtonId, available);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemPaste, available);
         }
         #endregion clipboard handlers
 
@@ -417,7 +417,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 }
             }
             // Split is always set from CanSplit, whatever the selection.
-            RibbonForm.SetEnable(EclipseRibbonItemID.SplitButtonId, JobsManager.CanSplit());
+            RibbonForm.SetEnable(EclipseRibbonItemID.ItemSplitDocument, JobsManager.CanSplit());
         }
 
         private void UpdateUI_BasedOnDocumentsSelected()
@@ -438,9 +438,9 @@ namespace Galtarix.Eclipse.GeneralUI
                 // The three merge flags are applied here, but only while documents are selected.
                 // Without a selection they keep the state from the previous pass.
                 JobsManager.AvailableMerges(out bAllTrue, out bPrevTrue, out bNextTrue);
-                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MergeWithPreviousDocButtonId, bPrevTrue);
-                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MergeWithNextDocButtonId, bNextTrue);
-                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.MergeDocButtonId, bAllTrue);
+                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemMergeWithPrevious, bPrevTrue);
+                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemMergeWithNext, bNextTrue);
+                UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemMergeDocuments, bAllTrue);
             }
             else //............this will be all pages in a batch
             {
@@ -482,7 +482,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // The batch list and delete-batch items use context rules instead of the simple
             // batch-present flag.
             UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.BarSubItemBatchListId);
-            UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.BarButtonItemDeleteBatchId);
+            UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.ItemDeleteBatch);
         }
 
         /// <summary>
@@ -516,12 +516,12 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             else
             {
-                s = RibbonForm.GetText(EclipseRibbonItemID.BarEditItemIndexFieldFormatSetupId) + s;
+                s = RibbonForm.GetText(EclipseRibbonItemID.EditIndexFieldFormat) + s;
             }
             //format it if not valid
-            RibbonForm.SetEditForeColor(EclipseRibbonItemID.BarEditItemIndexFieldFormatSetupId, FormatColor(s));
+            RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldFormat, FormatColor(s));
 
-            RibbonForm.SetText(EclipseRibbonItemID.BarEditItemIndexFieldFormatSetupId, s);
+            RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldFormat, s);
 
         }
 
@@ -566,7 +566,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private void barEditItemIndexSetupEntryDefault_MouseUp(object sender, MouseEventArgs e)
         {
             TextEdit barEditItemIndexSetupEntryDefault =
-                GetTextEdit(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId);
+                GetTextEdit(EclipseRibbonItemID.EditIndexFieldDefaultValue);
             // Resets to 0 first so a missing editor does not leave an old caret position behind.
             _lastCaretPosIndexEntryDefault = 0;
             if (barEditItemIndexSetupEntryDefault != null)
@@ -579,7 +579,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private void repositoryItemTextEdit_EntryDefault_KeyUp(object sender, KeyEventArgs e)
         {
             TextEdit barEditItemIndexSetupEntryDefault =
-                GetTextEdit(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId);
+                GetTextEdit(EclipseRibbonItemID.EditIndexFieldDefaultValue);
             if (barEditItemIndexSetupEntryDefault != null)
             {
                 _lastCaretPosIndexEntryDefault = barEditItemIndexSetupEntryDefault.SelectionStart;
@@ -593,7 +593,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 // Arrow keys move the caret by one here and record the position at the line ends,
                 // so a list item inserted later lands where the user left the caret. The move is
                 // applied only while the main window is in the normal state.
-                TextEdit entryDefault = GetTextEdit(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId);
+                TextEdit entryDefault = GetTextEdit(EclipseRibbonItemID.EditIndexFieldDefaultValue);
                 if (entryDefault != null)
                 {
                     // When the caret sits at position 1, one step left reaches the start, so 0 is
@@ -610,7 +610,7 @@ namespace Galtarix.Eclipse.GeneralUI
             if (e.KeyCode == Keys.Right)
             {
                 TextEdit entryDefault =
-                                    GetTextEdit(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId);
+                                    GetTextEdit(EclipseRibbonItemID.EditIndexFieldDefaultValue);
                 if (entryDefault != null)
                 {
                     // Symmetric with the Left case: one step right from the next-to-last position
@@ -629,8 +629,8 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void OnIndexFieldDefaultValuesMenuItemClick(string strTag)
         {
-            string s = RibbonForm.GetText(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId);
-            TextEdit entryDefault = GetTextEdit(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId);
+            string s = RibbonForm.GetText(EclipseRibbonItemID.EditIndexFieldDefaultValue);
+            TextEdit entryDefault = GetTextEdit(EclipseRibbonItemID.EditIndexFieldDefaultValue);
 
             // Three cases: the Clear tag empties the value, a List field replaces the whole value
             // with the tag, and any other field type splices the tag into the current text.
@@ -659,15 +659,15 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             // The colour is computed from the combined text, even though a List field displays
             // only the tag.
-            RibbonForm.SetEditForeColor(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId,
+            RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldDefaultValue,
                                    IndexSetupDefaultValueColor(s));
             if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.List)
             {
-                RibbonForm.SetText(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId, strTag);
+                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, strTag);
             }
             else
             {
-                RibbonForm.SetText(EclipseRibbonItemID.BarEditItemIndexFieldDefaultValueId, s);
+                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, s);
             }
             if (s != null && entryDefault != null)
             {

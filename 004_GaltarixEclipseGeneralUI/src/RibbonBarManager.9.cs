@@ -3,14 +3,11 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using Galtarix.Eclipse.CommonException;
-using Galtarix.Eclipse.EclipseDataContract;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI.Properties;
-using Galtarix.Eclipse.INetScript;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.NetScript;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using System;
@@ -22,8 +19,6 @@ using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.Toolkit.Controllers;
 using static Galtarix.Eclipse.EclipseTools.EclipseToolsManager;
-using Galtarix.Eclipse.IndexPreprocessCore;
-using Galtarix.Express.ScriptInterface;
 using Galtarix.VRS.UI.Common.Tools;
 
 
@@ -289,7 +284,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					if (e.ChangedType == IndexFieldSettingChangedType.ImageArea ||
 						e.ChangedType == IndexFieldSettingChangedType.ZoneCount)
 					{
-						RibbonForm.SetEnable(EclipseRibbonItemID.ButtonZoneRemove, JobsManager.CanRemoveZone());
+						RibbonForm.SetEnable(EclipseRibbonItemID.ItemRemoveZonalOCR, JobsManager.CanRemoveZone());
 						RibbonForm.SetEnable(EclipseRibbonItemID.ButtonZoneRemove_ImageContext, JobsManager.CanRemoveZone());
 						RibbonForm.SetEnable(EclipseRibbonItemID.ButtonZoneClear, JobsManager.CanRemoveZone());
 					}
@@ -335,12 +330,12 @@ namespace Galtarix.Eclipse.GeneralUI
 				return;
 			}
 				
-			RibbonForm.SetCheck(EclipseRibbonItemID.CheckBatchControl, EScanSettingsManager.DocumentSeparationEnable.Value);
-			RibbonForm.SetCheck(EclipseRibbonItemID.CheckDeleteSeparationSheetAfterRelease, JobsManager.CurrentJob.Profile.DeleteFirstPageWhenReleasing);
-			RibbonForm.SetCheck(EclipseRibbonItemID.CheckDeleteJobAfterExport, JobsManager.CurrentJob.Profile.IsDeleteBatchAfterExport);
-			RibbonForm.SetCheck(EclipseRibbonItemID.CheckCreateNewBatch, JobsManager.CurrentJob.Profile.IsCreateBatchAfterExport);
-			RibbonForm.SetCheck(EclipseRibbonItemID.CheckBackgroundExport, JobsManager.CurrentJob.Profile.IsBackgroundExport);
-			RibbonForm.SetValue(EclipseRibbonItemID.SpinDocSeparationSheetCount, EScanSettingsManager.DocumentSeparationSheetCount.Value);
+			RibbonForm.SetCheck(EclipseRibbonItemID.enableDocSeparation, EScanSettingsManager.DocumentSeparationEnable.Value);
+			RibbonForm.SetCheck(EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_DELETE_FIRST_PAGE, JobsManager.CurrentJob.Profile.DeleteFirstPageWhenReleasing);
+			RibbonForm.SetCheck(EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_DELETE_BATCH_AFTER_EXPORT, JobsManager.CurrentJob.Profile.IsDeleteBatchAfterExport);
+			RibbonForm.SetCheck(EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_CREATE_NEW_BATCH_AFTER_EXPORT, JobsManager.CurrentJob.Profile.IsCreateBatchAfterExport);
+			RibbonForm.SetCheck(EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_EXPORT_DOCS_IN_BACKGROUND, JobsManager.CurrentJob.Profile.IsBackgroundExport);
+			RibbonForm.SetValue(EclipseRibbonItemID.ID_PG_RELEASE_XPORT_FIRST_PAGE, EScanSettingsManager.DocumentSeparationSheetCount.Value);
 
 			UpdateUI_PatchCode();
 			UpdateUI_DocumentSeperationBarcodeType();
@@ -350,17 +345,17 @@ namespace Galtarix.Eclipse.GeneralUI
 			switch (EScanSettingsManager.DocumentSeparationMode.Value)
 			{
 				case DocumentSeparationMode.BlankSheet:
-					eJobMode = EclipseRibbonItemID.CheckSeparationBlankSheet;
+					eJobMode = EclipseRibbonItemID.dsBlankPage;
 					UpdateUI_DocumentSeparationBlankSheet();
 					break;
 				case DocumentSeparationMode.DoubleSheet:
 					eJobMode = EclipseRibbonItemID.CheckSeparationDoubleSheets;
 					break;
 				case DocumentSeparationMode.PatchCode:
-					eJobMode = EclipseRibbonItemID.CheckSeparationPatchCode;
+					eJobMode = EclipseRibbonItemID.dsPatchcode;
 					break;
 				case DocumentSeparationMode.BarCode:
-					eJobMode = EclipseRibbonItemID.CheckSeparationBarCodeSheet;
+					eJobMode = EclipseRibbonItemID.dsBarcode;
 					break;
 				default:
 					eJobMode = EclipseRibbonItemID.NONE;
@@ -369,13 +364,13 @@ namespace Galtarix.Eclipse.GeneralUI
 			if (eJobMode != EclipseRibbonItemID.NONE)
 			{
 				this.RibbonForm.SetCheck(eJobMode, true);
-				RibbonForm.SetImageAndTextFromRibbonItem(EclipseRibbonItemID.CheckBatchControl, eJobMode, true, false);
+				RibbonForm.SetImageAndTextFromRibbonItem(EclipseRibbonItemID.enableDocSeparation, eJobMode, true, false);
 			}
 			//files path
 			RibbonForm.SetText(EclipseRibbonItemID.EditJobsBatchesPath, JobsManager.CurrentJob.Header.JobsBatchesPath);
 			
 			
-			RibbonForm.SetCheck(EclipseRibbonItemID.CheckWhenBarcodeValueChanges, EScanSettingsManager.DocumentSeparationBarcodeWhenValueChanges.Value);
+			RibbonForm.SetCheck(EclipseRibbonItemID.ID_PG_RELEASE_XPORT_BARCODE_WHEN_VALUE_CHANGES, EScanSettingsManager.DocumentSeparationBarcodeWhenValueChanges.Value);
 		}
 	
 		/// <summary>
@@ -400,7 +395,7 @@ namespace Galtarix.Eclipse.GeneralUI
 				if(bEnableZonalPropertyGrp)
 				{
 					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonReOCR, bEnable);
-					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonZoneRemove, bEnable);
+					RibbonForm.SetVisible(EclipseRibbonItemID.ItemRemoveZonalOCR, bEnable);
 					// Zone Clear appears only in Production mode or for a Supervisor.
 					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonZoneClear, (bEnable && (Storage.AppMode == AppMode.Production || AppSettingsManager.RoleType == RoleType.Supervisor)));
 				}
@@ -414,9 +409,9 @@ namespace Galtarix.Eclipse.GeneralUI
 				bEnableOperateGrp = operationGroup.Visible;
 				if(bEnableOperateGrp)
 				{
-					RibbonForm.SetVisible(EclipseRibbonItemID.CheckIncludeInOCR, !bEnable);
-					RibbonForm.SetVisible(EclipseRibbonItemID.CheckZonalOCREnable, !bEnable);
-					RibbonForm.SetVisible(EclipseRibbonItemID.CheckFieldOCRSettings, !bEnable);
+					RibbonForm.SetVisible(EclipseRibbonItemID.CheckBatchClassMemorizeZonalOCR, !bEnable);
+					RibbonForm.SetVisible(EclipseRibbonItemID.BeforeZonalOCRTemplateMode, !bEnable);
+					RibbonForm.SetVisible(EclipseRibbonItemID.CheckZonalOCRTemplateMode, !bEnable);
 					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonZoneRemove_ImageContext, (!bEnable || (bEnable && (Storage.AppMode == AppMode.Production || AppSettingsManager.RoleType == RoleType.Supervisor))));
 				}
 			}
@@ -457,12 +452,12 @@ namespace Galtarix.Eclipse.GeneralUI
 			{
 				return;
 			}
-			this.RibbonForm.SetCheck(EclipseRibbonItemID.CheckIncludeInOCR, JobsManager.CurrentJob.Profile.OCRSettings.MemorizeZones);
+			this.RibbonForm.SetCheck(EclipseRibbonItemID.CheckBatchClassMemorizeZonalOCR, JobsManager.CurrentJob.Profile.OCRSettings.MemorizeZones);
 			// Template zones and memorised zones are mutually exclusive. While template zones are
 			// on, Include-in-OCR is locked.
-			this.RibbonForm.SetEnable(EclipseRibbonItemID.CheckIncludeInOCR, !JobsManager.CurrentJob.Profile.OCRSettings.TemplateZones);
-			this.RibbonForm.SetCheck(EclipseRibbonItemID.CheckZonalOCREnable, !JobsManager.CurrentJob.Profile.OCRSettings.TemplateZones);
-			this.RibbonForm.SetCheck(EclipseRibbonItemID.CheckFieldOCRSettings, JobsManager.CurrentJob.Profile.OCRSettings.TemplateZones);
+			this.RibbonForm.SetEnable(EclipseRibbonItemID.CheckBatchClassMemorizeZonalOCR, !JobsManager.CurrentJob.Profile.OCRSettings.TemplateZones);
+			this.RibbonForm.SetCheck(EclipseRibbonItemID.BeforeZonalOCRTemplateMode, !JobsManager.CurrentJob.Profile.OCRSettings.TemplateZones);
+			this.RibbonForm.SetCheck(EclipseRibbonItemID.CheckZonalOCRTemplateMode, JobsManager.CurrentJob.Profile.OCRSettings.TemplateZones);
 		}
 		
 		/// <summary>

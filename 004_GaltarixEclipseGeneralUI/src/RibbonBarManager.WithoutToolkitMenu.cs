@@ -29,8 +29,8 @@ namespace Galtarix.Eclipse.GeneralUI
 
 				switch (ribbonItemID)
 				{
-				case EclipseRibbonItemID.SidesSimplex:
-				case EclipseRibbonItemID.SidesDuplex:
+				case EclipseRibbonItemID.ScanSettings_Sides_Simplex:
+				case EclipseRibbonItemID.ScanSettings_Sides_Duplex:
 					{
 						var sidesSetting = EScanSettingsManager.Sides;
 						// The cast assumes the mapping returns a value of this setting's enum for
@@ -45,9 +45,9 @@ namespace Galtarix.Eclipse.GeneralUI
 						bValueTooltip = true;
 						break;
 					}
-				case EclipseRibbonItemID.OutputColorModeBlackAndWhite:
-				case EclipseRibbonItemID.OutputColorModeGrayscale:
-				case EclipseRibbonItemID.OutputColorModeColor:
+				case EclipseRibbonItemID.ColorMode_BlackWhite:
+				case EclipseRibbonItemID.ColorMode_Gray:
+				case EclipseRibbonItemID.ColorMode_Color:
 					{
 						var outputColorModeSetting = EScanSettingsManager.EOutputColorMode;
 						Toolkit.ColorMode colorMode = (Toolkit.ColorMode)ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
@@ -56,10 +56,10 @@ namespace Galtarix.Eclipse.GeneralUI
 						bValueTooltip = true;
 						break;
 					}
-				case EclipseRibbonItemID.BlackAndWhiteDropoutNone:
-				case EclipseRibbonItemID.BlackAndWhiteDropoutRed:
-				case EclipseRibbonItemID.BlackAndWhiteDropoutGreen:
-				case EclipseRibbonItemID.BlackAndWhiteDropoutBlue:
+				case EclipseRibbonItemID.BWDropoutColor_None:
+				case EclipseRibbonItemID.BWDropoutColor_Red:
+				case EclipseRibbonItemID.BWDropoutColor_Green:
+				case EclipseRibbonItemID.BWDropoutColor_Blue:
 					{
 						var dropoutSetting = EScanSettingsManager.BWColorDropout;
 						ScannerSetting.ColorDropout dropout = (ScannerSetting.ColorDropout)ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
@@ -68,10 +68,10 @@ namespace Galtarix.Eclipse.GeneralUI
 						bValueTooltip = true;
 						break;
 					}
-				case EclipseRibbonItemID.GrayscaleDropoutNone:
-				case EclipseRibbonItemID.GrayscaleDropoutRed:
-				case EclipseRibbonItemID.GrayscaleDropoutGreen:
-				case EclipseRibbonItemID.GrayscaleDropoutBlue:
+				case EclipseRibbonItemID.ColorDropoutColor_None:
+				case EclipseRibbonItemID.ColorDropoutColor_Red:
+				case EclipseRibbonItemID.ColorDropoutColor_Green:
+				case EclipseRibbonItemID.ColorDropoutColor_Blue:
 					{
 						var dropoutSetting = EScanSettingsManager.GrayColorDropout;
 						ScannerSetting.ColorDropout dropout = (ScannerSetting.ColorDropout)ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
@@ -80,8 +80,8 @@ namespace Galtarix.Eclipse.GeneralUI
 						bValueTooltip = true;
 						break;
 					}
-				case EclipseRibbonItemID.PaperOrientationPortrait:
-				case EclipseRibbonItemID.PaperOrientationLandscape:
+				case EclipseRibbonItemID.ScanSettings_PaperOrientation_Portrait:
+				case EclipseRibbonItemID.ScanSettings_PaperOrientation_Landscape:
 					{
 						var orientationSetting = EScanSettingsManager.PaperOrientation;
 						ScannerSetting.PaperOrientation orientation = (ScannerSetting.PaperOrientation)ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
@@ -90,8 +90,8 @@ namespace Galtarix.Eclipse.GeneralUI
 						bValueTooltip = true;
 						break;
 					}
-				case EclipseRibbonItemID.FeederSpeedNormal:
-				case EclipseRibbonItemID.FeederSpeedSlow:
+				case EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast:
+				case EclipseRibbonItemID.ScanSettings_FeederSpeed_Slow:
 					{
 						var feederSpeedSetting = EScanSettingsManager.FeederSpeed;
 						ScannerSetting.FeederSpeed feederSpeed = (ScannerSetting.FeederSpeed)ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
@@ -105,22 +105,22 @@ namespace Galtarix.Eclipse.GeneralUI
 						controller = EScanSettingsManager.LongPaper;
 						break;
 					}
-				case EclipseRibbonItemID.DPI:
+				case EclipseRibbonItemID.ScanSettings_DPI:
 					{
 						controller = EScanSettingsManager.ActiveDPI;
 						break;
 					}
-				case EclipseRibbonItemID.PaperSize:
+				case EclipseRibbonItemID.ScanSettings_PaperSize:
 					{
 						controller = EScanSettingsManager.PaperSize;
 						break;
 					}
-				case EclipseRibbonItemID.MultifeedSensitivity:
+				case EclipseRibbonItemID.ScanSettings_MultifeedSensitivity:
 					{
 						controller = EScanSettingsManager.MultiFeedSensitivityRange;
 						break;
 					}
-				case EclipseRibbonItemID.DisplayDriverDialog:
+				case EclipseRibbonItemID.ScanSettings_ScannerDriverSetup:
 					{
 						controller = EScanSettingsManager.DisplayDriverDialog;
 						break;
@@ -287,52 +287,42 @@ namespace Galtarix.Eclipse.GeneralUI
 			{
 				switch (ribbonItemID)
 				{
-				case EclipseRibbonItemID.ScannerStatus:
-				case EclipseRibbonItemID.PageOrientation:
-				case EclipseRibbonItemID.Sides:
-				case EclipseRibbonItemID.ColorMode:
-				case EclipseRibbonItemID.SidesSimplex:
-				case EclipseRibbonItemID.OutputColorModeBlackAndWhite:
-				case EclipseRibbonItemID.OutputColorModeGrayscale:
-				case EclipseRibbonItemID.OutputColorModeColor:
-				case EclipseRibbonItemID.FeederSpeedNormal:
-				case EclipseRibbonItemID.OutputColorMode:
-				case EclipseRibbonItemID.PaperOrientation:
-				case EclipseRibbonItemID.FeederSpeed:
-				case EclipseRibbonItemID.BlackAndWhiteDropout:
-				case EclipseRibbonItemID.GrayscaleDropout:
-				case EclipseRibbonItemID.BlackAndWhiteDropoutNone:
-				case EclipseRibbonItemID.BlackAndWhiteDropoutRed:
-				case EclipseRibbonItemID.BlackAndWhiteDropoutGreen:
-				case EclipseRibbonItemID.BlackAndWhiteDropoutBlue:
-				case EclipseRibbonItemID.GrayscaleDropoutNone:
-				case EclipseRibbonItemID.GrayscaleDropoutRed:
-				case EclipseRibbonItemID.GrayscaleDropoutGreen:
-				case EclipseRibbonItemID.GrayscaleDropoutBlue:
-				case EclipseRibbonItemID.PaperOrientationPortrait:
-				case EclipseRibbonItemID.PaperSource:
-				case EclipseRibbonItemID.MultifeedDetection:
-				case EclipseRibbonItemID.SidesDuplex:
-				case EclipseRibbonItemID.PaperOrientationLandscape:
-				case EclipseRibbonItemID.FeederSpeedSlow:
-				case EclipseRibbonItemID.Autorotate:
-				case EclipseRibbonItemID.AutorotateMode:
-				case EclipseRibbonItemID.MultifeedSensitivity:
-				case EclipseRibbonItemID.DPI:
-				case EclipseRibbonItemID.PaperSize:
-				case EclipseRibbonItemID.ProcessingMode:
-					{
-						return true;
-					}
-				// These long-paper and page-size commands are also scan settings.
-				case EclipseRibbonItemID.LongPaper:
-				case EclipseRibbonItemID.LongOrNormal:
-				case EclipseRibbonItemID.PageSize:
-					{
-						return true;
-					}
-				// The driver-dialog command counts as a scan setting too.
-				case EclipseRibbonItemID.DisplayDriverDialog:
+				case EclipseRibbonItemID.RawImageColor_Color:
+				case EclipseRibbonItemID.RawImageColor_Gray:
+				case EclipseRibbonItemID.RawImageColor_Mixed:
+				case EclipseRibbonItemID.ScanSettings_ScannerDriverSetup:
+				case EclipseRibbonItemID.ScanSettings_Feeder_Automatic:
+				case EclipseRibbonItemID.ScanSettings_Feeder_Flatbed:
+				case EclipseRibbonItemID.ScanSettings_CurrentFeeder_Automatic:
+				case EclipseRibbonItemID.ScanSettings_CurrentFeeder_Flatbed:
+				case EclipseRibbonItemID.ScanSettings_FeederSpeed_Slow:
+				case EclipseRibbonItemID.ScanSettings_PaperOrientation_Landscape:
+				case EclipseRibbonItemID.ScanSettings_PaperOrientation_Portrait:
+				case EclipseRibbonItemID.ScanSettings_Sides_Duplex:
+				case EclipseRibbonItemID.ScanSettings_Sides_Simplex:
+				case EclipseRibbonItemID.ColorMode_BlackWhite:
+				case EclipseRibbonItemID.ColorMode_Gray:
+				case EclipseRibbonItemID.ColorMode_Color:
+				case EclipseRibbonItemID.MultiFeedDetection_Checked:
+				case EclipseRibbonItemID.MultiFeedActions_StopPrinterLight:
+				case EclipseRibbonItemID.MultiFeedActions_StopPrinterLightAndMessage:
+				case EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast:
+				case EclipseRibbonItemID.ColorDropoutColor_None:
+				case EclipseRibbonItemID.ColorDropoutColor_Red:
+				case EclipseRibbonItemID.ColorDropoutColor_Green:
+				case EclipseRibbonItemID.ColorDropoutColor_Blue:
+				case EclipseRibbonItemID.BWDropoutColor_None:
+				case EclipseRibbonItemID.BWDropoutColor_Red:
+				case EclipseRibbonItemID.BWDropoutColor_Green:
+				case EclipseRibbonItemID.BWDropoutColor_Blue:
+				case EclipseRibbonItemID.AdvancedScanSettings_EnableBackgroundCorrection:
+				case EclipseRibbonItemID.AdvancedScanSettings_EnableCropBackgroundCorrection:
+				case EclipseRibbonItemID.AdvancedScanSettings_EnableDeskew:
+				case EclipseRibbonItemID.AdvancedScanSettings_EnableGrayscaleConversion:
+				case EclipseRibbonItemID.ScanSettings_IgnoreBlankSheet:
+				case EclipseRibbonItemID.ScanSettings_MultifeedSensitivity:
+				case EclipseRibbonItemID.ScanSettings_DPI:
+				case EclipseRibbonItemID.ScanSettings_PaperSize:
 					{
 						return true;
 					}

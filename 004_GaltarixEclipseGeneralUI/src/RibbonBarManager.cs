@@ -18,11 +18,10 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraTreeList;
 using Galtarix.Eclipse.BatchThumbnailViewer;
-using Galtarix.Eclipse.EclipseException;
+using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.EclipseTools.ShortcutKey;
 using Galtarix.Eclipse.ImagesViewers;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Tools;
@@ -31,14 +30,9 @@ using Galtarix.VRS.UI.Common.DatabaseLookup;
 using Galtarix.VRS.UI.Common.OEMBase;
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.VRS.UI.Common.OCR;
-using INetScript;
-using Galtarix.Express.ScriptInterface;
 using Galtarix.Eclipse;
 using DevExpress.XtraBars;
 using Galtarix.VRS.UI.Common.IOCR;
-using KfxConfigIOcls;
-using Galtarix.Eclipse.EclipseScanManagement.ExportedClasses;
-using CorrectionManager = Galtarix.Eclipse.EclipseTools.CorrectionManager;
 
 namespace Galtarix.Eclipse.GeneralUI
 {
@@ -56,7 +50,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private Galtarix.Eclipse.EclipseTools.EclipseToolsManager m_eclipseToolsManager;
         private Galtarix.Eclipse.EclipseTools.AppSettingsManager m_appSettingsManager;
         private Galtarix.Eclipse.EclipseTools.HelpManager m_helpManager;
-        private Galtarix.Eclipse.EclipseTools.ShortcutKey.ShortcutKeysManager m_shortcutKeysManager;
+        private Galtarix.Eclipse.EclipseTools.ShortcutKeysManager m_shortcutKeysManager;
 
         private Galtarix.Eclipse.EclipseTools.ThemesManager m_themesManager;
 
@@ -144,7 +138,7 @@ namespace Galtarix.Eclipse.GeneralUI
             get { return m_helpManager; }
         }
 
-        protected Galtarix.Eclipse.EclipseTools.ShortcutKey.ShortcutKeysManager ShortcutKeysManager
+        protected Galtarix.Eclipse.EclipseTools.ShortcutKeysManager ShortcutKeysManager
         {
             get { return m_shortcutKeysManager; }
         }
@@ -237,7 +231,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 RibbonForm.GetMainForm().Invoke(new EventHandler(jobsManager_ScanningDocumentNumberChanged));
                 return;
             }
-            RibbonForm.SetText(EclipseRibbonItemID.CurrentDocSeparationNumber, JobsManager.ScanningDocument);
+            RibbonForm.SetText(EclipseRibbonItemID.ID_MN_SCANNING_DOCUMENT, JobsManager.ScanningDocument);
 
 
         }
@@ -255,7 +249,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // state and key buttons below are still refreshed.
             try
             {
-                RibbonForm.SetText(EclipseRibbonItemID.CurrentDocumentNumber, JobsManager.CurrentDocumentNumber.ToString());
+                RibbonForm.SetText(EclipseRibbonItemID.ID_MN_CURRENT_DOCUMENT, JobsManager.CurrentDocumentNumber.ToString());
             }
             catch (Exception f1)
             {
@@ -268,7 +262,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 && ViewersManager.WorkingMode == EclipseWorkingMode.Capture
                 && !(ViewersManager.CurrentImageViewerID == EclipseImageViewerID.Single);
 
-            RibbonForm.SetEnable(EclipseRibbonItemID.EditPaste, bEnalbePaste);
+            RibbonForm.SetEnable(EclipseRibbonItemID.ItemPaste, bEnalbePaste);
             UpdateUI_KeyButtons();
         }
 
@@ -281,7 +275,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 return;
             }
 
-            RibbonForm.SetText(EclipseRibbonItemID.CurrentPageNumber, JobsManager.CurrentPageNumber.ToString());
+            RibbonForm.SetText(EclipseRibbonItemID.ID_MN_CURRENT_PAGE, JobsManager.CurrentPageNumber.ToString());
 
             Vrs_ChecktoEnableVrsCorrections();
         }
@@ -397,7 +391,7 @@ namespace Galtarix.Eclipse.GeneralUI
             UpdateUI_JobsList(true, true);
             UpdateUI_ScanProfile();
             #region For Optimize capture R1 TTS#1121413               
-            UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.ScanProfileComboBox);
+            UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE);
             #endregion
             RibbonForm.SetRibbonBarTitle(BuildApplicationTitle());
 
@@ -423,7 +417,7 @@ namespace Galtarix.Eclipse.GeneralUI
             BarSubItem barSubItemScanSettingsBackSideRotation = (BarSubItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.ScanSettingsBackSideRotation);
             barSubItemScanSettingsBackSideRotation.ItemClick += new ItemClickEventHandler(barSubItemScanSettingsBackSideRotation_ItemClick);
 
-            BarEditItem barEditScanProfile = (BarEditItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.ScanProfileComboBox);
+            BarEditItem barEditScanProfile = (BarEditItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE);
             RepositoryItemComboBox comboBoxScanProfile = (RepositoryItemComboBox)barEditScanProfile.Edit;
             // The custom display format controls how a profile name is shown in the closed combo.
             comboBoxScanProfile.DisplayFormat.Format = new ScanProfileNameDisplayFormat();
@@ -454,7 +448,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // Initial the default value editbox of entry
             // can not move this logic to indexSetupForm
             // it needs UI_IndexSetup() comeplete.
-            BarEditItem barEditIndexSetupEntryDefault = (BarEditItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.IndexSetupEntryDefault);
+            BarEditItem barEditIndexSetupEntryDefault = (BarEditItem)RibbonForm.GetRibbonItem(EclipseRibbonItemID.EditIndexFieldDefaultValue);
             RepositoryItemTextEdit repositoryItemDefaultEntryValue = (RepositoryItemTextEdit)barEditIndexSetupEntryDefault.Edit;
             repositoryItemDefaultEntryValue.MouseUp += new System.Windows.Forms.MouseEventHandler(barEditItemIndexSetupEntryDefault_MouseUp);
             repositoryItemDefaultEntryValue.KeyDown += new System.Windows.Forms.KeyEventHandler(repositoryItemTextEdit_EntryDefault_KeyDown);
@@ -493,7 +487,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // path.
             if (info.State == System.Windows.Forms.DrawItemState.Selected)
             {
-                string profileSelected = RibbonForm.ComboBox_GetItem(EclipseRibbonItemID.ScanProfileComboBox, info.Index).ToString();
+                string profileSelected = RibbonForm.ComboBox_GetItem(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE, info.Index).ToString();
 
                 // If the same profile is clicked again and its settings have changed,
                 // load the scan profile again.
@@ -519,13 +513,13 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void CheckToReloadScanProfile()
         {
-            string profileSelected = (String)RibbonForm.GetValue(EclipseRibbonItemID.ScanProfileComboBox);
+            string profileSelected = (String)RibbonForm.GetValue(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE);
             // This is the same test as the mouse path: the same profile with changed settings is
             // reloaded, and anything else is ignored.
             if (GetProfileNameWithoutTheShortcut(profileSelected) == EScanSettingsManager.CurrentScanProfileName
             && EScanSettingsManager.IsNotMatch == true)
             {
-                LoadScanProfile((String)RibbonForm.GetValue(EclipseRibbonItemID.ScanProfileComboBox), EclipseScanManager.CurrentScannerName);
+                LoadScanProfile((String)RibbonForm.GetValue(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE), EclipseScanManager.CurrentScannerName);
             }
         }
 

@@ -278,7 +278,7 @@ namespace Galtarix.Eclipse.GeneralUI
 			// With no job loaded, the Home tab is the only useful starting tab.
 			if( JobsManager.CurrentJob == null )
 			{
-				ViewersManager.SetCurrentRibbonTab( EclipseRibbonTabID.EclipseRibbonTab_Home );
+				ViewersManager.SetCurrentRibbonTab( EclipseRibbonTabID.Home );
 			}
 		}
 
@@ -1308,8 +1308,8 @@ namespace Galtarix.Eclipse.GeneralUI
 			bool hasJob = JobsManager.CurrentJob != null;
 			bool isEnableTVModes = enableTVModes;
 
-			StatusBarUI.SetEnable( EclipseRibbonItemID.EclipseRibbonItem_View_OriginalViewer, ( hasJob && isEnableTVModes ) || !AppSettingsManager.GetInstance().GetRibbonPageVisible( EclipseRibbonTabID.EclipseRibbonTab_Pages ) );
-			StatusBarUI.SetEnable( EclipseRibbonItemID.EclipseRibbonItem_View_ProcessedViewer, ( hasJob && isEnableTVModes ) || !AppSettingsManager.GetInstance().GetRibbonPageVisible( EclipseRibbonTabID.EclipseRibbonTab_Pages ) );
+			StatusBarUI.SetEnable( EclipseRibbonItemID.EclipseRibbonItem_View_OriginalViewer, ( hasJob && isEnableTVModes ) || !AppSettingsManager.GetInstance().GetRibbonPageVisible( EclipseRibbonTabID.Document ) );
+			StatusBarUI.SetEnable( EclipseRibbonItemID.EclipseRibbonItem_View_ProcessedViewer, ( hasJob && isEnableTVModes ) || !AppSettingsManager.GetInstance().GetRibbonPageVisible( EclipseRibbonTabID.Document ) );
 			StatusBarUI.SetEnable( EclipseRibbonItemID.EclipseRibbonItem_View_IndexingView, hasJob );
 		    StatusBarUI.SetEnable( EclipseRibbonItemID.EclipseRibbonItem_View_FullScreenAcquire, false );
 		    UpdateUI_ViewerButtonCheckState( imageViewerID );

@@ -135,7 +135,7 @@ namespace Galtarix.Eclipse.GeneralUI
 			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_DocumentCount, false);
 			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_DOCUMENTGROUP, false);
 
-			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_OPERATION, false);
+			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_Operation, false);
 			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_OPERATIONGROUP, false);
 
 			SetVisible(Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_PageCount, false);
@@ -169,29 +169,39 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             switch (ribbonToolID)
             {
-                // Dynamics
-                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_OPERATION:
-                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_OPERATIONTEXT:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_Operation:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_DocumentCount:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_PageCount:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_VectorFilesCount:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Status_Progress:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_TrackBar:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_ScaleEdit:
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_ACTIVESCANNER:
-                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_DOCUMENTCOUNT:
-                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_PROGRESS:
-                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_TOTALIMAGECOUNT:
-                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_ZOOMTRACKBAR:
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_OPERATIONGROUP:
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_ACTIVESCANNERGROUP:
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_DOCUMENTGROUP:
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_TOTALIMAGEGROUP:
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_PROGRESSGROUP:
-                // Static (never disabled/enabled)
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_SCANNERSGROUP:
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_BATCHGROUP:
                 case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_STATUSBAR_PAGECOUNTER:
-					// Virtual operator for popup groups
-				case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.ECLIPSESCANMANAGEMENT_SCANNERPOPUPGROUP:
-				case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.DOCUMENT_STATISTICS_POPUP_GROUP:
-				case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.PAGE_STATISTICS_POPUP_GROUP:
-				case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_ZOOMPOPUPGROUP:
-
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.ECLIPSESCANMANAGEMENT_SCANNERPOPUPGROUP:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.DOCUMENT_STATISTICS_POPUP_GROUP:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.PAGE_STATISTICS_POPUP_GROUP:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.GENERALUI_ZOOMPOPUPGROUP:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_View_OriginalViewer:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_View_ProcessedViewer:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_View_IndexingView:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_View_FullScreenAcquire:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_ViewMode_TwoImages:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_ViewMode_SingleImage:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_ViewMode_TabView:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_ViewMode_Thumbnails:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_NoZoom:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_BestFit:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_FitHeight:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_FitWidth:
+                case Galtarix.Eclipse.EclipseTools.EclipseRibbonItemID.EclipseRibbonItem_Zoom_Custom:
                     return true;
             }
             return false;

@@ -202,8 +202,8 @@ namespace Galtarix.Eclipse
 
             AttachDropDown(EclipseRibbonItemID.QuickAccessUndo, m_popupControlContainers[EclipsePopupID.UndoPopupControl]);
             AttachDropDown(EclipseRibbonItemID.QuickAccessRedo, m_popupControlContainers[EclipsePopupID.RedoPopupControl]);
-            AttachDropDown(EclipseRibbonItemID.EditIndexSetupFieldsBtn, CreateChoiceListPopup());
-            AttachDropDown(EclipseRibbonItemID.ScanSettings_ChoiceList, CreateChoiceListPopup());
+            AttachDropDown(EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List, CreateChoiceListPopup());
+            AttachDropDown(EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List, CreateChoiceListPopup());
             AttachDropDown(EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List, CreateChoiceListPopup());
             AttachDropDown(EclipseRibbonItemID.Delete_BlankPage_ScanSettingsOption, (PopupMenu)m_controls[EclipseControlID.VRSScanSettingsDeleteBlankPageSetting]);
 
@@ -388,6 +388,21 @@ namespace Galtarix.Eclipse
             string strCaption = Regex.Replace(strName, "^(bar(Button|Edit|Static|Sub)Item|EclipseRibbon(Item|TabGroup|Tab)_|GENERALUI_(STATUSBAR_)?|(Item|rt|mi)(?=[A-Z]))", string.Empty);
             strCaption = Regex.Replace(strCaption, "([a-z0-9])([A-Z])", "$1 $2").Replace('_', ' ');
             return CultureInfo.InvariantCulture.TextInfo.ToTitleCase(strCaption.ToLowerInvariant());
+        }
+
+        /// <summary>
+        /// A key combination that a shown, enabled item has as its shortcut clicks the item.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            BarItem item = m_ribbonItems.Values.FirstOrDefault(ribbonItem => ribbonItem.ItemShortcut != null && ribbonItem.ItemShortcut.Key == keyData
+                && ribbonItem.Enabled && ribbonItem.Visibility != BarItemVisibility.Never);
+            if (item == null)
+            {
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
+            item.PerformClick();
+            return true;
         }
 
         /// <summary>

@@ -124,6 +124,9 @@ namespace DevExpress.XtraBars
         /// <summary>The image shown.</summary>
         public Image Glyph { get; set; }
 
+        /// <summary>The keys that click the item; null for none.</summary>
+        public BarShortcut ItemShortcut { get; set; }
+
         /// <summary>Data of the caller.</summary>
         public object Tag { get; set; }
 

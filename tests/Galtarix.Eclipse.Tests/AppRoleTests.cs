@@ -12,7 +12,7 @@ namespace Galtarix.Eclipse.Tests
         {
             AppRole role = AppRole.CreateDefaultAppRole(RoleType.Standalone);
             role.ShowScanProfileButtons = false;
-            role.SetRibbonItemIDValue(EclipseRibbonItemID.barButtonItemNext.ToString(), false);
+            role.SetRibbonItemIDValue(EclipseRibbonItemID.ItemExportBatch.ToString(), false);
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), AppRole.c_StandaloneRoleFile);
 
             role.Save(file);
@@ -21,10 +21,10 @@ namespace Galtarix.Eclipse.Tests
             Assert.False(loaded.ShowScanProfileButtons);
             Assert.False(loaded.BatchesClose);
             Assert.True(loaded.BatchesRename);
-            Assert.False(loaded.GetVisible(EclipseRibbonTabID.tabRescan.ToString()));
-            Assert.False(loaded.GetVisible(EclipseRibbonItemID.barButtonItemPublishJob.ToString()));
+            Assert.False(loaded.GetVisible(EclipseRibbonTabID.Rescan.ToString()));
+            Assert.False(loaded.GetVisible(EclipseRibbonItemID.ItemPublishJob.ToString()));
             Assert.True(loaded.GetVisible(EclipseRibbonItemID.barButtonItemPageEditingCropSubmit.ToString()) == role.GetVisible(EclipseRibbonItemID.barButtonItemPageEditingCropSubmit.ToString()));
-            Assert.False(loaded.GetRibbonItemIDValue(EclipseRibbonItemID.barButtonItemNext.ToString()));
+            Assert.False(loaded.GetRibbonItemIDValue(EclipseRibbonItemID.ItemExportBatch.ToString()));
         }
 
         [Fact]
@@ -54,9 +54,9 @@ namespace Galtarix.Eclipse.Tests
             role.ShowAllItems = true;
 
             Assert.False(role.BatchesClose);
-            Assert.False(role.GetVisible(EclipseRibbonItemID.barButtonItemNext.ToString()));
+            Assert.False(role.GetVisible(EclipseRibbonItemID.ItemExportBatch.ToString()));
             Assert.True(role.BatchesRename);
-            Assert.True(role.GetVisible(EclipseRibbonTabID.tabRescan.ToString()));
+            Assert.True(role.GetVisible(EclipseRibbonTabID.Rescan.ToString()));
         }
     }
 }

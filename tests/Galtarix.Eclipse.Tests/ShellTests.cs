@@ -42,17 +42,17 @@ namespace Galtarix.Eclipse.Tests
         {
             AppSettingsManager settings = AppSettingsManager.LoadSettings();
             settings.RoleType = RoleType.Operator;
-            Assert.True(settings.GetRibbonItemVisible(EclipseRibbonItemID.barButtonItemPublishJob));
+            Assert.True(settings.GetRibbonItemVisible(EclipseRibbonItemID.ItemPublishJob));
 
             settings.RoleType = RoleType.Standalone;
-            Assert.False(settings.GetRibbonItemVisible(EclipseRibbonItemID.barButtonItemPublishJob));
+            Assert.False(settings.GetRibbonItemVisible(EclipseRibbonItemID.ItemPublishJob));
 
             AppRole role = AppRole.CreateDefaultAppRole(RoleType.Scanner);
-            role.SetRibbonItemIDValue(EclipseRibbonTabID.tabRescan.ToString(), true);
+            role.SetRibbonItemIDValue(EclipseRibbonTabID.Rescan.ToString(), true);
             role.Invisible.Add(EclipseRibbonTabGroupID.IndexSetup.ToString());
             role.Save(Path.Combine(settings.RolesPath, AppRole.c_ScannerRoleFile));
             settings.RoleType = RoleType.Scanner;
-            Assert.True(settings.GetRibbonPageVisible(EclipseRibbonTabID.tabRescan));
+            Assert.True(settings.GetRibbonPageVisible(EclipseRibbonTabID.Rescan));
             Assert.False(settings.GetRibbonPageGroupVisible(EclipseRibbonTabGroupID.IndexSetup));
 
             settings.RoleType = RoleType.Operator;

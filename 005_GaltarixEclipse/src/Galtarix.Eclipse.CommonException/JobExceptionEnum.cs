@@ -66,6 +66,11 @@ namespace Galtarix.Eclipse.CommonException
         JOB_EXC_INDEX_FIELD_EXISTS = 24,
 
         /// <summary>
+        /// The text is no document number.
+        /// </summary>
+        JOB_EXC_INVALID_DOCUMENT_NUMBER = 25,
+
+        /// <summary>
         /// The file system has no room left for the job.
         /// </summary>
         JOB_EXC_FILESYSTEM_FULL = 37,

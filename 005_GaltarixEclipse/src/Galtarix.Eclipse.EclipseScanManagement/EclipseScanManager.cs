@@ -147,6 +147,11 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         public event EventHandler CurrentScanSettingsModeChanged;
 
         /// <summary>
+        /// Raised when a session of changes to the scan settings or corrections starts.
+        /// </summary>
+        public event EventHandler<VrsSettingsSessionStatusChangedEventArgs> VrsSettingsSessionStatusChanged;
+
+        /// <summary>
         /// Raised when a licence button changed; ChangedEventArgs.Control is its LicenseButtonID.
         /// </summary>
         public event EventHandler<ChangedEventArgs> LicenseUpdatedEvent;

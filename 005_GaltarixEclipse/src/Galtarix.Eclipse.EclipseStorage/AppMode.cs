@@ -18,6 +18,21 @@ namespace Galtarix.Eclipse.EclipseStorage
         /// <summary>
         /// In the storage folder on a server share, shared by every workstation and role.
         /// </summary>
-        FullClientServer = 2
+        FullClientServer = 2,
+
+        /// <summary>
+        /// In the storage folder on a server share, for a workstation that scans.
+        /// </summary>
+        Scan = 3,
+
+        /// <summary>
+        /// In the storage folder on a server share, for a workstation that sorts and exports.
+        /// </summary>
+        Sorter = 4,
+
+        /// <summary>
+        /// In the storage folder on a server share, for the production workstations.
+        /// </summary>
+        Production = 5
     }
 }

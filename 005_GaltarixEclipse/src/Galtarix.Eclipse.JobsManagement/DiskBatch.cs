@@ -9,6 +9,7 @@ namespace Galtarix.Eclipse.JobsManagement
     using Galtarix.Eclipse.EclipseStorage.Metadata;
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.Toolkit;
+    using Galtarix.Eclipse.Toolkit.Pages;
 
     /// <summary>
     /// A batch of a job: a folder holding its page images and one file with its header and its
@@ -34,6 +35,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private bool m_bDamaged;
         private readonly List<DiskPage> m_SelectedPages = new List<DiskPage>();
         private BatchPerformance m_Performance;
+        private string m_strScanningDocument = string.Empty;
 
         #endregion
 
@@ -163,6 +165,15 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
+        /// The number of the document scanned pages go into; empty for a new document.
+        /// </summary>
+        public string ScanningDocument
+        {
+            get { return m_strScanningDocument; }
+            set { m_strScanningDocument = value ?? string.Empty; }
+        }
+
+        /// <summary>
         /// The current document; null when none is current.
         /// </summary>
         public DiskDocument CurrentDocument
@@ -212,6 +223,32 @@ namespace Galtarix.Eclipse.JobsManagement
         public DiskDocument GetDocument(int documentNumber)
         {
             return (documentNumber >= 1 && documentNumber <= m_Documents.Count) ? m_Documents[documentNumber - 1] : null;
+        }
+
+        /// <summary>
+        /// Checks that a text is empty or a document number, counting from 1.
+        /// </summary>
+        /// <exception cref="EclipseCommonException">It is neither.</exception>
+        public static void ValidateDocumentNumber(string documentNumber)
+        {
+            int number;
+            if (!string.IsNullOrEmpty(documentNumber) && !(int.TryParse(documentNumber, out number) && number > 0))
+            {
+                throw ExceptionFactory.CreateException(JobExceptionEnum.JOB_EXC_INVALID_DOCUMENT_NUMBER, documentNumber);
+            }
+        }
+
+        /// <summary>
+        /// The side of its sheet a page shows: with both sides scanned, the first page of a
+        /// document is a front, the next its back, and so on; else every page is a front.
+        /// </summary>
+        /// <returns>0, or -1 when the batch has no such page</returns>
+        public int CalcPageSideInfo(int documentNumber, int pageNumber, out Page.Type pageType)
+        {
+            DiskDocument document = GetDocument(documentNumber);
+            bool duplex = m_Performance != null && m_Performance.Sides == ScannerSetting.Sides.Duplex;
+            pageType = duplex && pageNumber % 2 == 0 ? Page.Type.BACK : Page.Type.FRONT;
+            return document != null && document.GetPage(pageNumber) != null ? 0 : -1;
         }
 
         /// <summary>

@@ -29,6 +29,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private List<IndexField> m_IndexFields = new List<IndexField>();
         private JobProfile m_Profile = new JobProfile();
         private JobSettings m_Settings = new JobSettings();
+        private readonly JobSession m_Session = new JobSession();
         private List<DiskBatch> m_Batches;
         private DiskBatch m_CurrentBatch;
         private IndexField m_CurrentIndexField;
@@ -88,7 +89,7 @@ namespace Galtarix.Eclipse.JobsManagement
         /// </summary>
         public JobHeader Header
         {
-            get { return new JobHeader(m_strName, m_LastWriteTime, Path.Combine(m_strJobPath, c_BatchesFolderName)); }
+            get { return new JobHeader(m_strName, m_LastWriteTime, m_Settings.BatchesPath.Length > 0 ? m_Settings.BatchesPath : Path.Combine(m_strJobPath, c_BatchesFolderName)); }
         }
 
         /// <summary>
@@ -113,6 +114,14 @@ namespace Galtarix.Eclipse.JobsManagement
         public JobSettings Settings
         {
             get { return m_Settings; }
+        }
+
+        /// <summary>
+        /// What the job's work of this run keeps, while no batch is open.
+        /// </summary>
+        public JobSession Session
+        {
+            get { return m_Session; }
         }
 
         /// <summary>

@@ -15,6 +15,8 @@ namespace Galtarix.Eclipse.JobsManagement
         private PDFOptionsType m_PDFOptions = PDFOptionsType.PDF;
         private string m_strExportPath = string.Empty;
         private bool m_bIsDeleteBatchAfterExport;
+        private bool m_bDeleteFirstPageWhenReleasing;
+        private bool m_bIsCreateBatchAfterExport;
         private bool m_bIsBackgroundExport;
 
         #endregion
@@ -58,6 +60,24 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
+        /// True to leave out the first page of each document (its separator sheet) on export.
+        /// </summary>
+        public bool DeleteFirstPageWhenReleasing
+        {
+            get { return m_bDeleteFirstPageWhenReleasing; }
+            set { m_bDeleteFirstPageWhenReleasing = value; }
+        }
+
+        /// <summary>
+        /// True to open a new batch once the open batch is given to export.
+        /// </summary>
+        public bool IsCreateBatchAfterExport
+        {
+            get { return m_bIsCreateBatchAfterExport; }
+            set { m_bIsCreateBatchAfterExport = value; }
+        }
+
+        /// <summary>
         /// True to export in the background, false to show the export window.
         /// </summary>
         public bool IsBackgroundExport
@@ -81,6 +101,8 @@ namespace Galtarix.Eclipse.JobsManagement
             serializer.Write("PDFOptions", m_PDFOptions);
             serializer.Write("ExportPath", m_strExportPath);
             serializer.Write("IsDeleteBatchAfterExport", m_bIsDeleteBatchAfterExport);
+            serializer.Write("DeleteFirstPageWhenReleasing", m_bDeleteFirstPageWhenReleasing);
+            serializer.Write("IsCreateBatchAfterExport", m_bIsCreateBatchAfterExport);
             serializer.Write("IsBackgroundExport", m_bIsBackgroundExport);
         }
 
@@ -90,6 +112,8 @@ namespace Galtarix.Eclipse.JobsManagement
             m_PDFOptions = deserializer.Read<PDFOptionsType>("PDFOptions");
             m_strExportPath = deserializer.Read<string>("ExportPath") ?? string.Empty;
             m_bIsDeleteBatchAfterExport = deserializer.Read<bool>("IsDeleteBatchAfterExport");
+            m_bDeleteFirstPageWhenReleasing = deserializer.Read<bool>("DeleteFirstPageWhenReleasing");
+            m_bIsCreateBatchAfterExport = deserializer.Read<bool>("IsCreateBatchAfterExport");
             m_bIsBackgroundExport = deserializer.Read<bool>("IsBackgroundExport");
         }
 

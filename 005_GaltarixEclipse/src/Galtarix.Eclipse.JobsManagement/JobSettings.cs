@@ -8,6 +8,7 @@ namespace Galtarix.Eclipse.JobsManagement
     public class JobSettings : ISerialize
     {
         private string m_strAssociatedProfile = string.Empty;
+        private string m_strBatchesPath = string.Empty;
 
         /// <summary>
         /// Name of the scan profile the job scans with; empty for the current one.
@@ -16,6 +17,15 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             get { return m_strAssociatedProfile; }
             set { m_strAssociatedProfile = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// The folder the job keeps its batches in; empty for the job's own folder.
+        /// </summary>
+        public string BatchesPath
+        {
+            get { return m_strBatchesPath; }
+            set { m_strBatchesPath = value ?? string.Empty; }
         }
 
         #region ISerialize Members
@@ -28,11 +38,13 @@ namespace Galtarix.Eclipse.JobsManagement
         public void Serialize(Serializer serializer)
         {
             serializer.Write("AssociatedProfile", m_strAssociatedProfile);
+            serializer.Write("BatchesPath", m_strBatchesPath);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
         {
             m_strAssociatedProfile = deserializer.Read<string>("AssociatedProfile") ?? string.Empty;
+            m_strBatchesPath = deserializer.Read<string>("BatchesPath") ?? string.Empty;
         }
 
         #endregion

@@ -25,7 +25,8 @@ namespace Galtarix.Eclipse.JobsManagement
         public DiskBatch NewBatch(bool open)
         {
             CheckCurrentJob();
-            DiskBatch batch = new DiskBatch(m_CurrentJob, IncrementalName.GetFreeName(Resources.JobsManager_NewBatchName, GetBatchNames(m_CurrentJob)));
+            DiskBatch batch = new DiskBatch(m_CurrentJob, NextBatchName);
+            m_strNextBatchName = string.Empty;
             batch.Header.Owner = Utilities.GetFullUserName();
             batch.Header.Workstation = Utilities.GetStationID();
             batch.Save();
@@ -36,6 +37,89 @@ namespace Galtarix.Eclipse.JobsManagement
                 OpenBatch(batch.Name);
             }
             return batch;
+        }
+
+        /// <summary>
+        /// The name the next new batch of the open job gets: the one set, else the first free
+        /// one; empty without an open job.
+        /// </summary>
+        public string NextBatchName
+        {
+            get
+            {
+                if (m_CurrentJob == null)
+                {
+                    return string.Empty;
+                }
+                return string.IsNullOrEmpty(m_strNextBatchName) ? IncrementalName.GetFreeName(Resources.JobsManager_NewBatchName, GetBatchNames(m_CurrentJob)) : m_strNextBatchName;
+            }
+        }
+
+        /// <summary>
+        /// Sets the name the next new batch gets; empty for the first free one.
+        /// </summary>
+        /// <param name="batchName">The name</param>
+        /// <param name="bRaiseEvent">True to tell the change</param>
+        public void SetNextBatch(string batchName, bool bRaiseEvent)
+        {
+            if (!string.IsNullOrEmpty(batchName))
+            {
+                ValidateBatchName(m_CurrentJob, batchName);
+            }
+            m_strNextBatchName = batchName;
+            if (bRaiseEvent)
+            {
+                Raise(NextBatchNameChanged);
+            }
+        }
+
+        /// <summary>
+        /// Checks that a new batch of the job can take the name.
+        /// </summary>
+        /// <exception cref="EclipseCommonException">The name is not a valid file name, or a batch
+        /// of the job has it.</exception>
+        public void ValidateBatchName(DiskJob job, string batchName)
+        {
+            CheckName(batchName);
+            if (job != null && job.GetBatch(batchName) != null)
+            {
+                throw ExceptionFactory.CreateException(JobExceptionEnum.JOB_EXC_BATCH_EXISTS, job.Name, batchName);
+            }
+        }
+
+        /// <summary>
+        /// The number of the document that scanned pages go into, of the open batch, else of the
+        /// open job; empty for a new document.
+        /// </summary>
+        public string ScanningDocument
+        {
+            get
+            {
+                if (CurrentBatch != null)
+                {
+                    return CurrentBatch.ScanningDocument;
+                }
+                return m_CurrentJob == null ? string.Empty : m_CurrentJob.Session.ScanningDocument;
+            }
+        }
+
+        /// <summary>
+        /// Sets the number of the document that scanned pages go into; empty for a new document.
+        /// </summary>
+        /// <exception cref="EclipseCommonException">The text is no document number.</exception>
+        public void SetScanningDocument(string documentNumber)
+        {
+            CheckCurrentJob();
+            DiskBatch.ValidateDocumentNumber(documentNumber);
+            if (CurrentBatch != null)
+            {
+                CurrentBatch.ScanningDocument = documentNumber;
+            }
+            else
+            {
+                m_CurrentJob.Session.ScanningDocument = documentNumber;
+            }
+            Raise(ScanningDocumentNumberChanged);
         }
 
         /// <summary>

@@ -4,6 +4,8 @@ namespace Galtarix.Eclipse.JobsManagement
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.IO;
+    using System.Linq;
+    using System.Windows.Forms;
     using Galtarix.Eclipse.JobsManagement.KCECRelease;
 
     /// <summary>
@@ -117,6 +119,50 @@ namespace Galtarix.Eclipse.JobsManagement
                 return connector.ReleaseScript;
             }
             return m_ReleaseScriptsBuildin[0];
+        }
+
+        /// <summary>
+        /// The release script the open job exports with.
+        /// </summary>
+        public IReleaseScript GetCurrentReleaseScript()
+        {
+            CheckCurrentJob();
+            return GetReleaseScript(m_CurrentJob.Profile.CurrentReleaseScriptId);
+        }
+
+        /// <summary>
+        /// Makes the open job export with the named release script, built in or of a registered
+        /// export connector; another name is left alone.
+        /// </summary>
+        public void SetCurrentReleaseScript(string scriptName)
+        {
+            CheckCurrentJob();
+            IReleaseScript script = ReleaseScripts.FirstOrDefault(releaseScript => releaseScript.Name == scriptName);
+            ExportConnectorInfo connector = KCECRegManager.Instance.Connectors.Values.FirstOrDefault(info => info.LocalizedName == scriptName);
+            Guid? id = script != null ? script.Id : connector != null ? KCECRegManager.Instance.Connectors.First(pair => pair.Value == connector).Key : (Guid?)null;
+            if (id.HasValue && id.Value != m_CurrentJob.Profile.CurrentReleaseScriptId)
+            {
+                m_CurrentJob.Profile.CurrentReleaseScriptId = id.Value;
+                m_CurrentJob.IsModified = true;
+                Raise(CurrentReleaseScriptChanged);
+            }
+        }
+
+        /// <summary>
+        /// Asks for the folder the open job exports to.
+        /// </summary>
+        public void SetupCurrentReleaseScript()
+        {
+            CheckCurrentJob();
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog { SelectedPath = m_CurrentJob.Profile.ExportPath })
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    m_CurrentJob.Profile.ExportPath = dialog.SelectedPath;
+                    m_CurrentJob.IsModified = true;
+                    Raise(CurrentJobSettingsChanged);
+                }
+            }
         }
 
         /// <summary>

@@ -224,6 +224,17 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
+        /// Makes the open job keep its batches in the given folder.
+        /// </summary>
+        public void SetCurrentJobBatchesPath(string batchesPath)
+        {
+            CheckCurrentJob();
+            m_CurrentJob.Settings.BatchesPath = batchesPath;
+            m_CurrentJob.Save();
+            Raise(CurrentJobSettingsChanged);
+        }
+
+        /// <summary>
         /// Writes a copy of the open job's definition as the named job, and opens that job. A job of
         /// that name gets the definition when overwrite is true, and keeps its batches.
         /// </summary>

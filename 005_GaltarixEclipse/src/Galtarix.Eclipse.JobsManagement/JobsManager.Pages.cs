@@ -5,6 +5,7 @@ namespace Galtarix.Eclipse.JobsManagement
     using System.Drawing;
     using System.Drawing.Imaging;
     using System.IO;
+    using System.Linq;
     using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.Properties;
 
@@ -147,6 +148,130 @@ namespace Galtarix.Eclipse.JobsManagement
         internal void OnDocumentThumbnailImagesLoaded(DiskBatch batch)
         {
             Raise(DocumentThumbnailImagesLoaded, new DocumentThumbnailImagesLoadedSavedEventArgs(batch.Name));
+        }
+
+        #endregion
+
+        #region Splitting and merging documents
+
+        /// <summary>
+        /// True when a chosen page of the current document is not its first, so a new document can
+        /// start there.
+        /// </summary>
+        public bool CanSplit()
+        {
+            DiskPage first = SelectedPages().OrderBy(page => page.Number).FirstOrDefault(page => page.OfDocument == CurrentDocument);
+            return first != null && first.Number > 1;
+        }
+
+        /// <summary>
+        /// Starts a new document at the first chosen page of the current document, holding it and
+        /// the pages after it.
+        /// </summary>
+        public void SplitFromSelectedPages()
+        {
+            if (!CanSplit())
+            {
+                return;
+            }
+            DiskBatch batch = CurrentBatch;
+            DiskDocument document = CurrentDocument;
+            int nFirst = SelectedPages().Where(page => page.OfDocument == document).Min(page => page.Number) - 1;
+            EditBatch(Resources.Undo_SplitDocument, () =>
+            {
+                DiskDocument added = new DiskDocument(batch);
+                batch.Documents.Insert(document.Number, added);
+                MovePages(document.Pages.GetRange(nFirst, document.PageCount - nFirst), added);
+            });
+        }
+
+        /// <summary>
+        /// Tells which merges the chosen documents allow: all of them into one (two or more), the
+        /// first with the document before, the last with the document after.
+        /// </summary>
+        public void AvailableMerges(out bool bAll, out bool bPrevious, out bool bNext)
+        {
+            List<DiskDocument> documents = SelectedDocuments();
+            bAll = documents.Count > 1;
+            bPrevious = documents.Count > 0 && documents[0].Number > 1;
+            bNext = documents.Count > 0 && documents[documents.Count - 1].Number < CurrentBatch.DocumentCount;
+        }
+
+        /// <summary>
+        /// Appends the first chosen document to the document before it.
+        /// </summary>
+        public void MergeWithPreviousDocument()
+        {
+            List<DiskDocument> documents = SelectedDocuments();
+            if (documents.Count > 0 && documents[0].Number > 1)
+            {
+                MergeDocuments(CurrentBatch.GetDocument(documents[0].Number - 1), new List<DiskDocument> { documents[0] });
+            }
+        }
+
+        /// <summary>
+        /// Appends the document after the last chosen document to it.
+        /// </summary>
+        public void MergeWithNextDocument()
+        {
+            List<DiskDocument> documents = SelectedDocuments();
+            DiskDocument last = documents.LastOrDefault();
+            if (last != null && last.Number < CurrentBatch.DocumentCount)
+            {
+                MergeDocuments(last, new List<DiskDocument> { CurrentBatch.GetDocument(last.Number + 1) });
+            }
+        }
+
+        /// <summary>
+        /// Appends the chosen documents to the first of them.
+        /// </summary>
+        public void MergeSelectedDocuments()
+        {
+            List<DiskDocument> documents = SelectedDocuments();
+            if (documents.Count > 1)
+            {
+                MergeDocuments(documents[0], documents.GetRange(1, documents.Count - 1));
+            }
+        }
+
+        /// <summary>
+        /// Makes the current page the last of its document: the pages after it start a new
+        /// document.
+        /// </summary>
+        public void DeleteEndOfDocuments()
+        {
+            DiskPage page = CurrentPage;
+            if (page == null || page.Number == page.OfDocument.PageCount)
+            {
+                return;
+            }
+            DiskBatch batch = CurrentBatch;
+            DiskDocument document = page.OfDocument;
+            EditBatch(Resources.Undo_SplitDocument, () =>
+            {
+                DiskDocument added = new DiskDocument(batch);
+                batch.Documents.Insert(document.Number, added);
+                MovePages(document.Pages.GetRange(page.Number, document.PageCount - page.Number), added);
+            });
+        }
+
+        private void MergeDocuments(DiskDocument target, List<DiskDocument> documents)
+        {
+            DiskBatch batch = CurrentBatch;
+            EditBatch(Resources.Undo_MergeDocuments, () => documents.ForEach(document =>
+            {
+                MovePages(new List<DiskPage>(document.Pages), target);
+                batch.Documents.Remove(document);
+            }));
+        }
+
+        private static void MovePages(List<DiskPage> pages, DiskDocument target)
+        {
+            foreach (DiskPage page in pages)
+            {
+                page.OfDocument.Pages.Remove(page);
+                target.Pages.Add(new DiskPage(target, page.FileName));
+            }
         }
 
         #endregion

@@ -24,6 +24,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private List<DiskJob> m_JobsList;
         private List<DiskJob> m_JobTemplatesList;
         private DiskJob m_CurrentJob;
+        private string m_strNextBatchName = string.Empty;
         private AppSettingsManager m_AppSettingsManager;
         private LogManager m_LogManager;
 
@@ -150,6 +151,26 @@ namespace Galtarix.Eclipse.JobsManagement
         /// Raised when another page is current.
         /// </summary>
         public event EventHandler CurrentPageChanged;
+
+        /// <summary>
+        /// Raised when the open job exports with another release script.
+        /// </summary>
+        public event EventHandler CurrentReleaseScriptChanged;
+
+        /// <summary>
+        /// Raised when the settings of the open job changed.
+        /// </summary>
+        public event EventHandler CurrentJobSettingsChanged;
+
+        /// <summary>
+        /// Raised when the name the next new batch gets changed.
+        /// </summary>
+        public event EventHandler NextBatchNameChanged;
+
+        /// <summary>
+        /// Raised when the document scanned pages go into changed.
+        /// </summary>
+        public event EventHandler ScanningDocumentNumberChanged;
 
         /// <summary>
         /// Raised when an index value of the current document changed.

@@ -374,6 +374,29 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
+        /// Queues for export every batch of every job that is ready for export and neither
+        /// exporting nor waiting.
+        /// </summary>
+        public void StartAutoExport()
+        {
+            ExportDataCollection data = new ExportDataCollection();
+            foreach (DiskJob job in JobsManager.GetInstance().JobsList)
+            {
+                foreach (DiskBatch batch in job.Batches)
+                {
+                    if (batch.State == BatchState.Releasable && !IsExportingOrQueued(job.Name, batch.Name))
+                    {
+                        data.AddItem(new ExportDataItem(job.Name, batch.Name));
+                    }
+                }
+            }
+            if (data.Count > 0)
+            {
+                JobsManager.GetInstance().BeginExport(data);
+            }
+        }
+
+        /// <summary>
         /// True when a batch is being exported or waits for export.
         /// </summary>
         public bool IsExportingOrQueued()

@@ -136,10 +136,22 @@ namespace Galtarix.Eclipse.Tools
         /// <param name="action">The action.</param>
         public void Add(IUndoableManager manager, UndoableAction action)
         {
+            Add(manager, action, true);
+        }
+
+        /// <summary>
+        /// Records an action that was done; false records it as part of a change already told of,
+        /// without raising ActionsDone.
+        /// </summary>
+        public void Add(IUndoableManager manager, UndoableAction action, bool bRaiseDone)
+        {
             action.Manager = manager;
             Cleanup(m_redoActions, false);
             m_undoActions.Add(action);
-            ActionsDone?.Invoke(this, new ActionsEventArgs(new List<UndoableAction> { action }));
+            if (bRaiseDone)
+            {
+                ActionsDone?.Invoke(this, new ActionsEventArgs(new List<UndoableAction> { action }));
+            }
         }
 
         /// <summary>

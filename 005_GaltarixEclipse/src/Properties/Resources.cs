@@ -180,6 +180,16 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("Undo_Cut"); }
         }
 
+        internal static string Undo_SplitDocument
+        {
+            get { return GetString("Undo_SplitDocument"); }
+        }
+
+        internal static string Undo_MergeDocuments
+        {
+            get { return GetString("Undo_MergeDocuments"); }
+        }
+
         internal static string Undo_Paste
         {
             get { return GetString("Undo_Paste"); }
