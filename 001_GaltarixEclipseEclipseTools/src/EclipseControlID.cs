@@ -13,17 +13,14 @@ namespace Galtarix.Eclipse.EclipseTools
         /// <summary>
         /// The list of barcodes read for document separation across pages.
         /// </summary>
-        DocSepMultiPageBarcodeReadListControl,
 
         /// <summary>
         /// The list of index fields.
         /// </summary>
-        IndexFieldList,
 
         /// <summary>
         /// The list of index fields of the index setup.
         /// </summary>
-        IndexSetupDragDropList,
 
         /// <summary>
         /// The list of index fields of the layout setup.

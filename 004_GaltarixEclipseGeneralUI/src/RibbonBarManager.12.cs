@@ -170,7 +170,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 int selectedIndex = job.CurrentIndexFieldPosition;
                 if (selectedIndex >= 0 && fields > 0)
                 {
-                    DragDropList dragDropList = (DragDropList)(EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.IndexSetupDragDropList));
+                    DragDropList dragDropList = (DragDropList)(EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.LayoutSetup_IndexField_DragList));
                     dragDropList.SelectedIndex = selectedIndex;
                     RibbonForm.SetText(EclipseRibbonItemID.ID_INDEXFIELD, job.CurrentIndexField.Label);
                 }

@@ -397,7 +397,7 @@ namespace Galtarix.Eclipse.GeneralUI
         public DragDropList Test_GetIndexFieldDragDropList()
         {
             DragDropList oDragDropList;
-            oDragDropList = (DragDropList)EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.IndexFieldList);
+            oDragDropList = (DragDropList)EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.LayoutSetup_IndexField_DragList);
             return oDragDropList;
         }
         /// <summary>

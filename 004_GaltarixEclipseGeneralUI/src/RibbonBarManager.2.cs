@@ -117,7 +117,7 @@ namespace Galtarix.Eclipse.GeneralUI
             menuVRSScanSettingsDeleteBlank.Popup += menuVRSScanSettingsDeleteBlank_Popup;
             menuVRSScanSettingsDeleteBlank.CloseUp += menuVRSScanSettingsDeleteBlank_CloseUp;
 
-            DragDropList dragDropList = (DragDropList)EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.DocSepMultiPageBarcodeReadListControl);
+            DragDropList dragDropList = (DragDropList)EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.LayoutSetup_IndexField_DragList);
             dragDropList.SelectedIndexChanged += dragDropList_SelectedIndexChanged;
             dragDropList.DragItemDropped += dragDropList_DragItemDropped;
 

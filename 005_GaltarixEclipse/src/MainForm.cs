@@ -82,6 +82,9 @@ namespace Galtarix.Eclipse
             m_dockPanels[EclipseDockPanelID.ExplorerBar] = new DockPanel { Text = "Batches", Dock = DockStyle.Left, Width = 260 };
             m_dockPanels[EclipseDockPanelID.KeyFromImage] = new DockPanel { Text = "Key From Image", Dock = DockStyle.Right, Width = 300 };
             m_controls[EclipseControlID.VRSScanSettingsDeleteBlankPageSetting] = new PopupMenu(m_components) { Manager = m_ribbonControl.Manager };
+            GeneralUI.DragDropList indexFieldsList = new GeneralUI.DragDropList { Dock = DockStyle.Fill };
+            m_popupContainerControlIndexFields.Controls.Add(indexFieldsList);
+            m_controls[EclipseControlID.LayoutSetup_IndexField_DragList] = indexFieldsList;
             m_popupControlContainers[EclipsePopupID.UndoPopupControl] = CreatePopupControlContainer(m_undoMenu);
             m_popupControlContainers[EclipsePopupID.RedoPopupControl] = CreatePopupControlContainer(m_redoMenu);
             BuildRibbon();
@@ -202,8 +205,6 @@ namespace Galtarix.Eclipse
 
             AttachDropDown(EclipseRibbonItemID.QuickAccessUndo, m_popupControlContainers[EclipsePopupID.UndoPopupControl]);
             AttachDropDown(EclipseRibbonItemID.QuickAccessRedo, m_popupControlContainers[EclipsePopupID.RedoPopupControl]);
-            AttachDropDown(EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List, CreateChoiceListPopup());
-            AttachDropDown(EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List, CreateChoiceListPopup());
             AttachDropDown(EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List, CreateChoiceListPopup());
             AttachDropDown(EclipseRibbonItemID.Delete_BlankPage_ScanSettingsOption, (PopupMenu)m_controls[EclipseControlID.VRSScanSettingsDeleteBlankPageSetting]);
 
