@@ -94,6 +94,10 @@ namespace Galtarix.Eclipse.GeneralUI
             RibbonForm.SetEnable(EclipseRibbonItemID.JobPage_Batch_Create, enabled);
             RibbonForm.SetEnable(EclipseRibbonItemID.VerifyPage_Batches_Create, enabled);
             RibbonForm.SetEnable(EclipseRibbonItemID.ViewPage_Document_Create, enabled);
+            foreach (EclipseRibbonItemID ribbonItemID in toolsNotAvailableDuringReleasing)
+            {
+                RibbonForm.SetEnable(ribbonItemID, enabled && IsRibbonItemAvailable(ribbonItemID));
+            }
         }
 
         /// <summary>
