@@ -51,6 +51,8 @@ namespace Galtarix.Eclipse.EclipseTools
         private string m_strLastUsedJob = string.Empty;
         private int m_nMaximumMRUJobs = 9;
         private string m_strCheckedRecentJobs = string.Empty;
+        private int m_nIndexDropDownWidth;
+        private int m_nIndexDropDownRows = 7;
 
         #endregion
 
@@ -291,6 +293,24 @@ namespace Galtarix.Eclipse.EclipseTools
             set { m_strCheckedRecentJobs = value ?? string.Empty; }
         }
 
+        /// <summary>
+        /// Width of the drop-down list of a choice-list index field; 0 for the field's width.
+        /// </summary>
+        public int IndexDropDownWidth
+        {
+            get { return m_nIndexDropDownWidth; }
+            set { m_nIndexDropDownWidth = value; }
+        }
+
+        /// <summary>
+        /// Number of rows the drop-down list of a choice-list index field shows.
+        /// </summary>
+        public int IndexDropDownRows
+        {
+            get { return m_nIndexDropDownRows; }
+            set { m_nIndexDropDownRows = value; }
+        }
+
         #endregion
 
         #region load and save
@@ -354,6 +374,8 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("LastUsedJob", m_strLastUsedJob);
             serializer.Write("MaximumMRUJobs", m_nMaximumMRUJobs);
             serializer.Write("CheckedRecentJobs", m_strCheckedRecentJobs);
+            serializer.Write("IndexDropDownWidth", m_nIndexDropDownWidth);
+            serializer.Write("IndexDropDownRows", m_nIndexDropDownRows);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -371,6 +393,8 @@ namespace Galtarix.Eclipse.EclipseTools
             m_strLastUsedJob = deserializer.Read<string>("LastUsedJob") ?? string.Empty;
             m_nMaximumMRUJobs = deserializer.Read<string>("MaximumMRUJobs") == null ? m_nMaximumMRUJobs : deserializer.Read<int>("MaximumMRUJobs");
             m_strCheckedRecentJobs = deserializer.Read<string>("CheckedRecentJobs") ?? string.Empty;
+            m_nIndexDropDownWidth = deserializer.Read<int>("IndexDropDownWidth");
+            m_nIndexDropDownRows = deserializer.Read<string>("IndexDropDownRows") == null ? m_nIndexDropDownRows : deserializer.Read<int>("IndexDropDownRows");
         }
 
         #endregion

@@ -7,11 +7,16 @@ namespace Galtarix.Eclipse.EclipseTools
     {
         None = 0,
         Scanner = 1,
+        Scanning = Scanner,
         Indexer = 2,
+        Indexing = Indexer,
         Exporter = 3,
+        Export = Exporter,
         Operator = 4,
         Administrator = 5,
+        Administration = Administrator,
         Standalone = 6,
+        FullAccess = Standalone,
 
         /// <summary>
         /// The /role switch is absent or empty.
@@ -21,6 +26,16 @@ namespace Galtarix.Eclipse.EclipseTools
         /// <summary>
         /// The /role switch holds a value that no role has.
         /// </summary>
-        Error
+        Error,
+
+        /// <summary>
+        /// Checks the quality of scanned batches.
+        /// </summary>
+        Qa,
+
+        /// <summary>
+        /// Checks indexed batches.
+        /// </summary>
+        Validation,
     }
 }

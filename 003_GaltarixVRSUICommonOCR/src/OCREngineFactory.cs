@@ -44,6 +44,19 @@ namespace Galtarix.VRS.UI.Common.OCR
 		}
 
 		/// <summary>
+		/// The language of the given internal name that the engine reads, printed or hand-printed;
+		/// null when it reads none of that name.
+		/// </summary>
+		/// <param name="internalName">Internal name of the language</param>
+		/// <returns>The language, with the name shown to the user</returns>
+		public OCRLanguage GetLanguage(string internalName)
+		{
+			OCRCapabilities capabilities = GetFREngine().Capabilities;
+			return capabilities.PredefinedLanguages.Find(language => language.InternalName == internalName)
+				?? capabilities.ICRSupportedLanguages.Find(language => language.InternalName == internalName);
+		}
+
+		/// <summary>
 		/// Sets FREngine config.
 		/// </summary>
 		/// <param name="config">FREngine config</param>

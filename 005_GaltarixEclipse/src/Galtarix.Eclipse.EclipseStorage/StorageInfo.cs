@@ -11,6 +11,7 @@ namespace Galtarix.Eclipse.EclipseStorage
         private const string c_JobsFolderName = "Jobs";
         private const string c_JobTemplatesFolderName = "JobTemplates";
         private const string c_ExportFolderName = "Export";
+        private const string c_ScriptsFolderName = "Scripts";
 
         private string m_strRootPath;
 
@@ -52,6 +53,14 @@ namespace Galtarix.Eclipse.EclipseStorage
         public string ExportPath
         {
             get { return Path.Combine(m_strRootPath, c_ExportFolderName); }
+        }
+
+        /// <summary>
+        /// The folder of the jobs' validation scripts, one folder per script.
+        /// </summary>
+        public string ScriptsPath
+        {
+            get { return Path.Combine(m_strRootPath, c_ScriptsFolderName); }
         }
     }
 }

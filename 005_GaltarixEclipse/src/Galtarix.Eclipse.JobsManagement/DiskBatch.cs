@@ -13,7 +13,7 @@ namespace Galtarix.Eclipse.JobsManagement
     /// A batch of a job: a folder holding its page images and one file with its header and its
     /// documents, their pages and index values. The file written before is kept as its backup.
     /// </summary>
-    public class DiskBatch : ISerialize
+    public partial class DiskBatch : MarshalByRefObject, ISerialize
     {
         #region Constants
 

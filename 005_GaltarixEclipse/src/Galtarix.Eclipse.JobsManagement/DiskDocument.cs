@@ -4,11 +4,12 @@ namespace Galtarix.Eclipse.JobsManagement
     using System.Collections.Generic;
     using System.IO;
     using Galtarix.Eclipse.Toolkit;
+    using Galtarix.VRS.UI.Common.DatabaseLookup.Utils;
 
     /// <summary>
     /// A document of a batch: its pages and its index values.
     /// </summary>
-    public class DiskDocument : ISerialize
+    public partial class DiskDocument : MarshalByRefObject, ISerialize, Galtarix.EclipseModule.IDocument
     {
         #region Fields
 
@@ -112,12 +113,7 @@ namespace Galtarix.Eclipse.JobsManagement
         /// </summary>
         internal void SetIndexValue(Guid indexFieldId, string value, int confidence)
         {
-            IndexValueData data = m_IndexValues.Find(item => item.IndexFieldId == indexFieldId);
-            if (data == null)
-            {
-                data = new IndexValueData(indexFieldId);
-                m_IndexValues.Add(data);
-            }
+            IndexValueData data = GetOrAddIndexValueData(indexFieldId);
             data.Value = value;
             data.Confidence = confidence;
         }
@@ -135,12 +131,21 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             serializer.WriteList("Pages", m_Pages);
             serializer.WriteList("IndexValues", m_IndexValues);
+            serializer.WriteList("OdbcFields", new List<string>(m_OdbcIndexValues.Keys));
+            serializer.WriteList("OdbcValues", new List<string>(m_OdbcIndexValues.Values));
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
         {
             m_Pages = deserializer.ReadList<DiskPage>("Pages") ?? new List<DiskPage>();
             m_IndexValues = deserializer.ReadList<IndexValueData>("IndexValues") ?? new List<IndexValueData>();
+            List<string> odbcFields = deserializer.ReadList<string>("OdbcFields") ?? new List<string>();
+            List<string> odbcValues = deserializer.ReadList<string>("OdbcValues") ?? new List<string>();
+            m_OdbcIndexValues = new SimplifiedDictionary<string, string>();
+            for (int i = 0; i < odbcFields.Count && i < odbcValues.Count; i++)
+            {
+                m_OdbcIndexValues[odbcFields[i]] = odbcValues[i];
+            }
             foreach (DiskPage page in m_Pages)
             {
                 page.OfDocument = this;

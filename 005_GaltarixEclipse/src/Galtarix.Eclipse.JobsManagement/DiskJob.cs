@@ -11,7 +11,7 @@ namespace Galtarix.Eclipse.JobsManagement
     /// A job or a job template: a folder holding the job's definition (index fields, scanning and
     /// export settings) in one file, and its batches, one folder each.
     /// </summary>
-    public class DiskJob : ISerialize
+    public partial class DiskJob : ISerialize
     {
         #region Constants
 
@@ -248,6 +248,7 @@ namespace Galtarix.Eclipse.JobsManagement
         /// </summary>
         internal void AddIndexField(IndexField indexField)
         {
+            indexField.OfJob = this;
             m_IndexFields.Add(indexField);
             m_bModified = true;
         }
@@ -292,6 +293,7 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             DiskJob stored = Load(m_strJobPath);
             m_IndexFields = stored.m_IndexFields;
+            m_IndexFields.ForEach(field => field.OfJob = this);
             m_Profile = stored.m_Profile;
             m_Settings = stored.m_Settings;
             m_bModified = false;
@@ -328,6 +330,7 @@ namespace Galtarix.Eclipse.JobsManagement
         public void Deserialize(Deserializer deserializer, int classVersion)
         {
             m_IndexFields = deserializer.ReadList<IndexField>("IndexFields") ?? new List<IndexField>();
+            m_IndexFields.ForEach(field => field.OfJob = this);
             m_Profile = deserializer.Read<JobProfile>("Profile") ?? new JobProfile();
             m_Settings = deserializer.Read<JobSettings>("Settings") ?? new JobSettings();
         }

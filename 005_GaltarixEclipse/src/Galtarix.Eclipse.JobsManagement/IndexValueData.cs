@@ -1,6 +1,7 @@
 namespace Galtarix.Eclipse.JobsManagement
 {
     using System;
+    using System.Drawing;
     using Galtarix.Eclipse.Toolkit;
 
     /// <summary>
@@ -13,6 +14,8 @@ namespace Galtarix.Eclipse.JobsManagement
         private Guid m_IndexFieldId;
         private string m_strValue;
         private int m_nConfidence;
+        private Rectangle m_Zone = Rectangle.Empty;
+        private string m_strErrorMessage;
 
         #endregion
 
@@ -59,6 +62,25 @@ namespace Galtarix.Eclipse.JobsManagement
             set { m_nConfidence = value; }
         }
 
+        /// <summary>
+        /// Where the value is on the document's page, in pixels of the page image; empty for no
+        /// zone of the document's own.
+        /// </summary>
+        public Rectangle Zone
+        {
+            get { return m_Zone; }
+            set { m_Zone = value; }
+        }
+
+        /// <summary>
+        /// Why the value is refused; null when it is not.
+        /// </summary>
+        public string ErrorMessage
+        {
+            get { return m_strErrorMessage; }
+            set { m_strErrorMessage = value; }
+        }
+
         #endregion
 
         #region ISerialize Members
@@ -73,6 +95,8 @@ namespace Galtarix.Eclipse.JobsManagement
             serializer.Write("IndexFieldId", m_IndexFieldId);
             serializer.Write("Value", m_strValue);
             serializer.Write("Confidence", m_nConfidence);
+            serializer.Write("Zone", m_Zone);
+            serializer.Write("ErrorMessage", m_strErrorMessage);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -80,6 +104,8 @@ namespace Galtarix.Eclipse.JobsManagement
             m_IndexFieldId = deserializer.Read<Guid>("IndexFieldId");
             m_strValue = deserializer.Read<string>("Value");
             m_nConfidence = deserializer.Read<int>("Confidence");
+            m_Zone = deserializer.Read<Rectangle>("Zone");
+            m_strErrorMessage = deserializer.Read<string>("ErrorMessage");
         }
 
         #endregion

@@ -1,6 +1,7 @@
 namespace Galtarix.Eclipse.JobsManagement
 {
     using System;
+    using System.Collections.Generic;
     using Galtarix.Eclipse.Toolkit;
 
     /// <summary>
@@ -16,6 +17,8 @@ namespace Galtarix.Eclipse.JobsManagement
         private string m_strExportPath = string.Empty;
         private bool m_bIsDeleteBatchAfterExport;
         private bool m_bIsBackgroundExport;
+        private ZonalOCRSettings m_OCRSettings = new ZonalOCRSettings();
+        private List<ValidationScript> m_ValidationScripts = new List<ValidationScript>();
 
         #endregion
 
@@ -66,6 +69,23 @@ namespace Galtarix.Eclipse.JobsManagement
             set { m_bIsBackgroundExport = value; }
         }
 
+        /// <summary>
+        /// How the zones of the index fields are read.
+        /// </summary>
+        public ZonalOCRSettings OCRSettings
+        {
+            get { return m_OCRSettings; }
+            set { m_OCRSettings = value; }
+        }
+
+        /// <summary>
+        /// The job's validation scripts; the first is run while indexing.
+        /// </summary>
+        public List<ValidationScript> ValidationScripts
+        {
+            get { return m_ValidationScripts; }
+        }
+
         #endregion
 
         #region ISerialize Members
@@ -82,6 +102,8 @@ namespace Galtarix.Eclipse.JobsManagement
             serializer.Write("ExportPath", m_strExportPath);
             serializer.Write("IsDeleteBatchAfterExport", m_bIsDeleteBatchAfterExport);
             serializer.Write("IsBackgroundExport", m_bIsBackgroundExport);
+            serializer.Write("OCRSettings", m_OCRSettings);
+            serializer.WriteList("ValidationScripts", m_ValidationScripts);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -91,6 +113,8 @@ namespace Galtarix.Eclipse.JobsManagement
             m_strExportPath = deserializer.Read<string>("ExportPath") ?? string.Empty;
             m_bIsDeleteBatchAfterExport = deserializer.Read<bool>("IsDeleteBatchAfterExport");
             m_bIsBackgroundExport = deserializer.Read<bool>("IsBackgroundExport");
+            m_OCRSettings = deserializer.Read<ZonalOCRSettings>("OCRSettings") ?? new ZonalOCRSettings();
+            m_ValidationScripts = deserializer.ReadList<ValidationScript>("ValidationScripts") ?? new List<ValidationScript>();
         }
 
         #endregion

@@ -297,6 +297,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 return;
             }
             document.SetIndexValue(indexFieldId, value, confidence);
+            SetLookedUpRowValues(document, indexFieldId, value);
             if (raiseEvent)
             {
                 Raise(IndexValueChanged, new IndexValueChangedEventArgs(indexFieldId));

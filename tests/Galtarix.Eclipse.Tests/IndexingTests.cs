@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Galtarix.Eclipse.CommonException;
+using Galtarix.Eclipse.EclipseStorage;
+using Galtarix.Eclipse.EclipseStorage.Metadata;
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.Scripting;
+using Galtarix.Eclipse.Scripting.NetScript;
+using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
+using Galtarix.VRS.UI.Common.Tools;
+using Xunit;
+
+namespace Galtarix.Eclipse.Tests
+{
+    /// <summary>
+    /// Indexing: index values keyed and checked, choice lists, database look-ups (through the ODBC
+    /// data source EclipseTest that .ci/run creates), zonal OCR and validation scripts.
+    /// </summary>
+    public class IndexingTests : IDisposable
+    {
+        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
+        private readonly string m_strDataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly List<string> m_Messages = new List<string>();
+        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
+
+        public IndexingTests()
+        {
+            AppSettingsManager.DataPath = m_strDataPath;
+            EclipseMessageBox.Responder = (text, buttons, icon) => { m_Messages.Add(text); return DialogResult.Yes; };
+            Storage.Initialize(AppSettingsManager.GetInstance());
+            m_JobsManager.RefreshJobsList();
+            m_JobsManager.NewJob("Indexing");
+        }
+
+        public void Dispose()
+        {
+            m_JobsManager.CloseJob();
+            AppSettingsManager.DataPath = m_strOldDataPath;
+            EclipseMessageBox.Responder = null;
+        }
+
+        private IndexField NewIndexField(string label, IndexFieldInfo.Type fieldType)
+        {
+            m_JobsManager.NewIndexField();
+            m_JobsManager.SetCurrentIndexFieldLabel(label);
+            m_JobsManager.CurrentIndexField.FieldType = fieldType;
+            return m_JobsManager.CurrentIndexField;
+        }
+
+        private static int ErrorCode(Action action)
+        {
+            return Assert.Throws<EclipseCommonException>(action).ErrorCode;
+        }
+
+        [Fact]
+        public void ADatabaseLookUpFillsItsFieldAndTheFieldsOfItsRowAndCapsTheRowsItReads()
+        {
+            IndexField vendor = NewIndexField("Vendor", IndexFieldInfo.Type.Database);
+            IndexField city = NewIndexField("City", IndexFieldInfo.Type.Regular);
+            DataObjectController controller = DataObjectController.Instance();
+            DataSourceObject dataSource = new DataSourceObject(DataSourceType.Odbc);
+            dataSource.Connection.AddProperty("dsn", "EclipseTest");
+            Assert.True(controller.GenerateSchema(dataSource, false));
+            dataSource.ActiveTableName = "vendors";
+            controller.GenerateTableSchema(dataSource, dataSource.ActiveTable, false);
+            Assert.Equal(new[] { "code", "name", "city" }, dataSource.ActiveTable.Fields);
+            dataSource.ActiveTable.IndexField = "code";
+            vendor.DataSource = controller.CompactDataSource(dataSource);
+            vendor.CreateDefaultValueOdbc();
+            city.Default = m_JobsManager.CurrentJob.DefaultIndexValue.Odbc.TagOf("city");
+
+            m_JobsManager.NewBatch(true);
+            DiskDocument document = m_JobsManager.NewDocument();
+            m_JobsManager.SetIndexValue(vendor.Id, "V002", 100, true);
+            Assert.Equal("Nantes", document.GetIndexValueData(city.Id).Value);
+            Assert.Equal("Borel Ink", document.OdbcIndexValues["name"]);
+            Assert.Equal(137, ErrorCode(() => document.CheckMatchingRowValue(vendor.Id, "V999")));
+
+            Assert.Equal(133, ErrorCode(() => controller.FillDataSource(dataSource, "vendors", true, 2, "code", "name")));
+            controller.FillDataSource(dataSource, "vendors", true, 3, "code", "name");
+            Assert.Equal(3, dataSource.ActiveTable.Data.Rows.Count);
+        }
+
+        [Fact]
+        public void AValidationScriptCompiledFromSourceRefusesAValueAndItsDocumentPostProcessingRuns()
+        {
+            IndexField amount = NewIndexField("Amount", IndexFieldInfo.Type.Decimal);
+            IndexField status = NewIndexField("Status", IndexFieldInfo.Type.Regular);
+            DiskJob job = m_JobsManager.CurrentJob;
+            m_JobsManager.NewValidationScript(job, ScriptType.ValidationScript);
+            Assert.True(m_JobsManager.IsValidationScriptCompiled(job, ScriptType.Document));
+
+            ValidationScript script = job.Profile.ValidationScripts[0];
+            INetScriptGenerator generator = new NetScriptGenerator();
+            string source = generator.GetDocumentScriptSourceFile(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID.ToString());
+            File.WriteAllText(source, File.ReadAllText(source)
+                .Replace("public void FieldPostProcessing(IndexField field)\r\n    {", "public void FieldPostProcessing(IndexField field)\n    {")
+                .Replace("public void FieldPostProcessing(IndexField field)\n    {",
+                    "public void FieldPostProcessing(IndexField field)\n    {\n        if (field.Name == \"Amount\" && decimal.Parse(field.Value) <= 0) throw new ValidationErrorException(\"Amount must be positive\", field);")
+                .Replace("public void DocumentPostProcessing(bool dataAccepted)\n    {",
+                    "public void DocumentPostProcessing(bool dataAccepted)\n    {\n        GetIndexField(\"Status\").Value = \"Checked \" + GetIndexField(\"Amount\").Value;"));
+            File.SetLastWriteTimeUtc(source, DateTime.UtcNow.AddSeconds(5));
+            Assert.False(m_JobsManager.IsValidationScriptCompiled(job, ScriptType.Document));
+            generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID.ToString());
+
+            m_JobsManager.NewBatch(true);
+            DiskDocument document = m_JobsManager.NewDocument();
+            m_JobsManager.SetIndexValue(amount.Id, "12.50", 100, false);
+            NetScriptAppDomain appDomain = new NetScriptAppDomain();
+            appDomain.LoadNetScript(typeof(NetScript));
+            try
+            {
+                INetScript netScript = appDomain.NetScript;
+                netScript.LoadDocumentScript(document, document.OfBatch, string.Format(@"{0}\{1}\{2}\bin\{3}.dll", Storage.StorageInfo.ScriptsPath, script.ScriptID, script.ProjectName, script.ProjectName), ApplicationEnum.eApplicationIndex, "tester");
+                string message = null;
+                string activeField = null;
+                ValidationErrorException refusal = Assert.Throws<ValidationErrorException>(() => netScript.TriggerFieldPostProcessing("Amount", "-3", ref message, ref activeField));
+                Assert.Equal(new[] { "Amount must be positive", "Amount" }, new[] { refusal.Message, refusal.ActiveField.Name });
+                Assert.True(netScript.TriggerFieldPostProcessing("Amount", "12.50", ref message, ref activeField));
+
+                netScript.TriggerDocumentPostProcessing(document, true);
+                Assert.Equal("Checked 12.50", netScript.GetIndexFieldValue("Status", string.Empty));
+                Assert.Null(netScript.GetIndexFieldValue("Amount", "12.50"));
+            }
+            finally
+            {
+                appDomain.UnloadNetScript();
+            }
+        }
+
+        [Fact]
+        public void ZonalOCRReadsTheZoneOfAFieldOnAPageDrawnHere()
+        {
+            IndexField invoice = NewIndexField("Invoice", IndexFieldInfo.Type.Regular);
+            Directory.CreateDirectory(m_strDataPath);
+            string pageFile = Path.Combine(m_strDataPath, "page.png");
+            using (Bitmap page = new Bitmap(800, 400))
+            using (Graphics graphics = Graphics.FromImage(page))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 36))
+            {
+                graphics.Clear(Color.White);
+                graphics.DrawString("TOTAL", font, Brushes.Black, 20, 40);
+                graphics.DrawString("INV2041", font, Brushes.Black, 20, 220);
+                page.Save(pageFile, ImageFormat.Png);
+            }
+            invoice.Zone = new Rectangle(0, 200, 800, 120);
+            m_JobsManager.NewBatch(true);
+            DiskDocument document = m_JobsManager.NewDocument();
+            document.AddPage(pageFile);
+            List<bool> completed = new List<bool>();
+            EventHandler<OcrEventArgs> onCompleted = (sender, e) => completed.Add(e.OnlyCurrentZone);
+            m_JobsManager.OcrCompleted += onCompleted;
+            try
+            {
+                m_JobsManager.OcrAllIndexFields(1, false);
+            }
+            finally
+            {
+                m_JobsManager.OcrCompleted -= onCompleted;
+            }
+            Assert.Equal("INV2041", document.GetIndexValueData(invoice.Id).Value);
+            Assert.Equal(new[] { false }, completed);
+        }
+
+        [Fact]
+        public void ValuesAreRefusedWithTheCodesThePanelShowsAndATrimIsOfferedOnlyWhereItHelps()
+        {
+            IndexField amount = NewIndexField("Amount", IndexFieldInfo.Type.Decimal);
+            amount.Required = true;
+            IndexField code = NewIndexField("Code", IndexFieldInfo.Type.Regular);
+            code.MaximumLength = 4;
+            DiskJob job = m_JobsManager.CurrentJob;
+            Assert.Equal(130, ErrorCode(() => job.ValidateValue(amount.Id, "  ")));
+            Assert.Equal(131, ErrorCode(() => job.ValidateValue(amount.Id, "twelve")));
+            job.ValidateValue(code.Id, "AB  ");
+            Assert.Equal(132, ErrorCode(() => job.ValidateValue(code.Id, "ABCD ")));
+            Assert.Equal(135, ErrorCode(() => job.ValidateValue(code.Id, "ABCDE")));
+        }
+    }
+}
