@@ -1,6 +1,4 @@
 using Galtarix.Eclipse.GeneralUI.Events;
-using Galtarix.Eclipse.GeneralUI.Lookup;
-using Galtarix.Eclipse.GeneralUI.Utils;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Common;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;

@@ -16,7 +16,6 @@ using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
 using static Galtarix.Eclipse.EclipseTools.Events.TaskEvents;
 using Galtarix.Eclipse.GeneralUI.Events;
-using Galtarix.Eclipse.EclipseTools.ShortcutKey;
 using Galtarix.Eclipse.Scripting;
 using Galtarix.Eclipse.Scripting.NetScript;
 
@@ -27,6 +26,7 @@ using VRSUIModuleTools = Galtarix.VRS.UI.Common.OEMBase;
 using Galtarix.EclipseModule;
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
+using IndexField = Galtarix.Eclipse.JobsManagement.IndexField;
 
 namespace Galtarix.Eclipse.GeneralUI
 {
@@ -751,7 +751,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
 
             // Mode changes are ignored until application start-up has fully finished.
-            if (EclipseToolsManager.ApplicationInitStatus != InitStatus.InitOKAndFinished)
+            if (m_EclipseToolsManager.ApplicationInitStatus != InitStatus.InitOKAndFinished)
                 return;
 
             if (m_DockPanelKeyFromImage == null)

@@ -12,7 +12,8 @@ using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.VRS.UI.Common.IOCR;
 using Galtarix.VRS.UI.Common.OCR;
-using Galtarix.Eclipse.EclipseTools.ShortcutKey;
+using OCREngineLoader = Galtarix.VRS.UI.Common.OCR.OCREngineFactory;
+using MainFormBase = Galtarix.Eclipse.EclipseTools.IMainForm;
 
 namespace Galtarix.Eclipse.GeneralUI
 {
@@ -87,7 +88,7 @@ namespace Galtarix.Eclipse.GeneralUI
             checkedComboBoxEditLanguages.Properties.Items.Clear();
 
             OCREngineLoader ocrEngineLoader = OCREngineLoader.GetInstance();
-            IOCREngine iOCREngine = ocrEngineLoader.GetOCREngine();
+            IOCREngine iOCREngine = ocrEngineLoader.GetFREngine();
             // At load the list depends on the saved print type. Later switches go through
             // UpdateUI_CheckComboBoxLanguages, which uses ICRSelected instead.
             if (m_Setting.PrintType != OCRPrintType.ICR)
@@ -182,7 +183,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private void UpdateUI_ZonalOCRSetupForm()
         {
             OCREngineLoader ocrEngineLoader = OCREngineLoader.GetInstance();
-            IOCREngine iOCREngine = ocrEngineLoader.GetOCREngine();
+            IOCREngine iOCREngine = ocrEngineLoader.GetFREngine();
             // ICRSelected must be set before the list is rebuilt, because it decides whether the
             // ICR list or the predefined list is loaded.
             this.ICRSelected = m_Setting.PrintType == OCRPrintType.ICR;
@@ -353,7 +354,7 @@ namespace Galtarix.Eclipse.GeneralUI
             checkedComboBoxEditLanguages.Properties.Items.Clear();
 
             OCREngineLoader ocrEngineLoader = OCREngineLoader.GetInstance();
-            IOCREngine iOCREngine = ocrEngineLoader.GetOCREngine();
+            IOCREngine iOCREngine = ocrEngineLoader.GetFREngine();
             if (this.ICRSelected)
             {
                 if ((iOCREngine != null) && (iOCREngine.Capabilities != null) && (iOCREngine.Capabilities.ICRSupportedLanguages != null))
@@ -494,7 +495,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private void radioGroupOCRPrintType_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             OCREngineLoader ocrEngineLoader = OCREngineLoader.GetInstance();
-            IOCREngine iOCREngine = ocrEngineLoader.GetOCREngine();
+            IOCREngine iOCREngine = ocrEngineLoader.GetFREngine();
             // Without ICR options the ICR group stays hidden, and switching the print type keeps
             // the language list already shown.
             if ((iOCREngine != null) && (iOCREngine.Capabilities != null) && (iOCREngine.Capabilities.ICROptionsAvailable))

@@ -98,7 +98,7 @@ namespace Galtarix.Eclipse.Tests
 
             ValidationScript script = job.Profile.ValidationScripts[0];
             INetScriptGenerator generator = new NetScriptGenerator();
-            string source = generator.GetDocumentScriptSourceFile(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID.ToString());
+            string source = generator.GetDocumentScriptSourceFile(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID);
             File.WriteAllText(source, File.ReadAllText(source)
                 .Replace("public void FieldPostProcessing(IndexField field)\r\n    {", "public void FieldPostProcessing(IndexField field)\n    {")
                 .Replace("public void FieldPostProcessing(IndexField field)\n    {",
@@ -107,7 +107,7 @@ namespace Galtarix.Eclipse.Tests
                     "public void DocumentPostProcessing(bool dataAccepted)\n    {\n        GetIndexField(\"Status\").Value = \"Checked \" + GetIndexField(\"Amount\").Value;"));
             File.SetLastWriteTimeUtc(source, DateTime.UtcNow.AddSeconds(5));
             Assert.False(m_JobsManager.IsValidationScriptCompiled(job, ScriptType.Document));
-            generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID.ToString());
+            generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID);
 
             m_JobsManager.NewBatch(true);
             DiskDocument document = m_JobsManager.NewDocument();

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.JobsManagement.Data;
 using Galtarix.VRS.UI.Common.DatabaseLookup;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Utils;

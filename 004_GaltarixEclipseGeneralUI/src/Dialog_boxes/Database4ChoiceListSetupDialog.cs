@@ -8,10 +8,8 @@ using DevExpress.XtraGrid.Columns;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.JobsManagement.Data;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Odbc;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
-using Galtarix.VRS.UI.Common.DatabaseLookup.Lookup;
 using DatabaseLookup42 = Galtarix.VRS.UI.Common.DatabaseLookup;
 using DatabaseLookup41 = Galtarix.VRS.UI.Common.DatabaseLookup;
 

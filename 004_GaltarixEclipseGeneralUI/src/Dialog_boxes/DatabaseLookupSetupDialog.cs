@@ -13,7 +13,6 @@ using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Odbc;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Utils;
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.JobsManagement.Data;
 using DevExpress.XtraEditors;
 using Galtarix.Eclipse.GeneralUI;
 

@@ -25,11 +25,11 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             ValidationScript script = new ValidationScript(scriptType, c_ValidationScriptProjectName);
             INetScriptGenerator generator = new NetScriptGenerator();
-            generator.GenerateDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID.ToString());
+            generator.GenerateDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID);
             job.Profile.ValidationScripts.Add(script);
             job.IsModified = true;
             job.Save();
-            generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID.ToString());
+            generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID);
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 return;
             }
             INetScriptGenerator generator = new NetScriptGenerator();
-            string sourceFile = generator.GetDocumentScriptSourceFile(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID.ToString());
+            string sourceFile = generator.GetDocumentScriptSourceFile(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID);
             using (Process editor = Process.Start(new ProcessStartInfo(sourceFile) { UseShellExecute = true }))
             {
                 if (editor != null)
@@ -52,7 +52,7 @@ namespace Galtarix.Eclipse.JobsManagement
                     editor.WaitForExit();
                 }
             }
-            generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID.ToString());
+            generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             foreach (ValidationScript script in job.Profile.ValidationScripts.FindAll(item => item.ScriptType == scriptType))
             {
-                string scriptPath = Path.Combine(Storage.StorageInfo.ScriptsPath, script.ScriptID.ToString());
+                string scriptPath = Path.Combine(Storage.StorageInfo.ScriptsPath, script.ScriptID);
                 if (Directory.Exists(scriptPath))
                 {
                     Directory.Delete(scriptPath, true);
@@ -87,7 +87,7 @@ namespace Galtarix.Eclipse.JobsManagement
         public bool IsValidationScriptCompiled(DiskJob job, ScriptType scriptType)
         {
             ValidationScript script = job == null ? null : job.Profile.ValidationScripts.Find(item => item.ScriptType == scriptType);
-            return script != null && new NetScriptGenerator().IsDocumentScriptCompiled(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID.ToString());
+            return script != null && new NetScriptGenerator().IsDocumentScriptCompiled(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID);
         }
     }
 }

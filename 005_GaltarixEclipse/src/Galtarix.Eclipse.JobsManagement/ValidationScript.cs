@@ -9,7 +9,7 @@ namespace Galtarix.Eclipse.JobsManagement
     /// </summary>
     public class ValidationScript : ISerialize
     {
-        private Guid m_ScriptID = Guid.NewGuid();
+        private string m_strScriptID = Guid.NewGuid().ToString();
         private string m_strProjectName = string.Empty;
         private ScriptType m_ScriptType;
 
@@ -32,9 +32,9 @@ namespace Galtarix.Eclipse.JobsManagement
         /// <summary>
         /// Identifies the script; its folder is named after it.
         /// </summary>
-        public Guid ScriptID
+        public string ScriptID
         {
-            get { return m_ScriptID; }
+            get { return m_strScriptID; }
         }
 
         /// <summary>
@@ -62,14 +62,14 @@ namespace Galtarix.Eclipse.JobsManagement
 
         public void Serialize(Serializer serializer)
         {
-            serializer.Write("ScriptID", m_ScriptID);
+            serializer.Write("ScriptID", m_strScriptID);
             serializer.Write("ProjectName", m_strProjectName);
             serializer.Write("ScriptType", m_ScriptType);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
         {
-            m_ScriptID = deserializer.Read<Guid>("ScriptID");
+            m_strScriptID = deserializer.Read<string>("ScriptID") ?? string.Empty;
             m_strProjectName = deserializer.Read<string>("ProjectName") ?? string.Empty;
             m_ScriptType = deserializer.Read<ScriptType>("ScriptType");
         }

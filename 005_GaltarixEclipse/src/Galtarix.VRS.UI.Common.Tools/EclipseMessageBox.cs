@@ -39,9 +39,10 @@ namespace Galtarix.VRS.UI.Common.Tools
         /// <summary>
         /// Shows a message with its own caption in front of the owner.
         /// </summary>
-        public static DialogResult ShowMessage(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        public static DialogResult ShowMessage(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon,
+            MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.Button1)
         {
-            return Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
+            return Show(owner, text, caption, buttons, icon, defaultButton);
         }
 
         /// <summary>
