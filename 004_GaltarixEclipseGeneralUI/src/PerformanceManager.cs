@@ -7,13 +7,12 @@ using DevExpress.XtraTreeList.Nodes;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.EclipseTools.ShortcutKey;
 using Galtarix.Eclipse.GeneralUI.Properties;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Analysis;
 using Galtarix.Eclipse.Toolkit.Controllers;
-using Galtarix.Eclipse.Toolkit.ScannerSetting;
+using static Galtarix.Eclipse.Toolkit.ScannerSetting;
 using Galtarix.VRS.UI.Common.Tools;
 
 namespace Galtarix.Eclipse.GeneralUI

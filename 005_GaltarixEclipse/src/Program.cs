@@ -1,20 +1,25 @@
 namespace Galtarix.Eclipse
 {
     using System;
+    using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
     using DevExpress.XtraBars;
     using DevExpress.XtraBars.Ribbon;
     using DevExpress.XtraEditors;
+    using Galtarix.Eclipse.BatchThumbnailViewer;
     using Galtarix.Eclipse.CommonException;
+    using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseStorage;
     using Galtarix.Eclipse.EclipseStorage.Remote;
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.GeneralUI;
     using Galtarix.Eclipse.GeneralUI.Dialog_boxes;
+    using Galtarix.Eclipse.ImagesViewers;
     using Galtarix.Eclipse.JobsManagement;
     using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
+    using Galtarix.Eclipse.Tools;
     using Galtarix.VRS.UI.Common.Tools;
 
     /// <summary>
@@ -84,6 +89,10 @@ namespace Galtarix.Eclipse
             JobsManager jobsManager = JobsManager.GetInstance();
             ReleaseManager.GetInstance();
 
+            splashScreen.SetStatusText(Resources.Splash_LoadingScanSettings);
+            EclipseScanManager eclipseScanManager = EclipseScanManager.GetInstance();
+            eclipseScanManager.Initialize(jobsManager);
+
             splashScreen.SetStatusText(Resources.Splash_CreatingMainWindow);
             MainForm mainForm = new MainForm(appSettingsManager.Role);
             EclipseToolsManager eclipseToolsManager = EclipseToolsManager.GetInstance();
@@ -97,6 +106,20 @@ namespace Galtarix.Eclipse
                 mainForm.FormClosed += delegate { Storage.Connection.StopMonitoring(); connectionAutoResolveManager.Dispose(); };
             }
             CreateRecentJobs(mainForm, appSettingsManager, jobsManager, eclipseToolsManager);
+            CreatePerformancePanel(mainForm, appSettingsManager, jobsManager, eclipseScanManager, logManager);
+            EclipseViewersManager viewersManager = EclipseViewersManager.GetInstance();
+            viewersManager.Initialize(jobsManager);
+            UndoRedoManager.GetInstance().Initialize(jobsManager);
+            ClipboardManager.GetInstance();
+            BatchThumbnailViewerManager batchThumbnailViewerManager = new BatchThumbnailViewerManager();
+            batchThumbnailViewerManager.Initialize(jobsManager, eclipseScanManager.ECorrectionsManager);
+            SingleImageViewerManager singleImageViewerManager = new SingleImageViewerManager();
+            singleImageViewerManager.Initialize(jobsManager, eclipseScanManager.ECorrectionsManager);
+            mainForm.ViewersArea.Controls.Add(batchThumbnailViewerManager.ImageViewerUI);
+            mainForm.ViewersArea.Controls.Add(singleImageViewerManager.ImageViewerUI);
+            StatusBarManager statusBarManager = StatusBarManager.GetInstance();
+            statusBarManager.Initialize(logManager, eclipseToolsManager, viewersManager, eclipseScanManager, jobsManager);
+            statusBarManager.SetImageViewerManagerList(new List<EclipseImageViewersManager> { batchThumbnailViewerManager, singleImageViewerManager });
             mainForm.FormClosed += delegate { jobsManager.CloseJob(); };
 
             if (appSettingsManager.OpenLastUsedJob && appSettingsManager.LastUsedJob.Length > 0)
@@ -112,6 +135,20 @@ namespace Galtarix.Eclipse
                 }
             }
             return mainForm;
+        }
+
+        /// <summary>
+        /// Puts the performance panel, the scan statistics of the current batch, below the batch
+        /// list.
+        /// </summary>
+        private static void CreatePerformancePanel(MainForm mainForm, AppSettingsManager appSettingsManager, JobsManager jobsManager, EclipseScanManager eclipseScanManager, LogManager logManager)
+        {
+            PerformanceUI performanceUI = new PerformanceUI();
+            performanceUI.Dock = DockStyle.Bottom;
+            mainForm.GetDockPanel(EclipseDockPanelID.ExplorerBar).Controls.Add(performanceUI);
+            PerformanceManager performanceManager = new PerformanceManager();
+            performanceManager.Initialize(performanceUI, appSettingsManager, jobsManager, eclipseScanManager, ShortcutKeysManager.GetInstance(), logManager, ThemesManager.GetInstance());
+            mainForm.FormClosed += delegate { performanceManager.Exit(); };
         }
 
         /// <summary>

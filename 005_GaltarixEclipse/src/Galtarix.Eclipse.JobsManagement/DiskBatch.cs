@@ -6,6 +6,7 @@ namespace Galtarix.Eclipse.JobsManagement
     using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.DataContract;
     using Galtarix.Eclipse.EclipseStorage;
+    using Galtarix.Eclipse.EclipseStorage.Metadata;
     using Galtarix.Eclipse.EclipseTools;
     using Galtarix.Eclipse.Toolkit;
 
@@ -31,6 +32,8 @@ namespace Galtarix.Eclipse.JobsManagement
         private int m_nCurrentDocumentNumber;
         private int m_nCurrentPageNumber;
         private bool m_bDamaged;
+        private readonly List<DiskPage> m_SelectedPages = new List<DiskPage>();
+        private BatchPerformance m_Performance;
 
         #endregion
 
@@ -70,6 +73,15 @@ namespace Galtarix.Eclipse.JobsManagement
         public string Name
         {
             get { return m_Header.BatchName; }
+        }
+
+        /// <summary>
+        /// The scan statistics of the batch's last scan; null until it was scanned.
+        /// </summary>
+        public BatchPerformance Performance
+        {
+            get { return m_Performance; }
+            set { m_Performance = value; }
         }
 
         /// <summary>
@@ -156,6 +168,30 @@ namespace Galtarix.Eclipse.JobsManagement
         public DiskDocument CurrentDocument
         {
             get { return GetDocument(m_nCurrentDocumentNumber); }
+        }
+
+        /// <summary>
+        /// The pages chosen in the thumbnail viewer, which the page commands act on.
+        /// </summary>
+        internal List<DiskPage> SelectedPages
+        {
+            get { return m_SelectedPages; }
+        }
+
+        /// <summary>
+        /// Number of documents whose pages are all chosen; the document commands act on them.
+        /// </summary>
+        public int SelectedDocumentCount
+        {
+            get { return SelectedDocuments.Count; }
+        }
+
+        /// <summary>
+        /// The documents whose pages are all chosen, in order.
+        /// </summary>
+        internal List<DiskDocument> SelectedDocuments
+        {
+            get { return m_Documents.FindAll(document => document.PageCount > 0 && document.Pages.TrueForAll(m_SelectedPages.Contains)); }
         }
 
         /// <summary>
@@ -284,12 +320,14 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             serializer.Write("Header", m_Header);
             serializer.WriteList("Documents", m_Documents);
+            serializer.Write("Performance", m_Performance);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
         {
             m_Header = deserializer.Read<BatchHeader>("Header") ?? new BatchHeader();
             m_Documents = deserializer.ReadList<DiskDocument>("Documents") ?? new List<DiskDocument>();
+            m_Performance = deserializer.Read<BatchPerformance>("Performance");
             foreach (DiskDocument document in m_Documents)
             {
                 document.OfBatch = this;
