@@ -239,6 +239,8 @@ namespace Galtarix.Eclipse.GeneralUI
             _shortcutKeyActionManager.Assign(m_ShortcutKeysManager.GetShortcut(EclipseKeysActionScope.ImageTool, EclipseKeysAction.PrevDocument).Keys, EclipseShortcutKeysMappingAction.CtrlPageUp);
             _shortcutKeyActionManager.Assign(m_ShortcutKeysManager.GetShortcut(EclipseKeysActionScope.ImageTool, EclipseKeysAction.LastPage).Keys, EclipseShortcutKeysMappingAction.CtrlEnd);
             _shortcutKeyActionManager.Assign(m_ShortcutKeysManager.GetShortcut(EclipseKeysActionScope.ImageTool, EclipseKeysAction.FirstPage).Keys, EclipseShortcutKeysMappingAction.CtrlHome);
+            _shortcutKeyActionManager.Assign(Keys.Enter, EclipseShortcutKeysMappingAction.KFI_NEXT_FIELD);
+            _shortcutKeyActionManager.Assign(Keys.Shift | Keys.Enter, EclipseShortcutKeysMappingAction.KFI_PREVIOUS_FIELD);
             KeyFromImageUI.SetShorcutsList(_shortcutKeyActionManager.m_shortcuts);
         }
 
@@ -1100,6 +1102,9 @@ namespace Galtarix.Eclipse.GeneralUI
                     case EclipseShortcutKeysMappingAction.CtrlV:
                     case EclipseShortcutKeysMappingAction.CtrlC:
                     case EclipseShortcutKeysMappingAction.CtrlZ:
+                    case EclipseShortcutKeysMappingAction.KFI_NEXT_FIELD:
+                    case EclipseShortcutKeysMappingAction.KFI_PREVIOUS_FIELD:
+                    case EclipseShortcutKeysMappingAction.KFI_INVALID_FIELD:
                         {
                             KeyFromImageUI.ReceiveCommand(e.Action);
                             break;

@@ -120,6 +120,7 @@ namespace Galtarix.Eclipse
             StatusBarManager statusBarManager = StatusBarManager.GetInstance();
             statusBarManager.Initialize(logManager, eclipseToolsManager, viewersManager, eclipseScanManager, jobsManager);
             statusBarManager.SetImageViewerManagerList(new List<EclipseImageViewersManager> { batchThumbnailViewerManager, singleImageViewerManager });
+            CreateKeyFromImagePanel(mainForm, appSettingsManager, logManager, jobsManager, viewersManager, eclipseToolsManager);
             mainForm.FormClosed += delegate { jobsManager.CloseJob(); };
 
             if (appSettingsManager.OpenLastUsedJob && appSettingsManager.LastUsedJob.Length > 0)
@@ -135,6 +136,24 @@ namespace Galtarix.Eclipse
                 }
             }
             return mainForm;
+        }
+
+        /// <summary>
+        /// Puts the key-from-image panel into its dock panel of the main window. It shows while the
+        /// working mode is indexing, for the current document of the open batch; its document
+        /// commands move through the batch.
+        /// </summary>
+        private static void CreateKeyFromImagePanel(MainForm mainForm, AppSettingsManager appSettingsManager, LogManager logManager, JobsManager jobsManager, EclipseViewersManager viewersManager, EclipseToolsManager eclipseToolsManager)
+        {
+            KeyFromImageUI keyFromImageUI = new KeyFromImageUI();
+            mainForm.GetDockPanel(EclipseDockPanelID.KeyFromImage).ControlContainer.Controls.Add(keyFromImageUI);
+            KeyFromImageManager keyFromImageManager = KeyFromImageManager.GetInstance();
+            keyFromImageManager.Initialize(keyFromImageUI, eclipseToolsManager, appSettingsManager, logManager, ShortcutKeysManager.GetInstance(), jobsManager, viewersManager);
+            keyFromImageManager.GoToFirstDocument += delegate { jobsManager.MoveToTopOfBatch(); };
+            keyFromImageManager.GoToPreviousDocument += delegate { jobsManager.MoveToPrevDoc(); };
+            keyFromImageManager.GoToNextDocument += delegate { jobsManager.MoveToNextDoc(); };
+            keyFromImageManager.GoToLastDocument += delegate { jobsManager.MoveToBottomOfBatch(); };
+            mainForm.FormClosed += delegate { keyFromImageManager.Exit(); };
         }
 
         /// <summary>

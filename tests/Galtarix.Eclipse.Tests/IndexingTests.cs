@@ -9,6 +9,7 @@ using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.GeneralUI.Dialog_boxes;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Scripting;
 using Galtarix.Eclipse.Scripting.NetScript;
@@ -56,6 +57,88 @@ namespace Galtarix.Eclipse.Tests
         private static int ErrorCode(Action action)
         {
             return Assert.Throws<EclipseCommonException>(action).ErrorCode;
+        }
+
+        private static string Message(IndexFieldErrors error, params object[] args)
+        {
+            return ExceptionFactory.CreateException(error, args).Message;
+        }
+
+        [Fact]
+        public void ValuesKeyedInTheKeyFromImagePanelAreSavedAndARequiredOrWronglyTypedValueIsRefused()
+        {
+            IndexField amount = NewIndexField("Amount", IndexFieldInfo.Type.Decimal);
+            amount.Required = true;
+            IndexField note = NewIndexField("Note", IndexFieldInfo.Type.Regular);
+            m_JobsManager.NewBatch(true);
+            m_JobsManager.NewDocument();
+            m_JobsManager.NewDocument();
+            m_JobsManager.SetCurrentDocument(1);
+            EclipseToolsManager toolsManager = EclipseToolsManager.GetInstance();
+            EclipseViewersManager viewersManager = EclipseViewersManager.GetInstance();
+            KeyFromImageManager keyFromImageManager = KeyFromImageManager.GetInstance();
+            using (MainForm mainForm = new MainForm(AppSettingsManager.GetInstance().Role))
+            {
+                toolsManager.RibbonForm = mainForm;
+                toolsManager.MainForm = mainForm;
+                KeyFromImageUI keyFromImageUI = new KeyFromImageUI();
+                mainForm.GetDockPanel(EclipseDockPanelID.KeyFromImage).ControlContainer.Controls.Add(keyFromImageUI);
+                viewersManager.Initialize(m_JobsManager);
+                keyFromImageManager.Initialize(keyFromImageUI, toolsManager, AppSettingsManager.GetInstance(), LogManager.GetInstance(), ShortcutKeysManager.GetInstance(), m_JobsManager, viewersManager);
+                mainForm.Show();
+                toolsManager.ApplicationInitStatus = InitStatus.Initialized;
+                try
+                {
+                    viewersManager.SetCurrentWorkingMode(EclipseWorkingMode.Indexing);
+                    Assert.True(mainForm.GetDockPanel(EclipseDockPanelID.KeyFromImage).Visible);
+                    IIndexFieldUI amountUI = keyFromImageUI.GetIndexField(amount.Id);
+                    IIndexFieldUI noteUI = keyFromImageUI.GetIndexField(note.Id);
+                    Assert.Equal(Message(IndexFieldErrors.INDEX_FIELD_VALUE_REQUIRED), amountUI.ErrorMessage);
+
+                    bool closePanel = false;
+                    amountUI.Value = "twelve";
+                    keyFromImageManager.GoToNextField(ref closePanel);
+                    Assert.Equal(Message(IndexFieldErrors.INDEX_FIELD_VALUE_NOT_A_NUMBER, "twelve"), amountUI.ErrorMessage);
+
+                    m_JobsManager.SetCurrentIndexField(amount.Id, true);
+                    amountUI.Value = "12.50";
+                    keyFromImageManager.GoToNextField(ref closePanel);
+                    Assert.Null(amountUI.ErrorMessage);
+                    noteUI.Value = "paid";
+                    keyFromImageManager.GoToNextField(ref closePanel);
+                    Assert.Equal(2, m_JobsManager.CurrentDocumentNumber);
+                }
+                finally
+                {
+                    viewersManager.SetCurrentWorkingMode(EclipseWorkingMode.Viewing);
+                    keyFromImageManager.Exit();
+                    viewersManager.Exit();
+                    toolsManager.ApplicationInitStatus = InitStatus.NotInitialized;
+                }
+            }
+            m_JobsManager.CloseBatch(true, true, true, false);
+            m_JobsManager.OpenBatch("Batch 1");
+            DiskDocument document = m_JobsManager.CurrentBatch.GetDocument(1);
+            Assert.Equal(new[] { "12.50", "paid" }, new[] { document.GetIndexValueData(amount.Id).Value, document.GetIndexValueData(note.Id).Value });
+        }
+
+        [Fact]
+        public void AChoiceListSetUpThroughItsDialogRefusesADuplicate()
+        {
+            IndexField status = NewIndexField("Status", IndexFieldInfo.Type.ChoiceList);
+            using (ChoiceListSetupDialog dialog = ChoiceListSetupDialog.Instance(status))
+            {
+                dialog.Show();
+                dialog.Values = new[] { "OPEN;Open", "", "open;open" };
+                dialog.btnOK.PerformClick();
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+                Assert.Equal(new[] { string.Format(Galtarix.Eclipse.GeneralUI.Properties.Resources.ChoiceListSetup_Error_KeyExists, "OPEN-|-OPEN") }, m_Messages);
+
+                dialog.Values = new[] { "OPEN;Open", "", "PAID;Paid" };
+                dialog.btnOK.PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(new[] { "OPEN;Open", "PAID;Paid" }, dialog.Values);
+            }
         }
 
         [Fact]
