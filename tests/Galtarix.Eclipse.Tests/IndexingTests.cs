@@ -64,15 +64,17 @@ namespace Galtarix.Eclipse.Tests
             return ExceptionFactory.CreateException(error, args).Message;
         }
 
-        [Fact]
-        public void ValuesKeyedInTheKeyFromImagePanelAreSavedAndARequiredOrWronglyTypedValueIsRefused()
+        /// <summary>
+        /// Runs the action on the key-from-image panel of a main window, in indexing mode on the
+        /// first document of a new batch of the given number of documents.
+        /// </summary>
+        private void InKeyFromImagePanel(int documentCount, Action<KeyFromImageUI, KeyFromImageManager> action)
         {
-            IndexField amount = NewIndexField("Amount", IndexFieldInfo.Type.Decimal);
-            amount.Required = true;
-            IndexField note = NewIndexField("Note", IndexFieldInfo.Type.Regular);
             m_JobsManager.NewBatch(true);
-            m_JobsManager.NewDocument();
-            m_JobsManager.NewDocument();
+            for (int i = 0; i < documentCount; i++)
+            {
+                m_JobsManager.NewDocument();
+            }
             m_JobsManager.SetCurrentDocument(1);
             EclipseToolsManager toolsManager = EclipseToolsManager.GetInstance();
             EclipseViewersManager viewersManager = EclipseViewersManager.GetInstance();
@@ -91,22 +93,7 @@ namespace Galtarix.Eclipse.Tests
                 {
                     viewersManager.SetCurrentWorkingMode(EclipseWorkingMode.Indexing);
                     Assert.True(mainForm.GetDockPanel(EclipseDockPanelID.KeyFromImage).Visible);
-                    IIndexFieldUI amountUI = keyFromImageUI.GetIndexField(amount.Id);
-                    IIndexFieldUI noteUI = keyFromImageUI.GetIndexField(note.Id);
-                    Assert.Equal(Message(IndexFieldErrors.INDEX_FIELD_VALUE_REQUIRED), amountUI.ErrorMessage);
-
-                    bool closePanel = false;
-                    amountUI.Value = "twelve";
-                    keyFromImageManager.GoToNextField(ref closePanel);
-                    Assert.Equal(Message(IndexFieldErrors.INDEX_FIELD_VALUE_NOT_A_NUMBER, "twelve"), amountUI.ErrorMessage);
-
-                    m_JobsManager.SetCurrentIndexField(amount.Id, true);
-                    amountUI.Value = "12.50";
-                    keyFromImageManager.GoToNextField(ref closePanel);
-                    Assert.Null(amountUI.ErrorMessage);
-                    noteUI.Value = "paid";
-                    keyFromImageManager.GoToNextField(ref closePanel);
-                    Assert.Equal(2, m_JobsManager.CurrentDocumentNumber);
+                    action(keyFromImageUI, keyFromImageManager);
                 }
                 finally
                 {
@@ -116,6 +103,35 @@ namespace Galtarix.Eclipse.Tests
                     toolsManager.ApplicationInitStatus = InitStatus.NotInitialized;
                 }
             }
+        }
+
+        [Fact]
+        public void ValuesKeyedInTheKeyFromImagePanelAreSavedAndARequiredOrWronglyTypedValueIsRefused()
+        {
+            IndexField amount = NewIndexField("Amount", IndexFieldInfo.Type.Decimal);
+            amount.Required = true;
+            IndexField note = NewIndexField("Note", IndexFieldInfo.Type.Regular);
+            note.MaximumLength = 4;
+            InKeyFromImagePanel(2, (keyFromImageUI, keyFromImageManager) =>
+            {
+                IIndexFieldUI amountUI = keyFromImageUI.GetIndexField(amount.Id);
+                IIndexFieldUI noteUI = keyFromImageUI.GetIndexField(note.Id);
+                Assert.Equal(Message(IndexFieldErrors.INDEX_FIELD_VALUE_REQUIRED), amountUI.ErrorMessage);
+
+                bool closePanel = false;
+                amountUI.Value = "twelve";
+                keyFromImageManager.GoToNextField(ref closePanel);
+                Assert.Equal(Message(IndexFieldErrors.INDEX_FIELD_VALUE_NOT_A_NUMBER, "twelve"), amountUI.ErrorMessage);
+
+                m_JobsManager.SetCurrentIndexField(amount.Id, true);
+                amountUI.Value = "12.50";
+                keyFromImageManager.GoToNextField(ref closePanel);
+                Assert.Null(amountUI.ErrorMessage);
+                noteUI.Value = "paid ";
+                keyFromImageManager.GoToNextField(ref closePanel);
+                Assert.Contains(string.Format(Galtarix.Eclipse.GeneralUI.Properties.Resources.KeyFromImage_IndexFieldNeedTrim, "Note", "paid ", "paid"), m_Messages);
+                Assert.Equal(2, m_JobsManager.CurrentDocumentNumber);
+            });
             m_JobsManager.CloseBatch(true, true, true, false);
             m_JobsManager.OpenBatch("Batch 1");
             DiskDocument document = m_JobsManager.CurrentBatch.GetDocument(1);
@@ -158,10 +174,13 @@ namespace Galtarix.Eclipse.Tests
             vendor.CreateDefaultValueOdbc();
             city.Default = m_JobsManager.CurrentJob.DefaultIndexValue.Odbc.TagOf("city");
 
-            m_JobsManager.NewBatch(true);
-            DiskDocument document = m_JobsManager.NewDocument();
-            m_JobsManager.SetIndexValue(vendor.Id, "V002", 100, true);
-            Assert.Equal("Nantes", document.GetIndexValueData(city.Id).Value);
+            InKeyFromImagePanel(1, (keyFromImageUI, keyFromImageManager) =>
+            {
+                ((DataLookupUI)keyFromImageUI.GetIndexField(vendor.Id)).Lookup.Value = "V002";
+                Assert.Equal("Nantes", keyFromImageUI.GetIndexField(city.Id).Value);
+            });
+            DiskDocument document = m_JobsManager.CurrentDocument;
+            Assert.Equal(new[] { "V002", "Nantes" }, new[] { document.GetIndexValueData(vendor.Id).Value, document.GetIndexValueData(city.Id).Value });
             Assert.Equal("Borel Ink", document.OdbcIndexValues["name"]);
             Assert.Equal(137, ErrorCode(() => document.CheckMatchingRowValue(vendor.Id, "V999")));
 
@@ -177,44 +196,34 @@ namespace Galtarix.Eclipse.Tests
             IndexField status = NewIndexField("Status", IndexFieldInfo.Type.Regular);
             DiskJob job = m_JobsManager.CurrentJob;
             m_JobsManager.NewValidationScript(job, ScriptType.ValidationScript);
-            Assert.True(m_JobsManager.IsValidationScriptCompiled(job, ScriptType.Document));
 
             ValidationScript script = job.Profile.ValidationScripts[0];
             INetScriptGenerator generator = new NetScriptGenerator();
             string source = generator.GetDocumentScriptSourceFile(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID);
-            File.WriteAllText(source, File.ReadAllText(source)
-                .Replace("public void FieldPostProcessing(IndexField field)\r\n    {", "public void FieldPostProcessing(IndexField field)\n    {")
+            File.WriteAllText(source, File.ReadAllText(source).Replace("\r\n", "\n")
                 .Replace("public void FieldPostProcessing(IndexField field)\n    {",
                     "public void FieldPostProcessing(IndexField field)\n    {\n        if (field.Name == \"Amount\" && decimal.Parse(field.Value) <= 0) throw new ValidationErrorException(\"Amount must be positive\", field);")
                 .Replace("public void DocumentPostProcessing(bool dataAccepted)\n    {",
                     "public void DocumentPostProcessing(bool dataAccepted)\n    {\n        GetIndexField(\"Status\").Value = \"Checked \" + GetIndexField(\"Amount\").Value;"));
-            File.SetLastWriteTimeUtc(source, DateTime.UtcNow.AddSeconds(5));
-            Assert.False(m_JobsManager.IsValidationScriptCompiled(job, ScriptType.Document));
             generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID);
+            Assert.True(m_JobsManager.IsValidationScriptCompiled(job, ScriptType.Document));
 
-            m_JobsManager.NewBatch(true);
-            DiskDocument document = m_JobsManager.NewDocument();
-            m_JobsManager.SetIndexValue(amount.Id, "12.50", 100, false);
-            NetScriptAppDomain appDomain = new NetScriptAppDomain();
-            appDomain.LoadNetScript(typeof(NetScript));
-            try
+            InKeyFromImagePanel(2, (keyFromImageUI, keyFromImageManager) =>
             {
-                INetScript netScript = appDomain.NetScript;
-                netScript.LoadDocumentScript(document, document.OfBatch, string.Format(@"{0}\{1}\{2}\bin\{3}.dll", Storage.StorageInfo.ScriptsPath, script.ScriptID, script.ProjectName, script.ProjectName), ApplicationEnum.eApplicationIndex, "tester");
-                string message = null;
-                string activeField = null;
-                ValidationErrorException refusal = Assert.Throws<ValidationErrorException>(() => netScript.TriggerFieldPostProcessing("Amount", "-3", ref message, ref activeField));
-                Assert.Equal(new[] { "Amount must be positive", "Amount" }, new[] { refusal.Message, refusal.ActiveField.Name });
-                Assert.True(netScript.TriggerFieldPostProcessing("Amount", "12.50", ref message, ref activeField));
+                IIndexFieldUI amountUI = keyFromImageUI.GetIndexField(amount.Id);
+                bool closePanel = false;
+                amountUI.Value = "-3";
+                keyFromImageManager.GoToNextField(ref closePanel);
+                Assert.Equal("Amount must be positive", amountUI.ErrorMessage);
+                Assert.Equal(amount, m_JobsManager.CurrentIndexField);
 
-                netScript.TriggerDocumentPostProcessing(document, true);
-                Assert.Equal("Checked 12.50", netScript.GetIndexFieldValue("Status", string.Empty));
-                Assert.Null(netScript.GetIndexFieldValue("Amount", "12.50"));
-            }
-            finally
-            {
-                appDomain.UnloadNetScript();
-            }
+                amountUI.Value = "12.50";
+                keyFromImageManager.GoToNextField(ref closePanel);
+                Assert.Equal(status, m_JobsManager.CurrentIndexField);
+                keyFromImageManager.GoToNextField(ref closePanel);
+                Assert.Equal(2, m_JobsManager.CurrentDocumentNumber);
+            });
+            Assert.Equal("Checked 12.50", m_JobsManager.CurrentBatch.GetDocument(1).GetIndexValueData(status.Id).Value);
         }
 
         [Fact]

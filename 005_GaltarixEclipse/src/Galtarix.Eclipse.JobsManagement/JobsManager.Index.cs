@@ -232,21 +232,23 @@ namespace Galtarix.Eclipse.JobsManagement
         /// <summary>
         /// When a look-up field's value is set, the document's looked-up row becomes the row
         /// holding that value, and the fields whose default value names columns of the row take
-        /// their values from it.
+        /// their values from it; each value changed so is told with IndexValueChanged.
         /// </summary>
-        private void SetLookedUpRowValues(DiskDocument document, Guid indexFieldId, string value)
+        private void SetLookedUpRowValues(DiskDocument document, Guid indexFieldId, string lookupValue)
         {
             IndexField lookupField = m_CurrentJob.GetIndexField(indexFieldId);
             if (!lookupField.IsDBLookup)
             {
                 return;
             }
-            document.ValidateMatchingRowValue(indexFieldId, value, false);
+            document.ValidateMatchingRowValue(indexFieldId, lookupValue, false);
             foreach (IndexField field in m_CurrentJob.IndexFields)
             {
-                if (field != lookupField && m_CurrentJob.DefaultIndexValue.HasOdbcTag(field.Default))
+                string value = document.GetAutoIndexValueData(field.Id);
+                if (field != lookupField && m_CurrentJob.DefaultIndexValue.HasOdbcTag(field.Default) && value != document.GetIndexValueData(field.Id).Value)
                 {
-                    document.SetIndexValue(field.Id, document.GetAutoIndexValueData(field.Id), 100);
+                    document.SetIndexValue(field.Id, value, 100);
+                    Raise(IndexValueChanged, new IndexValueChangedEventArgs(field.Id));
                 }
             }
         }
