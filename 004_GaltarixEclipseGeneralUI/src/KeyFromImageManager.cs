@@ -241,6 +241,7 @@ namespace Galtarix.Eclipse.GeneralUI
             _shortcutKeyActionManager.Assign(m_ShortcutKeysManager.GetShortcut(EclipseKeysActionScope.ImageTool, EclipseKeysAction.FirstPage).Keys, EclipseShortcutKeysMappingAction.CtrlHome);
             _shortcutKeyActionManager.Assign(Keys.Enter, EclipseShortcutKeysMappingAction.KFI_NEXT_FIELD);
             _shortcutKeyActionManager.Assign(Keys.Shift | Keys.Enter, EclipseShortcutKeysMappingAction.KFI_PREVIOUS_FIELD);
+            _shortcutKeyActionManager.Assign(Keys.Control | Keys.Enter, EclipseShortcutKeysMappingAction.KFI_INVALID_FIELD);
             KeyFromImageUI.SetShorcutsList(_shortcutKeyActionManager.m_shortcuts);
         }
 
