@@ -13,8 +13,10 @@ namespace Galtarix.Eclipse.EclipseTools
         Exporter = 3,
         Export = Exporter,
         Operator = 4,
+        OPERATOR = Operator,
         Administrator = 5,
         Administration = Administrator,
+        ADMIN = Administrator,
         Standalone = 6,
         FullAccess = Standalone,
 

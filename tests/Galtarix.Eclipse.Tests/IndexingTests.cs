@@ -101,6 +101,8 @@ namespace Galtarix.Eclipse.Tests
                     keyFromImageManager.Exit();
                     viewersManager.Exit();
                     toolsManager.ApplicationInitStatus = InitStatus.NotInitialized;
+                    toolsManager.RibbonForm = null;
+                    toolsManager.MainForm = null;
                 }
             }
         }
