@@ -34,11 +34,13 @@ namespace Galtarix.Eclipse.Scripting.NetScript
 
         #region INetScript Members
 
+        /// <inheritdoc/>
         public void SetScriptsPath(string scriptsPath)
         {
             m_strScriptsPath = scriptsPath ?? string.Empty;
         }
 
+        /// <inheritdoc/>
         public void LoadDocumentScript(object document, object batch, string assemblyPath, ApplicationEnum application, string userName)
         {
             string path = Path.Combine(m_strScriptsPath, assemblyPath.Replace('\\', Path.DirectorySeparatorChar));
@@ -56,16 +58,19 @@ namespace Galtarix.Eclipse.Scripting.NetScript
             SetDocument(document);
         }
 
+        /// <inheritdoc/>
         public void TriggerBatchLoad()
         {
             Invoke("BatchLoad");
         }
 
+        /// <inheritdoc/>
         public void TriggerBatchUnload()
         {
             Invoke("BatchUnload");
         }
 
+        /// <inheritdoc/>
         public void TriggerDocumentPreProcessing(object document, bool alreadyProcessed, ref bool saveAndSkip)
         {
             SetDocument(document);
@@ -73,12 +78,14 @@ namespace Galtarix.Eclipse.Scripting.NetScript
             saveAndSkip = (bool)arguments[1];
         }
 
+        /// <inheritdoc/>
         public void TriggerDocumentPostProcessing(object document, bool dataAccepted)
         {
             SetDocument(document);
             Invoke("DocumentPostProcessing", dataAccepted);
         }
 
+        /// <inheritdoc/>
         public bool TriggerFieldPreProcessing(string fieldName, ref bool saveAndSkipDocument, ref bool saveAndSkipField, ref string validationErrorMessage, ref string activeIndexFieldName)
         {
             ClearFields();
@@ -88,6 +95,7 @@ namespace Galtarix.Eclipse.Scripting.NetScript
             return true;
         }
 
+        /// <inheritdoc/>
         public bool TriggerFieldPostProcessing(string fieldName, string value, ref string validationErrorMessage, ref string activeIndexFieldName)
         {
             ClearFields();
@@ -98,6 +106,7 @@ namespace Galtarix.Eclipse.Scripting.NetScript
             return true;
         }
 
+        /// <inheritdoc/>
         public string GetIndexFieldValue(string fieldName, string originalValue)
         {
             IndexField field;

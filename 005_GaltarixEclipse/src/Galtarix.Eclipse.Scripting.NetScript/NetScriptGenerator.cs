@@ -53,6 +53,7 @@ public class ValidationScript : DocumentScript
 }
 ";
 
+        /// <inheritdoc/>
         public void GenerateDocumentScript(string scriptsPath, string projectName, string scriptID)
         {
             string sourceFile = GetDocumentScriptSourceFile(scriptsPath, projectName, scriptID);
@@ -60,6 +61,7 @@ public class ValidationScript : DocumentScript
             File.WriteAllText(sourceFile, c_Template);
         }
 
+        /// <inheritdoc/>
         public void CompileDocumentScript(string scriptsPath, string projectName, string assemblyName, string scriptID)
         {
             string assemblyFile = GetAssemblyFile(scriptsPath, projectName, assemblyName, scriptID);
@@ -83,6 +85,7 @@ public class ValidationScript : DocumentScript
             }
         }
 
+        /// <inheritdoc/>
         public bool IsDocumentScriptCompiled(string scriptsPath, string projectName, string assemblyName, string scriptID)
         {
             string assemblyFile = GetAssemblyFile(scriptsPath, projectName, assemblyName, scriptID);
@@ -91,6 +94,7 @@ public class ValidationScript : DocumentScript
                 && (!File.Exists(sourceFile) || File.GetLastWriteTimeUtc(assemblyFile) >= File.GetLastWriteTimeUtc(sourceFile));
         }
 
+        /// <inheritdoc/>
         public string GetDocumentScriptSourceFile(string scriptsPath, string projectName, string scriptID)
         {
             return Path.Combine(scriptsPath, scriptID, projectName, projectName + ".cs");

@@ -51,12 +51,13 @@ namespace Galtarix.VRS.UI.Common.DatabaseLookup.UI.Controls
         public event MouseEventHandler MouseClickEvent;
 
         /// <summary>
-        /// An editor without table.
+        /// An editor without table, and without an item chosen.
         /// </summary>
         public SmartLookup()
         {
             m_Properties = new SmartLookupProperties(this);
             m_PopupContainerEdit = Controls.OfType<PopupContainerEdit>().First();
+            ItemIndex = -1;
             EditValueChanged += SmartLookup_EditValueChanged;
             m_PopupContainerEdit.MouseDown += PopupContainerEdit_MouseDown;
             m_PopupContainerEdit.TextChanged += PopupContainerEdit_TextChanged;
@@ -207,6 +208,19 @@ namespace Galtarix.VRS.UI.Common.DatabaseLookup.UI.Controls
                 ReadMatchingRows(string.Empty);
             }
             base.DataSource = storage.Data;
+        }
+
+        /// <summary>
+        /// Without a table there is no list to move through, so the arrow keys are left to the
+        /// box the value is keyed in.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (base.DataSource == null && (keyData == Keys.Up || keyData == Keys.Down))
+            {
+                return false;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void SetMembers(TableObject table)
