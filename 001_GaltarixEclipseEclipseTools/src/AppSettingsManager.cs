@@ -55,6 +55,8 @@ namespace Galtarix.Eclipse.EclipseTools
         private string m_strLastUsedJob = string.Empty;
         private int m_nMaximumMRUJobs = 9;
         private string m_strCheckedRecentJobs = string.Empty;
+        private int m_nIndexDropDownWidth;
+        private int m_nIndexDropDownRows = 7;
         private string m_strSelectedButtonMenuName = string.Empty;
         private bool m_bAutoRefresh = true;
         private bool m_bAutoSave = false;
@@ -337,6 +339,24 @@ namespace Galtarix.Eclipse.EclipseTools
         }
 
         /// <summary>
+        /// Width of the drop-down list of a choice-list index field; 0 for the field's width.
+        /// </summary>
+        public int IndexDropDownWidth
+        {
+            get { return m_nIndexDropDownWidth; }
+            set { m_nIndexDropDownWidth = value; }
+        }
+
+        /// <summary>
+        /// Number of rows the drop-down list of a choice-list index field shows.
+        /// </summary>
+        public int IndexDropDownRows
+        {
+            get { return m_nIndexDropDownRows; }
+            set { m_nIndexDropDownRows = value; }
+        }
+
+        /// <summary>
         /// Name of the menu button of the options dialog's page shown last; empty for the first.
         /// </summary>
         public string SelectedButtonMenuName
@@ -492,6 +512,8 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("LastUsedJob", m_strLastUsedJob);
             serializer.Write("MaximumMRUJobs", m_nMaximumMRUJobs);
             serializer.Write("CheckedRecentJobs", m_strCheckedRecentJobs);
+            serializer.Write("IndexDropDownWidth", m_nIndexDropDownWidth);
+            serializer.Write("IndexDropDownRows", m_nIndexDropDownRows);
             serializer.Write("SelectedButtonMenuName", m_strSelectedButtonMenuName);
             serializer.Write("AutoRefresh", m_bAutoRefresh);
             serializer.Write("AutoSave", m_bAutoSave);
@@ -522,6 +544,8 @@ namespace Galtarix.Eclipse.EclipseTools
             m_strLastUsedJob = deserializer.Read<string>("LastUsedJob") ?? string.Empty;
             m_nMaximumMRUJobs = deserializer.Read<string>("MaximumMRUJobs") == null ? m_nMaximumMRUJobs : deserializer.Read<int>("MaximumMRUJobs");
             m_strCheckedRecentJobs = deserializer.Read<string>("CheckedRecentJobs") ?? string.Empty;
+            m_nIndexDropDownWidth = deserializer.Read<int>("IndexDropDownWidth");
+            m_nIndexDropDownRows = deserializer.Read<string>("IndexDropDownRows") == null ? m_nIndexDropDownRows : deserializer.Read<int>("IndexDropDownRows");
             m_strSelectedButtonMenuName = deserializer.Read<string>("SelectedButtonMenuName") ?? string.Empty;
             m_bAutoRefresh = deserializer.Read<string>("AutoRefresh") == null || deserializer.Read<bool>("AutoRefresh");
             m_bAutoSave = deserializer.Read<bool>("AutoSave");

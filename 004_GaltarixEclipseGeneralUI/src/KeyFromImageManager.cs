@@ -16,7 +16,6 @@ using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
 using static Galtarix.Eclipse.EclipseTools.Events.TaskEvents;
 using Galtarix.Eclipse.GeneralUI.Events;
-using Galtarix.Eclipse.EclipseTools.ShortcutKey;
 using Galtarix.Eclipse.Scripting;
 using Galtarix.Eclipse.Scripting.NetScript;
 
@@ -27,6 +26,7 @@ using VRSUIModuleTools = Galtarix.VRS.UI.Common.OEMBase;
 using Galtarix.EclipseModule;
 using Galtarix.VRS.UI.Common.Tools;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
+using IndexField = Galtarix.Eclipse.JobsManagement.IndexField;
 
 namespace Galtarix.Eclipse.GeneralUI
 {
@@ -239,6 +239,9 @@ namespace Galtarix.Eclipse.GeneralUI
             _shortcutKeyActionManager.Assign(m_ShortcutKeysManager.GetShortcut(EclipseKeysActionScope.ImageTool, EclipseKeysAction.PrevDocument).Keys, EclipseShortcutKeysMappingAction.CtrlPageUp);
             _shortcutKeyActionManager.Assign(m_ShortcutKeysManager.GetShortcut(EclipseKeysActionScope.ImageTool, EclipseKeysAction.LastPage).Keys, EclipseShortcutKeysMappingAction.CtrlEnd);
             _shortcutKeyActionManager.Assign(m_ShortcutKeysManager.GetShortcut(EclipseKeysActionScope.ImageTool, EclipseKeysAction.FirstPage).Keys, EclipseShortcutKeysMappingAction.CtrlHome);
+            _shortcutKeyActionManager.Assign(Keys.Enter, EclipseShortcutKeysMappingAction.KFI_NEXT_FIELD);
+            _shortcutKeyActionManager.Assign(Keys.Shift | Keys.Enter, EclipseShortcutKeysMappingAction.KFI_PREVIOUS_FIELD);
+            _shortcutKeyActionManager.Assign(Keys.Control | Keys.Enter, EclipseShortcutKeysMappingAction.KFI_INVALID_FIELD);
             KeyFromImageUI.SetShorcutsList(_shortcutKeyActionManager.m_shortcuts);
         }
 
@@ -751,7 +754,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
 
             // Mode changes are ignored until application start-up has fully finished.
-            if (EclipseToolsManager.ApplicationInitStatus != InitStatus.InitOKAndFinished)
+            if (m_EclipseToolsManager.ApplicationInitStatus != InitStatus.InitOKAndFinished)
                 return;
 
             if (m_DockPanelKeyFromImage == null)
@@ -1100,6 +1103,9 @@ namespace Galtarix.Eclipse.GeneralUI
                     case EclipseShortcutKeysMappingAction.CtrlV:
                     case EclipseShortcutKeysMappingAction.CtrlC:
                     case EclipseShortcutKeysMappingAction.CtrlZ:
+                    case EclipseShortcutKeysMappingAction.KFI_NEXT_FIELD:
+                    case EclipseShortcutKeysMappingAction.KFI_PREVIOUS_FIELD:
+                    case EclipseShortcutKeysMappingAction.KFI_INVALID_FIELD:
                         {
                             KeyFromImageUI.ReceiveCommand(e.Action);
                             break;

@@ -132,7 +132,7 @@ namespace Galtarix.Eclipse.Tests
         {
             Directory.CreateDirectory(AppSettingsManager.DataPath);
             string package = Path.Combine(AppSettingsManager.DataPath, "TestConnector.dll");
-            CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", typeof(IReleaseScript).Assembly.Location }, package);
+            CompilerParameters parameters = new CompilerParameters(new[] { "System.dll", typeof(IReleaseScript).Assembly.Location, typeof(Galtarix.EclipseModule.IDocument).Assembly.Location }, package);
             CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters,
                 "public class TextConnector : Galtarix.Eclipse.JobsManagement.IReleaseScript {" +
                 " public System.Guid Id { get { return new System.Guid(\"5D2C7A61-0E3B-4F7A-9C11-2B6E8D4A9F03\"); } }" +

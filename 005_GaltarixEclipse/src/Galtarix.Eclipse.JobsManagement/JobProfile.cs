@@ -1,6 +1,7 @@
 namespace Galtarix.Eclipse.JobsManagement
 {
     using System;
+    using System.Collections.Generic;
     using Galtarix.Eclipse.Toolkit;
 
     /// <summary>
@@ -18,6 +19,8 @@ namespace Galtarix.Eclipse.JobsManagement
         private bool m_bDeleteFirstPageWhenReleasing;
         private bool m_bIsCreateBatchAfterExport;
         private bool m_bIsBackgroundExport;
+        private ZonalOCRSettings m_OCRSettings = new ZonalOCRSettings();
+        private List<ValidationScript> m_ValidationScripts = new List<ValidationScript>();
 
         #endregion
 
@@ -86,6 +89,23 @@ namespace Galtarix.Eclipse.JobsManagement
             set { m_bIsBackgroundExport = value; }
         }
 
+        /// <summary>
+        /// How the zones of the index fields are read.
+        /// </summary>
+        public ZonalOCRSettings OCRSettings
+        {
+            get { return m_OCRSettings; }
+            set { m_OCRSettings = value; }
+        }
+
+        /// <summary>
+        /// The job's validation scripts; the first is run while indexing.
+        /// </summary>
+        public List<ValidationScript> ValidationScripts
+        {
+            get { return m_ValidationScripts; }
+        }
+
         #endregion
 
         #region ISerialize Members
@@ -104,6 +124,8 @@ namespace Galtarix.Eclipse.JobsManagement
             serializer.Write("DeleteFirstPageWhenReleasing", m_bDeleteFirstPageWhenReleasing);
             serializer.Write("IsCreateBatchAfterExport", m_bIsCreateBatchAfterExport);
             serializer.Write("IsBackgroundExport", m_bIsBackgroundExport);
+            serializer.Write("OCRSettings", m_OCRSettings);
+            serializer.WriteList("ValidationScripts", m_ValidationScripts);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -115,6 +137,8 @@ namespace Galtarix.Eclipse.JobsManagement
             m_bDeleteFirstPageWhenReleasing = deserializer.Read<bool>("DeleteFirstPageWhenReleasing");
             m_bIsCreateBatchAfterExport = deserializer.Read<bool>("IsCreateBatchAfterExport");
             m_bIsBackgroundExport = deserializer.Read<bool>("IsBackgroundExport");
+            m_OCRSettings = deserializer.Read<ZonalOCRSettings>("OCRSettings") ?? new ZonalOCRSettings();
+            m_ValidationScripts = deserializer.ReadList<ValidationScript>("ValidationScripts") ?? new List<ValidationScript>();
         }
 
         #endregion
