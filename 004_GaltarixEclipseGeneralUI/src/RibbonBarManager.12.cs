@@ -212,7 +212,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     foreach (IndexField indexField in currentJob.IndexFields)
                     {
                         indexField.Format = FormatLanguagesManager.GetInstance(currentJob.DefaultIndexValue.AvailableValues).ConvertFormatToCurrentLanguage(indexField.Format, currentJob.Language);
-                        indexField.SetDefault(FormatLanguagesManager.GetInstance(currentJob.DefaultIndexValue.AvailableValues).ConvertDefaultToCurrentLanguage(indexField.Default, currentJob.Language));
+                        indexField.Default = FormatLanguagesManager.GetInstance(currentJob.DefaultIndexValue.AvailableValues).ConvertDefaultToCurrentLanguage(indexField.Default, currentJob.Language);
                     }
                     currentJob.Language = Thread.CurrentThread.CurrentUICulture.Name;
 

@@ -19,6 +19,7 @@ namespace Galtarix.Eclipse.GeneralUI
     using static Galtarix.Eclipse.EclipseTools.Events.TaskEvents;
     using Galtarix.Eclipse.GeneralUI.Properties;
     using Galtarix.Eclipse.JobsManagement;
+    using Galtarix.EclipseModule;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.Eclipse.Toolkit.Controllers;
     using Galtarix.VRS.UI.Common.Tools;
@@ -318,7 +319,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
             if (JobsManager.CurrentJob != null)
             {
-                if (AppSettingsManager.RoleType == RoleType.Scan_and_Full_OCR_Index)
+                if (AppSettingsManager.RoleType == RoleType.Standalone)
                 {
                     // Suspend and Close ribbon bar toolbuttons show status on the new/open/close/start jobs.
                     UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.ItemSuspendBatch, JobsManager.CurrentBatch != null);

@@ -636,15 +636,15 @@ namespace Galtarix.Eclipse.GeneralUI
                     break;
                 case EclipseRibbonItemID.bcbIndexModeValidationScript:
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, JobsManager.CurrentJob != null
-                        && !JobsManager.ValidationScriptExists(JobsManager.CurrentJob, ScriptType.Indexing));
+                        && !JobsManager.ValidationScriptExists(JobsManager.CurrentJob, ScriptType.ValidationScript));
                     break;
                 case EclipseRibbonItemID.bcbExportModuleValidationScript:
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, JobsManager.CurrentJob != null
-                        && JobsManager.ValidationScriptExists(JobsManager.CurrentJob, ScriptType.Indexing));
+                        && JobsManager.ValidationScriptExists(JobsManager.CurrentJob, ScriptType.ValidationScript));
                     break;
                 case EclipseRibbonItemID.bcbExportAppValidationScript:
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, JobsManager.CurrentJob != null
-                        && JobsManager.ValidationScriptExists(JobsManager.CurrentJob, ScriptType.Indexing));
+                        && JobsManager.ValidationScriptExists(JobsManager.CurrentJob, ScriptType.ValidationScript));
                     break;
                 case EclipseRibbonItemID.bexbiBatchClasses:
                     // The current job's selected release script must be among the loaded scripts.

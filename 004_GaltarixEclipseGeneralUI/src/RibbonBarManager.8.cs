@@ -51,7 +51,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 }
 
                 //If the role is verifier and batch is null, disable Export buttons.
-                if (AppSettingsManager.RoleType == RoleType.Verifier)
+                if (AppSettingsManager.RoleType == RoleType.Validation)
                 {
                     // For a verifier the export and scan commands depend only on whether a batch
                     // is open.

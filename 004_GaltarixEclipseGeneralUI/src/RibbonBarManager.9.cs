@@ -397,7 +397,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonReOCR, bEnable);
 					RibbonForm.SetVisible(EclipseRibbonItemID.ItemRemoveZonalOCR, bEnable);
 					// Zone Clear appears only in Production mode or for a Supervisor.
-					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonZoneClear, (bEnable && (Storage.AppMode == AppMode.Production || AppSettingsManager.RoleType == RoleType.Supervisor)));
+					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonZoneClear, (bEnable && (Storage.AppMode == AppMode.Production || AppSettingsManager.RoleType == RoleType.Administrator)));
 				}
 			}
 			RibbonPageGroup operationGroup = RibbonForm.GetRibbonTabGroup(EclipseRibbonTabGroupID.OCR_settings);
@@ -412,7 +412,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					RibbonForm.SetVisible(EclipseRibbonItemID.CheckBatchClassMemorizeZonalOCR, !bEnable);
 					RibbonForm.SetVisible(EclipseRibbonItemID.BeforeZonalOCRTemplateMode, !bEnable);
 					RibbonForm.SetVisible(EclipseRibbonItemID.CheckZonalOCRTemplateMode, !bEnable);
-					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonZoneRemove_ImageContext, (!bEnable || (bEnable && (Storage.AppMode == AppMode.Production || AppSettingsManager.RoleType == RoleType.Supervisor))));
+					RibbonForm.SetVisible(EclipseRibbonItemID.ButtonZoneRemove_ImageContext, (!bEnable || (bEnable && (Storage.AppMode == AppMode.Production || AppSettingsManager.RoleType == RoleType.Administrator))));
 				}
 			}
 		}

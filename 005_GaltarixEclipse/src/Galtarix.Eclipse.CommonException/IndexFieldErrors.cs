@@ -23,5 +23,13 @@ namespace Galtarix.Eclipse.CommonException
         INDEX_FIELD_VALUE_NOT_IN_LOOKUP_TABLE = 137,
 
         INDEX_FIELD_VALUE_NOT_A_CHECK = 138,
+
+        DefaultValueIsInvalid = 139,
+
+        FormatIsInvalid = 140,
+
+        MatchCriteriaIsInvalid = 141,
+
+        IndexSetupBarCodeFormatErr = 142,
     }
 }

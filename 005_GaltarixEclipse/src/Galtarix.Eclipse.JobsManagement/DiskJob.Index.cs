@@ -30,6 +30,51 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
+        /// The user interface language the formats and default values of the fields are written
+        /// in; empty when not known.
+        /// </summary>
+        public string Language
+        {
+            get { return m_strLanguage; }
+            set { m_strLanguage = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// Position of the current index field in the job's fields; -1 for none.
+        /// </summary>
+        public int CurrentIndexFieldPosition
+        {
+            get { return m_IndexFields.IndexOf(m_CurrentIndexField); }
+        }
+
+        /// <summary>
+        /// The settings the exporters keep for the job's export.
+        /// </summary>
+        public ReleaseScriptData CurrentReleaseScriptData
+        {
+            get { return m_Profile.ReleaseScriptData; }
+        }
+
+        /// <summary>
+        /// Removes an index field.
+        /// </summary>
+        internal void RemoveIndexField(IndexField indexField)
+        {
+            m_IndexFields.Remove(indexField);
+            m_bModified = true;
+        }
+
+        /// <summary>
+        /// Moves an index field to the given position.
+        /// </summary>
+        internal void MoveIndexField(IndexField indexField, int position)
+        {
+            m_IndexFields.Remove(indexField);
+            m_IndexFields.Insert(Math.Max(0, Math.Min(position, m_IndexFields.Count)), indexField);
+            m_bModified = true;
+        }
+
+        /// <summary>
         /// Position of the index field of the given label; -1 when the job has none.
         /// </summary>
         public int GetIndexFieldIndex(string label)

@@ -35,6 +35,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private IndexField m_CurrentIndexField;
         private bool m_bOpened;
         private bool m_bModified;
+        private string m_strLanguage = string.Empty;
 
         #endregion
 
@@ -334,6 +335,7 @@ namespace Galtarix.Eclipse.JobsManagement
             serializer.WriteList("IndexFields", m_IndexFields);
             serializer.Write("Profile", m_Profile);
             serializer.Write("Settings", m_Settings);
+            serializer.Write("Language", m_strLanguage);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -342,6 +344,7 @@ namespace Galtarix.Eclipse.JobsManagement
             m_IndexFields.ForEach(field => field.OfJob = this);
             m_Profile = deserializer.Read<JobProfile>("Profile") ?? new JobProfile();
             m_Settings = deserializer.Read<JobSettings>("Settings") ?? new JobSettings();
+            m_strLanguage = deserializer.Read<string>("Language") ?? string.Empty;
         }
 
         #endregion

@@ -4,6 +4,7 @@ namespace Galtarix.Eclipse.JobsManagement
     using System.Collections.Generic;
     using System.Drawing;
     using Galtarix.Eclipse.EclipseStorage.Metadata;
+    using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
     using Galtarix.VRS.UI.Common.Tools;
@@ -27,6 +28,11 @@ namespace Galtarix.Eclipse.JobsManagement
         private int m_nMinimumLength;
         private int m_nMaximumLength;
         private string m_strDefault = string.Empty;
+        private string m_strFormat = string.Empty;
+        private bool m_bShowInDocTitle;
+        private bool m_bStickyEnabled = true;
+        private string m_strIndexSetupBarCodeValueXText = string.Empty;
+        private string m_strIndexSetupBarCodeTypeXText = string.Empty;
         private List<string> m_AvailableValues = new List<string>();
         private bool m_bChoiceListDbLookUp;
         private DataSourceObject m_DataSource;
@@ -178,6 +184,93 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
+        /// The layout a value keeps: '#' a digit, '@' a letter, '*' any character, a date or time
+        /// in braces, any other character itself; empty for any value.
+        /// </summary>
+        public string Format
+        {
+            get { return m_strFormat; }
+            set { m_strFormat = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// True when the document's title shows the field's value.
+        /// </summary>
+        public bool ShowInDocTitle
+        {
+            get { return m_bShowInDocTitle; }
+            set { m_bShowInDocTitle = value; }
+        }
+
+        /// <summary>
+        /// True when the field's kind takes a fewest number of characters.
+        /// </summary>
+        public bool MinimumLengthEnabled
+        {
+            get { return m_FieldType == IndexFieldInfo.Type.Regular || m_FieldType == IndexFieldInfo.Type.Decimal; }
+        }
+
+        /// <summary>
+        /// True when the field's kind takes a format.
+        /// </summary>
+        public bool FormatEnabled
+        {
+            get { return MinimumLengthEnabled; }
+        }
+
+        /// <summary>
+        /// True when a value can be missing, so that Required decides: a check field always has
+        /// one and an Auto field is given one.
+        /// </summary>
+        public bool RequiredEnabled
+        {
+            get { return m_FieldType != IndexFieldInfo.Type.Check && m_FieldType != IndexFieldInfo.Type.Auto; }
+        }
+
+        /// <summary>
+        /// True when the value is read from a page, so that OnPage decides.
+        /// </summary>
+        public bool OnPageEnabled
+        {
+            get { return ReadOnlyEnabled; }
+        }
+
+        /// <summary>
+        /// False while the default value being keyed leaves no room for a sticky value.
+        /// </summary>
+        public bool StickyEnabled
+        {
+            get { return m_bStickyEnabled; }
+            set { m_bStickyEnabled = value; }
+        }
+
+        /// <summary>
+        /// True when Sticky can be set: the field has no default value.
+        /// </summary>
+        public bool StickyAvailable
+        {
+            get { return m_bStickyEnabled && IsStickyAvailable(m_strDefault); }
+        }
+
+        /// <summary>
+        /// The barcode number last keyed for the default value's barcode entry.
+        /// </summary>
+        public string IndexSetupBarCodeValueXText
+        {
+            get { return m_strIndexSetupBarCodeValueXText; }
+            set { m_strIndexSetupBarCodeValueXText = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// The barcode number last keyed for the default value's barcode type entry.
+        /// </summary>
+        public string IndexSetupBarCodeTypeXText
+        {
+            get { return m_strIndexSetupBarCodeTypeXText; }
+            set { m_strIndexSetupBarCodeTypeXText = value ?? string.Empty; }
+        }
+
+        /// <summary>
         /// The choice list: one "value;description" line per choice.
         /// </summary>
         public List<string> AvailableValues
@@ -278,6 +371,49 @@ namespace Galtarix.Eclipse.JobsManagement
         #region Methods
 
         /// <summary>
+        /// The name of a kind of field.
+        /// </summary>
+        public static string GetTypeName(IndexFieldInfo.Type type)
+        {
+            return Resources.GetString("IndexField_TypeName_" + (int)type);
+        }
+
+        /// <summary>
+        /// What a kind of field holds.
+        /// </summary>
+        public static string GetTypeDescription(IndexFieldInfo.Type type)
+        {
+            return Resources.GetString("IndexField_TypeDescription_" + (int)type);
+        }
+
+        /// <summary>
+        /// True when the kind of field has values to set up: a choice list or a look-up table.
+        /// </summary>
+        public static bool HasSetup(IndexFieldInfo.Type type)
+        {
+            return type == IndexFieldInfo.Type.ChoiceList || type == IndexFieldInfo.Type.Database;
+        }
+
+        /// <summary>
+        /// True when a field with the default value can be sticky: one without default value.
+        /// </summary>
+        public static bool IsStickyAvailable(string strDefault)
+        {
+            return string.IsNullOrEmpty(strDefault);
+        }
+
+        /// <summary>
+        /// Refuses a value the field does not take (see DiskJob.ValidateValue).
+        /// </summary>
+        public void ValidateValue(string value)
+        {
+            if (m_OfJob != null)
+            {
+                m_OfJob.ValidateValue(m_Id, value);
+            }
+        }
+
+        /// <summary>
         /// Reads the whole look-up table into the data source, every column of every row.
         /// </summary>
         public void RefreshDataSource()
@@ -333,6 +469,8 @@ namespace Galtarix.Eclipse.JobsManagement
             serializer.Write("MinimumLength", m_nMinimumLength);
             serializer.Write("MaximumLength", m_nMaximumLength);
             serializer.Write("Default", m_strDefault);
+            serializer.Write("Format", m_strFormat);
+            serializer.Write("ShowInDocTitle", m_bShowInDocTitle);
             serializer.WriteList("AvailableValues", m_AvailableValues);
             serializer.Write("ChoiceListDbLookUp", m_bChoiceListDbLookUp);
             serializer.Write("DataSource", m_DataSource);
@@ -353,6 +491,8 @@ namespace Galtarix.Eclipse.JobsManagement
             m_nMinimumLength = deserializer.Read<int>("MinimumLength");
             m_nMaximumLength = deserializer.Read<int>("MaximumLength");
             m_strDefault = deserializer.Read<string>("Default") ?? string.Empty;
+            m_strFormat = deserializer.Read<string>("Format") ?? string.Empty;
+            m_bShowInDocTitle = deserializer.Read<bool>("ShowInDocTitle");
             m_AvailableValues = deserializer.ReadList<string>("AvailableValues") ?? new List<string>();
             m_bChoiceListDbLookUp = deserializer.Read<bool>("ChoiceListDbLookUp");
             m_DataSource = deserializer.Read<DataSourceObject>("DataSource");

@@ -21,6 +21,7 @@ namespace Galtarix.Eclipse.JobsManagement
         private bool m_bIsBackgroundExport;
         private ZonalOCRSettings m_OCRSettings = new ZonalOCRSettings();
         private List<ValidationScript> m_ValidationScripts = new List<ValidationScript>();
+        private ReleaseScriptData m_ReleaseScriptData = new ReleaseScriptData();
 
         #endregion
 
@@ -106,6 +107,14 @@ namespace Galtarix.Eclipse.JobsManagement
             get { return m_ValidationScripts; }
         }
 
+        /// <summary>
+        /// The settings the exporters keep for the job's export.
+        /// </summary>
+        public ReleaseScriptData ReleaseScriptData
+        {
+            get { return m_ReleaseScriptData; }
+        }
+
         #endregion
 
         #region ISerialize Members
@@ -126,6 +135,7 @@ namespace Galtarix.Eclipse.JobsManagement
             serializer.Write("IsBackgroundExport", m_bIsBackgroundExport);
             serializer.Write("OCRSettings", m_OCRSettings);
             serializer.WriteList("ValidationScripts", m_ValidationScripts);
+            serializer.Write("ReleaseScriptData", m_ReleaseScriptData);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -139,6 +149,7 @@ namespace Galtarix.Eclipse.JobsManagement
             m_bIsBackgroundExport = deserializer.Read<bool>("IsBackgroundExport");
             m_OCRSettings = deserializer.Read<ZonalOCRSettings>("OCRSettings") ?? new ZonalOCRSettings();
             m_ValidationScripts = deserializer.ReadList<ValidationScript>("ValidationScripts") ?? new List<ValidationScript>();
+            m_ReleaseScriptData = deserializer.Read<ReleaseScriptData>("ReleaseScriptData") ?? new ReleaseScriptData();
         }
 
         #endregion

@@ -441,25 +441,11 @@ namespace Galtarix.Eclipse.JobsManagement
         /// </summary>
         public void SetCurrentIndexFieldLabel(string label)
         {
-            IndexField current = CurrentIndexField;
-            if (current == null)
+            if (CurrentIndexField != null)
             {
-                return;
+                ValidateIndexField(label);
+                ChangeCurrentIndexField(field => field.Label = label, IndexFieldSettingChangedType.Other);
             }
-            if (string.IsNullOrEmpty(label))
-            {
-                throw ExceptionFactory.CreateException(JobExceptionEnum.JOB_EXC_INVALID_NAME, label);
-            }
-            foreach (IndexField field in m_CurrentJob.IndexFields)
-            {
-                if (field != current && string.Equals(field.Label, label, StringComparison.OrdinalIgnoreCase))
-                {
-                    throw ExceptionFactory.CreateException(JobExceptionEnum.JOB_EXC_INDEX_FIELD_EXISTS, label);
-                }
-            }
-            current.Label = label;
-            m_CurrentJob.IsModified = true;
-            Raise(CurrentIndexFieldSettingsChanged);
         }
 
         #endregion

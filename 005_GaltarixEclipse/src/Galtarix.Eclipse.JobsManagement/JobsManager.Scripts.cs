@@ -30,6 +30,7 @@ namespace Galtarix.Eclipse.JobsManagement
             job.IsModified = true;
             job.Save();
             generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID);
+            Raise(ValidationScriptsChanged);
         }
 
         /// <summary>
@@ -71,6 +72,7 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             job.IsModified = true;
             job.Save();
+            Raise(ValidationScriptsChanged);
         }
 
         /// <summary>

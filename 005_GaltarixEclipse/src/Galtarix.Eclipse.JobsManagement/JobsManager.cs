@@ -75,7 +75,7 @@ namespace Galtarix.Eclipse.JobsManagement
         /// <summary>
         /// Raised when the settings of the current index field changed.
         /// </summary>
-        public event EventHandler CurrentIndexFieldSettingsChanged;
+        public event EventHandler<IndexFieldSettingChangedEventArgs> CurrentIndexFieldSettingsChanged;
 
         /// <summary>
         /// Raised when the batches of some jobs were read again.

@@ -6,15 +6,17 @@ namespace Galtarix.Eclipse.JobsManagement
     using System.Drawing.Imaging;
     using System.IO;
     using Galtarix.Eclipse.Properties;
+    using Galtarix.EclipseModule;
     using PdfSharp.Drawing;
     using PdfSharp.Pdf;
 
     /// <summary>
     /// Writes page images as a PDF file, one PDF page per image at the image's size.
     /// </summary>
-    public class PDFExporter : IExporter
+    public class PDFExporter : IExporterEx
     {
         private static readonly Guid m_ExporterId = new Guid("3F0C8A52-6D1B-4E7A-9C2F-1B5D7E9A4C01");
+        private readonly ExporterSettings m_Settings = new ExporterSettings();
 
         /// <summary>
         /// Identifies the exporter.
@@ -60,6 +62,30 @@ namespace Galtarix.Eclipse.JobsManagement
                 }
                 document.Save(fileName);
             }
+        }
+
+        /// <summary>
+        /// Writes the exporter's settings to the stream.
+        /// </summary>
+        public void SerializeSettings(Stream stream)
+        {
+            m_Settings.Serialize(stream);
+        }
+
+        /// <summary>
+        /// Reads the exporter's settings from the stream.
+        /// </summary>
+        public void DeserializeSettings(Stream stream)
+        {
+            m_Settings.Deserialize(stream);
+        }
+
+        /// <summary>
+        /// Keeps the given settings by name; the documents take them all.
+        /// </summary>
+        public void Setup(Dictionary<string, string> nameValuePairs, List<IDocument> documents)
+        {
+            m_Settings.Setup(nameValuePairs);
         }
     }
 }

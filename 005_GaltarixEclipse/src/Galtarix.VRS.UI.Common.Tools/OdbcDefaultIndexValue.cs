@@ -12,5 +12,13 @@ namespace Galtarix.VRS.UI.Common.Tools
         {
             return "{ODBC:" + fieldName + "}";
         }
+
+        /// <summary>
+        /// What the tag of the given column stands for, as menus show it: the column's name.
+        /// </summary>
+        public string DescriptionOf(string fieldName)
+        {
+            return fieldName;
+        }
     }
 }

@@ -235,7 +235,7 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("SingleImageViewer_PageToolTip"); }
         }
 
-        private static string GetString(string name)
+        internal static string GetString(string name)
         {
             return m_resourceManager.GetString(name, CultureInfo.CurrentUICulture);
         }
