@@ -1,6 +1,7 @@
 namespace Galtarix.Eclipse.EclipseTools
 {
     using System;
+    using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
@@ -55,8 +56,18 @@ namespace Galtarix.Eclipse.EclipseTools
         private string m_strLastUsedJob = string.Empty;
         private int m_nMaximumMRUJobs = 9;
         private string m_strCheckedRecentJobs = string.Empty;
+        private BatchesListState m_BatchesListState = new BatchesListState();
+        private bool m_bAllJobs = true;
+        private bool m_bAllUsers = false;
+        private BatchState m_BatchFilterState = BatchState.All;
+        private List<BatchState> m_AvailableBatchStates = new List<BatchState>();
 
         #endregion
+
+        /// <summary>
+        /// Milliseconds between moving to a batch of the batch list with the keyboard and opening it.
+        /// </summary>
+        public const int OpenBatchRequestTimer = 500;
 
         protected AppSettingsManager()
         {
@@ -321,6 +332,64 @@ namespace Galtarix.Eclipse.EclipseTools
             set { m_strCheckedRecentJobs = value ?? string.Empty; }
         }
 
+        /// <summary>
+        /// The batch list's layout: its columns, splitter, width and whether it is collapsed.
+        /// </summary>
+        public BatchesListState BatchesListState
+        {
+            get { return m_BatchesListState; }
+        }
+
+        /// <summary>
+        /// True when the batch list shows the batches of every job, false those of the open job.
+        /// </summary>
+        public bool AllJobs
+        {
+            get { return m_bAllJobs; }
+            set { m_bAllJobs = value; }
+        }
+
+        /// <summary>
+        /// True when the batch list shows the batches of every user, false the user's own and the
+        /// unowned ones.
+        /// </summary>
+        public bool AllUsers
+        {
+            get { return m_bAllUsers; }
+            set { m_bAllUsers = value; }
+        }
+
+        /// <summary>
+        /// The state the batch list shows batches of; All for every state offered to the role.
+        /// </summary>
+        public BatchState BatchFilterState
+        {
+            get { return m_BatchFilterState; }
+            set { m_BatchFilterState = value; }
+        }
+
+        /// <summary>
+        /// The states that the batch list's filter offers to the role, All included.
+        /// </summary>
+        public List<BatchState> AvailableBatchStates
+        {
+            get { return m_AvailableBatchStates; }
+            set { m_AvailableBatchStates = value; }
+        }
+
+        /// <summary>
+        /// The states a batch may be in to pass the filter: the filter's state, or for All each
+        /// available state.
+        /// </summary>
+        public static List<BatchState> GetBatchHeaderStates(BatchState filterState, List<BatchState> availableStates)
+        {
+            if (filterState != BatchState.All)
+            {
+                return new List<BatchState> { filterState };
+            }
+            return availableStates.FindAll(state => state != BatchState.All);
+        }
+
         #endregion
 
         #region load and save
@@ -387,6 +456,10 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("LastUsedJob", m_strLastUsedJob);
             serializer.Write("MaximumMRUJobs", m_nMaximumMRUJobs);
             serializer.Write("CheckedRecentJobs", m_strCheckedRecentJobs);
+            serializer.Write("BatchesListState", m_BatchesListState);
+            serializer.Write("AllJobs", m_bAllJobs);
+            serializer.Write("AllUsers", m_bAllUsers);
+            serializer.Write("BatchFilterState", m_BatchFilterState);
         }
 
         public void Deserialize(Deserializer deserializer, int classVersion)
@@ -407,6 +480,10 @@ namespace Galtarix.Eclipse.EclipseTools
             m_strLastUsedJob = deserializer.Read<string>("LastUsedJob") ?? string.Empty;
             m_nMaximumMRUJobs = deserializer.Read<string>("MaximumMRUJobs") == null ? m_nMaximumMRUJobs : deserializer.Read<int>("MaximumMRUJobs");
             m_strCheckedRecentJobs = deserializer.Read<string>("CheckedRecentJobs") ?? string.Empty;
+            m_BatchesListState = deserializer.Read<BatchesListState>("BatchesListState") ?? new BatchesListState();
+            m_bAllJobs = deserializer.Read<string>("AllJobs") == null || deserializer.Read<bool>("AllJobs");
+            m_bAllUsers = deserializer.Read<bool>("AllUsers");
+            m_BatchFilterState = deserializer.Read<string>("BatchFilterState") == null ? BatchState.All : deserializer.Read<BatchState>("BatchFilterState");
         }
 
         #endregion

@@ -91,7 +91,7 @@ namespace Galtarix.Eclipse.EclipseTools
         /// <summary>
         /// Gives a bar item its tool tip; the stand-in's tips show the text alone, whatever the kind.
         /// </summary>
-        public void SetSupertip(BarItem barItem, SupertipType supertipType, string text)
+        public static void SetSupertip(BarItem barItem, SupertipType supertipType, string text)
         {
             barItem.Hint = text;
         }

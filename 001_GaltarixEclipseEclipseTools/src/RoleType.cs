@@ -21,6 +21,21 @@ namespace Galtarix.Eclipse.EclipseTools
         /// <summary>
         /// The /role switch holds a value that no role has.
         /// </summary>
-        Error
+        Error,
+
+        /// <summary>
+        /// Checks indexed batches.
+        /// </summary>
+        Validator,
+
+        /// <summary>
+        /// Checks indexed batches and exports them.
+        /// </summary>
+        ValidatorExporter,
+
+        /// <summary>
+        /// Scans batches and checks them once indexed.
+        /// </summary>
+        OperatorValidator
     }
 }

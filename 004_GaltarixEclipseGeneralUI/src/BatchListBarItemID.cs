@@ -19,6 +19,7 @@ namespace Galtarix.Eclipse.GeneralUI
 		BarButtonItemIDCancelAll,
 		BarButtonItemIDClose,
 		BarButtonItemIDSuspend,
-		BarButtonItemIDEnd
+		BarButtonItemIDEnd,
+		BarCheckItemIDEnableCreateWhenTabbingToFirstNonJobNameField
 	}
 }

@@ -19,7 +19,6 @@ using Galtarix.Eclipse.DataContract;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
-using Galtarix.Eclipse.EclipseTools.ShortcutKey;
 using Galtarix.Eclipse.GeneralUI.Properties;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Toolkit;
@@ -2319,7 +2318,7 @@ namespace Galtarix.Eclipse.GeneralUI
 		private void UpdateUI_Panels()
 		{
 			// Skipped during start-up, before the main window is complete.
-			if (EclipseToolsManager.ApplicationInitStatus != InitStatus.Completed)
+			if (m_EclipseToolsManager.ApplicationInitStatus != InitStatus.Completed)
 			{
 				return;
 			}

@@ -20,7 +20,6 @@ using Galtarix.Eclipse.DataContract;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.VRS.UI.Common.Tools;
-using Tools = Galtarix.VRS.UI.Common.Tools;
 using BarItem = DevExpress.XtraBars.BarItem;
 using DateEdit = DevExpress.XtraEditors.DateEdit;
 using GraphicsInfoArgs = DevExpress.Utils.Drawing.GraphicsInfoArgs;
@@ -29,6 +28,8 @@ using TimeEdit = DevExpress.XtraEditors.TimeEdit;
 
 namespace Galtarix.Eclipse.GeneralUI
 {
+    using Tools = Galtarix.VRS.UI.Common.Tools;
+
     /// <summary>
     /// Lists batches in a tree grid, with a status bar for refresh, show-all, all-users and a state
     /// filter, and a context menu of batch actions. Actions are not performed here; they are raised
@@ -1148,6 +1149,13 @@ namespace Galtarix.Eclipse.GeneralUI
                                 processed = true;
                             }
                             break;
+                        case EclipseShortcutKeysMappingAction.F2:
+                        case EclipseShortcutKeysMappingAction.F5:
+                        case EclipseShortcutKeysMappingAction.AltN:
+                        case EclipseShortcutKeysMappingAction.Up:
+                        case EclipseShortcutKeysMappingAction.Down:
+                        case EclipseShortcutKeysMappingAction.Home:
+                        case EclipseShortcutKeysMappingAction.End:
                         case EclipseShortcutKeysMappingAction.EclipseMappingActionRenameBatch:
                             if (KeyboardActionRequested != null)
                             {
@@ -1155,10 +1163,12 @@ namespace Galtarix.Eclipse.GeneralUI
                             }
                             processed = true;
                             break;
+                        case EclipseShortcutKeysMappingAction.AltJ:
                         case EclipseShortcutKeysMappingAction.EclipseMappingActionShowAll:
                             barButtonItemShowAll.PerformClick();
                             processed = true;
                             break;
+                        case EclipseShortcutKeysMappingAction.AltU:
                         case EclipseShortcutKeysMappingAction.EclipseMappingActionShowAllUsers:
                             barButtonItemAllUsers.PerformClick();
                             processed = true;
@@ -1180,6 +1190,7 @@ namespace Galtarix.Eclipse.GeneralUI
                             processed = d_Batches_List.State != TreeListState.Editing;
                             break;
                         }
+                        case EclipseShortcutKeysMappingAction.AltC:
                         case EclipseShortcutKeysMappingAction.EclipseMappingActionColumnSelect:
                         {
                             // Pressing the column-select shortcut again cancels column mode. The
@@ -1188,6 +1199,7 @@ namespace Galtarix.Eclipse.GeneralUI
                             processed = true;
                             break;
                         }
+                        case EclipseShortcutKeysMappingAction.AppKey:
                         case EclipseShortcutKeysMappingAction.EclipseMappingActionFocusedBatchListMenu:
                         {
                             // The menu opens at half the focused row's right edge, level with the

@@ -1552,7 +1552,7 @@ namespace Galtarix.Eclipse.GeneralUI
 		///</summary>
 		internal void LoadSaveProgress_Pause()
 		{
-			timer.Dispose();
+			timer?.Dispose();
 		}
 
 		///<summary>

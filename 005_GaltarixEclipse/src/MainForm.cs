@@ -82,6 +82,11 @@ namespace Galtarix.Eclipse
             m_dockPanels[EclipseDockPanelID.ExplorerBar] = new DockPanel { Text = "Batches", Dock = DockStyle.Left, Width = 260 };
             m_dockPanels[EclipseDockPanelID.KeyFromImage] = new DockPanel { Text = "Key From Image", Dock = DockStyle.Right, Width = 300 };
             m_controls[EclipseControlID.VRSScanSettingsDeleteBlankPageSetting] = new PopupMenu(m_components) { Manager = m_ribbonControl.Manager };
+            SplitContainerControl explorerBarSplitter = new SplitContainerControl { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            GeneralUI.BatchesListUI batchesListUI = new GeneralUI.BatchesListUI { Dock = DockStyle.Fill };
+            explorerBarSplitter.Panel1.Controls.Add(batchesListUI);
+            m_dockPanels[EclipseDockPanelID.ExplorerBar].ControlContainer.Controls.Add(explorerBarSplitter);
+            m_controls[EclipseControlID.BatchesListUI] = batchesListUI;
             m_popupControlContainers[EclipsePopupID.UndoPopupControl] = CreatePopupControlContainer(m_undoMenu);
             m_popupControlContainers[EclipsePopupID.RedoPopupControl] = CreatePopupControlContainer(m_redoMenu);
             BuildRibbon();

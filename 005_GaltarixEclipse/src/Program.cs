@@ -139,13 +139,13 @@ namespace Galtarix.Eclipse
 
         /// <summary>
         /// Puts the performance panel, the scan statistics of the current batch, below the batch
-        /// list.
+        /// list, under the splitter.
         /// </summary>
         private static void CreatePerformancePanel(MainForm mainForm, AppSettingsManager appSettingsManager, JobsManager jobsManager, EclipseScanManager eclipseScanManager, LogManager logManager)
         {
             PerformanceUI performanceUI = new PerformanceUI();
-            performanceUI.Dock = DockStyle.Bottom;
-            mainForm.GetDockPanel(EclipseDockPanelID.ExplorerBar).Controls.Add(performanceUI);
+            performanceUI.Dock = DockStyle.Fill;
+            ((SplitContainerControl)((Control)mainForm.GetControl(EclipseControlID.BatchesListUI)).Parent.Parent).Panel2.Controls.Add(performanceUI);
             PerformanceManager performanceManager = new PerformanceManager();
             performanceManager.Initialize(performanceUI, appSettingsManager, jobsManager, eclipseScanManager, ShortcutKeysManager.GetInstance(), logManager, ThemesManager.GetInstance());
             mainForm.FormClosed += delegate { performanceManager.Exit(); };

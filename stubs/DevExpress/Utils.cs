@@ -314,7 +314,8 @@ namespace DevExpress.Utils
 
     /// <summary>
     /// Shows tool tips: on request (ShowHint) and over the controls it is given to, whose tip
-    /// text it asks for through GetActiveObjectInfo. Built on the Windows Forms tool tip.
+    /// text it asks for through GetActiveObjectInfo. Built on the Windows Forms tool tip, which shows
+    /// only over controls of a form (not over drop-downs).
     /// </summary>
     public class ToolTipController : Component
     {
@@ -425,6 +426,10 @@ namespace DevExpress.Utils
 
         private void ShowOn(Control control, string text, Point clientPoint)
         {
+            if (!(control.TopLevelControl is Form))
+            {
+                return;
+            }
             var args = new ToolTipControllerShowEventArgs { ToolTip = text };
             BeforeShow?.Invoke(this, args);
             m_oShownOn = control;

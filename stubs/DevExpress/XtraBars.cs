@@ -683,7 +683,20 @@ namespace DevExpress.XtraBars
         public RepositoryItem Edit
         {
             get { return m_oEdit; }
-            set { m_oEdit = value; }
+            set
+            {
+                m_oEdit = value;
+                foreach (BarItemLink link in Links)
+                {
+                    if (link.ToolStripItem is ToolStripControlHost host)
+                    {
+                        host.Control.Controls.Remove(((BarEditItemLink)link).ActiveEditor);
+                        BaseEdit editor = CreateEditor(link);
+                        host.Control.Controls.Add(editor);
+                        editor.BringToFront();
+                    }
+                }
+            }
         }
 
         /// <summary>The width of the editors.</summary>
@@ -717,17 +730,9 @@ namespace DevExpress.XtraBars
         /// <inheritdoc/>
         protected internal override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
         {
-            var editLink = (BarEditItemLink)link;
-            BaseEdit editor = (m_oEdit ?? new RepositoryItemTextEdit()).CreateEditor();
-            editor.EditValue = m_oEditValue;
-            editor.Width = EditWidth;
-            editor.EditValueChanged += (sender, e) => EditValue = editor.EditValue;
-            editor.Enter += (sender, e) => ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link));
-            editor.Leave += (sender, e) => HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link));
-            editLink.ActiveEditor = editor;
+            BaseEdit editor = CreateEditor(link);
             var panel = new EditItemPanel { Height = editor.Height };
             var label = new Label { AutoSize = true, Dock = DockStyle.Left, TextAlign = ContentAlignment.MiddleLeft, Text = Caption };
-            editor.Dock = DockStyle.Fill;
             panel.Controls.Add(editor);
             panel.Controls.Add(label);
             panel.Width = EditWidth + (string.IsNullOrEmpty(Caption) ? 0 : label.PreferredWidth + 4);
@@ -745,9 +750,24 @@ namespace DevExpress.XtraBars
                     if (control is Label label)
                     {
                         label.Text = Caption;
+                        host.Control.Width = EditWidth + (string.IsNullOrEmpty(Caption) ? 0 : label.PreferredWidth + 4);
+                        host.Size = host.Control.Size;
                     }
                 }
             }
+        }
+
+        private BaseEdit CreateEditor(BarItemLink link)
+        {
+            BaseEdit editor = (m_oEdit ?? new RepositoryItemTextEdit()).CreateEditor();
+            editor.EditValue = m_oEditValue;
+            editor.Width = EditWidth;
+            editor.Dock = DockStyle.Fill;
+            editor.EditValueChanged += (sender, e) => EditValue = editor.EditValue;
+            editor.Enter += (sender, e) => ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link));
+            editor.Leave += (sender, e) => HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link));
+            ((BarEditItemLink)link).ActiveEditor = editor;
+            return editor;
         }
     }
 
@@ -787,12 +807,14 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>
-    /// A context menu of links, shown at a screen point.
+    /// A context menu of links, shown at a screen point; a click on a link raises its ItemClick
+    /// before the menu's CloseUp.
     /// </summary>
     public class PopupMenu : Component, ISupportInitialize
     {
         private readonly List<BarItemLink> m_oLinks = new List<BarItemLink>();
         private ContextMenuStrip m_oMenu;
+        private bool m_bItemClicked;
 
         /// <summary>Creates the menu.</summary>
         public PopupMenu()
@@ -842,9 +864,27 @@ namespace DevExpress.XtraBars
             {
                 m_oMenu = new ContextMenuStrip();
                 m_oMenu.Opened += (sender, e) => Popup?.Invoke(this, EventArgs.Empty);
-                m_oMenu.Closed += (sender, e) => CloseUp?.Invoke(this, EventArgs.Empty);
+                m_oMenu.Closed += (sender, e) =>
+                {
+                    if (e.CloseReason != ToolStripDropDownCloseReason.ItemClicked || m_bItemClicked)
+                    {
+                        m_bItemClicked = false;
+                        CloseUp?.Invoke(this, EventArgs.Empty);
+                    }
+                };
             }
             RenderInto(m_oMenu.Items);
+            foreach (ToolStripItem item in m_oMenu.Items)
+            {
+                item.Click += (sender, e) =>
+                {
+                    m_bItemClicked = m_oMenu.Visible;
+                    if (!m_bItemClicked)
+                    {
+                        CloseUp?.Invoke(this, EventArgs.Empty);
+                    }
+                };
+            }
             m_oMenu.Show(screenPoint);
         }
 
@@ -969,6 +1009,7 @@ namespace DevExpress.XtraBars
             if (m_oStrip.Parent != form)
             {
                 form.Controls.Add(m_oStrip);
+                form.ControlAdded += (sender, e) => m_oStrip.SendToBack();
             }
         }
 

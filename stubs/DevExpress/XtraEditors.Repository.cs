@@ -302,9 +302,10 @@ namespace DevExpress.XtraEditors.Repository
     /// </summary>
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
     {
-        /// <summary>Creates the item.</summary>
+        /// <summary>Creates the item; the editors' text is chosen from the list, not typed.</summary>
         public RepositoryItemImageComboBox() : base(new ImageComboBoxItemCollection())
         {
+            TextEditStyle = TextEditStyles.DisableTextEditor;
         }
 
         /// <summary>The items of the list.</summary>

@@ -1209,6 +1209,12 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class SplitContainerControl : SplitContainer
     {
+        /// <summary>Creates the container; the first panel keeps its size when the container is resized.</summary>
+        public SplitContainerControl()
+        {
+            FixedPanel = FixedPanel.Panel1;
+        }
+
         /// <summary>The splitter's distance from the first panel's edge.</summary>
         public int SplitterPosition
         {

@@ -1,7 +1,8 @@
 // Stand-in for the DevExpress control suite, written from the calls of this program: the tree
 // list on a Windows Forms list view in details view. Nodes show as rows (children indented under
 // their parent), visible columns in their visible order; a click on a header sorts by it through
-// CompareNodeValues and CustomColumnSort; focus and selection raise the tree list's events.
+// CompareNodeValues and CustomColumnSort; focus and selection raise the tree list's events; a
+// right click leaves them as they are.
 namespace DevExpress.XtraTreeList
 {
     using System;
@@ -635,6 +636,12 @@ namespace DevExpress.XtraTreeList
             return AppendNode(nodeData, parentNodeId < 0 ? null : FindNodeById(Nodes, parentNodeId));
         }
 
+        /// <summary>Adds a node with values by column index under a parent node id (-1 for the top) and returns it; the list shows no node images.</summary>
+        public TreeListNode AppendNode(object nodeData, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex)
+        {
+            return AppendNode(nodeData, parentNodeId);
+        }
+
         /// <summary>Adds a node with values by column index under a parent node (null for the top) and returns it.</summary>
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
         {
@@ -919,6 +926,11 @@ namespace DevExpress.XtraTreeList
         {
             if (m_bSyncing)
             {
+                return;
+            }
+            if (Control.MouseButtons == MouseButtons.Right)
+            {
+                ShowSelection();
                 return;
             }
             var selected = m_oListView.SelectedItems.Cast<ListViewItem>().Select(i => (TreeListNode)i.Tag).ToList();

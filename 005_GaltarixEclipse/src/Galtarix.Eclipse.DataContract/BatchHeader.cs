@@ -150,6 +150,15 @@ namespace Galtarix.Eclipse.DataContract
             return header;
         }
 
+        /// <summary>
+        /// True when the user may work on the batch at the licence level the program runs with: no
+        /// other user holds it.
+        /// </summary>
+        public bool IsAccessible(EclipseLicenseLevel licenseLevel, string fullUserName)
+        {
+            return !m_bLocked || m_strOwner == fullUserName;
+        }
+
         #endregion
 
         #region ISerialize Members

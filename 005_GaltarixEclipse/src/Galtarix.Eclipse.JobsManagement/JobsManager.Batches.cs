@@ -42,7 +42,10 @@ namespace Galtarix.Eclipse.JobsManagement
         /// Opens the named batch of the open job, closing the open one; an empty name only closes
         /// it. The batch is then held by this user on this workstation.
         /// </summary>
-        public void OpenBatch(string batchName)
+        /// <param name="batchName">Name of the batch</param>
+        /// <param name="ignoreLock">True to open the batch even when another user or workstation
+        /// holds it</param>
+        public void OpenBatch(string batchName, bool ignoreLock = false)
         {
             CheckCurrentJob();
             if (string.IsNullOrEmpty(batchName))
@@ -69,7 +72,7 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             string owner = Utilities.GetFullUserName();
             string workstation = Utilities.GetStationID();
-            if (Storage.AppMode != AppMode.Standalone && batch.Header.Locked
+            if (!ignoreLock && Storage.AppMode != AppMode.Standalone && batch.Header.Locked
                 && (batch.Header.Owner != owner || batch.Header.Workstation != workstation))
             {
                 throw ExceptionFactory.CreateException(JobExceptionEnum.JOB_EXC_BATCH_LOCKED, batch.Name, batch.Header.Owner, batch.Header.Workstation);
