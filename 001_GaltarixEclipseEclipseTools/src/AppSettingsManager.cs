@@ -61,6 +61,8 @@ namespace Galtarix.Eclipse.EclipseTools
         private bool m_bAllUsers = false;
         private BatchState m_BatchFilterState = BatchState.All;
         private List<BatchState> m_AvailableBatchStates = new List<BatchState>();
+        private int m_nIndexDropDownWidth;
+        private int m_nIndexDropDownRows = 7;
         private string m_strSelectedButtonMenuName = string.Empty;
         private bool m_bAutoRefresh = true;
         private bool m_bAutoSave = false;
@@ -405,6 +407,24 @@ namespace Galtarix.Eclipse.EclipseTools
         }
 
         /// <summary>
+        /// Width of the drop-down list of a choice-list index field; 0 for the field's width.
+        /// </summary>
+        public int IndexDropDownWidth
+        {
+            get { return m_nIndexDropDownWidth; }
+            set { m_nIndexDropDownWidth = value; }
+        }
+
+        /// <summary>
+        /// Number of rows the drop-down list of a choice-list index field shows.
+        /// </summary>
+        public int IndexDropDownRows
+        {
+            get { return m_nIndexDropDownRows; }
+            set { m_nIndexDropDownRows = value; }
+        }
+
+        /// <summary>
         /// Name of the menu button of the options dialog's page shown last; empty for the first.
         /// </summary>
         public string SelectedButtonMenuName
@@ -555,6 +575,8 @@ namespace Galtarix.Eclipse.EclipseTools
             serializer.Write("AllJobs", m_bAllJobs);
             serializer.Write("AllUsers", m_bAllUsers);
             serializer.Write("BatchFilterState", m_BatchFilterState);
+            serializer.Write("IndexDropDownWidth", m_nIndexDropDownWidth);
+            serializer.Write("IndexDropDownRows", m_nIndexDropDownRows);
             serializer.Write("SelectedButtonMenuName", m_strSelectedButtonMenuName);
             serializer.Write("AutoRefresh", m_bAutoRefresh);
             serializer.Write("AutoSave", m_bAutoSave);
@@ -588,6 +610,8 @@ namespace Galtarix.Eclipse.EclipseTools
             m_bAllJobs = deserializer.Read<string>("AllJobs") == null || deserializer.Read<bool>("AllJobs");
             m_bAllUsers = deserializer.Read<bool>("AllUsers");
             m_BatchFilterState = deserializer.Read<string>("BatchFilterState") == null ? BatchState.All : deserializer.Read<BatchState>("BatchFilterState");
+            m_nIndexDropDownWidth = deserializer.Read<int>("IndexDropDownWidth");
+            m_nIndexDropDownRows = deserializer.Read<string>("IndexDropDownRows") == null ? m_nIndexDropDownRows : deserializer.Read<int>("IndexDropDownRows");
             m_strSelectedButtonMenuName = deserializer.Read<string>("SelectedButtonMenuName") ?? string.Empty;
             m_bAutoRefresh = deserializer.Read<string>("AutoRefresh") == null || deserializer.Read<bool>("AutoRefresh");
             m_bAutoSave = deserializer.Read<bool>("AutoSave");

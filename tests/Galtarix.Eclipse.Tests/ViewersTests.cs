@@ -71,6 +71,8 @@ namespace Galtarix.Eclipse.Tests
             m_ViewersManager.Exit();
             m_UndoRedoManager.Exit();
             EclipseToolsManager.GetInstance().ApplicationInitStatus = InitStatus.NotInitialized;
+            EclipseToolsManager.GetInstance().RibbonForm = null;
+            EclipseToolsManager.GetInstance().MainForm = null;
             m_MainForm.Dispose();
             AppSettingsManager.DataPath = m_strOldDataPath;
         }

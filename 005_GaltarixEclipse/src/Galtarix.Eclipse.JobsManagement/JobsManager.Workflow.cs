@@ -32,7 +32,7 @@ namespace Galtarix.Eclipse.JobsManagement
         {
             if (CurrentBatch != null)
             {
-                Process(CurrentBatch.Header);
+                MoveToNextState(CurrentBatch.Header);
                 CloseBatch(true, true, true, false);
             }
         }
@@ -61,7 +61,7 @@ namespace Galtarix.Eclipse.JobsManagement
                 ProcessBatchWorkflow();
                 return;
             }
-            Process(batch.Header);
+            MoveToNextState(batch.Header);
             batch.SaveHeader();
             Raise(BatchStatusChanged, new BatchStatusChangedEventArgs(batch));
         }
@@ -106,7 +106,7 @@ namespace Galtarix.Eclipse.JobsManagement
             return batchNames.Any(job => job.Value.Any(batchName => IsExportingOrQueued(job.Key, batchName)));
         }
 
-        private static void Process(BatchHeader header)
+        private static void MoveToNextState(BatchHeader header)
         {
             if (header.State == EclipseTools.BatchState.Scanning)
             {
