@@ -122,6 +122,7 @@ namespace Galtarix.Eclipse
             statusBarManager.SetImageViewerManagerList(new List<EclipseImageViewersManager> { batchThumbnailViewerManager, singleImageViewerManager });
             CreateKeyFromImagePanel(mainForm, appSettingsManager, logManager, jobsManager, viewersManager, eclipseToolsManager);
             mainForm.FormClosed += delegate { jobsManager.CloseJob(); };
+            CreateBatchesList(mainForm, appSettingsManager, jobsManager, eclipseToolsManager, eclipseScanManager, logManager, viewersManager);
 
             if (appSettingsManager.OpenLastUsedJob && appSettingsManager.LastUsedJob.Length > 0)
             {
@@ -168,6 +169,19 @@ namespace Galtarix.Eclipse
             PerformanceManager performanceManager = new PerformanceManager();
             performanceManager.Initialize(performanceUI, appSettingsManager, jobsManager, eclipseScanManager, ShortcutKeysManager.GetInstance(), logManager, ThemesManager.GetInstance());
             mainForm.FormClosed += delegate { performanceManager.Exit(); };
+        }
+
+        /// <summary>
+        /// Fills the batch list of the main window's left panel with the batches of the jobs on
+        /// disk; it keeps its layout in the settings.
+        /// </summary>
+        private static void CreateBatchesList(MainForm mainForm, AppSettingsManager appSettingsManager, JobsManager jobsManager, EclipseToolsManager eclipseToolsManager, EclipseScanManager eclipseScanManager, LogManager logManager, EclipseViewersManager viewersManager)
+        {
+            BatchesListManager batchesListManager = BatchesListManager.GetInstance();
+            batchesListManager.Initialize((BatchesListUI)mainForm.GetControl(EclipseControlID.BatchesListUI), appSettingsManager, jobsManager, eclipseToolsManager, eclipseScanManager, logManager, ReleaseManager.GetInstance(), ShortcutKeysManager.GetInstance(), viewersManager, ThemesManager.GetInstance());
+            jobsManager.RefreshJobsList();
+            mainForm.FormClosing += delegate { batchesListManager.UpdateAppSetting(); };
+            mainForm.FormClosed += delegate { batchesListManager.Exit(); };
         }
 
         /// <summary>
