@@ -39,5 +39,20 @@ namespace Galtarix.Eclipse.EclipseTools
         /// Checks indexed batches.
         /// </summary>
         Validation,
+
+        /// <summary>
+        /// Checks indexed batches.
+        /// </summary>
+        Validator = Validation,
+
+        /// <summary>
+        /// Checks indexed batches and exports them.
+        /// </summary>
+        ValidatorExporter,
+
+        /// <summary>
+        /// Scans batches and checks them once indexed.
+        /// </summary>
+        OperatorValidator
     }
 }

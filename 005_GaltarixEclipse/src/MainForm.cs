@@ -85,6 +85,11 @@ namespace Galtarix.Eclipse
             GeneralUI.DragDropList indexFieldsList = new GeneralUI.DragDropList { Dock = DockStyle.Fill };
             m_popupContainerControlIndexFields.Controls.Add(indexFieldsList);
             m_controls[EclipseControlID.LayoutSetup_IndexField_DragList] = indexFieldsList;
+            SplitContainerControl explorerBarSplitter = new SplitContainerControl { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            GeneralUI.BatchesListUI batchesListUI = new GeneralUI.BatchesListUI { Dock = DockStyle.Fill };
+            explorerBarSplitter.Panel1.Controls.Add(batchesListUI);
+            m_dockPanels[EclipseDockPanelID.ExplorerBar].ControlContainer.Controls.Add(explorerBarSplitter);
+            m_controls[EclipseControlID.BatchesListUI] = batchesListUI;
             m_popupControlContainers[EclipsePopupID.UndoPopupControl] = CreatePopupControlContainer(m_undoMenu);
             m_popupControlContainers[EclipsePopupID.RedoPopupControl] = CreatePopupControlContainer(m_redoMenu);
             BuildRibbon();

@@ -122,6 +122,7 @@ namespace Galtarix.Eclipse
             statusBarManager.SetImageViewerManagerList(new List<EclipseImageViewersManager> { batchThumbnailViewerManager, singleImageViewerManager });
             CreateKeyFromImagePanel(mainForm, appSettingsManager, logManager, jobsManager, viewersManager, eclipseToolsManager);
             mainForm.FormClosed += delegate { jobsManager.CloseJob(); };
+            CreateBatchesList(mainForm, appSettingsManager, jobsManager, eclipseToolsManager, eclipseScanManager, logManager, viewersManager);
 
             if (appSettingsManager.OpenLastUsedJob && appSettingsManager.LastUsedJob.Length > 0)
             {
@@ -158,16 +159,29 @@ namespace Galtarix.Eclipse
 
         /// <summary>
         /// Puts the performance panel, the scan statistics of the current batch, below the batch
-        /// list.
+        /// list, under the splitter.
         /// </summary>
         private static void CreatePerformancePanel(MainForm mainForm, AppSettingsManager appSettingsManager, JobsManager jobsManager, EclipseScanManager eclipseScanManager, LogManager logManager)
         {
             PerformanceUI performanceUI = new PerformanceUI();
-            performanceUI.Dock = DockStyle.Bottom;
-            mainForm.GetDockPanel(EclipseDockPanelID.ExplorerBar).Controls.Add(performanceUI);
+            performanceUI.Dock = DockStyle.Fill;
+            ((SplitContainerControl)((Control)mainForm.GetControl(EclipseControlID.BatchesListUI)).Parent.Parent).Panel2.Controls.Add(performanceUI);
             PerformanceManager performanceManager = new PerformanceManager();
             performanceManager.Initialize(performanceUI, appSettingsManager, jobsManager, eclipseScanManager, ShortcutKeysManager.GetInstance(), logManager, ThemesManager.GetInstance());
             mainForm.FormClosed += delegate { performanceManager.Exit(); };
+        }
+
+        /// <summary>
+        /// Fills the batch list of the main window's left panel with the batches of the jobs on
+        /// disk; it keeps its layout in the settings.
+        /// </summary>
+        private static void CreateBatchesList(MainForm mainForm, AppSettingsManager appSettingsManager, JobsManager jobsManager, EclipseToolsManager eclipseToolsManager, EclipseScanManager eclipseScanManager, LogManager logManager, EclipseViewersManager viewersManager)
+        {
+            BatchesListManager batchesListManager = BatchesListManager.GetInstance();
+            batchesListManager.Initialize((BatchesListUI)mainForm.GetControl(EclipseControlID.BatchesListUI), appSettingsManager, jobsManager, eclipseToolsManager, eclipseScanManager, logManager, ReleaseManager.GetInstance(), ShortcutKeysManager.GetInstance(), viewersManager, ThemesManager.GetInstance());
+            jobsManager.RefreshJobsList();
+            mainForm.FormClosing += delegate { batchesListManager.UpdateAppSetting(); };
+            mainForm.FormClosed += delegate { batchesListManager.Exit(); };
         }
 
         /// <summary>
