@@ -20,6 +20,7 @@ namespace Galtarix.Eclipse
     using Galtarix.Eclipse.Properties;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.Eclipse.Tools;
+    using Galtarix.VRS.UI.Common.OEMBase;
     using Galtarix.VRS.UI.Common.Tools;
 
     /// <summary>
@@ -123,6 +124,11 @@ namespace Galtarix.Eclipse
             CreateKeyFromImagePanel(mainForm, appSettingsManager, logManager, jobsManager, viewersManager, eclipseToolsManager);
             mainForm.FormClosed += delegate { jobsManager.CloseJob(); };
             CreateBatchesList(mainForm, appSettingsManager, jobsManager, eclipseToolsManager, eclipseScanManager, logManager, viewersManager);
+            GeneralUI.RibbonBarManager ribbonBarManager = GeneralUI.RibbonBarManager.GetInstance();
+            ribbonBarManager.Initialize(logManager, OEMResourceManager.GetInstance(), eclipseToolsManager, appSettingsManager, HelpManager.GetInstance(), ShortcutKeysManager.GetInstance(),
+                ThemesManager.GetInstance(), viewersManager, eclipseScanManager, UndoRedoManager.GetInstance(), jobsManager, ReleaseManager.GetInstance(), ClipboardManager.GetInstance(),
+                KeyFromImageManager.GetInstance(), new AppOptionsDialogManager(), statusBarManager, BatchesListManager.GetInstance(), batchThumbnailViewerManager, singleImageViewerManager);
+            mainForm.FormClosed += delegate { ribbonBarManager.Exit(); };
 
             if (appSettingsManager.OpenLastUsedJob && appSettingsManager.LastUsedJob.Length > 0)
             {
