@@ -72,6 +72,7 @@ namespace Galtarix.Eclipse.GeneralUI
             m_JobsManager.CurrentJobChanged -= new EventHandler(RecentJobsManager_CurrentJobChanged);
             m_JobsManager.JobsListChanged -= new EventHandler<JobsListChangedEventArgs>
                 (RecentJobsManager_JobsListChanged);
+            m_ThemesManager.ThemeChanged -= new EventHandler<EventArgs>(m_ThemesManager_ThemeChanged);
         }
 
 

@@ -291,7 +291,20 @@ namespace Galtarix.Eclipse.GeneralUI
             JobsManager.BatchLoading -= new EventHandler<BatchLoadingEventArgs>(JobsManager_BatchLoading);
             JobsManager.BatchClosing -= new EventHandler<BatchClosingEventArgs>(JobsManager_BatchClosing);
             // UnRegister ReleaseManager event handler
-            // Nothing is registered
+            ReleaseManager.BatchQueued -= new EventHandler<ReleaseManager.ReleaseEventArgs>(ReleaseManager_BatchQueued);
+            ReleaseManager.ReleaseBatchStopped -= new EventHandler<ReleaseManager.ReleaseStopEventArgs>(ReleaseManager_ReleaseBatchStopped);
+            EclipseScanManager.ScanError -= new EventHandler<ScanErrorArgs>(EclipseScanManager_ScanError);
+            EclipseScanManager.CurrentScanSettingsModeChanged -= new EventHandler(EclipseScanManager_CurrentScanSettingsModeChanged);
+            EclipseScanManager.LicenseUpdatedEvent -= new EventHandler<ChangedEventArgs>(EclipseScanManager_LicenseUpdated);
+            EclipseScanManager.VrsSettingsSessionStatusChanged -= new EventHandler<VrsSettingsSessionStatusChangedEventArgs>(EclipseScanManager_VrsSettingsSessionStatusChanged);
+            EScanSettingsManager.ControllerChanged -= new EventHandler<ChangedEventArgs>(EScanSettingsManager_ControllerChanged);
+            ECorrectionsManager.ControllerChanged -= new EventHandler<ChangedEventArgs>(ECorrectionsManager_ControllerChanged);
+            EScanSettingsManager.MultiFeedSensitivityRange.ChangePropagated -= new EventHandler<ChangedEventArgs>(MultifeedSensitivity_ActionInvoked);
+            EScanSettingsManager.MultiFeedAction.ChangePropagated -= new EventHandler<ChangedEventArgs>(MultifeedAction_ActionInvoked);
+            EScanSettingsManager.MultiFeedDetect.ChangePropagated -= new EventHandler<ChangedEventArgs>(MultifeedDetect_ActionInvoked);
+            m_batchesListManager.BatchesListFiltered -= new EventHandler(m_batchesListManager_BatchesListFiltered);
+            KeyFromImageManager.IndexingStatusChanged -= new EventHandler<IndexingStatusChangedEventArgs>(KeyFromImageManager_IndexingStatusChanged);
+            Galtarix.Eclipse.JobsManagement.KCECRelease.KCECRegManager.Instance.ConnectorsRefreshed -= KCECRegManager_ConnectorsRefreshed;
 
             // UnRegister SingleImageViewerManager event handler
             SingleImageViewerManager.SingleImageViewerMouseUp -= new EventHandler(SingleImageViewerManager_SingleImageViewerMouseUp);

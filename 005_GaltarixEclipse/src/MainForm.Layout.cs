@@ -457,6 +457,8 @@ namespace Galtarix.Eclipse
             "CheckButton: VrsScanSettingsSmoothing VrsSuppressCredentialDialogUnc",
             "CheckItem: ImageEnhancementDivertPhotos PageAnalysisLandscapeRotationStat",
             "CheckItem: PageAnalysisOversizedDetectionStat PageAnalysisPortraitRotationStat",
+            "CheckItem: AdvancedScanSettings_EnableBackgroundCorrection AdvancedScanSettings_EnableDeskew",
+            "CheckItem: AdvancedScanSettings_EnableCropBackgroundCorrection AdvancedScanSettings_EnableGrayscaleConversion",
             "ComboBox: BarcodeMinLength_ComboBox EditIndexFieldType ID_MN_JOB_BARCODETYPE",
             "ComboBox: ID_MN_JOB_PROFILE ID_MN_OPEN_JOB ID_PG_EXPORT_OPTIONS_PDFOPTION",
             "ComboBox: ID_PG_EXPORT_STEP_RELEASESCRIPT ID_PG_SCANSETTING_PROFILE ScanSettings_DPI",

@@ -128,7 +128,16 @@ namespace Galtarix.Eclipse
             ribbonBarManager.Initialize(logManager, OEMResourceManager.GetInstance(), eclipseToolsManager, appSettingsManager, HelpManager.GetInstance(), ShortcutKeysManager.GetInstance(),
                 ThemesManager.GetInstance(), viewersManager, eclipseScanManager, UndoRedoManager.GetInstance(), jobsManager, ReleaseManager.GetInstance(), ClipboardManager.GetInstance(),
                 KeyFromImageManager.GetInstance(), new AppOptionsDialogManager(), statusBarManager, BatchesListManager.GetInstance(), batchThumbnailViewerManager, singleImageViewerManager);
-            mainForm.FormClosed += delegate { ribbonBarManager.Exit(); };
+            mainForm.FormClosed += delegate
+            {
+                ribbonBarManager.Exit();
+                statusBarManager.Exit();
+                batchThumbnailViewerManager.Exit();
+                singleImageViewerManager.Exit();
+                UndoRedoManager.GetInstance().Exit();
+                viewersManager.Exit();
+                eclipseScanManager.Exit();
+            };
 
             if (appSettingsManager.OpenLastUsedJob && appSettingsManager.LastUsedJob.Length > 0)
             {

@@ -61,6 +61,7 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         private ScanMode m_CurrentScanMode = ScanMode.None;
         private ScanSettingsMode m_CurrentScanSettingsMode = ScanSettingsMode.Scanning;
         private volatile bool m_bStopRequested;
+        private JobsManager m_JobsManager;
 
         #endregion
 
@@ -103,23 +104,34 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         public void Initialize(JobsManager jobsManager)
         {
             m_EScanSettingsManager.RefreshScanProfilesList();
-            jobsManager.CurrentJobChanged += delegate
+            m_JobsManager = jobsManager;
+            m_JobsManager.CurrentJobChanged += JobsManager_CurrentJobChanged;
+        }
+
+        /// <summary>
+        /// Stops following the open job.
+        /// </summary>
+        public void Exit()
+        {
+            m_JobsManager.CurrentJobChanged -= JobsManager_CurrentJobChanged;
+        }
+
+        private void JobsManager_CurrentJobChanged(object sender, EventArgs e)
+        {
+            DiskJob job = m_JobsManager.CurrentJob;
+            if (job == null)
             {
-                DiskJob job = jobsManager.CurrentJob;
-                if (job == null)
-                {
-                    return;
-                }
-                string profile = job.Settings.AssociatedProfile;
-                if (!m_EScanSettingsManager.ScanProfileNames.Contains(profile))
-                {
-                    profile = EScanSettingsManager.c_DefaultScanProfileName;
-                }
-                if (m_EScanSettingsManager.ScanProfileNames.Contains(profile))
-                {
-                    m_EScanSettingsManager.LoadScanProfile(profile);
-                }
-            };
+                return;
+            }
+            string profile = job.Settings.AssociatedProfile;
+            if (!m_EScanSettingsManager.ScanProfileNames.Contains(profile))
+            {
+                profile = EScanSettingsManager.c_DefaultScanProfileName;
+            }
+            if (m_EScanSettingsManager.ScanProfileNames.Contains(profile))
+            {
+                m_EScanSettingsManager.LoadScanProfile(profile);
+            }
         }
 
         #endregion

@@ -26,7 +26,8 @@ namespace Galtarix.Eclipse.Toolkit
         }
 
         /// <summary>
-        /// The capable values that can be chosen now, in the order they are offered.
+        /// The capable values, in the order they are offered; whether one can be chosen now is the
+        /// setting's Enabled.
         /// </summary>
         public IList<T> EnabledValues
         {
@@ -35,7 +36,7 @@ namespace Galtarix.Eclipse.Toolkit
                 List<T> enabledValues = new List<T>();
                 foreach (T value in CapableValues)
                 {
-                    if (ValueEnabled(value))
+                    if (ValueCapable(value))
                     {
                         enabledValues.Add(value);
                     }

@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Galtarix.Eclipse.EclipseScanManagement;
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.Toolkit;
+using Galtarix.VRS.UI.Common.Tools;
+using Scanner;
+using Xunit;
+
+namespace Galtarix.Eclipse.Tests
+{
+    /// <summary>
+    /// The ribbon of the main window as the start makes it, on a data folder of the test; every
+    /// question is answered Yes and every dialog closed.
+    /// </summary>
+    public class RibbonTests : IDisposable
+    {
+        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
+        private readonly List<string> m_Messages = new List<string>();
+        private readonly Timer m_DialogCloser = new Timer { Interval = 100 };
+        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
+        private readonly RibbonBarManager m_Ribbon = RibbonBarManager.GetInstance();
+        private readonly MainForm m_MainForm;
+
+        public RibbonTests()
+        {
+            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            m_JobsManager.CloseJob();
+            EclipseMessageBox.Responder = (text, buttons, icon) => { m_Messages.Add(text); return DialogResult.Yes; };
+            m_DialogCloser.Tick += delegate { Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList().ForEach(form => form.Close()); };
+            m_DialogCloser.Start();
+            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { AppSettingsManager.GetInstance(), new SplashScreenStatusManager() });
+            m_MainForm.Show();
+        }
+
+        public void Dispose()
+        {
+            m_DialogCloser.Dispose();
+            m_MainForm.Close();
+            EclipseScanManager.GetInstance().EScanSettingsManager.LoadScanProfile(EScanSettingsManager.c_DefaultScanProfileName);
+            ECorrectionsManager corrections = EclipseScanManager.GetInstance().ECorrectionsManager;
+            foreach (CorrectionsSettingsID id in Enum.GetValues(typeof(CorrectionsSettingsID)).Cast<CorrectionsSettingsID>().Where(id => corrections.GetController(id) is ToggleSetting))
+            {
+                corrections.SetValue(id, false, false);
+            }
+            EclipseToolsManager.GetInstance().RibbonForm = null;
+            EclipseToolsManager.GetInstance().MainForm = null;
+            EclipseMessageBox.Responder = null;
+            AppSettingsManager.DataPath = m_strOldDataPath;
+        }
+
+        private EclipseRibbonItemID[] Table(string name)
+        {
+            return (EclipseRibbonItemID[])typeof(RibbonBarManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_Ribbon);
+        }
+
+        private bool IsAvailable(EclipseRibbonItemID id)
+        {
+            return (bool)typeof(RibbonBarManager).GetMethod("IsRibbonItemAvailable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_Ribbon, new object[] { id });
+        }
+
+        private IEnumerable<EclipseRibbonItemID> Enabled(IEnumerable<EclipseRibbonItemID> ids)
+        {
+            return ids.Where(id => m_MainForm.GetRibbonItem(id) != null && m_MainForm.GetRibbonItem(id).Enabled);
+        }
+
+        private void Click(EclipseRibbonItemID id)
+        {
+            m_MainForm.GetRibbonItem(id).PerformClick();
+        }
+
+        [Fact]
+        public void AClickOnAnItemReachesTheRibbonsHandler()
+        {
+            m_JobsManager.NewJob("Clicked");
+
+            Click(EclipseRibbonItemID.ItemNewBatch);
+
+            Assert.NotNull(m_JobsManager.CurrentBatch);
+            Assert.Equal("Clicked", m_JobsManager.CurrentBatch.OfJob.Name);
+        }
+
+        [Fact]
+        public void EveryItemARoutingRuleTakesReachesACaseOfItsHandler()
+        {
+            m_JobsManager.NewJob("Routed");
+            m_JobsManager.NewBatch(true);
+            EclipseToolsManager.GetInstance().FeatureNotAvailable();
+            string notAvailable = m_Messages.Single();
+            MethodInfo editValueChanged = typeof(RibbonBarManager).GetMethod("RibbonForm_RibbonEditItemEditValueChanged", BindingFlags.NonPublic | BindingFlags.Instance);
+            List<string> failures = new List<string>();
+            foreach (EclipseRibbonItemID id in Enum.GetValues(typeof(EclipseRibbonItemID)).Cast<EclipseRibbonItemID>().Distinct()
+                .Where(id => RibbonBarManager.ScanSettings_IsScanSettingsRibbonItem(id) || RibbonBarManager.Vrs_IsVrsScanRibbonItem(id) || RibbonBarManager.Vrs_IsVrsCorrectionsRibbonItem(id)))
+            {
+                m_Messages.Clear();
+                try
+                {
+                    BarItem item = m_MainForm.GetRibbonItem(id);
+                    if (item is BarEditItem)
+                    {
+                        editValueChanged.Invoke(m_Ribbon, new object[] { item, EventArgs.Empty });
+                    }
+                    else
+                    {
+                        item.PerformClick();
+                    }
+                    Assert.DoesNotContain(notAvailable, m_Messages);
+                }
+                catch (Exception exception)
+                {
+                    failures.Add(id + ": " + exception.Message);
+                }
+            }
+
+            Assert.Empty(failures);
+        }
+
+        [Fact]
+        public void WhatIsAvailableFollowsTheTableOfEachState()
+        {
+            EclipseRibbonItemID[] always = Table("toolsAlwaysAvailable");
+            EclipseRibbonItemID[] jobOnly = Table("toolsAlsoAvailableIfJobOpened").Except(always).ToArray();
+            Assert.All(jobOnly, id => Assert.False(IsAvailable(id), id.ToString()));
+            m_JobsManager.NewJob("States");
+            m_JobsManager.NewIndexField();
+            Click(EclipseRibbonItemID.ItemNewBatch);
+            EclipseRibbonItemID[] byContext = { EclipseRibbonItemID.QuickAccessUndo, EclipseRibbonItemID.QuickAccessRedo, EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE };
+            Assert.All(jobOnly.Except(byContext), id => Assert.True(IsAvailable(id), id.ToString()));
+            m_JobsManager.CloseJob();
+            Assert.All(always, id => Assert.True(IsAvailable(id), id.ToString()));
+            m_JobsManager.OpenJob("States");
+
+            string feed = Path.Combine(AppSettingsManager.DataPath, ScannerDriver.DefaultFeedFolderName);
+            Directory.CreateDirectory(feed);
+            new Bitmap(200, 300).Save(Path.Combine(feed, "sheet.png"));
+            EclipseScanManager.GetInstance().ReserveScanner(ScannerDriver.DefaultScannerName);
+            Dictionary<EclipseScanStatus, EclipseRibbonItemID[]> enabledDuringScan = new Dictionary<EclipseScanStatus, EclipseRibbonItemID[]>();
+            EclipseRibbonItemID[] lockedWhileScanning = jobOnly.Where(id => !StatusBarUI.IsStatusBarItem(id) && !RibbonBarManager.Vrs_IsVrsScanRibbonItem(id)
+                && !RibbonBarManager.Vrs_IsVrsCorrectionsRibbonItem(id) && !RibbonBarManager.ScanSettings_IsScanSettingsRibbonItem(id)).ToArray();
+            EclipseRibbonItemID[] scanningTools = Table("toolsAvailableDuringScanningBatch");
+            EventHandler<ScanStatusChangedEventArgs> record = (sender, e) => enabledDuringScan[e.Mode] = Enabled(lockedWhileScanning.Concat(scanningTools)).Distinct().ToArray();
+            EclipseScanManager.GetInstance().ScanStatusChanged += record;
+            Click(EclipseRibbonItemID.ItemScanBatch);
+            EclipseScanManager.GetInstance().ScanStatusChanged -= record;
+            Assert.Empty(enabledDuringScan[EclipseScanStatus.ScanStarted]);
+            Assert.Equal(scanningTools.Distinct().ToArray(), enabledDuringScan[EclipseScanStatus.ScanCompleted]);
+            Assert.Equal(1, m_JobsManager.CurrentBatch.PageCount);
+
+            EclipseViewersManager.GetInstance().SetCurrentWorkingMode(EclipseWorkingMode.Index, true);
+            Assert.All(Table("toolsAvailableDuringKeyfromImage"), id => Assert.True(IsAvailable(id), id.ToString()));
+            EclipseViewersManager.GetInstance().SetCurrentWorkingMode(EclipseWorkingMode.Viewing, true);
+
+            EclipseRibbonItemID[] notWhileReleasing = Table("toolsNotAvailableDuringReleasing");
+            MethodInfo byExportStatus = typeof(RibbonBarManager).GetMethod("UpdateUIJobFunctionsByExportStatus", BindingFlags.NonPublic | BindingFlags.Instance);
+            byExportStatus.Invoke(m_Ribbon, new object[] { false });
+            Assert.Empty(Enabled(notWhileReleasing));
+            byExportStatus.Invoke(m_Ribbon, new object[] { true });
+            Assert.Equal(notWhileReleasing.Where(IsAvailable).Where(id => m_MainForm.GetRibbonItem(id) != null), Enabled(notWhileReleasing));
+        }
+    }
+}
