@@ -2383,7 +2383,7 @@ namespace Galtarix.Eclipse.GeneralUI
                         // row matching is kept as typed. When validation fails, only the error
                         // code tested below keeps the trim offer. Any other failure drops it and
                         // lets the later save report the error.
-                        if (needTrim && fieldType == IndexFieldInfo.Type.String)
+                        if (needTrim && fieldType == IndexFieldInfo.Type.Regular)
                         {
                             try
                             {

@@ -68,7 +68,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
             // List fields show only the choice-list popup and hide the submenu; every other field
             // type shows the submenu and hides the popup button.
-            if (currentJob.CurrentIndexField.FieldType == Galtarix.Eclipse.EclipseStorage.Metadata.IndexFieldInfo.Type.List)
+            if (currentJob.CurrentIndexField.FieldType == Galtarix.Eclipse.EclipseStorage.Metadata.IndexFieldInfo.Type.ChoiceList)
             {
                 this.RibbonForm.SetVisible(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Sub_Menu, false);
                 this.RibbonForm.SetVisible(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List, true);
@@ -332,7 +332,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     barSubItem2.ClearLinks();
                     barSubItem1.AddItem(barSubItem2);
 
-                    if (!string.IsNullOrEmpty(lookupField.DataSource.ActiveTableName) && lookupField.DataSource.ActiveTable.Fields.Count > 0 && currentJob.CurrentIndexField.FieldType != EclipseStorageMetadata.IndexFieldInfo.Type.DBLookup)
+                    if (!string.IsNullOrEmpty(lookupField.DataSource.ActiveTableName) && lookupField.DataSource.ActiveTable.Fields.Count > 0 && currentJob.CurrentIndexField.FieldType != EclipseStorageMetadata.IndexFieldInfo.Type.Database)
                     {
                         (barSubItem2).Caption = String.Format("Database lookup - {0}", lookupField.DataSource.ActiveTableName);
                         foreach (string fieldName in lookupField.DataSource.ActiveTable.Fields)

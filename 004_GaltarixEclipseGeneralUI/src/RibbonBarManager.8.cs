@@ -638,7 +638,7 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 s = string.Empty;
             }
-            else if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.List)
+            else if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.ChoiceList)
             {
                 s = strTag;
             }
@@ -661,7 +661,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // only the tag.
             RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldDefaultValue,
                                    IndexSetupDefaultValueColor(s));
-            if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.List)
+            if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.ChoiceList)
             {
                 RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, strTag);
             }
@@ -684,7 +684,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
             // Only List fields are checked against their allowed values. Any other field type
             // always gets the skin text colour, whatever the value.
-            if (JobsManager.CurrentJob.CurrentIndexField.FieldType == IndexFieldInfo.Type.List)
+            if (JobsManager.CurrentJob.CurrentIndexField.FieldType == IndexFieldInfo.Type.ChoiceList)
             {
                 try
                 {

@@ -133,7 +133,7 @@ namespace Galtarix.Eclipse.Tests
             m_JobsManager.NewJob("States");
             m_JobsManager.NewIndexField();
             Click(EclipseRibbonItemID.ItemNewBatch);
-            EclipseRibbonItemID[] byContext = { EclipseRibbonItemID.QuickAccessUndo, EclipseRibbonItemID.QuickAccessRedo, EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE };
+            EclipseRibbonItemID[] byContext = { EclipseRibbonItemID.QuickAccessUndo, EclipseRibbonItemID.QuickAccessRedo, EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE, EclipseRibbonItemID.DefineAvailableIndexChoices };
             Assert.All(jobOnly.Except(byContext), id => Assert.True(IsAvailable(id), id.ToString()));
             m_JobsManager.CloseJob();
             Assert.All(always, id => Assert.True(IsAvailable(id), id.ToString()));

@@ -14,12 +14,17 @@ namespace Galtarix.Eclipse.EclipseStorage.Metadata
             /// Any text, keyed in a text box.
             /// </summary>
             Regular,
-            String = Regular,
 
             /// <summary>
             /// A decimal number.
             /// </summary>
             Decimal,
+
+            /// <summary>
+            /// A value looked up in a database table, which fills the fields taking the columns of
+            /// its row.
+            /// </summary>
+            Database,
 
             /// <summary>
             /// True or False.
@@ -35,14 +40,6 @@ namespace Galtarix.Eclipse.EclipseStorage.Metadata
             /// One of the values of the field's choice list.
             /// </summary>
             ChoiceList,
-            List = ChoiceList,
-
-            /// <summary>
-            /// A value looked up in a database table, which fills the fields taking the columns of
-            /// its row.
-            /// </summary>
-            Database,
-            DBLookup = Database,
         }
     }
 }

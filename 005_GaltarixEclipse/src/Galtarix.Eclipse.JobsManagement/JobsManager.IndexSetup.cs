@@ -83,10 +83,12 @@ namespace Galtarix.Eclipse.JobsManagement
             m_CurrentJob.CurrentIndexField = fields.Length == 0 ? null : fields[Math.Min(position, fields.Length - 1)];
             Raise(IndexFieldsListChanged);
             Raise(CurrentIndexFieldChanged);
+            Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.Other));
         }
 
         /// <summary>
-        /// Makes the index field at the given position current.
+        /// Makes the index field at the given position current; its settings are the current
+        /// field's settings now.
         /// </summary>
         public void SetCurrentIndexFieldPosition(int position)
         {
@@ -95,6 +97,7 @@ namespace Galtarix.Eclipse.JobsManagement
             if (position >= 0 && position < fields.Length)
             {
                 SetCurrentIndexField(fields[position].Id);
+                Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.Other));
             }
         }
 

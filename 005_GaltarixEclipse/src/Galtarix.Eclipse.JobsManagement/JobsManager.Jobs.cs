@@ -420,6 +420,7 @@ namespace Galtarix.Eclipse.JobsManagement
             m_CurrentJob.CurrentIndexField = indexField;
             Raise(IndexFieldsListChanged);
             Raise(CurrentIndexFieldChanged);
+            Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.Other));
         }
 
         /// <summary>
