@@ -1560,7 +1560,7 @@ namespace Galtarix.Eclipse.GeneralUI
 		///</summary>
 		internal void LoadSaveProgress_End()
 		{
-			timer.Dispose();
+			timer?.Dispose();
 
 			StatusBarUI.SetVisible( EclipseRibbonItemID.EclipseRibbonItem_Status_Progress, false );
 		}
