@@ -17,7 +17,7 @@ namespace Galtarix.Eclipse.EclipseTools
 
         private readonly Dictionary<EclipseWorkingMode, Dictionary<EclipseWorkingModeStateID, EclipseViewerState>> m_workingModesList =
             new Dictionary<EclipseWorkingMode, Dictionary<EclipseWorkingModeStateID, EclipseViewerState>>();
-        private EclipseWorkingMode m_workingMode = EclipseWorkingMode.None;
+        private EclipseWorkingMode m_workingMode = EclipseWorkingMode.Viewing;
         private EclipseImageViewerID m_currentImageViewerID = EclipseImageViewerID.TabbedViewer;
         private EclipseRibbonTabID m_currentRibbonTabID = EclipseRibbonTabID.None;
         private bool m_bEnableThumbnailMode = true;
@@ -99,7 +99,7 @@ namespace Galtarix.Eclipse.EclipseTools
         #region Methods
 
         /// <summary>
-        /// Follows the open job: with a job the viewing mode is current, without one none.
+        /// Follows the open job: the viewing mode is current, told anew when a job opens.
         /// </summary>
         public void Initialize(JobsManager jobsManager)
         {
@@ -211,14 +211,7 @@ namespace Galtarix.Eclipse.EclipseTools
 
         private void JobsManager_CurrentJobChanged(object sender, EventArgs e)
         {
-            if (m_jobsManager.CurrentJob == null)
-            {
-                SetCurrentWorkingMode(EclipseWorkingMode.None);
-            }
-            else if (m_workingMode == EclipseWorkingMode.None)
-            {
-                SetCurrentWorkingMode(EclipseWorkingMode.Viewing, true);
-            }
+            SetCurrentWorkingMode(EclipseWorkingMode.Viewing, m_jobsManager.CurrentJob != null);
         }
 
         private EclipseViewerState GetViewerState(EclipseWorkingMode workingMode)

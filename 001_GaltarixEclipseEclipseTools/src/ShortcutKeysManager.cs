@@ -29,6 +29,14 @@ namespace Galtarix.Eclipse.EclipseTools
             Add(EclipseKeysActionScope.ImageTool, EclipseKeysAction.PrevDocument, Keys.Control | Keys.PageUp);
             Add(EclipseKeysActionScope.ImageTool, EclipseKeysAction.NextDocument, Keys.Control | Keys.PageDown);
             Add(EclipseKeysActionScope.ZonalOCROptionsDialog, EclipseKeysAction.Execute, Keys.F5);
+            Add(EclipseKeysActionScope.General, EclipseKeysAction.KEY_ESCAPE, Keys.Escape);
+            Add(EclipseKeysActionScope.General, EclipseKeysAction.GoTo, Keys.Control | Keys.G);
+            Add(EclipseKeysActionScope.General, EclipseKeysAction.OptionSetup, Keys.Control | Keys.Shift | Keys.O);
+            Add(EclipseKeysActionScope.General, EclipseKeysAction.HelpManual, Keys.Shift | Keys.F1);
+            for (int i = 0; i < 9; i++)
+            {
+                Add(EclipseKeysActionScope.General, EclipseKeysAction.KEY_OPEN_SCAN_JOB1 + i, Keys.Control | (Keys.D1 + i), Keys.Control | (Keys.NumPad1 + i));
+            }
         }
 
         /// <summary>
@@ -57,13 +65,37 @@ namespace Galtarix.Eclipse.EclipseTools
             return new EclipseKeysPair();
         }
 
+        /// <summary>
+        /// The command of a key in a scope; None when the key has none there.
+        /// </summary>
+        public EclipseKeysAction GetAction(EclipseKeysActionScope scope, Keys keys)
+        {
+            Dictionary<EclipseKeysAction, EclipseKeysPair> scopeShortcuts;
+            if (keys != Keys.None && m_shortcuts.TryGetValue(scope, out scopeShortcuts))
+            {
+                foreach (KeyValuePair<EclipseKeysAction, EclipseKeysPair> shortcut in scopeShortcuts)
+                {
+                    if (shortcut.Value.Keys == keys || shortcut.Value.Keys2 == keys)
+                    {
+                        return shortcut.Key;
+                    }
+                }
+            }
+            return EclipseKeysAction.None;
+        }
+
         private void Add(EclipseKeysActionScope scope, EclipseKeysAction action, Keys keys)
+        {
+            Add(scope, action, keys, Keys.None);
+        }
+
+        private void Add(EclipseKeysActionScope scope, EclipseKeysAction action, Keys keys, Keys keys2)
         {
             if (!m_shortcuts.ContainsKey(scope))
             {
                 m_shortcuts.Add(scope, new Dictionary<EclipseKeysAction, EclipseKeysPair>());
             }
-            m_shortcuts[scope][action] = new EclipseKeysPair(keys, Keys.None);
+            m_shortcuts[scope][action] = new EclipseKeysPair(keys, keys2);
         }
     }
 }

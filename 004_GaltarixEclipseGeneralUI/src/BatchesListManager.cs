@@ -2975,7 +2975,8 @@ namespace Galtarix.Eclipse.GeneralUI
 						{
 							m_JobsManager.SaveCurrentJob();
 						}
-						if (selectedData.ContainsCurrentBatch)
+						bool bCurrentBatchExported = selectedData.ContainsCurrentBatch;
+						if (bCurrentBatchExported)
 						{
 							m_JobsManager.CloseBatch(true, true, true, true);
 						}
@@ -2988,6 +2989,10 @@ namespace Galtarix.Eclipse.GeneralUI
 						}
 						selectedData.UpdateItemsWithJobExportSettings();
 						JobsManager.GetInstance().BeginExport(selectedData);
+						if (bCurrentBatchExported && m_JobsManager.CurrentJob.Profile.IsCreateBatchAfterExport)
+						{
+							m_JobsManager.NewBatch(true);
+						}
 					}
 					catch (EclipseException ex)
 					{

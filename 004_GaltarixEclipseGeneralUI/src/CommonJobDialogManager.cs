@@ -207,6 +207,8 @@ namespace Galtarix.Eclipse.GeneralUI
 					m_Dialog.ok.Text = Resources.CommonJobDialog_LabelSave;
 					m_Dialog.jobName.Enabled = true;
 					m_Dialog.jobName.Text = m_JobsManager.PossibleNameSaveAsJob();		
+					m_Dialog.AcceptButton = m_Dialog.ok;
+					m_Dialog.ok.Enabled = true;
 					break;
 				case JobDlgType.SaveJobAsTemplate :
 					m_Dialog.Text = Resources.CommonJobDialog_TitleSaveJobAsTemplate;

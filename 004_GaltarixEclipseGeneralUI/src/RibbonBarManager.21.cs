@@ -438,10 +438,15 @@ namespace Galtarix.Eclipse.GeneralUI
 
         #region Export
 
+        /// <summary>
+        /// Shows the release script of the open job; without a job the list is left as it is.
+        /// </summary>
         private void UpdateUI_SelectedReleaseScript()
         {
-            IReleaseScript script = JobsManager.CurrentJob == null ? null : JobsManager.GetCurrentReleaseScript();
-            RibbonForm.SetValue(EclipseRibbonItemID.ID_PG_EXPORT_STEP_RELEASESCRIPT, script == null ? string.Empty : script.Name);
+            if (JobsManager.CurrentJob != null)
+            {
+                RibbonForm.SetValue(EclipseRibbonItemID.ID_PG_EXPORT_STEP_RELEASESCRIPT, JobsManager.GetCurrentReleaseScript().Name);
+            }
         }
 
         /// <summary>
@@ -567,6 +572,29 @@ namespace Galtarix.Eclipse.GeneralUI
         private void jobsManager_OcrCompleted(object sender, OcrEventArgs e)
         {
             Cursor.Current = _currentCursor;
+        }
+
+        #endregion
+
+        #region Shortcut keys
+
+        /// <summary>
+        /// Runs the command that the shortcut keys map the key to in the main window; an error is
+        /// shown as a click's is. Returns whether the command took the key.
+        /// </summary>
+        public bool ExecuteShortcutKey(Keys keys)
+        {
+            EclipseKeysAction action = ShortcutKeysManager.GetAction(EclipseKeysActionScope.General, keys);
+            try
+            {
+                return action != EclipseKeysAction.None && ExecuteCommand(new EclipseCommand(action));
+            }
+            catch (EclipseException ex)
+            {
+                LogManager.Log(this, ex, LogLevel2.Error);
+                EclipseMessageBox.ShowError(ex.Message);
+                return true;
+            }
         }
 
         #endregion

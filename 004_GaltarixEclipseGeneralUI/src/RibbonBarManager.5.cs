@@ -154,6 +154,9 @@ namespace Galtarix.Eclipse.GeneralUI
 					case EclipseRibbonItemID.ItemAbout:
 						About_Click();
 						break;
+					case EclipseRibbonItemID.Configuration:
+						EclipseOptions_Click();
+						break;
 					case EclipseRibbonItemID.ItemActivateLicense:
 						EclipseScanManager.ActivateLicense();
 						break;

@@ -397,7 +397,8 @@ namespace Galtarix.Eclipse
         }
 
         /// <summary>
-        /// A key combination that a shown, enabled item has as its shortcut clicks the item.
+        /// A key combination that a shown, enabled item has as its shortcut clicks the item; one
+        /// that the shortcut keys map to a command of the window runs the command.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
@@ -405,7 +406,7 @@ namespace Galtarix.Eclipse
                 && ribbonItem.Enabled && ribbonItem.Visibility != BarItemVisibility.Never);
             if (item == null)
             {
-                return base.ProcessCmdKey(ref msg, keyData);
+                return GeneralUI.RibbonBarManager.GetInstance().ExecuteShortcutKey(keyData) || base.ProcessCmdKey(ref msg, keyData);
             }
             item.PerformClick();
             return true;

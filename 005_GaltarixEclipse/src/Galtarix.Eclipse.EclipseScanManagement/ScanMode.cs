@@ -17,8 +17,8 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         Capture = None,
         /// <summary>Scanning a batch: every sheet in the feeder.</summary>
         ScanBatch = 1,
-        /// <summary>Same as ScanBatch.</summary>
-        Batch = ScanBatch,
+        /// <summary>Same as None.</summary>
+        Batch = None,
         /// <summary>Scanning one sheet.</summary>
         ScanPage = 2,
         /// <summary>Scanning sheets again in place of the selected pages.</summary>

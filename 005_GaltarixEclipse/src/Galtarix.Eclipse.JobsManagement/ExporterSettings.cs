@@ -1,6 +1,8 @@
 namespace Galtarix.Eclipse.JobsManagement
 {
+    using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Text;
 
@@ -9,7 +11,60 @@ namespace Galtarix.Eclipse.JobsManagement
     /// </summary>
     public class ExporterSettings
     {
+        /// <summary>
+        /// The name of the setting that names each exported document, {0} standing for the
+        /// document's number.
+        /// </summary>
+        public const string DocumentNameFormat = "document_name_format";
+
+        /// <summary>
+        /// The name of the setting that gives the number of the current document.
+        /// </summary>
+        public const string CurrentDocumentNumber = "current_document_number";
+
         private readonly Dictionary<string, string> m_Settings = new Dictionary<string, string>();
+
+        /// <summary>
+        /// The value of the named setting; null when it is not kept.
+        /// </summary>
+        public string this[string name]
+        {
+            get
+            {
+                string value;
+                return m_Settings.TryGetValue(name, out value) ? value : null;
+            }
+        }
+
+        /// <summary>
+        /// The name of the document of the number, made with the name format; null when the
+        /// format makes no file name.
+        /// </summary>
+        public static string GetDocumentName(string format, int documentNumber)
+        {
+            try
+            {
+                string name = string.Format(CultureInfo.CurrentCulture, format ?? string.Empty, documentNumber).Trim();
+                return name.Length == 0 || name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 ? null : name;
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The settings written in the text, as Serialize writes them.
+        /// </summary>
+        public static ExporterSettings FromText(string text)
+        {
+            ExporterSettings settings = new ExporterSettings();
+            using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(text ?? string.Empty)))
+            {
+                settings.Deserialize(stream);
+            }
+            return settings;
+        }
 
         /// <summary>
         /// Takes the given settings, keeping those not given.

@@ -81,11 +81,12 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// Keeps the given settings by name; the documents take them all.
+        /// Lets the user edit the PDF options, starting from the given settings by name; the
+        /// documents take them all.
         /// </summary>
         public void Setup(Dictionary<string, string> nameValuePairs, List<IDocument> documents)
         {
-            m_Settings.Setup(nameValuePairs);
+            PDFOptionsDialog.Edit(m_Settings, nameValuePairs);
         }
     }
 }

@@ -44,21 +44,29 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// Writes the document's pages and its index values into the folder, named after the batch
-        /// and the document's number.
+        /// Writes the document's pages and its index values into the folder, named as the PDF
+        /// options name documents, else after the batch and the document's number. The job may
+        /// leave each document's first page out.
         /// </summary>
         public void ReleaseDocument(DiskDocument document, string exportFolder)
         {
             DiskJob job = document.OfBatch.OfJob;
-            string baseName = Path.Combine(exportFolder, string.Format(CultureInfo.InvariantCulture, "{0}_{1:0000}", document.OfBatch.Name, document.Number));
+            JobsManager jobsManager = JobsManager.GetInstance();
+            IExporter exporter = job.Profile.PDFOptions == PDFOptionsType.PDFA ? jobsManager.PDFAExporter : jobsManager.PDFExporter;
+            ExporterSettings settings = ExporterSettings.FromText(job.CurrentReleaseScriptData.GetExporterSettings(exporter.Id));
+            string documentName = ExporterSettings.GetDocumentName(settings[ExporterSettings.DocumentNameFormat], document.Number);
+            string baseName = Path.Combine(exportFolder, documentName ?? string.Format(CultureInfo.InvariantCulture, "{0}_{1:0000}", document.OfBatch.Name, document.Number));
             List<string> imageFiles = new List<string>();
             foreach (DiskPage page in document.Pages)
             {
                 imageFiles.Add(page.ImageFile);
             }
+            if (job.Profile.DeleteFirstPageWhenReleasing)
+            {
+                imageFiles.RemoveAt(0);
+            }
 
-            JobsManager jobsManager = JobsManager.GetInstance();
-            switch (job.Profile.PDFOptions)
+            switch (imageFiles.Count == 0 ? PDFOptionsType.NotGeneratePDF : job.Profile.PDFOptions)
             {
                 case PDFOptionsType.PDF:
                     jobsManager.PDFExporter.Export(imageFiles, baseName + ".pdf");

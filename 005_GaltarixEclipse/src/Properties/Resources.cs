@@ -110,6 +110,21 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("PDFAExporter_Name"); }
         }
 
+        internal static string PDFOptionsDialog_Title
+        {
+            get { return GetString("PDFOptionsDialog_Title"); }
+        }
+
+        internal static string PDFOptionsDialog_DocumentName
+        {
+            get { return GetString("PDFOptionsDialog_DocumentName"); }
+        }
+
+        internal static string PDFOptionsDialog_Preview
+        {
+            get { return GetString("PDFOptionsDialog_Preview"); }
+        }
+
         internal static string PDFReleaseScript_Name
         {
             get { return GetString("PDFReleaseScript_Name"); }
