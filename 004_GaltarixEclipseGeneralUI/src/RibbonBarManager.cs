@@ -354,7 +354,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             foreach (EclipseRibbonItemID ribbonItem in toolsAlsoAvailableIfJobOpened)
             {
-                SetAvailableForRibbonItem(ribbonItem, false);
+                SetAvailableForRibbonItem(ribbonItem, Array.IndexOf(toolsAlwaysAvailable, ribbonItem) >= 0);
             }
 
             // The ribbon bar is enabled as a whole here; individual items still follow the

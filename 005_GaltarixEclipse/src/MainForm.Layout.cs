@@ -420,7 +420,7 @@ namespace Galtarix.Eclipse
         {
             "CheckButton: BeforeSmartScanAlwaysRescan BeforeZonalOCRTemplateMode BWDropoutColor_Blue",
             "CheckButton: BWDropoutColor_Green BWDropoutColor_None BWDropoutColor_Red",
-            "CheckButton: CheckBatchClassMemorizeZonalOCR CheckZonalOCRTemplateMode",
+            "CheckButton: CheckAutoExport CheckBatchClassMemorizeZonalOCR CheckZonalOCRTemplateMode",
             "CheckButton: ColorDropoutColor_Blue ColorDropoutColor_Green ColorDropoutColor_None",
             "CheckButton: ColorDropoutColor_Red DropoutColor_Auto_ToggleButton",
             "CheckButton: DropoutColor_Custom_ToggleButton DropoutColor_Large_ToggleButton",

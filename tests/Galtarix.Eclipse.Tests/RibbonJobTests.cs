@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Galtarix.Eclipse.EclipseScanManagement;
+using Galtarix.Eclipse.EclipseStorage;
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.VRS.UI.Common.Tools;
+using PdfSharp.Pdf.IO;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Galtarix.Eclipse.Tests
+{
+    /// <summary>
+    /// The job, batch, export, options and shortcut key commands of the ribbon, through the start,
+    /// on a data folder of the test with no job open; every question is answered Yes, a dialog is
+    /// filled by the test or closed.
+    /// </summary>
+    public class RibbonJobTests : IDisposable
+    {
+        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
+        private readonly AppSettingsManager m_Settings = AppSettingsManager.GetInstance();
+        private readonly string m_strOldLastUsedJob = AppSettingsManager.GetInstance().LastUsedJob;
+        private readonly bool m_bOldShowAllItems = AppSettingsManager.GetInstance().Role.ShowAllItems;
+        private readonly bool m_bOldQATCut = AppSettingsManager.GetInstance().Role.QATCut;
+        private readonly List<string> m_Messages = new List<string>();
+        private readonly List<Type> m_Dialogs = new List<Type>();
+        private readonly Timer m_DialogCloser = new Timer { Interval = 100 };
+        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
+        private readonly MainForm m_MainForm;
+        private Action<Form> m_Fill;
+
+        public RibbonJobTests()
+        {
+            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            m_JobsManager.CloseJob();
+            m_Settings.LastUsedJob = string.Empty;
+            EclipseMessageBox.Responder = (text, buttons, icon) => { m_Messages.Add(text); return DialogResult.Yes; };
+            m_DialogCloser.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+                {
+                    m_Dialogs.Add(form.GetType());
+                    Action<Form> fill = m_Fill;
+                    m_Fill = null;
+                    if (fill == null)
+                    {
+                        form.Close();
+                    }
+                    else
+                    {
+                        fill(form);
+                    }
+                }
+            };
+            m_DialogCloser.Start();
+            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { m_Settings, new SplashScreenStatusManager() });
+            m_MainForm.Show();
+        }
+
+        public void Dispose()
+        {
+            m_DialogCloser.Dispose();
+            if (!m_MainForm.IsDisposed)
+            {
+                m_MainForm.Close();
+            }
+            EclipseScanManager.GetInstance().EScanSettingsManager.LoadScanProfile(EScanSettingsManager.c_DefaultScanProfileName);
+            m_Settings.AutoExport = false;
+            m_Settings.Role.ShowAllItems = m_bOldShowAllItems;
+            m_Settings.Role.QATCut = m_bOldQATCut;
+            m_Settings.LastUsedJob = m_strOldLastUsedJob;
+            EclipseToolsManager.GetInstance().RibbonForm = null;
+            EclipseToolsManager.GetInstance().MainForm = null;
+            EclipseMessageBox.Responder = null;
+            AppSettingsManager.DataPath = m_strOldDataPath;
+        }
+
+        private void Click(EclipseRibbonItemID id)
+        {
+            m_MainForm.GetRibbonItem(id).PerformClick();
+        }
+
+        /// <summary>
+        /// Opens a new batch of the open job with one document of the given number of pages.
+        /// </summary>
+        private DiskBatch NewBatchWithPages(int nPages)
+        {
+            DiskBatch batch = m_JobsManager.NewBatch(true);
+            DiskDocument document = m_JobsManager.NewDocument();
+            for (int i = 0; i < nPages; i++)
+            {
+                string page = Path.Combine(AppSettingsManager.DataPath, "page" + i + ".png");
+                new Bitmap(100, 150).Save(page);
+                document.AddPage(page);
+            }
+            return batch;
+        }
+
+        private void WaitForExport()
+        {
+            for (int i = 0; i < 600 && m_JobsManager.IsExportingOrQueued(); i++)
+            {
+                Thread.Sleep(50);
+                Application.DoEvents();
+            }
+            Application.DoEvents();
+            ReleaseForm releaseForm = ReleaseFormManager.GetInstance().ReleaseForm;
+            if (releaseForm != null)
+            {
+                releaseForm.closeButton.PerformClick();
+            }
+        }
+
+        [Fact]
+        public void SaveJobAsOpensTheJobUnderTheNewName()
+        {
+            m_JobsManager.NewJob("March");
+            m_Fill = form => { CommonJobDialog dialog = (CommonJobDialog)form; dialog.jobName.Text = "April"; dialog.ok.PerformClick(); };
+
+            Click(EclipseRibbonItemID.ItemSaveJobAs);
+
+            Assert.Equal("April", m_JobsManager.CurrentJob.Name);
+            Assert.Equal(new[] { "April", "March" }, m_JobsManager.JobsList.Select(job => job.Name).Where(name => name != "Default").OrderBy(name => name));
+        }
+
+        [Fact]
+        public void AutoExportExportsTheBatchesReadyForExport()
+        {
+            m_JobsManager.NewJob("March");
+            DiskBatch batch = NewBatchWithPages(1);
+            m_JobsManager.CloseBatch(true, true, true, true);
+
+            Click(EclipseRibbonItemID.CheckAutoExport);
+            WaitForExport();
+
+            Assert.True(m_Settings.AutoExport);
+            Assert.Equal(BatchState.Released, batch.State);
+        }
+
+        [Fact]
+        public void ExportNamesTheDocumentsAsThePdfOptionsSayLeavesOutTheFirstPagesAndGoesOnInANewBatch()
+        {
+            m_JobsManager.NewJob("March");
+            ((BarEditItem)m_MainForm.GetRibbonItem(EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_DELETE_FIRST_PAGE)).EditValue = true;
+            ((BarEditItem)m_MainForm.GetRibbonItem(EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_CREATE_NEW_BATCH_AFTER_EXPORT)).EditValue = true;
+            NewBatchWithPages(3);
+            m_Fill = form => { form.Controls.OfType<TextBox>().Single().Text = "Invoice {0:000}"; form.AcceptButton.PerformClick(); };
+            Click(EclipseRibbonItemID.ItemPDFOptions);
+
+            Click(EclipseRibbonItemID.ItemExport);
+            WaitForExport();
+
+            string exported = Path.Combine(Storage.StorageInfo.ExportPath, "March", "Batch 1", "Invoice 001.pdf");
+            Assert.Equal(2, PdfReader.Open(exported, PdfDocumentOpenMode.Import).PageCount);
+            Assert.Equal("Batch 2", m_JobsManager.CurrentBatch.Name);
+            Assert.True(m_MainForm.GetRibbonItem(EclipseRibbonItemID.ItemNewJob).Enabled);
+        }
+
+        [Fact]
+        public void WithNoJobOpenTheLicenceItemsAndTheOptionsAreAtHandAndExitEndsTheProgram()
+        {
+            Assert.True(m_MainForm.GetRibbonItem(EclipseRibbonItemID.ItemActivateLicense).Enabled);
+            m_Settings.Role.ShowAllItems = false;
+            m_Settings.Role.QATCut = false;
+
+            Click(EclipseRibbonItemID.Configuration);
+
+            Assert.Equal(new[] { typeof(AppOptionsDialog) }, m_Dialogs);
+            Assert.Empty(m_Messages);
+            Assert.Equal(BarItemVisibility.Never, m_MainForm.GetRibbonItem(EclipseRibbonItemID.ItemCut).Visibility);
+            Click(EclipseRibbonItemID.ItemRelease);
+            Assert.True(m_MainForm.IsDisposed);
+        }
+
+        [Fact]
+        public void ControlAndANumberLoadsTheScanProfileOfThatPlace()
+        {
+            m_JobsManager.NewJob("March");
+            EScanSettingsManager profiles = EclipseScanManager.GetInstance().EScanSettingsManager;
+            profiles.NewScanProfile("Zeta");
+            Message message = new Message();
+
+            bool handled = (bool)typeof(MainForm).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(m_MainForm, new object[] { message, Keys.Control | Keys.D1 });
+
+            Assert.True(handled);
+            Assert.Equal(profiles.ScanProfileNames[0], profiles.CurrentScanProfileName);
+            Assert.NotEqual("Zeta", profiles.CurrentScanProfileName);
+        }
+    }
+}
