@@ -570,5 +570,20 @@ namespace Galtarix.Eclipse.GeneralUI
         }
 
         #endregion
+
+        #region Undo and redo
+
+        /// <summary>
+        /// Undo and redo follow the lists of the undo manager, and Paste the clipboard, whatever
+        /// the table of an opened job gives them.
+        /// </summary>
+        private void UpdateUI_UndoRedoAndPaste()
+        {
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessUndo, UndoRedoManager.IsUndoable);
+            UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.QuickAccessRedo, UndoRedoManager.IsRedoable);
+            RibbonForm.SetEnable(EclipseRibbonItemID.ItemPaste, JobsManager.CanPaste() && ViewersManager.WorkingMode == EclipseWorkingMode.Viewing);
+        }
+
+        #endregion
     }
 }

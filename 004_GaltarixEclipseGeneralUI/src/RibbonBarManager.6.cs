@@ -300,6 +300,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 }
 
                 UpdateUI_SetEnableForAllRibbonBarItemsFromAvailableTable();
+                UpdateUI_UndoRedoAndPaste();
             }
             else
             {

@@ -256,7 +256,14 @@ namespace DevExpress.XtraBars
         internal ToolStripItem Render(bool inMenu)
         {
             ToolStripItem = Item.CreateToolStripItem(this, inMenu);
-            ToolStripItem.Click += (sender, e) => Item.OnClick(this);
+            if (ToolStripItem is ToolStripSplitButton splitButton)
+            {
+                splitButton.ButtonClick += (sender, e) => Item.OnClick(this);
+            }
+            else
+            {
+                ToolStripItem.Click += (sender, e) => Item.OnClick(this);
+            }
             ToolStripItem.MouseDown += (sender, e) => Item.OnPress(this);
             ToolStripItem.DoubleClickEnabled = true;
             ToolStripItem.DoubleClick += (sender, e) => Item.OnDoubleClick(this);
@@ -461,7 +468,8 @@ namespace DevExpress.XtraBars
 
     /// <summary>
     /// A button. With ButtonStyle Check it stays down after a click; with a drop-down control it
-    /// opens that control.
+    /// opens that control: in a bar, from its arrow, while a click on the button itself raises
+    /// ItemClick.
     /// </summary>
     public class BarButtonItem : BarItem
     {
@@ -499,7 +507,7 @@ namespace DevExpress.XtraBars
         {
             if (DropDownControl is PopupControlContainer container)
             {
-                var button = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+                var button = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripSplitButton();
                 button.DropDown = container.CreateDropDown();
                 return button;
             }
@@ -803,8 +811,14 @@ namespace DevExpress.XtraBars
             Parent?.Controls.Remove(this);
             Visible = true;
             var dropDown = new ToolStripDropDown { Padding = Padding.Empty };
-            dropDown.Items.Add(new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty });
-            dropDown.Opening += (sender, e) => m_oDropDown = dropDown;
+            var host = new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty };
+            dropDown.Items.Add(host);
+            dropDown.Opening += (sender, e) =>
+            {
+                m_oDropDown = dropDown;
+                host.Size = Size;
+                Location = Point.Empty;
+            };
             return dropDown;
         }
     }

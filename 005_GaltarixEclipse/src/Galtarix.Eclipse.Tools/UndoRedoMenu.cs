@@ -82,7 +82,11 @@ namespace Galtarix.Eclipse.Tools
             Controls.Add(m_listBox);
             Controls.Add(m_label);
             m_listBox.MouseMove += (sender, e) => SelectTo(m_listBox.IndexFromPoint(e.Location));
-            m_listBox.MouseClick += (sender, e) => OnItemsSelected();
+            m_listBox.MouseClick += (sender, e) =>
+            {
+                SelectTo(m_listBox.IndexFromPoint(e.Location));
+                OnItemsSelected();
+            };
             m_listBox.KeyDown += (sender, e) =>
             {
                 if (e.KeyCode == Keys.Enter)

@@ -1,0 +1,128 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.Tools;
+using Galtarix.VRS.UI.Common.Tools;
+using Xunit;
+
+namespace Galtarix.Eclipse.Tests
+{
+    /// <summary>
+    /// The ribbon's document and page, viewer and undo commands in the main window as the start
+    /// makes it, on a batch of one document of three pages in a data folder of the test.
+    /// </summary>
+    public class RibbonDocumentTests : IDisposable
+    {
+        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
+        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
+        private readonly MainForm m_MainForm;
+        private readonly string[][] m_Pages;
+
+        public RibbonDocumentTests()
+        {
+            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            m_JobsManager.CloseJob();
+            EclipseMessageBox.Responder = (text, buttons, icon) => DialogResult.Yes;
+            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { AppSettingsManager.GetInstance(), new SplashScreenStatusManager() });
+            m_MainForm.Show();
+
+            m_JobsManager.NewJob("Documents");
+            Click(EclipseRibbonItemID.ItemNewBatch);
+            DiskDocument document = m_JobsManager.NewDocument();
+            string file = Path.Combine(AppSettingsManager.DataPath, "page.png");
+            new Bitmap(80, 100).Save(file);
+            for (int i = 0; i < 3; i++)
+            {
+                document.AddPage(file);
+            }
+            m_JobsManager.SetCurrentPage(new PageID(1, 1));
+            m_Pages = Pages();
+        }
+
+        public void Dispose()
+        {
+            m_MainForm.Close();
+            EclipseToolsManager.GetInstance().RibbonForm = null;
+            EclipseToolsManager.GetInstance().MainForm = null;
+            EclipseMessageBox.Responder = null;
+            AppSettingsManager.DataPath = m_strOldDataPath;
+        }
+
+        private void Click(EclipseRibbonItemID id)
+        {
+            m_MainForm.GetRibbonItem(id).PerformClick();
+            Application.DoEvents();
+        }
+
+        private string[][] Pages()
+        {
+            return m_JobsManager.CurrentBatch.Documents.Select(document => document.Pages.Select(page => page.FileName).ToArray()).ToArray();
+        }
+
+        private void SelectPage(int nDocument, int nPage)
+        {
+            m_JobsManager.SelectPages(new[] { m_JobsManager.CurrentBatch.GetDocument(nDocument).GetPage(nPage) });
+        }
+
+        [Fact]
+        public void SplitStartsADocumentAtTheChosenPageAndMergeWithPreviousJoinsItBack()
+        {
+            string[] pages = m_Pages[0];
+            SelectPage(1, 2);
+            Click(EclipseRibbonItemID.ItemSplitDocument);
+            Assert.Equal(new[] { new[] { pages[0] }, new[] { pages[1], pages[2] } }, Pages());
+
+            m_JobsManager.SelectPages(m_JobsManager.CurrentBatch.GetDocument(2).Pages);
+            Click(EclipseRibbonItemID.ItemMergeWithPrevious);
+            Assert.Equal(m_Pages, Pages());
+        }
+
+        [Fact]
+        public void TheStatusBarShowsTheIndexingViewerInOneImageZoomedToItsWidth()
+        {
+            Click(EclipseRibbonItemID.EclipseRibbonItem_View_IndexingView);
+            Click(EclipseRibbonItemID.EclipseRibbonItem_ViewMode_SingleImage);
+            Click(EclipseRibbonItemID.EclipseRibbonItem_Zoom_FitWidth);
+
+            Assert.Equal(EclipseImageViewerID.IndexingViewer, EclipseViewersManager.GetInstance().CurrentImageViewerID);
+            EclipseImageViewersManager viewer = StatusBarManager.GetInstance().CurrentViewerManager;
+            Assert.Equal(EclipseImageViewModes.SingleImageView, viewer.ViewMode);
+            Assert.Equal(EclipseZoomMode.FitWidth, ((IEclipseZoomManager)viewer).Zoom_GetZoomMode());
+        }
+
+        [Fact]
+        public void UndoBringsBackADeletedPageTheUndoListUndoesTheActionsUpToTheOneClickedAndAnOpenedJobHasNothingToRedo()
+        {
+            SelectPage(1, 3);
+            Click(EclipseRibbonItemID.ItemDeleteSelectedItem);
+            Click(EclipseRibbonItemID.QuickAccessUndo);
+            Assert.Equal(m_Pages, Pages());
+            Assert.True(m_MainForm.GetRibbonItem(EclipseRibbonItemID.QuickAccessRedo).Enabled);
+
+            SelectPage(1, 3);
+            Click(EclipseRibbonItemID.ItemDeleteSelectedItem);
+            SelectPage(1, 2);
+            Click(EclipseRibbonItemID.ItemDeleteSelectedItem);
+            ListBox undoList = m_MainForm.GetUndoRedoMenu(true).Controls.OfType<ListBox>().Single();
+            undoList.CreateControl();
+            Rectangle second = undoList.GetItemRectangle(1);
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(undoList, new object[] { new MouseEventArgs(MouseButtons.Left, 1, second.X + 1, second.Y + 1, 0) });
+            Application.DoEvents();
+
+            Assert.Equal(m_Pages, Pages());
+            Assert.Equal(2, m_MainForm.GetUndoRedoMenu(false).Controls.OfType<ListBox>().Single().Items.Count);
+
+            m_JobsManager.CloseJob();
+            m_JobsManager.OpenJob("Documents");
+            Assert.False(m_MainForm.GetRibbonItem(EclipseRibbonItemID.QuickAccessRedo).Enabled);
+        }
+    }
+}
