@@ -515,6 +515,185 @@ namespace Galtarix.Eclipse.GeneralUI
 						id.Add(EclipseRibbonItemID.ScanSettings_Spotcolor_Package);
 						break;
 					}
+				case ScanSettingsID.FeedMode:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsFeedeMode);
+						break;
+					}
+				case ScanSettingsID.SingleMode:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsSingleMode);
+						break;
+					}
+				case ScanSettingsID.SideSingle:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsSideSingle);
+						break;
+					}
+				case ScanSettingsID.SideDuplex:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsSideDuplex);
+						break;
+					}
+				case ScanSettingsID.FastMode:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsFastMode);
+						break;
+					}
+				case ScanSettingsID.RescanMode:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsRescanMode);
+						break;
+					}
+				case ScanSettingsID.RescanAll:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsRescanAll);
+						break;
+					}
+				case ScanSettingsID.RescanBlankImages:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsRescanBlankImages);
+						break;
+					}
+				case ScanSettingsID.RescanRejected:
+					{
+						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsRescanRejected);
+						id.Add(EclipseRibbonItemID.VrsScanSettingsRescanRejected);
+						break;
+					}
+				case ScanSettingsID.ForceBlankDetectionMode:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModeByValue);
+						id.Add(EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModebyEditor);
+						break;
+					}
+				case ScanSettingsID.ReprocessMode:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsReprocessMode);
+						break;
+					}
+				case ScanSettingsID.RotateDuplexBackSide:
+					{
+						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsRotateDuplexBackSide);
+						id.Add(EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackSide);
+						break;
+					}
+				case ScanSettingsID.DiscardSeparationBarcode:
+					{
+						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsDocumentSeparationDiscardSeparationBarcode);
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationDiscardSeparationBarcode);
+						break;
+					}
+				case ScanSettingsID.IncompletePageStrategyMergeToFront:
+					{
+						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToFront);
+						break;
+					}
+				case ScanSettingsID.IncompletePageStrategyMergeToRear:
+					{
+						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToRear);
+						break;
+					}
+				case ScanSettingsID.KeepTransformation:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsKeepTransformation);
+						break;
+					}
+				case ScanSettingsID.BlankPageMinImageSize:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinImageSize);
+						break;
+					}
+				case ScanSettingsID.BlankPageMinDarkPixels:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkPixels);
+						break;
+					}
+				case ScanSettingsID.BlankPageMinDarkRunLength:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkRunLength);
+						break;
+					}
+				case ScanSettingsID.BarcodeNumber:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeNumber);
+						break;
+					}
+				case ScanSettingsID.BarcodeTimeout:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeTimeout);
+						break;
+					}
+				case ScanSettingsID.BarcodeMaximumError:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeMaximumError);
+						break;
+					}
+				case ScanSettingsID.BarcodeDetectionDirectionStart:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionStart);
+						break;
+					}
+				case ScanSettingsID.BarcodeDetectionDirectionEnd:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionEnd);
+						break;
+					}
+				case ScanSettingsID.DocSepBarcodeNumber:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeNumber);
+						break;
+					}
+				case ScanSettingsID.DocSepBarcodeTimeout:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeTimeout);
+						break;
+					}
+				case ScanSettingsID.DocSepBarcodeMaximumError:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeMaximumError);
+						break;
+					}
+				case ScanSettingsID.DocSepDetectionDirectionStart:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionStart);
+						break;
+					}
+				case ScanSettingsID.DocSepDetectionDirectionEnd:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionEnd);
+						break;
+					}
+				case ScanSettingsID.PatchCodeCompareValue:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeCompareValue);
+						break;
+					}
+				case ScanSettingsID.PatchCodeFirstDistance:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeFirstDistance);
+						break;
+					}
+				case ScanSettingsID.PatchCodeSecondDistance:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeSecondDistance);
+						break;
+					}
+				case ScanSettingsID.SheetFeederStep:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationSheetFeederStep);
+						break;
+					}
+				case ScanSettingsID.DeleteBlankPageMethod:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageMethod);
+						break;
+					}
+				case ScanSettingsID.DocSepBlankPageDetection:
+					{
+						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBlankPageDetection);
+						break;
+					}
 			}
 			return id;
 		}

@@ -122,13 +122,11 @@ namespace Galtarix.Eclipse.GeneralUI
                     // item behaves as a toggle.
                     EScanSettingsManager.SetValue(ScanSettingsID.DetectMultifeed, RibbonForm.IsChecked(ribbonItemID), true);                   
                     break;
-                // Both multifeed action items write ScannerLight, so these two choices store the
-                // same value.
                 case EclipseRibbonItemID.MultiFeedActions_StopPrinterLight:
-                    EScanSettingsManager.SetValue(ScanSettingsID.MultifeedAction, ScannerSetting.ErrorAction.ScannerLight, true);
+                    EScanSettingsManager.SetValue(ScanSettingsID.MultifeedAction, ScannerSetting.ErrorAction.MultiSheet, true);
                     break;
                 case EclipseRibbonItemID.MultiFeedActions_StopPrinterLightAndMessage:
-                    EScanSettingsManager.SetValue(ScanSettingsID.MultifeedAction, ScannerSetting.ErrorAction.ScannerLight, true);
+                    EScanSettingsManager.SetValue(ScanSettingsID.MultifeedAction, ScannerSetting.ErrorAction.DoubleFed, true);
                     break;
                 case EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast:
                     EScanSettingsManager.SetValue(ScanSettingsID.FeederSpeed, ScannerSetting.FeederSpeed.Fast, true);

@@ -621,6 +621,45 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.VrsScanSettingsEnableUncSharePathSupport:
                 case EclipseRibbonItemID.VrsSuppressCredentialDialogUnc:
                 case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageThreshold:
+                case EclipseRibbonItemID.VrsScanSettingsFeedeMode:
+                case EclipseRibbonItemID.VrsScanSettingsSingleMode:
+                case EclipseRibbonItemID.VrsScanSettingsSideSingle:
+                case EclipseRibbonItemID.VrsScanSettingsSideDuplex:
+                case EclipseRibbonItemID.VrsScanSettingsFastMode:
+                case EclipseRibbonItemID.VrsScanSettingsRescanMode:
+                case EclipseRibbonItemID.VrsScanSettingsRescanAll:
+                case EclipseRibbonItemID.VrsScanSettingsRescanBlankImages:
+                case EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModeByValue:
+                case EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModebyEditor:
+                case EclipseRibbonItemID.VrsScanSettingsReprocessMode:
+                case EclipseRibbonItemID.VrsMenuScanSettingsRotateDuplexBackSide:
+                case EclipseRibbonItemID.VrsMenuScanSettingsRescanRejected:
+                case EclipseRibbonItemID.VrsMenuScanSettingsDocumentSeparationDiscardSeparationBarcode:
+                case EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToFront:
+                case EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToRear:
+                case EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackSide:
+                case EclipseRibbonItemID.VrsScanSettingsRescanRejected:
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationDiscardSeparationBarcode:
+                case EclipseRibbonItemID.VrsScanSettingsKeepTransformation:
+                case EclipseRibbonItemID.VrsScanSettingsBlankPageMinImageSize:
+                case EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkPixels:
+                case EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkRunLength:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeNumber:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeTimeout:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeMaximumError:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionStart:
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionEnd:
+                case EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeNumber:
+                case EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeTimeout:
+                case EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeMaximumError:
+                case EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionStart:
+                case EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionEnd:
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeCompareValue:
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeFirstDistance:
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeSecondDistance:
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationSheetFeederStep:
+                case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageMethod:
+                case EclipseRibbonItemID.VrsScanSettingsDocSepBlankPageDetection:
                     return true;
             }
             return false;

@@ -30,6 +30,62 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.VrsCorrectionsCutMargin:
                 case EclipseRibbonItemID.VrsCorrectionsPadMargin:
                 case EclipseRibbonItemID.FlipCurrentPageHorizontal:
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalTop:
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalBottom:
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalLeft:
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalRight:
+                case EclipseRibbonItemID.VrsCorrectionsFixedTransformation:
+                case EclipseRibbonItemID.VrsCorrectionsReverseTransformation:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewSettings:
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalSettings:
+                case EclipseRibbonItemID.VrsCorrectionsHolePunchRemovalSettings:
+                case EclipseRibbonItemID.VrsCorrectionsRgbDropoutSettings:
+                case EclipseRibbonItemID.VrsCorrectionsAutoOrientationSettings:
+                case EclipseRibbonItemID.VrsCorrectionsColorSmoothing:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMode:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewDirection:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMarginTop:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMarginRight:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMarginBottom:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMarginLeft:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewBlackLevel:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewRange:
+                case EclipseRibbonItemID.VrsCorrectionsDespeckleMode:
+                case EclipseRibbonItemID.VrsCorrectionsDespeckleMinSize:
+                case EclipseRibbonItemID.VrsCorrectionsDespeckleMaxSize:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewRejectAngle:
+                case EclipseRibbonItemID.VrsCorrectionsCompressionHeight:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleThreshold:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScale:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleRange:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleDynamicThreshold:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleAdaptiveBinarization:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleCustomLookupTable:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteDynamicDithering:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteDynamicDitheringGrey:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteOtsuAutomaticThreshold:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteOtsuAutomaticThresholdGrey:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteOrdinaryDithering:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteOrdinaryDitheringGrey:
+                case EclipseRibbonItemID.CorrectionsRemovePunchesShrink:
+                case EclipseRibbonItemID.Whiteframecorrection:
+                case EclipseRibbonItemID.CorrectionsDeNoise:
+                case EclipseRibbonItemID.CorrectionsScanlineSpotNoiseRemoval:
+                case EclipseRibbonItemID.CorrectionsScanlineSpotNoiseRemovalGrey:
+                case EclipseRibbonItemID.CorrectionsDfp:
+                case EclipseRibbonItemID.CorrectionsDfpGrey:
+                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveLines:
+                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveSpots:
+                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveShapes:
+                case EclipseRibbonItemID.ShadowRemoval:
+                case EclipseRibbonItemID.Stretchdistortioncorrection:
+                case EclipseRibbonItemID.Rotate90:
+                case EclipseRibbonItemID.Rotate180:
+                case EclipseRibbonItemID.Rotate270:
+                case EclipseRibbonItemID.FlipRotatedPageHorizontal:
+                case EclipseRibbonItemID.CorrectionsBorderRemovalFindWhiteBorders:
+                case EclipseRibbonItemID.CorrectionsBorderRemovalFindBlackBorders:
+                case EclipseRibbonItemID.ConvertBW:
                     return true;
             }
             return false;
@@ -191,6 +247,80 @@ namespace Galtarix.Eclipse.GeneralUI
                     return ScanSettingsID.Smoothing;
                 case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageThreshold:
                     return ScanSettingsID.DeleteBlankPageStrictness;
+                case EclipseRibbonItemID.VrsScanSettingsFeedeMode:
+                    return ScanSettingsID.FeedMode;
+                case EclipseRibbonItemID.VrsScanSettingsSingleMode:
+                    return ScanSettingsID.SingleMode;
+                case EclipseRibbonItemID.VrsScanSettingsSideSingle:
+                    return ScanSettingsID.SideSingle;
+                case EclipseRibbonItemID.VrsScanSettingsSideDuplex:
+                    return ScanSettingsID.SideDuplex;
+                case EclipseRibbonItemID.VrsScanSettingsFastMode:
+                    return ScanSettingsID.FastMode;
+                case EclipseRibbonItemID.VrsScanSettingsRescanMode:
+                    return ScanSettingsID.RescanMode;
+                case EclipseRibbonItemID.VrsScanSettingsRescanAll:
+                    return ScanSettingsID.RescanAll;
+                case EclipseRibbonItemID.VrsScanSettingsRescanBlankImages:
+                    return ScanSettingsID.RescanBlankImages;
+                case EclipseRibbonItemID.VrsMenuScanSettingsRescanRejected:
+                case EclipseRibbonItemID.VrsScanSettingsRescanRejected:
+                    return ScanSettingsID.RescanRejected;
+                case EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModeByValue:
+                case EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModebyEditor:
+                    return ScanSettingsID.ForceBlankDetectionMode;
+                case EclipseRibbonItemID.VrsScanSettingsReprocessMode:
+                    return ScanSettingsID.ReprocessMode;
+                case EclipseRibbonItemID.VrsMenuScanSettingsRotateDuplexBackSide:
+                case EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackSide:
+                    return ScanSettingsID.RotateDuplexBackSide;
+                case EclipseRibbonItemID.VrsMenuScanSettingsDocumentSeparationDiscardSeparationBarcode:
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationDiscardSeparationBarcode:
+                    return ScanSettingsID.DiscardSeparationBarcode;
+                case EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToFront:
+                    return ScanSettingsID.IncompletePageStrategyMergeToFront;
+                case EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToRear:
+                    return ScanSettingsID.IncompletePageStrategyMergeToRear;
+                case EclipseRibbonItemID.VrsScanSettingsKeepTransformation:
+                    return ScanSettingsID.KeepTransformation;
+                case EclipseRibbonItemID.VrsScanSettingsBlankPageMinImageSize:
+                    return ScanSettingsID.BlankPageMinImageSize;
+                case EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkPixels:
+                    return ScanSettingsID.BlankPageMinDarkPixels;
+                case EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkRunLength:
+                    return ScanSettingsID.BlankPageMinDarkRunLength;
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeNumber:
+                    return ScanSettingsID.BarcodeNumber;
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeTimeout:
+                    return ScanSettingsID.BarcodeTimeout;
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeMaximumError:
+                    return ScanSettingsID.BarcodeMaximumError;
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionStart:
+                    return ScanSettingsID.BarcodeDetectionDirectionStart;
+                case EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionEnd:
+                    return ScanSettingsID.BarcodeDetectionDirectionEnd;
+                case EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeNumber:
+                    return ScanSettingsID.DocSepBarcodeNumber;
+                case EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeTimeout:
+                    return ScanSettingsID.DocSepBarcodeTimeout;
+                case EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeMaximumError:
+                    return ScanSettingsID.DocSepBarcodeMaximumError;
+                case EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionStart:
+                    return ScanSettingsID.DocSepDetectionDirectionStart;
+                case EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionEnd:
+                    return ScanSettingsID.DocSepDetectionDirectionEnd;
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeCompareValue:
+                    return ScanSettingsID.PatchCodeCompareValue;
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeFirstDistance:
+                    return ScanSettingsID.PatchCodeFirstDistance;
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeSecondDistance:
+                    return ScanSettingsID.PatchCodeSecondDistance;
+                case EclipseRibbonItemID.VrsScanSettingsDocumentSeparationSheetFeederStep:
+                    return ScanSettingsID.SheetFeederStep;
+                case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageMethod:
+                    return ScanSettingsID.DeleteBlankPageMethod;
+                case EclipseRibbonItemID.VrsScanSettingsDocSepBlankPageDetection:
+                    return ScanSettingsID.DocSepBlankPageDetection;
                 default:
                     throw new ArgumentException(ribbonItemID.ToString());
             }
@@ -237,12 +367,15 @@ namespace Galtarix.Eclipse.GeneralUI
                     return CorrectionsSettingsID.RemovePunchesShrink;
 
                 case EclipseRibbonItemID.VrsCorrectionsAutoOrientation:
+                case EclipseRibbonItemID.VrsCorrectionsAutoOrientationSettings:
                     return CorrectionsSettingsID.AutoOrient;
 
                 case EclipseRibbonItemID.VrsCorrectionsBlackHolePunchRemoval:
+                case EclipseRibbonItemID.VrsCorrectionsHolePunchRemovalSettings:
                     return CorrectionsSettingsID.RemovePunches;
 
                 case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemoval:
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalSettings:
                     return CorrectionsSettingsID.FindPages;
 
                 case EclipseRibbonItemID.Whiteframecorrection:
@@ -270,6 +403,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     return CorrectionsSettingsID.DynamicFilterProcessing;
 
                 case EclipseRibbonItemID.VrsCorrectionsDropoutColor:
+                case EclipseRibbonItemID.VrsCorrectionsRgbDropoutSettings:
                     return CorrectionsSettingsID.ColorDrop;
 
                 case EclipseRibbonItemID.VrsCorrectionsDespeckle:
@@ -295,10 +429,79 @@ namespace Galtarix.Eclipse.GeneralUI
                     return CorrectionsSettingsID.StretchDistortionCorrection;
 
                 case EclipseRibbonItemID.VrsCorrectionsDeskew:
+                case EclipseRibbonItemID.VrsCorrectionsDeskewSettings:
                     return CorrectionsSettingsID.Deskew;
 
-                // Correction ids with no case here also end up in this throw. That includes ids
-                // that Vrs_IsVrsCorrectionsRibbonItem accepts.
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalTop:
+                    return CorrectionsSettingsID.BlackBorderRemovalTop;
+
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalBottom:
+                    return CorrectionsSettingsID.BlackBorderRemovalBottom;
+
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalLeft:
+                    return CorrectionsSettingsID.BlackBorderRemovalLeft;
+
+                case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalRight:
+                    return CorrectionsSettingsID.BlackBorderRemovalRight;
+
+                case EclipseRibbonItemID.VrsCorrectionsFixedTransformation:
+                    return CorrectionsSettingsID.FixedTransformation;
+
+                case EclipseRibbonItemID.VrsCorrectionsReverseTransformation:
+                    return CorrectionsSettingsID.ReverseTransformation;
+
+                case EclipseRibbonItemID.VrsCorrectionsColorSmoothing:
+                    return CorrectionsSettingsID.ColorSmoothing;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMode:
+                    return CorrectionsSettingsID.DeskewMode;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewDirection:
+                    return CorrectionsSettingsID.DeskewDirection;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMarginTop:
+                    return CorrectionsSettingsID.DeskewMarginTop;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMarginRight:
+                    return CorrectionsSettingsID.DeskewMarginRight;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMarginBottom:
+                    return CorrectionsSettingsID.DeskewMarginBottom;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewMarginLeft:
+                    return CorrectionsSettingsID.DeskewMarginLeft;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewBlackLevel:
+                    return CorrectionsSettingsID.DeskewBlackLevel;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewRange:
+                    return CorrectionsSettingsID.DeskewRange;
+
+                case EclipseRibbonItemID.VrsCorrectionsDeskewRejectAngle:
+                    return CorrectionsSettingsID.DeskewRejectAngle;
+
+                case EclipseRibbonItemID.VrsCorrectionsDespeckleMode:
+                    return CorrectionsSettingsID.DespeckleMode;
+
+                case EclipseRibbonItemID.VrsCorrectionsDespeckleMinSize:
+                    return CorrectionsSettingsID.DespeckleMinSize;
+
+                case EclipseRibbonItemID.VrsCorrectionsDespeckleMaxSize:
+                    return CorrectionsSettingsID.DespeckleMaxSize;
+
+                case EclipseRibbonItemID.VrsCorrectionsCompressionHeight:
+                    return CorrectionsSettingsID.CompressionHeight;
+
+                case EclipseRibbonItemID.CorrectionsBorderRemovalFindWhiteBorders:
+                    return CorrectionsSettingsID.BorderRemovalFindWhiteBorders;
+
+                case EclipseRibbonItemID.CorrectionsBorderRemovalFindBlackBorders:
+                    return CorrectionsSettingsID.BorderRemovalFindBlackBorders;
+
+                case EclipseRibbonItemID.ConvertBW:
+                    return CorrectionsSettingsID.ConvertBW;
+
+                // Correction ids with no case here also end up in this throw.
                 default:
                     throw new ArgumentException(ribbonItemID.ToString());
             }
@@ -317,12 +520,15 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 case CorrectionsSettingsID.AutoOrient:
                     result.Add(EclipseRibbonItemID.VrsCorrectionsAutoOrientation);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsAutoOrientationSettings);
                     break;
                 case CorrectionsSettingsID.RemovePunches:
                     result.Add(EclipseRibbonItemID.VrsCorrectionsBlackHolePunchRemoval);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsHolePunchRemovalSettings);
                     break;
                 case CorrectionsSettingsID.FindPages:
                     result.Add(EclipseRibbonItemID.VrsCorrectionsBlackBorderRemoval);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalSettings);
                     break;
                 case CorrectionsSettingsID.WhiteFrameCorrection:
                     result.Add(EclipseRibbonItemID.Whiteframecorrection);
@@ -380,6 +586,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     break;
                 case CorrectionsSettingsID.ColorDrop:
                     result.Add(EclipseRibbonItemID.VrsCorrectionsDropoutColor);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsRgbDropoutSettings);
                     break;
                 case CorrectionsSettingsID.ColorDespeckle:
                     result.Add(EclipseRibbonItemID.VrsCorrectionsDespeckle);
@@ -387,8 +594,6 @@ namespace Galtarix.Eclipse.GeneralUI
                 case CorrectionsSettingsID.DeNoiseRemoveLines:
                     result.Add(EclipseRibbonItemID.CorrectionsDeNoiseRemoveLines);
                     break;
-                // The two border-removal types appear only in this direction.
-                // Vrs_GetVrsCorrectionsSettingsType has no case for their ribbon ids.
                 case CorrectionsSettingsID.BorderRemovalFindWhiteBorders:
                     result.Add(EclipseRibbonItemID.CorrectionsBorderRemovalFindWhiteBorders);
                     break;
@@ -412,13 +617,72 @@ namespace Galtarix.Eclipse.GeneralUI
                 case CorrectionsSettingsID.StretchDistortionCorrection:
                     result.Add(EclipseRibbonItemID.Stretchdistortioncorrection);
                     break;
-                // The ConvertBW type is reached only here. The forward mapping has no case that
-                // returns it.
                 case CorrectionsSettingsID.ConvertBW:
                     result.Add(EclipseRibbonItemID.ConvertBW);
                     break;
                 case CorrectionsSettingsID.Deskew:
                     result.Add(EclipseRibbonItemID.VrsCorrectionsDeskew);
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewSettings);
+                    break;
+                case CorrectionsSettingsID.BlackBorderRemovalTop:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalTop);
+                    break;
+                case CorrectionsSettingsID.BlackBorderRemovalBottom:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalBottom);
+                    break;
+                case CorrectionsSettingsID.BlackBorderRemovalLeft:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalLeft);
+                    break;
+                case CorrectionsSettingsID.BlackBorderRemovalRight:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalRight);
+                    break;
+                case CorrectionsSettingsID.FixedTransformation:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsFixedTransformation);
+                    break;
+                case CorrectionsSettingsID.ReverseTransformation:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsReverseTransformation);
+                    break;
+                case CorrectionsSettingsID.ColorSmoothing:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsColorSmoothing);
+                    break;
+                case CorrectionsSettingsID.DeskewMode:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewMode);
+                    break;
+                case CorrectionsSettingsID.DeskewDirection:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewDirection);
+                    break;
+                case CorrectionsSettingsID.DeskewMarginTop:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewMarginTop);
+                    break;
+                case CorrectionsSettingsID.DeskewMarginRight:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewMarginRight);
+                    break;
+                case CorrectionsSettingsID.DeskewMarginBottom:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewMarginBottom);
+                    break;
+                case CorrectionsSettingsID.DeskewMarginLeft:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewMarginLeft);
+                    break;
+                case CorrectionsSettingsID.DeskewBlackLevel:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewBlackLevel);
+                    break;
+                case CorrectionsSettingsID.DeskewRange:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewRange);
+                    break;
+                case CorrectionsSettingsID.DeskewRejectAngle:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDeskewRejectAngle);
+                    break;
+                case CorrectionsSettingsID.DespeckleMode:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDespeckleMode);
+                    break;
+                case CorrectionsSettingsID.DespeckleMinSize:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDespeckleMinSize);
+                    break;
+                case CorrectionsSettingsID.DespeckleMaxSize:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsDespeckleMaxSize);
+                    break;
+                case CorrectionsSettingsID.CompressionHeight:
+                    result.Add(EclipseRibbonItemID.VrsCorrectionsCompressionHeight);
                     break;
                 // None returns an empty list, the same as an unlisted type.
                 case CorrectionsSettingsID.None:

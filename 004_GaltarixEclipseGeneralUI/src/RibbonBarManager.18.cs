@@ -251,6 +251,33 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.VrsCorrectionsFixedTransformation:
                 case EclipseRibbonItemID.VrsCorrectionsReverseTransformation:
                 case EclipseRibbonItemID.VrsCorrectionsBlackBorderRemoval:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleThreshold:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScale:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleRange:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleDynamicThreshold:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleAdaptiveBinarization:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteScaleCustomLookupTable:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteDynamicDithering:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteDynamicDitheringGrey:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteOtsuAutomaticThreshold:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteOtsuAutomaticThresholdGrey:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteOrdinaryDithering:
+                case EclipseRibbonItemID.ConvertToBlackAndWhiteOrdinaryDitheringGrey:
+                case EclipseRibbonItemID.ConvertBW:
+                case EclipseRibbonItemID.CorrectionsRemovePunchesShrink:
+                case EclipseRibbonItemID.Whiteframecorrection:
+                case EclipseRibbonItemID.CorrectionsDeNoise:
+                case EclipseRibbonItemID.CorrectionsScanlineSpotNoiseRemoval:
+                case EclipseRibbonItemID.CorrectionsScanlineSpotNoiseRemovalGrey:
+                case EclipseRibbonItemID.CorrectionsDfp:
+                case EclipseRibbonItemID.CorrectionsDfpGrey:
+                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveLines:
+                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveSpots:
+                case EclipseRibbonItemID.CorrectionsDeNoiseRemoveShapes:
+                case EclipseRibbonItemID.ShadowRemoval:
+                case EclipseRibbonItemID.Stretchdistortioncorrection:
+                case EclipseRibbonItemID.CorrectionsBorderRemovalFindWhiteBorders:
+                case EclipseRibbonItemID.CorrectionsBorderRemovalFindBlackBorders:
                 {
                     bool correctionSettingChecked = RibbonForm.IsChecked(ribbonItemID);
                     vrsCorrectionsSettingsId = Vrs_GetVrsCorrectionsSettingsType(ribbonItemID);
@@ -345,6 +372,12 @@ namespace Galtarix.Eclipse.GeneralUI
                     ECorrectionsManager.SetValue(CorrectionsSettingsID.EPadMargin, bValue, true);
                     break;
                 }
+                case EclipseRibbonItemID.Rotate90:
+                case EclipseRibbonItemID.Rotate180:
+                case EclipseRibbonItemID.Rotate270:
+                case EclipseRibbonItemID.FlipRotatedPageHorizontal:
+                    Vrs_RotateFlipCurrentPage(ribbonItemID);
+                    break;
 
                 default:
                     EclipseToolsManager.FeatureNotAvailable();

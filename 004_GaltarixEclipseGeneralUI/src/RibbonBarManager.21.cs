@@ -289,7 +289,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
         /// <summary>
         /// Fills the profile list, each of the first nine with its shortcut, and shows the
-        /// current profile.
+        /// current profile; the job's profile list offers the same profiles.
         /// </summary>
         private void UpdateUI_ScanProfile()
         {
@@ -300,6 +300,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 items[i] = i < 9 ? names[i] + "\tCtrl+" + (i + 1) : names[i];
             }
             RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE, items);
+            RibbonForm.ComboBox_SetItems(EclipseRibbonItemID.ID_MN_JOB_PROFILE, names);
             string strCurrent = EScanSettingsManager.CurrentScanProfileName;
             RibbonForm.SetValue(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE, items.FirstOrDefault(item => GetProfileNameWithoutTheShortcut((string)item) == strCurrent));
             UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.bebsiFree);
@@ -567,6 +568,35 @@ namespace Galtarix.Eclipse.GeneralUI
         private void jobsManager_OcrCompleted(object sender, OcrEventArgs e)
         {
             Cursor.Current = _currentCursor;
+        }
+
+        #endregion
+
+        #region Image corrections
+
+        /// <summary>
+        /// Turns the current page's image a quarter, half or three quarters to the right, or flips
+        /// it top to bottom, as the item says; the item's caption names the change in the undo list.
+        /// </summary>
+        private void Vrs_RotateFlipCurrentPage(EclipseRibbonItemID ribbonItemID)
+        {
+            RotateFlipType rotateFlipType;
+            switch (ribbonItemID)
+            {
+                case EclipseRibbonItemID.Rotate90:
+                    rotateFlipType = RotateFlipType.Rotate90FlipNone;
+                    break;
+                case EclipseRibbonItemID.Rotate180:
+                    rotateFlipType = RotateFlipType.Rotate180FlipNone;
+                    break;
+                case EclipseRibbonItemID.Rotate270:
+                    rotateFlipType = RotateFlipType.Rotate270FlipNone;
+                    break;
+                default:
+                    rotateFlipType = RotateFlipType.RotateNoneFlipY;
+                    break;
+            }
+            JobsManager.RotateFlipCurrentPage(rotateFlipType, RibbonForm.GetRibbonItem(ribbonItemID).Caption);
         }
 
         #endregion

@@ -242,7 +242,7 @@ namespace Galtarix.Eclipse
             }
             if (itemID > EclipseRibbonItemID.barEditItemBegin && itemID < EclipseRibbonItemID.barEditItemEnd)
             {
-                BarEditItem editItem = new BarEditItem { Edit = CreateRepositoryItem(strKind) };
+                BarEditItem editItem = new BarEditItem { Edit = CreateRepositoryItem(strKind), EditValue = strKind == "CheckEdit" ? (object)false : null };
                 editItem.Edit.Tag = itemID;
                 editItem.Edit.EditValueChanging += (sender, e) =>
                 {

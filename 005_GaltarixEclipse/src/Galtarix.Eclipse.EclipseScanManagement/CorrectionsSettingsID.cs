@@ -73,5 +73,45 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         StretchDistortionCorrection = 32,
         /// <summary>The correction "White frame correction".</summary>
         WhiteFrameCorrection = 33,
+        /// <summary>The correction "Black border removal top".</summary>
+        BlackBorderRemovalTop = 34,
+        /// <summary>The correction "Black border removal bottom".</summary>
+        BlackBorderRemovalBottom = 35,
+        /// <summary>The correction "Black border removal left".</summary>
+        BlackBorderRemovalLeft = 36,
+        /// <summary>The correction "Black border removal right".</summary>
+        BlackBorderRemovalRight = 37,
+        /// <summary>The correction "Color smoothing".</summary>
+        ColorSmoothing = 38,
+        /// <summary>The correction "Fixed transformation".</summary>
+        FixedTransformation = 39,
+        /// <summary>The correction "Reverse transformation".</summary>
+        ReverseTransformation = 40,
+        /// <summary>The correction "Deskew mode".</summary>
+        DeskewMode = 41,
+        /// <summary>The correction "Deskew direction".</summary>
+        DeskewDirection = 42,
+        /// <summary>The correction "Deskew margin top".</summary>
+        DeskewMarginTop = 43,
+        /// <summary>The correction "Deskew margin right".</summary>
+        DeskewMarginRight = 44,
+        /// <summary>The correction "Deskew margin bottom".</summary>
+        DeskewMarginBottom = 45,
+        /// <summary>The correction "Deskew margin left".</summary>
+        DeskewMarginLeft = 46,
+        /// <summary>The correction "Deskew black level".</summary>
+        DeskewBlackLevel = 47,
+        /// <summary>The correction "Deskew range".</summary>
+        DeskewRange = 48,
+        /// <summary>The correction "Deskew reject angle".</summary>
+        DeskewRejectAngle = 49,
+        /// <summary>The correction "Despeckle mode".</summary>
+        DespeckleMode = 50,
+        /// <summary>The correction "Despeckle min size".</summary>
+        DespeckleMinSize = 51,
+        /// <summary>The correction "Despeckle max size".</summary>
+        DespeckleMaxSize = 52,
+        /// <summary>The correction "Compression height".</summary>
+        CompressionHeight = 53,
     }
 }

@@ -8,8 +8,8 @@ namespace Galtarix.Eclipse.EclipseScanManagement
     /// <summary>
     /// Decides, page by page, where the documents of a scan start and which pages are left out, as
     /// the scan profile's separation settings say: a fixed number of sheets, a blank page, a patch
-    /// sheet (both left out), a page with a barcode of the chosen types, or a page whose barcode
-    /// value changed. Blank pages are left out when the profile deletes them. Barcodes are read
+    /// sheet (both left out), a page with a barcode of the chosen types (left out when the profile
+    /// discards the separation barcode), or a page whose barcode value changed. Blank pages are left out when the profile deletes them. Barcodes are read
     /// with ZXing.Net.
     /// </summary>
     public class DocumentSeparator
@@ -68,6 +68,7 @@ namespace Galtarix.Eclipse.EclipseScanManagement
                     break;
                 case DocumentSeparationMode.Barcode:
                     startsHere = ReadBarcode(page.Image) != null;
+                    separator = startsHere && (bool)m_EScanSettingsManager.GetValue(ScanSettingsID.DiscardSeparationBarcode);
                     break;
                 case DocumentSeparationMode.DSM_IMPRINTER:
                     string barcode = ReadBarcode(page.Image);

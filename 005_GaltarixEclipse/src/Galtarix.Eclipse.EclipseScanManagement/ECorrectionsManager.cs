@@ -25,6 +25,24 @@ namespace Galtarix.Eclipse.EclipseScanManagement
             CorrectionsSettingsID.BlackAndWhiteOrdinaryDithering,
         };
 
+        private static readonly Dictionary<CorrectionsSettingsID, int[]> s_Ranges = new Dictionary<CorrectionsSettingsID, int[]>
+        {
+            // The default value, the least and the greatest.
+            { CorrectionsSettingsID.DeskewMode, new int[] { 0, 0, 2 } },
+            { CorrectionsSettingsID.DeskewDirection, new int[] { 0, 0, 3 } },
+            { CorrectionsSettingsID.DeskewMarginTop, new int[] { 0, 0, 1000 } },
+            { CorrectionsSettingsID.DeskewMarginRight, new int[] { 0, 0, 1000 } },
+            { CorrectionsSettingsID.DeskewMarginBottom, new int[] { 0, 0, 1000 } },
+            { CorrectionsSettingsID.DeskewMarginLeft, new int[] { 0, 0, 1000 } },
+            { CorrectionsSettingsID.DeskewBlackLevel, new int[] { 128, 0, 255 } },
+            { CorrectionsSettingsID.DeskewRange, new int[] { 10, 0, 45 } },
+            { CorrectionsSettingsID.DeskewRejectAngle, new int[] { 45, 0, 90 } },
+            { CorrectionsSettingsID.DespeckleMode, new int[] { 0, 0, 2 } },
+            { CorrectionsSettingsID.DespeckleMinSize, new int[] { 1, 1, 100 } },
+            { CorrectionsSettingsID.DespeckleMaxSize, new int[] { 3, 1, 100 } },
+            { CorrectionsSettingsID.CompressionHeight, new int[] { 0, 0, 100 } },
+        };
+
         private readonly Dictionary<CorrectionsSettingsID, Controller> m_Controllers = new Dictionary<CorrectionsSettingsID, Controller>();
         private readonly VrsImageManager m_VrsImageManager = new VrsImageManager();
         private readonly EScanSettingsManager m_EScanSettingsManager;
@@ -50,10 +68,15 @@ namespace Galtarix.Eclipse.EclipseScanManagement
                 }
                 string name = SettingTexts.GetNameText(id.ToString());
                 Controller controller;
+                int[] range;
                 if (id == CorrectionsSettingsID.ESetUnSetTransformation)
                 {
                     controller = new ButtonController();
                     controller.Name = name;
+                }
+                else if (s_Ranges.TryGetValue(id, out range))
+                {
+                    controller = new RangeSetting(name, range[0], range[1], range[2]);
                 }
                 else
                 {
@@ -125,7 +148,8 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         /// </summary>
         /// <param name="id">The correction.</param>
         /// <param name="value">Its value.</param>
-        /// <param name="bAddToUndoList">True when the change is one the user can undo.</param>
+        /// <param name="bAddToUndoList">True when the change is one the user can undo: a change of
+        /// the value is recorded in the undo list of the open batch.</param>
         /// <exception cref="Galtarix.Eclipse.CommonException.EclipseCommonException">The correction
         /// is not capable of the value; nothing changes.</exception>
         public void SetValue(CorrectionsSettingsID id, object value, bool bAddToUndoList)
@@ -133,7 +157,14 @@ namespace Galtarix.Eclipse.EclipseScanManagement
             Setting setting = GetController(id) as Setting;
             if (setting != null)
             {
+                object before = setting.BoxedValue;
                 setting.SetBoxedValue(value);
+                object after = setting.BoxedValue;
+                if (bAddToUndoList && !Equals(before, after))
+                {
+                    EclipseScanManager.GetInstance().AddToUndoList(string.Format("{0}: {1}", GetController(id).Name, SettingTexts.GetValueText(after)),
+                        () => setting.SetBoxedValue(before), () => setting.SetBoxedValue(after));
+                }
             }
         }
 
@@ -203,12 +234,14 @@ namespace Galtarix.Eclipse.EclipseScanManagement
 
         /// <summary>
         /// A scanned page image processed as the scan profile says: turned as the front or back
-        /// rotation says, brightness and contrast applied, converted to the output colour mode.
+        /// rotation says (a back side half a turn more when the profile rotates the duplex back
+        /// side), brightness and contrast applied, converted to the output colour mode.
         /// </summary>
         public Bitmap ProcessScannedImage(Image image, bool backSide)
         {
             VrsCmdSettings settings = m_VrsImageManager.VrsCmdSettings.Clone();
-            settings.Rotation = GetDegrees(backSide ? m_EScanSettingsManager.RotateBack.Value : m_EScanSettingsManager.RotateFront.Value);
+            settings.Rotation = GetDegrees(backSide ? m_EScanSettingsManager.RotateBack.Value : m_EScanSettingsManager.RotateFront.Value)
+                + (backSide && (bool)m_EScanSettingsManager.GetValue(ScanSettingsID.RotateDuplexBackSide) ? 180 : 0);
             settings.Brightness = (int)m_EScanSettingsManager.GetValue(ScanSettingsID.Brightness);
             settings.Contrast = (int)m_EScanSettingsManager.GetValue(ScanSettingsID.Contrast);
             settings.ColorMode = GetVrsColorMode(m_EScanSettingsManager.OutputColorMode.Value);

@@ -6,8 +6,10 @@ namespace Galtarix.Eclipse.EclipseScanManagement
     using System.IO;
     using System.Linq;
     using Galtarix.Eclipse.CommonException;
+    using Galtarix.Eclipse.EclipseStorage;
     using Galtarix.Eclipse.EclipseStorage.Metadata;
     using Galtarix.Eclipse.EclipseTools;
+    using Galtarix.Eclipse.GeneralUI;
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.Eclipse.Toolkit.Controllers;
     using Galtarix.VRS.UI.Common.Tools;
@@ -41,9 +43,31 @@ namespace Galtarix.Eclipse.EclipseScanManagement
 
         #region Fields
 
+        private static readonly Dictionary<ScanSettingsID, int[]> s_Ranges = new Dictionary<ScanSettingsID, int[]>
+        {
+            // The default value, the least and the greatest.
+            { ScanSettingsID.BlankPageMinImageSize, new int[] { 0, 0, 100000 } },
+            { ScanSettingsID.BlankPageMinDarkPixels, new int[] { 0, 0, 100000 } },
+            { ScanSettingsID.BlankPageMinDarkRunLength, new int[] { 0, 0, 1000 } },
+            { ScanSettingsID.BarcodeNumber, new int[] { 1, 1, 99 } },
+            { ScanSettingsID.BarcodeTimeout, new int[] { 0, 0, 60000 } },
+            { ScanSettingsID.BarcodeMaximumError, new int[] { 0, 0, 100 } },
+            { ScanSettingsID.BarcodeDetectionDirectionStart, new int[] { 0, 0, 360 } },
+            { ScanSettingsID.BarcodeDetectionDirectionEnd, new int[] { 360, 0, 360 } },
+            { ScanSettingsID.DocSepBarcodeNumber, new int[] { 1, 1, 99 } },
+            { ScanSettingsID.DocSepBarcodeTimeout, new int[] { 0, 0, 60000 } },
+            { ScanSettingsID.DocSepBarcodeMaximumError, new int[] { 0, 0, 100 } },
+            { ScanSettingsID.DocSepDetectionDirectionStart, new int[] { 0, 0, 360 } },
+            { ScanSettingsID.DocSepDetectionDirectionEnd, new int[] { 360, 0, 360 } },
+            { ScanSettingsID.PatchCodeCompareValue, new int[] { 0, 0, 100 } },
+            { ScanSettingsID.PatchCodeFirstDistance, new int[] { 0, 0, 1000 } },
+            { ScanSettingsID.PatchCodeSecondDistance, new int[] { 0, 0, 1000 } },
+            { ScanSettingsID.SheetFeederStep, new int[] { 1, 1, 100 } },
+            { ScanSettingsID.DeleteBlankPageMethod, new int[] { 0, 0, 2 } },
+            { ScanSettingsID.DocSepBlankPageDetection, new int[] { 0, 0, 2 } },
+        };
+
         private readonly Dictionary<ScanSettingsID, Controller> m_Controllers = new Dictionary<ScanSettingsID, Controller>();
-        private readonly List<Tuple<ControllerStates<ScanSettingsID>, ControllerStates<ScanSettingsID>, string>> m_UndoList =
-            new List<Tuple<ControllerStates<ScanSettingsID>, ControllerStates<ScanSettingsID>, string>>();
         private List<string> m_ScanProfileNames = new List<string>();
         private ScanSettings m_CurrentScanSettings;
         private bool m_bEnabled = true;
@@ -133,10 +157,21 @@ namespace Galtarix.Eclipse.EclipseScanManagement
                 ScanSettingsID.TreatFirstPageAsCover, ScanSettingsID.IndexSetup_BarcodePageGroup, ScanSettingsID.TrackLongPaper,
                 ScanSettingsID.RescanBatch, ScanSettingsID.Deskew, ScanSettingsID.DetectBlankSheet, ScanSettingsID.IgnoreBlankSheet,
                 ScanSettingsID.BackgroundRemoval, ScanSettingsID.ConvertToGrayscale, ScanSettingsID.ECheckDocumentSeparationSettings,
-                ScanSettingsID.EEnableUncShareWithSeparateAuthentication, ScanSettingsID.ESuppressCredentialDialogUnc })
+                ScanSettingsID.EEnableUncShareWithSeparateAuthentication, ScanSettingsID.ESuppressCredentialDialogUnc,
+                ScanSettingsID.FeedMode, ScanSettingsID.SingleMode, ScanSettingsID.SideSingle, ScanSettingsID.SideDuplex, ScanSettingsID.FastMode,
+                ScanSettingsID.RescanMode, ScanSettingsID.RescanAll, ScanSettingsID.RescanBlankImages, ScanSettingsID.RescanRejected,
+                ScanSettingsID.ForceBlankDetectionMode, ScanSettingsID.ReprocessMode, ScanSettingsID.RotateDuplexBackSide,
+                ScanSettingsID.DiscardSeparationBarcode, ScanSettingsID.IncompletePageStrategyMergeToFront,
+                ScanSettingsID.IncompletePageStrategyMergeToRear, ScanSettingsID.KeepTransformation })
             {
                 Add(toggle, new ToggleSetting(GetSettingsName(toggle), false));
             }
+            foreach (KeyValuePair<ScanSettingsID, int[]> range in s_Ranges)
+            {
+                Add(range.Key, new RangeSetting(GetSettingsName(range.Key), range.Value[0], range.Value[1], range.Value[2]));
+            }
+            Add(ScanSettingsID.Smoothing, new DiscreteSetting<SmoothingColor>(GetSettingsName(ScanSettingsID.Smoothing),
+                SmoothingColor.InActive, SmoothingColor.InActive, SmoothingColor.Active, SmoothingColor.COLOR, SmoothingColor.BROWN));
             m_DisplayDriverDialog = new ButtonController();
             m_DisplayDriverDialog.Name = GetSettingsName(ScanSettingsID.SourceProperties_SourceSetupDialog);
             Bind(ScanSettingsID.SourceProperties_SourceSetupDialog, m_DisplayDriverDialog);
@@ -517,11 +552,12 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         }
 
         /// <summary>
-        /// The folder that published scan profiles are copied to.
+        /// The folder that published scan profiles are copied to: the scan profiles folder of the
+        /// storage, which in Standalone mode is the data folder's own.
         /// </summary>
         public static string PublishedScanProfilesPath
         {
-            get { return ScanProfilesPath; }
+            get { return Storage.StorageInfo == null ? ScanProfilesPath : Path.Combine(Storage.StorageInfo.RootPath, c_ScanProfilesFolderName); }
         }
 
         #endregion
@@ -590,8 +626,10 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         /// <param name="value">The value, of the setting's type or convertible to it.</param>
         /// <param name="bAddToUndoList">True records the change in the undo list.</param>
         /// <exception cref="EclipseCommonException">The setting is not capable of the value
-        /// (ScanExceptionEnum.SETTING_VALUE_NOT_CAPABLE), or barcodes would separate documents
-        /// while index fields are read from barcodes (error 149); nothing changes.</exception>
+        /// (ScanExceptionEnum.SETTING_VALUE_NOT_CAPABLE), barcodes would separate documents
+        /// while index fields are read from barcodes (error 149), or a barcode format has a piece
+        /// in braces that is no date or time (IndexFieldErrors.IndexSetupBarCodeFormatErr); nothing
+        /// changes.</exception>
         public void SetValue(ScanSettingsID id, object value, bool bAddToUndoList)
         {
             Setting setting = GetController(id) as Setting;
@@ -601,6 +639,10 @@ namespace Galtarix.Eclipse.EclipseScanManagement
                 return;
             }
             CheckBarcodeConflict(id, value);
+            if (id == ScanSettingsID.BarcodeFormat && !FormatString.IsValid(Convert.ToString(value)))
+            {
+                throw ExceptionFactory.CreateException(IndexFieldErrors.IndexSetupBarCodeFormatErr, value);
+            }
             ControllerStates<ScanSettingsID> before = GetStates(new ScanSettingsID[] { id });
             setting.SetBoxedValue(value);
             if (bAddToUndoList)
@@ -697,11 +739,15 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         }
 
         /// <summary>
-        /// Records a change, from the values before to the values after, in the undo list.
+        /// Records a change, from the values before to the values after, in the undo list of the
+        /// open batch; a change that left the values as they were is not recorded.
         /// </summary>
         public void AddToUndoList(ControllerStates<ScanSettingsID> before, ControllerStates<ScanSettingsID> after, string description)
         {
-            m_UndoList.Add(Tuple.Create(before, after, description));
+            if (before.Values.Any(value => !Equals(value.Value, after.Values[value.Key])))
+            {
+                EclipseScanManager.GetInstance().AddToUndoList(description, () => SetStates(before), () => SetStates(after));
+            }
         }
 
         /// <summary>
@@ -803,6 +849,14 @@ namespace Galtarix.Eclipse.EclipseScanManagement
                 }
             }
             return states;
+        }
+
+        private void SetStates(ControllerStates<ScanSettingsID> states)
+        {
+            foreach (KeyValuePair<ScanSettingsID, object> value in states.Values)
+            {
+                ((Setting)GetController(value.Key)).SetBoxedValue(value.Value);
+            }
         }
 
         private Dictionary<ScanSettingsID, string> GetCurrentValues()

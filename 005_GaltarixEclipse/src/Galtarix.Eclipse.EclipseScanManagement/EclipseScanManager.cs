@@ -15,6 +15,7 @@ namespace Galtarix.Eclipse.EclipseScanManagement
     using Galtarix.Eclipse.Toolkit;
     using Galtarix.Eclipse.Toolkit.Analysis;
     using Galtarix.Eclipse.Toolkit.Controllers;
+    using Galtarix.Eclipse.Tools;
     using Galtarix.VRS.UI.Common.Tools;
     using Scanner;
 
@@ -658,6 +659,33 @@ namespace Galtarix.Eclipse.EclipseScanManagement
             {
                 LicenseUpdatedEvent(this, e);
             }
+        }
+
+        #endregion
+
+        #region Undo
+
+        /// <summary>
+        /// Records a change of the scan settings or corrections in the undo list of the open batch:
+        /// a session starts, whose own undo list VrsSettingsSessionStatusChanged hands to its
+        /// handlers, and undoing the change restores what they put there. Without an open batch
+        /// there is no undo list and nothing is recorded.
+        /// </summary>
+        /// <param name="description">What changed.</param>
+        /// <param name="undo">Sets the values back.</param>
+        /// <param name="redo">Sets the values again.</param>
+        public void AddToUndoList(string description, Action undo, Action redo)
+        {
+            if (m_JobsManager == null || m_JobsManager.CurrentBatch == null)
+            {
+                return;
+            }
+            VrsSettingsSessionAction action = new VrsSettingsSessionAction(description, undo, redo);
+            if (VrsSettingsSessionStatusChanged != null)
+            {
+                VrsSettingsSessionStatusChanged(this, new VrsSettingsSessionStatusChangedEventArgs(action.UndoSession));
+            }
+            UndoRedoManager.GetInstance().Add(null, action);
         }
 
         #endregion

@@ -439,5 +439,75 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         XeroxAdaptiveBinarizationText = 197,
         /// <summary>The setting "Zoom".</summary>
         Zoom = 198,
+        /// <summary>The setting "Feed mode".</summary>
+        FeedMode = 199,
+        /// <summary>The setting "Single mode".</summary>
+        SingleMode = 200,
+        /// <summary>The setting "Side single".</summary>
+        SideSingle = 201,
+        /// <summary>The setting "Side duplex".</summary>
+        SideDuplex = 202,
+        /// <summary>The setting "Fast mode".</summary>
+        FastMode = 203,
+        /// <summary>The setting "Rescan mode".</summary>
+        RescanMode = 204,
+        /// <summary>The setting "Rescan all".</summary>
+        RescanAll = 205,
+        /// <summary>The setting "Rescan blank images".</summary>
+        RescanBlankImages = 206,
+        /// <summary>The setting "Rescan rejected".</summary>
+        RescanRejected = 207,
+        /// <summary>The setting "Force blank detection mode".</summary>
+        ForceBlankDetectionMode = 208,
+        /// <summary>The setting "Reprocess mode".</summary>
+        ReprocessMode = 209,
+        /// <summary>The setting "Rotate duplex back side".</summary>
+        RotateDuplexBackSide = 210,
+        /// <summary>The setting "Discard separation barcode".</summary>
+        DiscardSeparationBarcode = 211,
+        /// <summary>The setting "Incomplete page strategy merge to front".</summary>
+        IncompletePageStrategyMergeToFront = 212,
+        /// <summary>The setting "Incomplete page strategy merge to rear".</summary>
+        IncompletePageStrategyMergeToRear = 213,
+        /// <summary>The setting "Keep transformation".</summary>
+        KeepTransformation = 214,
+        /// <summary>The setting "Blank page min image size".</summary>
+        BlankPageMinImageSize = 215,
+        /// <summary>The setting "Blank page min dark pixels".</summary>
+        BlankPageMinDarkPixels = 216,
+        /// <summary>The setting "Blank page min dark run length".</summary>
+        BlankPageMinDarkRunLength = 217,
+        /// <summary>The setting "Barcode number".</summary>
+        BarcodeNumber = 218,
+        /// <summary>The setting "Barcode timeout".</summary>
+        BarcodeTimeout = 219,
+        /// <summary>The setting "Barcode maximum error".</summary>
+        BarcodeMaximumError = 220,
+        /// <summary>The setting "Barcode detection direction start".</summary>
+        BarcodeDetectionDirectionStart = 221,
+        /// <summary>The setting "Barcode detection direction end".</summary>
+        BarcodeDetectionDirectionEnd = 222,
+        /// <summary>The setting "Doc sep barcode number".</summary>
+        DocSepBarcodeNumber = 223,
+        /// <summary>The setting "Doc sep barcode timeout".</summary>
+        DocSepBarcodeTimeout = 224,
+        /// <summary>The setting "Doc sep barcode maximum error".</summary>
+        DocSepBarcodeMaximumError = 225,
+        /// <summary>The setting "Doc sep detection direction start".</summary>
+        DocSepDetectionDirectionStart = 226,
+        /// <summary>The setting "Doc sep detection direction end".</summary>
+        DocSepDetectionDirectionEnd = 227,
+        /// <summary>The setting "Patch code compare value".</summary>
+        PatchCodeCompareValue = 228,
+        /// <summary>The setting "Patch code first distance".</summary>
+        PatchCodeFirstDistance = 229,
+        /// <summary>The setting "Patch code second distance".</summary>
+        PatchCodeSecondDistance = 230,
+        /// <summary>The setting "Sheet feeder step".</summary>
+        SheetFeederStep = 231,
+        /// <summary>The setting "Delete blank page method".</summary>
+        DeleteBlankPageMethod = 232,
+        /// <summary>The setting "Doc sep blank page detection".</summary>
+        DocSepBlankPageDetection = 233,
     }
 }

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Galtarix.Eclipse.EclipseScanManagement;
+using Galtarix.Eclipse.EclipseTools;
+using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.JobsManagement;
+using Galtarix.Eclipse.Toolkit;
+using Galtarix.VRS.UI.Common.Tools;
+using Scanner;
+using Xunit;
+using ZXing;
+using ZXing.Common;
+
+namespace Galtarix.Eclipse.Tests
+{
+    /// <summary>
+    /// The scan, scan profile, scan settings and correction items of the ribbon as the start makes
+    /// it, on a data folder of the test; every question is answered Yes, a profile name dialog gets
+    /// the name ProfileName and every other dialog is closed.
+    /// </summary>
+    public class RibbonScanTests : IDisposable
+    {
+        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
+        private readonly Timer m_DialogCloser = new Timer { Interval = 100 };
+        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
+        private readonly EclipseScanManager m_ScanManager = EclipseScanManager.GetInstance();
+        private readonly MainForm m_MainForm;
+        private string m_strProfileName;
+
+        public RibbonScanTests()
+        {
+            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            m_JobsManager.CloseJob();
+            EclipseMessageBox.Responder = (text, buttons, icon) => DialogResult.Yes;
+            m_DialogCloser.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+                {
+                    if (form is ScanProfileNameDialog)
+                    {
+                        form.Controls.OfType<TextBox>().Single().Text = m_strProfileName;
+                        ((Button)form.AcceptButton).PerformClick();
+                    }
+                    form.Close();
+                }
+            };
+            m_DialogCloser.Start();
+            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { AppSettingsManager.GetInstance(), new SplashScreenStatusManager() });
+            m_MainForm.Show();
+        }
+
+        public void Dispose()
+        {
+            m_DialogCloser.Dispose();
+            m_MainForm.Close();
+            m_ScanManager.EScanSettingsManager.LoadScanProfile(EScanSettingsManager.c_DefaultScanProfileName);
+            ECorrectionsManager corrections = m_ScanManager.ECorrectionsManager;
+            foreach (CorrectionsSettingsID id in Enum.GetValues(typeof(CorrectionsSettingsID)).Cast<CorrectionsSettingsID>().Where(id => corrections.GetController(id) is ToggleSetting))
+            {
+                corrections.SetValue(id, false, false);
+            }
+            EclipseToolsManager.GetInstance().RibbonForm = null;
+            EclipseToolsManager.GetInstance().MainForm = null;
+            EclipseMessageBox.Responder = null;
+            AppSettingsManager.DataPath = m_strOldDataPath;
+        }
+
+        /// <summary>
+        /// Puts one sheet per text into the stand-in scanner's feeder, a Code 128 barcode of the
+        /// text on those that have one, and reserves the scanner.
+        /// </summary>
+        private void Feed(params string[] barcodes)
+        {
+            string feed = Path.Combine(AppSettingsManager.DataPath, ScannerDriver.DefaultFeedFolderName);
+            Directory.CreateDirectory(feed);
+            BarcodeWriter writer = new BarcodeWriter { Format = BarcodeFormat.CODE_128, Options = new EncodingOptions { Width = 300, Height = 80 } };
+            for (int i = 0; i < barcodes.Length; i++)
+            {
+                using (Bitmap sheet = new Bitmap(400, 300))
+                using (Graphics graphics = Graphics.FromImage(sheet))
+                {
+                    graphics.Clear(Color.White);
+                    graphics.FillRectangle(Brushes.Black, 40, 200, 100 + 50 * i, 20);
+                    if (barcodes[i] != null)
+                    {
+                        graphics.DrawImage(writer.Write(barcodes[i]), 40, 40);
+                    }
+                    sheet.Save(Path.Combine(feed, "sheet" + i + ".png"));
+                }
+            }
+            Assert.True(m_ScanManager.ReserveScanner(ScannerDriver.DefaultScannerName));
+        }
+
+        private void Click(EclipseRibbonItemID id)
+        {
+            m_MainForm.GetRibbonItem(id).PerformClick();
+        }
+
+        [Fact]
+        public void ScanPageAddsOneSheetAndRescanInsertPutsTheNextBeforeTheCurrentPage()
+        {
+            Feed(null, null);
+            m_JobsManager.NewJob("Scanned");
+
+            Click(EclipseRibbonItemID.ItemScanPage);
+            string first = m_JobsManager.CurrentPage.ImageFile;
+            Click(EclipseRibbonItemID.ItemRescanInsert);
+
+            DiskDocument document = m_JobsManager.CurrentBatch.Documents.Single();
+            Assert.Equal(2, document.PageCount);
+            Assert.Equal(first, document.Pages[1].ImageFile);
+        }
+
+        [Fact]
+        public void ANewProfileNamedInItsDialogBecomesCurrentAndTheFirstProfileShortcutLoadsTheFirstProfile()
+        {
+            m_JobsManager.NewJob("Profiles");
+            m_strProfileName = "Letters";
+
+            Click(EclipseRibbonItemID.ItemNewScanProfile);
+
+            Assert.Equal("Letters", m_ScanManager.EScanSettingsManager.CurrentScanProfileName);
+            Assert.True(File.Exists(Path.Combine(EScanSettingsManager.ScanProfilesPath, "Letters.xml")));
+            Assert.Equal("Letters\tCtrl+2", m_MainForm.GetValue(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE));
+            Assert.True(RibbonBarManager.GetInstance().ExecuteCommand(new EclipseCommand(EclipseKeysAction.KEY_OPEN_SCAN_JOB1)));
+            Assert.Equal(EScanSettingsManager.c_DefaultScanProfileName, m_ScanManager.EScanSettingsManager.CurrentScanProfileName);
+        }
+
+        [Fact]
+        public void BarcodeSeparationWithTheSeparationBarcodeDiscardedStartsADocumentAfterEachBarcodeSheetAndLeavesItOut()
+        {
+            Feed("DOC-1", null, "DOC-2", null, null);
+            m_JobsManager.NewJob("Separated");
+
+            Click(EclipseRibbonItemID.dsBarcode);
+            Click(EclipseRibbonItemID.VrsMenuScanSettingsDocumentSeparationDiscardSeparationBarcode);
+            Click(EclipseRibbonItemID.ItemScanBatch);
+
+            Assert.Equal(new[] { 1, 2 }, m_JobsManager.CurrentBatch.Documents.Select(document => document.PageCount));
+        }
+
+        [Fact]
+        public void ACorrectionClickedOnIsUndoneWithTheTabItWasMadeOn()
+        {
+            Feed((string)null);
+            m_JobsManager.NewJob("Corrected");
+            Click(EclipseRibbonItemID.ItemScanBatch);
+            m_MainForm.SetSelectedRibbonTab(EclipseRibbonTabID.VrsCorrections);
+            ToggleSetting topBorder = (ToggleSetting)m_ScanManager.ECorrectionsManager.GetController(CorrectionsSettingsID.BlackBorderRemovalTop);
+
+            Click(EclipseRibbonItemID.VrsCorrectionsBlackBorderRemovalTop);
+            Assert.True(topBorder.Value);
+            m_MainForm.SetSelectedRibbonTab(EclipseRibbonTabID.Home);
+            Click(EclipseRibbonItemID.QuickAccessUndo);
+
+            Assert.False(topBorder.Value);
+            Assert.Equal(EclipseRibbonTabID.VrsCorrections, m_MainForm.GetSelectedRibbonTab());
+        }
+    }
+}
