@@ -2,6 +2,7 @@ namespace Galtarix.Eclipse.GeneralUI
 {
     using System;
     using System.Linq;
+    using System.Threading;
     using System.Windows.Forms;
     using DevExpress.Utils;
     using DevExpress.XtraBars;
@@ -41,6 +42,13 @@ namespace Galtarix.Eclipse.GeneralUI
                     // The scan actions bar is disabled even without a job, so a second scan cannot
                     // start while one runs.
                     RibbonForm.SetEnable(EclipseMainFormItemID.miSscanActionsBar, false);
+                    break;
+                case EclipseScanStatus.Scan:
+                    // While the sheets are fed, the scan can be stopped.
+                    foreach (var id in EclipseScanManager.CurrentScanMode == ScanMode.ScanPage ? this.toolsAvailableDuringScanningPage : this.toolsAvailableDuringScanningBatch)
+                    {
+                        RibbonForm.SetEnable(id, true);
+                    }
                     break;
                 case EclipseScanStatus.ScanCompleted:
                     {
@@ -148,6 +156,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void ScanBatch()
         {
+            // The batch scan feeds sheets until the feeder is empty; meanwhile the click of the
+            // stop item is let through.
+            Interlocked.Exchange(ref m_nDisableRibbonItemClickEvent, 0);
             Scan(ScanMode.ScanBatch);
         }
 

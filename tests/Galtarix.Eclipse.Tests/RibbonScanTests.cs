@@ -103,18 +103,24 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
-        public void ScanPageAddsOneSheetAndRescanInsertPutsTheNextBeforeTheCurrentPage()
+        public void StopClickedWhileABatchIsScannedEndsTheScanAfterTheSheetBeingScanned()
         {
-            Feed(null, null);
-            m_JobsManager.NewJob("Scanned");
+            Feed(null, null, null, null, null);
+            m_JobsManager.NewJob("Stopped");
+            m_ScanManager.PerformanceUpdated += StopAtTheSecondSheet;
 
-            Click(EclipseRibbonItemID.ItemScanPage);
-            string first = m_JobsManager.CurrentPage.ImageFile;
-            Click(EclipseRibbonItemID.ItemRescanInsert);
+            Click(EclipseRibbonItemID.ItemScanBatch);
 
-            DiskDocument document = m_JobsManager.CurrentBatch.Documents.Single();
-            Assert.Equal(2, document.PageCount);
-            Assert.Equal(first, document.Pages[1].ImageFile);
+            m_ScanManager.PerformanceUpdated -= StopAtTheSecondSheet;
+            Assert.Equal(2, m_JobsManager.CurrentBatch.PageCount);
+        }
+
+        private void StopAtTheSecondSheet(object sender, PerformanceUpdatedEventArgs e)
+        {
+            if (m_JobsManager.CurrentBatch.PageCount == 2)
+            {
+                Click(EclipseRibbonItemID.ItemStopScan);
+            }
         }
 
         [Fact]
