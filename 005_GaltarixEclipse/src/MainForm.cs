@@ -226,7 +226,8 @@ namespace Galtarix.Eclipse
 
         /// <summary>
         /// Makes the item of an ID: a button or check item, an edit item with the editor its kind
-        /// names, a static item or a sub-menu, as the range of the ID says; null outside them.
+        /// names (a check editor unchecked), a static item or a sub-menu, as the range of the ID
+        /// says; null outside them.
         /// </summary>
         private BarItem CreateRibbonItem(EclipseRibbonItemID itemID, string strKind)
         {
