@@ -55,5 +55,39 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             return true;
         }
+
+        /// <summary>
+        /// Whether a value keeps a format: an empty format takes any value.
+        /// </summary>
+        public static bool IsMatch(string strFormat, string strValue)
+        {
+            return string.IsNullOrEmpty(strFormat) || Regex.IsMatch(strValue ?? string.Empty, "^" + Pieces(strFormat, true) + "$");
+        }
+
+        /// <summary>
+        /// The number of characters of a value that keeps a format; 0 for an empty format.
+        /// </summary>
+        public static int GetLength(string strFormat)
+        {
+            return Pieces(strFormat, false).Length;
+        }
+
+        /// <summary>
+        /// The format as a pattern of a regular expression (bPattern), else as a sample of its
+        /// length: a date or time in braces stands for its digits, its separators and AM or PM.
+        /// </summary>
+        private static string Pieces(string strFormat, bool bPattern)
+        {
+            return Regex.Replace(strFormat ?? string.Empty, @"\{[^{}]*\}|.", piece =>
+            {
+                string strPiece = piece.Value == "{DATE}" ? "{MM/DD/YYYY}" : piece.Value == "{JDATE}" ? "{YYJJJ}" : piece.Value == "{TIME}" ? "{HH:mm:ss}" : piece.Value;
+                if (strPiece.Length == 1)
+                {
+                    return !bPattern ? "#" : strPiece == "#" ? @"\d" : strPiece == "@" ? @"\p{L}" : strPiece == "*" ? "." : Regex.Escape(strPiece);
+                }
+                return Regex.Replace(strPiece.Substring(1, strPiece.Length - 2), "tt|[YMDJHhms]|.", part =>
+                    !bPattern ? new string('#', part.Length) : part.Value == "tt" ? "[AP]M" : part.Value.Length == 1 && "YMDJHhms".Contains(part.Value) ? @"\d" : Regex.Escape(part.Value));
+            }, RegexOptions.Singleline);
+        }
     }
 }

@@ -505,6 +505,19 @@ namespace Galtarix.Eclipse.GeneralUI
                 , EclipseRibbonItemID.Index_Set_Up_Default_Value_Sub_Menu
                 , EclipseRibbonItemID.IndexSetupIndexFieldFormatSetupSubItem
                 , EclipseRibbonItemID.SUBITEM_IndexSetupBarCodeFormat
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Common
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Page
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Date
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Time
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Lookup
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Bar_Barcode
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Bar_Barcode_X
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Bar_BarcodeType
+                , EclipseRibbonItemID.Index_Set_Up_Default_Value_Bar_BarcodeType_X
+                , EclipseRibbonItemID.IndexSetupIndexFieldFormatSetupDatesSubItem
+                , EclipseRibbonItemID.IndexSetupIndexFieldFormatSetupTimesSubItem
+                , EclipseRibbonItemID.SUBITEM_IndexSetupBarCodeFormat_Dates
+                , EclipseRibbonItemID.SUBITEM_IndexSetupBarCodeFormat_Times
                 , EclipseRibbonItemID.BarcodeType
                 , EclipseRibbonItemID.FeederDocSepTypeBlankSetting
                 , EclipseRibbonItemID.ScanSettingsBackSideRotation

@@ -645,9 +645,9 @@ namespace Galtarix.Eclipse.GeneralUI
             else
             {
                 // Inserts at the remembered caret only when that position lies strictly inside the
-                // text. An empty text or a caret at or past the end appends instead, so Insert
-                // never receives an index beyond the length.
-                if (!string.IsNullOrEmpty(s) && _lastCaretPosIndexEntryDefault <
+                // text. An empty text, no caret remembered yet (-1) or a caret at or past the end
+                // appends instead, so Insert never receives an index outside the text.
+                if (!string.IsNullOrEmpty(s) && _lastCaretPosIndexEntryDefault >= 0 && _lastCaretPosIndexEntryDefault <
                     s.Length)
                 {
                     s = s.Insert(_lastCaretPosIndexEntryDefault, strTag);

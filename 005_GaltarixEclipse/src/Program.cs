@@ -124,6 +124,7 @@ namespace Galtarix.Eclipse
             CreateKeyFromImagePanel(mainForm, appSettingsManager, logManager, jobsManager, viewersManager, eclipseToolsManager);
             mainForm.FormClosed += delegate { jobsManager.CloseJob(); };
             CreateBatchesList(mainForm, appSettingsManager, jobsManager, eclipseToolsManager, eclipseScanManager, logManager, viewersManager);
+            ((GeneralUI.DragDropList)mainForm.GetControl(EclipseControlID.LayoutSetup_IndexField_DragList)).Initialize(ThemesManager.GetInstance(), logManager, eclipseToolsManager);
             GeneralUI.RibbonBarManager ribbonBarManager = GeneralUI.RibbonBarManager.GetInstance();
             ribbonBarManager.Initialize(logManager, OEMResourceManager.GetInstance(), eclipseToolsManager, appSettingsManager, HelpManager.GetInstance(), ShortcutKeysManager.GetInstance(),
                 ThemesManager.GetInstance(), viewersManager, eclipseScanManager, UndoRedoManager.GetInstance(), jobsManager, ReleaseManager.GetInstance(), ClipboardManager.GetInstance(),

@@ -666,7 +666,8 @@ namespace DevExpress.XtraBars
 
     /// <summary>
     /// An editor on a bar: the item's repository item makes the editor of each link, and the
-    /// item's value follows the editors.
+    /// item's value follows the editors: a text editor's when Enter is pressed in it or it loses
+    /// the focus, any other editor's at each change.
     /// </summary>
     public class BarEditItem : BarItem
     {
@@ -766,7 +767,21 @@ namespace DevExpress.XtraBars
             editor.EditValue = m_oEditValue;
             editor.Width = EditWidth;
             editor.Dock = DockStyle.Fill;
-            editor.EditValueChanged += (sender, e) => EditValue = editor.EditValue;
+            if (editor.GetType() == typeof(TextEdit))
+            {
+                editor.KeyDown += (sender, e) =>
+                {
+                    if (e.KeyCode == Keys.Enter)
+                    {
+                        EditValue = editor.EditValue;
+                    }
+                };
+                editor.Leave += (sender, e) => EditValue = editor.EditValue;
+            }
+            else
+            {
+                editor.EditValueChanged += (sender, e) => EditValue = editor.EditValue;
+            }
             editor.Enter += (sender, e) => ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link));
             editor.Leave += (sender, e) => HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link));
             ((BarEditItemLink)link).ActiveEditor = editor;
@@ -1237,11 +1252,18 @@ namespace DevExpress.XtraBars.Ribbon
             set { m_strText = value; Page?.Ribbon?.RenderPage(); }
         }
 
-        /// <summary>The group shows.</summary>
+        /// <summary>The group shows; the page is shown again only when this changes.</summary>
         public bool Visible
         {
             get { return m_bVisible; }
-            set { m_bVisible = value; Page?.Ribbon?.RenderPage(); }
+            set
+            {
+                if (m_bVisible != value)
+                {
+                    m_bVisible = value;
+                    Page?.Ribbon?.RenderPage();
+                }
+            }
         }
 
         /// <summary>The links.</summary>

@@ -454,6 +454,13 @@ namespace DevExpress.XtraEditors
         /// <inheritdoc/>
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemCheckedComboBoxEdit { TextEditStyle = TextEditStyles.DisableTextEditor };
 
+        /// <summary>The value: the checked items' values joined by ", ", also when the items were checked in code.</summary>
+        public override object EditValue
+        {
+            get { return string.Join(", ", Properties.Items.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value?.ToString())); }
+            set { base.EditValue = value; }
+        }
+
         /// <inheritdoc/>
         protected override void OnEditValueChanged()
         {

@@ -60,6 +60,7 @@ namespace Galtarix.Eclipse.BatchThumbnailViewer
             m_jobsManager.BatchDocumentCountChanged += new EventHandler<BatchDocumentCountChangedEventArgs>(Batch_Changed);
             m_jobsManager.BatchPageCountChanged += new EventHandler<BatchPageCountChangedEventArgs>(Batch_Changed);
             m_jobsManager.CurrentPageChanged += new EventHandler(CurrentPage_Changed);
+            m_jobsManager.IndexValueChanged += new EventHandler<IndexValueChangedEventArgs>(Batch_Changed);
             m_correctionsManager.VrsImageManager.PageChanged += new EventHandler(Batch_Changed);
         }
 
@@ -72,6 +73,7 @@ namespace Galtarix.Eclipse.BatchThumbnailViewer
             m_jobsManager.BatchDocumentCountChanged -= new EventHandler<BatchDocumentCountChangedEventArgs>(Batch_Changed);
             m_jobsManager.BatchPageCountChanged -= new EventHandler<BatchPageCountChangedEventArgs>(Batch_Changed);
             m_jobsManager.CurrentPageChanged -= new EventHandler(CurrentPage_Changed);
+            m_jobsManager.IndexValueChanged -= new EventHandler<IndexValueChangedEventArgs>(Batch_Changed);
             m_correctionsManager.VrsImageManager.PageChanged -= new EventHandler(Batch_Changed);
         }
 
@@ -106,7 +108,7 @@ namespace Galtarix.Eclipse.BatchThumbnailViewer
                 DiskPage currentPage = m_jobsManager.CurrentPage;
                 foreach (DiskDocument document in batch.Documents)
                 {
-                    ListViewGroup group = m_listView.Groups.Add(document.Number.ToString(), string.Format(Resources.DocumentCaption, document.Number));
+                    ListViewGroup group = m_listView.Groups.Add(document.Number.ToString(), document.Title);
                     foreach (DiskPage page in document.Pages)
                     {
                         m_imageList.Images.Add(MakeThumbnail(page));

@@ -31,5 +31,7 @@ namespace Galtarix.Eclipse.CommonException
         MatchCriteriaIsInvalid = 141,
 
         IndexSetupBarCodeFormatErr = 142,
+
+        INDEX_FIELD_VALUE_NOT_IN_FORMAT = 143,
     }
 }

@@ -6,5 +6,7 @@ namespace Galtarix.Eclipse.CommonException
     public enum ScriptErrors
     {
         SCRIPT_COMPILE_FAILED = 140,
+
+        SCRIPT_EDITOR_NOT_STARTED = 144,
     }
 }

@@ -1,10 +1,20 @@
 namespace Galtarix.Eclipse.JobsManagement
 {
     using System;
+    using System.Collections.Generic;
     using System.Data;
+    using System.Drawing;
+    using System.Globalization;
     using System.IO;
+    using System.Linq;
     using Galtarix.Eclipse.CommonException;
+    using Galtarix.Eclipse.EclipseScanManagement;
+    using Galtarix.Eclipse.GeneralUI;
+    using Galtarix.Eclipse.Properties;
+    using Galtarix.Eclipse.Toolkit;
     using Galtarix.VRS.UI.Common.DatabaseLookup.Utils;
+    using Galtarix.VRS.UI.Common.Tools;
+    using ZXing;
 
     /// <summary>
     /// The index values of a document: their checking, the values of the row looked up for it,
@@ -35,6 +45,19 @@ namespace Galtarix.Eclipse.JobsManagement
         public DocumentInfo DocumentInfo
         {
             get { return m_DocumentInfo; }
+        }
+
+        /// <summary>
+        /// The document's title: its number, then the values of the index fields shown in the
+        /// title.
+        /// </summary>
+        public string Title
+        {
+            get
+            {
+                IEnumerable<string> values = IndexFields.Where(indexField => indexField.ShowInDocTitle).Select(indexField => GetIndexValueData(indexField.Id).Value).Where(value => !string.IsNullOrEmpty(value));
+                return string.Join(" - ", new[] { string.Format(Resources.DocumentCaption, Number) }.Concat(values));
+            }
         }
 
         /// <summary>
@@ -93,7 +116,61 @@ namespace Galtarix.Eclipse.JobsManagement
         public string GetAutoIndexValueData(Guid indexFieldId)
         {
             IndexField field = m_OfBatch.OfJob.GetIndexField(indexFieldId);
-            return field == null ? string.Empty : m_OfBatch.OfJob.DefaultIndexValue.GetValue(field.Default, m_OdbcIndexValues);
+            return field == null ? string.Empty : m_OfBatch.OfJob.DefaultIndexValue.GetValue(field.Default, m_OdbcIndexValues, GetTagValues(field.Default));
+        }
+
+        /// <summary>
+        /// What the tags of a default value stand for in the document: its job, batch, number and
+        /// pages, the scan profile, the user and the station, the time its first page was scanned
+        /// and, when the default value names them, the barcodes of its pages.
+        /// </summary>
+        private Dictionary<string, string> GetTagValues(string defaultValue)
+        {
+            DiskPage firstPage = GetFirstPage(true);
+            Dictionary<string, string> values = DefaultIndexValue.GetDateTimeValues(firstPage == null ? DateTime.Now : File.GetLastWriteTime(firstPage.ImageFile));
+            values[DefaultIndexValue.JobName.Tag] = m_OfBatch.OfJob.Name;
+            values[DefaultIndexValue.BatchName.Tag] = m_OfBatch.Name;
+            values[DefaultIndexValue.BatchProcessPath.Tag] = m_OfBatch.BatchPath;
+            values[DefaultIndexValue.ScanProfile.Tag] = m_OfBatch.OfJob.Settings.AssociatedProfile;
+            values[DefaultIndexValue.UserName.Tag] = Environment.UserName;
+            values[DefaultIndexValue.StationID.Tag] = Environment.MachineName;
+            values[DefaultIndexValue.DocumentNumber.Tag] = Number.ToString(CultureInfo.InvariantCulture);
+            values[DefaultIndexValue.DocumentNumberP.Tag] = Number.ToString("D4", CultureInfo.InvariantCulture);
+            values[DefaultIndexValue.PageCount.Tag] = PageCount.ToString(CultureInfo.InvariantCulture);
+            values[DefaultIndexValue.PageCountP.Tag] = PageCount.ToString("D4", CultureInfo.InvariantCulture);
+            if (m_OfBatch.OfJob.DefaultIndexValue.HasBarcodeTag(defaultValue))
+            {
+                List<Result> barcodes = ReadBarcodes();
+                values[DefaultIndexValue.AllBarcodeData.Tag] = string.Join(" ", barcodes.Select(barcode => barcode.Text));
+                for (int i = 0; i < barcodes.Count; i++)
+                {
+                    values[DefaultIndexValue.Barcode.TagOf(i + 1)] = barcodes[i].Text;
+                    values[DefaultIndexValue.BarcodeType.TagOf(i + 1)] = barcodes[i].BarcodeFormat.ToString();
+                }
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// The barcodes on the document's pages, page by page, of the types the scan settings read
+        /// for index fields, as long as their minimum length and keeping their barcode format.
+        /// </summary>
+        private List<Result> ReadBarcodes()
+        {
+            EScanSettingsManager settings = EclipseScanManager.GetInstance().EScanSettingsManager;
+            BarcodeReader reader = new BarcodeReader();
+            reader.Options.TryHarder = true;
+            reader.Options.PossibleFormats = DocumentSeparator.GetFormats((BarcodeTypeFlags)settings.GetValue(ScanSettingsID.BARCODE_BARCODE_TYPE_FLAGS));
+            List<Result> barcodes = new List<Result>();
+            foreach (DiskPage page in m_Pages.Where(page => reader.Options.PossibleFormats.Count > 0 && File.Exists(page.ImageFile)))
+            {
+                using (Bitmap image = new Bitmap(page.ImageFile))
+                {
+                    barcodes.AddRange((reader.DecodeMultiple(image) ?? new Result[0])
+                        .Where(barcode => barcode.Text.Length >= settings.BarcodeMinLength.Value && FormatString.IsMatch(settings.BarcodeFormat.Value, barcode.Text)));
+                }
+            }
+            return barcodes;
         }
 
         /// <summary>

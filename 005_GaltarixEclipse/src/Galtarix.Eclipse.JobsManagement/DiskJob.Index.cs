@@ -4,6 +4,7 @@ namespace Galtarix.Eclipse.JobsManagement
     using System.Globalization;
     using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.EclipseStorage.Metadata;
+    using Galtarix.Eclipse.GeneralUI;
     using Galtarix.VRS.UI.Common.Tools;
 
     /// <summary>
@@ -96,8 +97,9 @@ namespace Galtarix.Eclipse.JobsManagement
 
         /// <summary>
         /// Refuses a value that the index field does not take: a required field left empty (130),
-        /// too short (134) or too long (135), not a number for a decimal field (131), not True
-        /// or False for a check field (138), not in the choice list (136). A value refused only
+        /// too short (134) or too long (135), not in the field's format (143), not a number for a
+        /// decimal field (131), not True or False for a check field (138), not in the choice list
+        /// (136). A value refused only
         /// for spaces at its start or end is refused for them (132).
         /// </summary>
         public void ValidateValue(Guid indexFieldId, string value)
@@ -152,6 +154,10 @@ namespace Galtarix.Eclipse.JobsManagement
             if (field.MaximumLength > 0 && value.Length > field.MaximumLength)
             {
                 throw ExceptionFactory.CreateException(IndexFieldErrors.INDEX_FIELD_VALUE_TOO_LONG, field.MaximumLength);
+            }
+            if (field.FormatEnabled && !FormatString.IsMatch(field.Format, value))
+            {
+                throw ExceptionFactory.CreateException(IndexFieldErrors.INDEX_FIELD_VALUE_NOT_IN_FORMAT, value, field.Format);
             }
             decimal number;
             bool check;

@@ -9,7 +9,7 @@ namespace Galtarix.Eclipse.JobsManagement
     {
         /// <summary>Any setting not listed below (label, type, format…).</summary>
         Other,
-        /// <summary>The zone of the field on the image.</summary>
+        /// <summary>The zone of the field on the image, also when another field, with its own zone, became current.</summary>
         ImageArea,
         /// <summary>The page the field is read from.</summary>
         OnPage,

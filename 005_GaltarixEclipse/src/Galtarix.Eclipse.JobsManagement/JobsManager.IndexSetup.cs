@@ -83,7 +83,7 @@ namespace Galtarix.Eclipse.JobsManagement
             m_CurrentJob.CurrentIndexField = fields.Length == 0 ? null : fields[Math.Min(position, fields.Length - 1)];
             Raise(IndexFieldsListChanged);
             Raise(CurrentIndexFieldChanged);
-            Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.Other));
+            Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.ImageArea));
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Galtarix.Eclipse.JobsManagement
             if (position >= 0 && position < fields.Length)
             {
                 SetCurrentIndexField(fields[position].Id);
-                Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.Other));
+                Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.ImageArea));
             }
         }
 
@@ -170,8 +170,9 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// Sets the current index field's format; a format with a piece in braces that is no date
-        /// or time is refused.
+        /// Sets the current index field's format, and its maximum length to the format's length; a
+        /// format with a piece in braces that is no date or time is refused, and so is one shorter
+        /// than the field's minimum length.
         /// </summary>
         public void SetCurrentIndexFieldFormat(string format)
         {
@@ -179,7 +180,12 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 throw ExceptionFactory.CreateException(IndexFieldErrors.FormatIsInvalid, format);
             }
-            ChangeCurrentIndexField(field => field.Format = format, IndexFieldSettingChangedType.Other);
+            int length = FormatString.GetLength(format);
+            if (CurrentIndexField != null && length > 0 && length < CurrentIndexField.MinimumLength)
+            {
+                throw ExceptionFactory.CreateException(IndexFieldErrors.MatchCriteriaIsInvalid, format, CurrentIndexField.MinimumLength);
+            }
+            ChangeCurrentIndexField(field => { field.Format = format; field.MaximumLength = length; }, IndexFieldSettingChangedType.Other);
         }
 
         /// <summary>

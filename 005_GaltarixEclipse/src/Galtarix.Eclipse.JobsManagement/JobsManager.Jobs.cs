@@ -143,6 +143,7 @@ namespace Galtarix.Eclipse.JobsManagement
             Raise(CurrentJobChanged);
             Raise(IndexFieldsListChanged);
             Raise(CurrentIndexFieldChanged);
+            Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.ImageArea));
             List<BatchHeader> headers = new List<BatchHeader>();
             foreach (DiskBatch batch in job.Batches)
             {
@@ -420,7 +421,7 @@ namespace Galtarix.Eclipse.JobsManagement
             m_CurrentJob.CurrentIndexField = indexField;
             Raise(IndexFieldsListChanged);
             Raise(CurrentIndexFieldChanged);
-            Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.Other));
+            Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(IndexFieldSettingChangedType.ImageArea));
         }
 
         /// <summary>

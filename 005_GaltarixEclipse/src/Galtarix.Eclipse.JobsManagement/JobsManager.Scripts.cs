@@ -1,7 +1,9 @@
 namespace Galtarix.Eclipse.JobsManagement
 {
+    using System.ComponentModel;
     using System.Diagnostics;
     using System.IO;
+    using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.EclipseStorage;
     using Galtarix.Eclipse.Scripting.NetScript;
 
@@ -35,7 +37,8 @@ namespace Galtarix.Eclipse.JobsManagement
 
         /// <summary>
         /// Opens the source of the job's script of the kind with the program the system opens such
-        /// files with, and compiles it when that program ends.
+        /// files with, and compiles it when that program ends; when no program opens it, compiles
+        /// it as it is and tells so (error 144).
         /// </summary>
         public void EditValidationScript(DiskJob job, ScriptType scriptType)
         {
@@ -46,14 +49,26 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             INetScriptGenerator generator = new NetScriptGenerator();
             string sourceFile = generator.GetDocumentScriptSourceFile(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ScriptID);
-            using (Process editor = Process.Start(new ProcessStartInfo(sourceFile) { UseShellExecute = true }))
+            Win32Exception editorError = null;
+            try
             {
-                if (editor != null)
+                using (Process editor = Process.Start(new ProcessStartInfo(sourceFile) { UseShellExecute = true }))
                 {
-                    editor.WaitForExit();
+                    if (editor != null)
+                    {
+                        editor.WaitForExit();
+                    }
                 }
             }
+            catch (Win32Exception exception)
+            {
+                editorError = exception;
+            }
             generator.CompileDocumentScript(Storage.StorageInfo.ScriptsPath, script.ProjectName, script.ProjectName, script.ScriptID);
+            if (editorError != null)
+            {
+                throw ExceptionFactory.CreateException(ScriptErrors.SCRIPT_EDITOR_NOT_STARTED, sourceFile, editorError.Message);
+            }
         }
 
         /// <summary>

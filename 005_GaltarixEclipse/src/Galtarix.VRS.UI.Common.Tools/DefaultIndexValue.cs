@@ -1,6 +1,8 @@
 namespace Galtarix.VRS.UI.Common.Tools
 {
+    using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Text.RegularExpressions;
 
@@ -121,6 +123,13 @@ namespace Galtarix.VRS.UI.Common.Tools
         /// <summary>The tag standing for the type of the barcode of the given number.</summary>
         public static readonly NumberedDefaultIndexValue BarcodeType = new NumberedDefaultIndexValue("BarcodeType", "Barcode type {0}");
 
+        private static readonly Dictionary<DefaultIndexValue, string> sm_DateTimeFormats = new Dictionary<DefaultIndexValue, string>
+        {
+            { DDMMYYYY, "dd/MM/yyyy" }, { MMDDYYYY, "MM/dd/yyyy" }, { YYYYMMDD, "yyyyMMdd" }, { DD, "dd" }, { DDD, "ddd" }, { MM, "MM" },
+            { MMM, "MMM" }, { YY, "yy" }, { YYYY, "yyyy" }, { HHmmss, "HH:mm:ss" }, { hhmmsstt, "hh:mm:ss tt" }, { HH, "HH" }, { hh, "hh" },
+            { mm, "mm" }, { ss, "ss" }, { tt, "tt" }
+        };
+
         /// <summary>
         /// The default values of a job's index fields.
         /// </summary>
@@ -189,8 +198,25 @@ namespace Galtarix.VRS.UI.Common.Tools
         public string[] GetWarning(string defaultValue)
         {
             return Regex.Matches(defaultValue ?? string.Empty, @"\{[^{}]*\}").Cast<Match>().Select(match => match.Value)
-                .Where(tag => !AvailableValues.Contains(tag) && !sm_OdbcTag.IsMatch(tag) && !Barcode.IsTag(tag) && !BarcodeType.IsTag(tag))
+                .Where(tag => !IsTag(tag) && !sm_OdbcTag.IsMatch(tag))
                 .Select(tag => string.Format("{0} stands for no value.", tag)).ToArray();
+        }
+
+        /// <summary>
+        /// True when the text is a tag, but one of a looked-up column.
+        /// </summary>
+        public bool IsTag(string tag)
+        {
+            return AvailableValues.Contains(tag) || Barcode.IsTag(tag) || BarcodeType.IsTag(tag);
+        }
+
+        /// <summary>
+        /// True when the default value holds a tag standing for barcode data.
+        /// </summary>
+        public bool HasBarcodeTag(string defaultValue)
+        {
+            return Regex.Matches(defaultValue ?? string.Empty, @"\{[^{}]*\}").Cast<Match>()
+                .Any(match => match.Value == AllBarcodeData.Tag || Barcode.IsTag(match.Value) || BarcodeType.IsTag(match.Value));
         }
 
         /// <summary>
@@ -202,16 +228,37 @@ namespace Galtarix.VRS.UI.Common.Tools
         }
 
         /// <summary>
-        /// The default value with each column tag replaced by that column's value in the row; a
-        /// column the row lacks gives nothing.
+        /// The default value with each column tag replaced by that column's value in the row, and
+        /// each other tag by its value in tagValues (tag to value); a column the row lacks and a tag
+        /// that tagValues lacks give nothing, a piece in braces that is no tag stays as it is.
         /// </summary>
-        public string GetValue(string defaultValue, IDictionary<string, string> odbcValues)
+        public string GetValue(string defaultValue, IDictionary<string, string> odbcValues, IDictionary<string, string> tagValues)
         {
-            return sm_OdbcTag.Replace(defaultValue ?? string.Empty, match =>
+            string defaultWithColumns = sm_OdbcTag.Replace(defaultValue ?? string.Empty, match =>
             {
                 string value;
                 return (odbcValues != null && odbcValues.TryGetValue(match.Groups[1].Value, out value)) ? value : string.Empty;
             });
+            return Regex.Replace(defaultWithColumns, @"\{[^{}]*\}", match =>
+            {
+                string value;
+                return (tagValues != null && tagValues.TryGetValue(match.Value, out value)) ? value : IsTag(match.Value) ? string.Empty : match.Value;
+            });
+        }
+
+        /// <summary>
+        /// What the tags of dates and times stand for at the given time: the scan date and time
+        /// and their parts.
+        /// </summary>
+        public static Dictionary<string, string> GetDateTimeValues(DateTime time)
+        {
+            Dictionary<string, string> values = sm_DateTimeFormats.ToDictionary(pair => pair.Key.Tag,
+                pair => time.ToString(pair.Value, pair.Value.Contains("MMM") || pair.Value == "ddd" ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture));
+            values[ScanDate.Tag] = time.ToShortDateString();
+            values[ScanTime.Tag] = time.ToLongTimeString();
+            values[JJJ.Tag] = time.DayOfYear.ToString("000", CultureInfo.InvariantCulture);
+            values[YYJJJ.Tag] = time.ToString("yy", CultureInfo.InvariantCulture) + values[JJJ.Tag];
+            return values;
         }
     }
 }
