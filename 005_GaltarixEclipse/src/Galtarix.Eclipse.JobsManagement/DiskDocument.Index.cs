@@ -152,8 +152,9 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// The barcodes on the document's pages, page by page, of the types the scan settings read
-        /// for index fields, as long as their minimum length and keeping their barcode format.
+        /// The barcodes on the document's pages, page by page and from the top, of the types the
+        /// scan settings read for index fields, as long as their minimum length and keeping their
+        /// barcode format.
         /// </summary>
         private List<Result> ReadBarcodes()
         {
@@ -166,7 +167,7 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 using (Bitmap image = new Bitmap(page.ImageFile))
                 {
-                    barcodes.AddRange((reader.DecodeMultiple(image) ?? new Result[0])
+                    barcodes.AddRange((reader.DecodeMultiple(image) ?? new Result[0]).OrderBy(barcode => barcode.ResultPoints.Select(point => point.Y).DefaultIfEmpty().Min())
                         .Where(barcode => barcode.Text.Length >= settings.BarcodeMinLength.Value && FormatString.IsMatch(settings.BarcodeFormat.Value, barcode.Text)));
                 }
             }
