@@ -256,7 +256,14 @@ namespace DevExpress.XtraBars
         internal ToolStripItem Render(bool inMenu)
         {
             ToolStripItem = Item.CreateToolStripItem(this, inMenu);
-            ToolStripItem.Click += (sender, e) => Item.OnClick(this);
+            if (ToolStripItem is ToolStripSplitButton splitButton)
+            {
+                splitButton.ButtonClick += (sender, e) => Item.OnClick(this);
+            }
+            else
+            {
+                ToolStripItem.Click += (sender, e) => Item.OnClick(this);
+            }
             ToolStripItem.MouseDown += (sender, e) => Item.OnPress(this);
             ToolStripItem.DoubleClickEnabled = true;
             ToolStripItem.DoubleClick += (sender, e) => Item.OnDoubleClick(this);
@@ -461,7 +468,8 @@ namespace DevExpress.XtraBars
 
     /// <summary>
     /// A button. With ButtonStyle Check it stays down after a click; with a drop-down control it
-    /// opens that control.
+    /// opens that control: in a bar, from its arrow, while a click on the button itself raises
+    /// ItemClick.
     /// </summary>
     public class BarButtonItem : BarItem
     {
@@ -499,7 +507,7 @@ namespace DevExpress.XtraBars
         {
             if (DropDownControl is PopupControlContainer container)
             {
-                var button = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+                var button = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripSplitButton();
                 button.DropDown = container.CreateDropDown();
                 return button;
             }
@@ -666,7 +674,8 @@ namespace DevExpress.XtraBars
 
     /// <summary>
     /// An editor on a bar: the item's repository item makes the editor of each link, and the
-    /// item's value follows the editors.
+    /// item's value follows the editors: a text editor's when Enter is pressed in it or it loses
+    /// the focus, any other editor's at each change.
     /// </summary>
     public class BarEditItem : BarItem
     {
@@ -766,7 +775,21 @@ namespace DevExpress.XtraBars
             editor.EditValue = m_oEditValue;
             editor.Width = EditWidth;
             editor.Dock = DockStyle.Fill;
-            editor.EditValueChanged += (sender, e) => EditValue = editor.EditValue;
+            if (editor.GetType() == typeof(TextEdit))
+            {
+                editor.KeyDown += (sender, e) =>
+                {
+                    if (e.KeyCode == Keys.Enter)
+                    {
+                        EditValue = editor.EditValue;
+                    }
+                };
+                editor.Leave += (sender, e) => EditValue = editor.EditValue;
+            }
+            else
+            {
+                editor.EditValueChanged += (sender, e) => EditValue = editor.EditValue;
+            }
             editor.Enter += (sender, e) => ShownEditor?.Invoke(this, new ItemClickEventArgs(this, link));
             editor.Leave += (sender, e) => HiddenEditor?.Invoke(this, new ItemClickEventArgs(this, link));
             ((BarEditItemLink)link).ActiveEditor = editor;
@@ -803,8 +826,14 @@ namespace DevExpress.XtraBars
             Parent?.Controls.Remove(this);
             Visible = true;
             var dropDown = new ToolStripDropDown { Padding = Padding.Empty };
-            dropDown.Items.Add(new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty });
-            dropDown.Opening += (sender, e) => m_oDropDown = dropDown;
+            var host = new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = Padding.Empty };
+            dropDown.Items.Add(host);
+            dropDown.Opening += (sender, e) =>
+            {
+                m_oDropDown = dropDown;
+                host.Size = Size;
+                Location = Point.Empty;
+            };
             return dropDown;
         }
     }
@@ -1237,11 +1266,18 @@ namespace DevExpress.XtraBars.Ribbon
             set { m_strText = value; Page?.Ribbon?.RenderPage(); }
         }
 
-        /// <summary>The group shows.</summary>
+        /// <summary>The group shows; the page is shown again only when this changes.</summary>
         public bool Visible
         {
             get { return m_bVisible; }
-            set { m_bVisible = value; Page?.Ribbon?.RenderPage(); }
+            set
+            {
+                if (m_bVisible != value)
+                {
+                    m_bVisible = value;
+                    Page?.Ribbon?.RenderPage();
+                }
+            }
         }
 
         /// <summary>The links.</summary>
