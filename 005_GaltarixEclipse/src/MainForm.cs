@@ -162,7 +162,9 @@ namespace Galtarix.Eclipse
                 if (item != null)
                 {
                     item.Caption = GetCaption(itemID.ToString());
-                    item.Name = itemID.ToString();
+                    // The batch class field item's name is the position of the field it selects
+                    // (RibbonBarManager.IndexFieldX_Click); this one stands for no field, -1.
+                    item.Name = itemID == EclipseRibbonItemID.ItemSetupBatchClassField ? "-1" : itemID.ToString();
                     item.Tag = itemID;
                     item.ItemClick += (sender, e) => RibbonItemClick?.Invoke(this, e);
                     item.Visibility = m_appRole.GetVisible(itemID.ToString()) ? BarItemVisibility.Always : BarItemVisibility.Never;

@@ -75,6 +75,7 @@ namespace Galtarix.Eclipse.Tests
         {
             m_JobsManager.NewJob("Invoices");
             Click(EclipseRibbonItemID.AddIndexField);
+            Click(EclipseRibbonItemID.ItemSetupBatchClassField);
             Edit(EclipseRibbonItemID.EditIndexFieldLabel, "Reference");
             Edit(EclipseRibbonItemID.EditIndexFieldFormat, "@@@@@@@@-####");
             Edit(EclipseRibbonItemID.CheckDisplayIndexFieldInDocTitle, true);
