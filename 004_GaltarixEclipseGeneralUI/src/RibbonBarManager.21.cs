@@ -333,7 +333,7 @@ namespace Galtarix.Eclipse.GeneralUI
             catch (EclipseException ex)
             {
                 LogManager.Log(this, ex, LogLevel2.Error);
-                EclipseMessageBox.ShowError(ex.Message);
+                EclipseMessageBox.ShowException(this, ex);
             }
         }
 
@@ -637,7 +637,7 @@ namespace Galtarix.Eclipse.GeneralUI
             catch (EclipseException ex)
             {
                 LogManager.Log(this, ex, LogLevel2.Error);
-                EclipseMessageBox.ShowError(ex.Message);
+                EclipseMessageBox.ShowException(this, ex);
                 return true;
             }
         }
