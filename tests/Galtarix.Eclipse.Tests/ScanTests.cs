@@ -4,11 +4,13 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using DevExpress.XtraEditors;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
+using Galtarix.Eclipse.GeneralUI.Dialog_boxes;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Toolkit;
 using Galtarix.Eclipse.Toolkit.Pages;
@@ -141,6 +143,25 @@ namespace Galtarix.Eclipse.Tests
             Assert.Equal(new[] { 140, 120, 100 }, pages.Select(page => page.Image.Width));
             Assert.All(pages, page => Assert.True(page.StartsDocument));
             Assert.Equal(new[] { "notes.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void TheFolderScanDialogKeepsTheFileTypesTickedAndUnticked()
+        {
+            FolderScan folderScan = new FolderScan { FolderPath = AppSettingsManager.DataPath };
+            FolderScanDialogManager manager = new FolderScanDialogManager(folderScan);
+            using (FolderScanDialog dialog = new FolderScanDialog(manager))
+            {
+                Func<string, CheckEdit> box = name => (CheckEdit)dialog.Controls.Find(name, true)[0];
+                box("chkFileTypePDF").Checked = false;
+                box("chkFileTypeBMP").Checked = false;
+                box("chkFileTypeTIFF").Checked = false;
+                box("chkFileTypeTIFF").Checked = true;
+                manager.OK.Push();
+
+                Assert.True(box("chkFileTypeTIFF").Checked && box("chkFileTypeJPG").Checked && !box("chkFileTypePDF").Checked);
+            }
+            Assert.Equal(ImageFileTypes.Tiff | ImageFileTypes.Jpeg, folderScan.FileTypes);
         }
 
         [Fact]

@@ -24,6 +24,7 @@ namespace Galtarix.Eclipse.Toolkit.Controllers
         private bool m_bEnabled = true;
         private bool m_bCapable = true;
         private bool m_bReadOnly;
+        private bool m_bTelling;
         private Color m_TextColor = Color.Empty;
 
         #endregion
@@ -113,6 +114,15 @@ namespace Galtarix.Eclipse.Toolkit.Controllers
             set { SetState(ref m_TextColor, value); }
         }
 
+        /// <summary>
+        /// True while a bound control is told of a change: what the control writes back then is
+        /// what it was told, and is not taken as a new value.
+        /// </summary>
+        protected bool Telling
+        {
+            get { return m_bTelling; }
+        }
+
         #endregion
 
         #region Methods
@@ -179,7 +189,16 @@ namespace Galtarix.Eclipse.Toolkit.Controllers
         {
             if (binding.Value != null)
             {
-                binding.Value(this, new ChangedEventArgs(binding.Key, this, changes));
+                bool bTelling = m_bTelling;
+                m_bTelling = true;
+                try
+                {
+                    binding.Value(this, new ChangedEventArgs(binding.Key, this, changes));
+                }
+                finally
+                {
+                    m_bTelling = bTelling;
+                }
             }
             else if (binding.Key is Control)
             {

@@ -17,14 +17,15 @@ namespace Galtarix.Eclipse.Toolkit.Controllers
         #region Properties
 
         /// <summary>
-        /// The value. A new value raises the change with ValueChanged set.
+        /// The value. A new value raises the change with ValueChanged set; a value a bound control
+        /// writes back while it is told of a change is not taken.
         /// </summary>
         public virtual T Value
         {
             get { return m_Value; }
             set
             {
-                if (EqualityComparer<T>.Default.Equals(m_Value, value))
+                if (Telling || EqualityComparer<T>.Default.Equals(m_Value, value))
                 {
                     return;
                 }
