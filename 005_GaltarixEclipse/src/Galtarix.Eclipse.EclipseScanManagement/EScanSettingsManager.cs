@@ -198,7 +198,8 @@ namespace Galtarix.Eclipse.EclipseScanManagement
         public event EventHandler CurrentScanProfileChanged;
 
         /// <summary>
-        /// Raised when the settings of the current scan profile were loaded or saved.
+        /// Raised when the settings of the current scan profile were loaded or saved, or another
+        /// scanner was selected to scan with them.
         /// </summary>
         public event EventHandler CurrentScanSettingsChanged;
 
@@ -717,6 +718,14 @@ namespace Galtarix.Eclipse.EclipseScanManagement
             {
                 AddToUndoList(before, GetStates(m_Controllers.Keys), m_CurrentScanSettings.Name);
             }
+        }
+
+        /// <summary>
+        /// Tells that the current scan settings now scan with the scanner just selected.
+        /// </summary>
+        internal void OnScannerSelected()
+        {
+            Raise(CurrentScanSettingsChanged);
         }
 
         #endregion

@@ -295,7 +295,9 @@ namespace Galtarix.Eclipse.EclipseScanManagement
             }
             m_strCurrentScannerName = scannerName;
             m_ScanManager.PreferredScannerName = scannerName;
-            return ReserveScanner(scannerName);
+            bool bReserved = ReserveScanner(scannerName);
+            m_EScanSettingsManager.OnScannerSelected();
+            return bReserved;
         }
 
         /// <summary>
