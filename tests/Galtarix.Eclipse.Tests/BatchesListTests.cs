@@ -8,6 +8,7 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
@@ -118,6 +119,34 @@ namespace Galtarix.Eclipse.Tests
             ((BarButtonItem)batchesListUI.GetBarItem(BatchListBarItemID.BarButtonItemIDShowAll)).PerformClick();
             ((BarButtonItem)batchesListUI.GetBarItem(BatchListBarItemID.BarButtonItemIDShowAllUsers)).PerformClick();
             Assert.Equal(new[] { "Mine/Batch 1", "Mine/Batch 2", "Mine/Batch 3", "Other/Batch 1" }, Shown(batchesListUI));
+        }
+
+        [Fact]
+        public void AScanInClientModeWhoseNewBatchTheRolesListHidesIsRefusedWithTheReason()
+        {
+            RoleType oldRoleType = m_Settings.RoleType;
+            m_Settings.RoleType = RoleType.Standalone;
+            m_Settings.AppMode = AppMode.Client;
+            m_Settings.StorageFolder = Directory.CreateDirectory(Path.Combine(AppSettingsManager.DataPath, "Server")).FullName;
+            try
+            {
+                Storage.Initialize(m_Settings);
+                StartList(m_Settings);
+                m_JobsManager.NewJob("Client");
+
+                EclipseCommonException error = Assert.Throws<EclipseCommonException>(() => m_JobsManager.Scan(ScanMode.ScanBatch));
+
+                Assert.Equal((int)ScanExceptionEnum.NEW_BATCH_NOT_OPEN, error.ErrorCode);
+                Assert.Contains("Batch 1", error.Message);
+                Assert.Null(m_JobsManager.CurrentBatch);
+                Assert.NotNull(m_JobsManager.CurrentJob.GetBatch("Batch 1"));
+            }
+            finally
+            {
+                m_Settings.AppMode = AppMode.Standalone;
+                m_Settings.StorageFolder = string.Empty;
+                m_Settings.RoleType = oldRoleType;
+            }
         }
 
         [Fact]

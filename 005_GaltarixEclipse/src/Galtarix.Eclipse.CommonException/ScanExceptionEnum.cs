@@ -49,5 +49,10 @@ namespace Galtarix.Eclipse.CommonException
         /// The folder of a folder scan does not exist.
         /// </summary>
         SCAN_FOLDER_NOT_FOUND = 0x6007,
+
+        /// <summary>
+        /// The batch a scan made to scan into did not stay open.
+        /// </summary>
+        NEW_BATCH_NOT_OPEN = 0x6008,
     }
 }

@@ -3,6 +3,7 @@ namespace Galtarix.Eclipse.JobsManagement
     using System;
     using System.Drawing.Imaging;
     using System.IO;
+    using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.EclipseScanManagement;
     using Galtarix.Eclipse.EclipseStorage.Metadata;
     using Galtarix.Eclipse.Toolkit.Analysis;
@@ -27,13 +28,17 @@ namespace Galtarix.Eclipse.JobsManagement
         /// settings say, and the scan's figures are kept in the batch's Performance.
         /// </summary>
         /// <exception cref="Galtarix.Eclipse.CommonException.EclipseCommonException">No job is
-        /// open, or no scanner can be used.</exception>
+        /// open, the new batch did not stay open, or no scanner can be used.</exception>
         public void Scan(ScanMode scanMode)
         {
             CheckCurrentJob();
             if (CurrentBatch == null)
             {
-                NewBatch(true);
+                DiskBatch created = NewBatch(true);
+                if (CurrentBatch == null)
+                {
+                    throw ExceptionFactory.CreateException(ScanExceptionEnum.NEW_BATCH_NOT_OPEN, created.Name);
+                }
             }
             DiskBatch batch = CurrentBatch;
             batch.Performance = batch.Performance ?? new BatchPerformance();
