@@ -19,6 +19,7 @@ namespace Galtarix.Eclipse.EclipseTools
             new Dictionary<EclipseWorkingMode, Dictionary<EclipseWorkingModeStateID, EclipseViewerState>>();
         private EclipseWorkingMode m_workingMode = EclipseWorkingMode.Viewing;
         private EclipseImageViewerID m_currentImageViewerID = EclipseImageViewerID.TabbedViewer;
+        private EclipseImageViewerID m_imageViewerIDBeforeVRS = EclipseImageViewerID.TabbedViewer;
         private EclipseRibbonTabID m_currentRibbonTabID = EclipseRibbonTabID.None;
         private bool m_bEnableThumbnailMode = true;
         private JobsManager m_jobsManager;
@@ -155,7 +156,8 @@ namespace Galtarix.Eclipse.EclipseTools
         }
 
         /// <summary>
-        /// Asks the ribbon for the tab; nothing happens while it is the tab already.
+        /// Asks the ribbon for the tab; nothing happens while it is the tab already. Leaving the
+        /// scan settings or corrections tab brings back the viewer shown before it.
         /// </summary>
         public void SetCurrentRibbonTab(EclipseRibbonTabID ribbonTabID)
         {
@@ -164,6 +166,10 @@ namespace Galtarix.Eclipse.EclipseTools
                 return;
             }
             m_currentRibbonTabID = ribbonTabID;
+            if (!m_bEnableThumbnailMode)
+            {
+                SetCurrentImageViewer(m_imageViewerIDBeforeVRS, true, false);
+            }
             RibbonTabChanged?.Invoke(this, new EclipseRibbonTabChangedEventArgs(ribbonTabID));
         }
 
@@ -194,6 +200,10 @@ namespace Galtarix.Eclipse.EclipseTools
             m_currentRibbonTabID = ribbonTabID;
             if (bSwitchViewer)
             {
+                if (m_bEnableThumbnailMode)
+                {
+                    m_imageViewerIDBeforeVRS = m_currentImageViewerID;
+                }
                 SetCurrentImageViewer(EclipseImageViewerID.IndexingViewer, false, false);
             }
         }
