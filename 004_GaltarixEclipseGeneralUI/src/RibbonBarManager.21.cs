@@ -114,6 +114,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
         /// <summary>
         /// Shows the tabs, groups and items that the role lets show; with every item shown, all.
+        /// The status bar's items are left to the status bar.
         /// </summary>
         private void UpdateUI_TabsVisible(bool bUpdateItems)
         {
@@ -136,7 +137,7 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 foreach (EclipseRibbonItemID itemID in Enum.GetValues(typeof(EclipseRibbonItemID)))
                 {
-                    if (RibbonForm.GetRibbonItem(itemID) != null)
+                    if (RibbonForm.GetRibbonItem(itemID) != null && !StatusBarUI.IsStatusBarItem(itemID))
                     {
                         RibbonForm.SetVisible(itemID, !bCustomize || AppSettingsManager.GetRibbonItemVisible(itemID));
                     }

@@ -161,7 +161,8 @@ namespace Galtarix.Eclipse
                 BarItem item = CreateRibbonItem(itemID, strKind);
                 if (item != null)
                 {
-                    item.Caption = GetCaption(itemID.ToString());
+                    // A static item of the status bar shows the text the status bar sets.
+                    item.Caption = item is BarStaticItem && GeneralUI.StatusBarUI.IsStatusBarItem(itemID) ? string.Empty : GetCaption(itemID.ToString());
                     // The batch class field item's name is the position of the field it selects
                     // (RibbonBarManager.IndexFieldX_Click); this one stands for no field, -1.
                     item.Name = itemID == EclipseRibbonItemID.ItemSetupBatchClassField ? "-1" : itemID.ToString();
