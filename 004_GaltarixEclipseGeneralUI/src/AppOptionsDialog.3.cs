@@ -73,7 +73,15 @@ namespace Galtarix.Eclipse.GeneralUI
 
 		private void OpenLogFile_Click(object sender, EventArgs e)
 		{
-			Eclipse.EclipseTools.URLManager.Open(m_LogManager.LogFullFileName);
+			try
+			{
+				Eclipse.EclipseTools.URLManager.Open(m_LogManager.LogFullFileName);
+			}
+			catch (EclipseException detail)
+			{
+				m_LogManager.Log(this, detail.Message, LogLevel2.ERR);
+				EclipseMessageBox.ShowException(this, detail);
+			}
 		}
 
 		private void ButtonOK_Click(object sender, EventArgs e)

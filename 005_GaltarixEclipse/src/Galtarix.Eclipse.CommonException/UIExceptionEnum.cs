@@ -14,5 +14,10 @@ namespace Galtarix.Eclipse.CommonException
         /// No help file is installed for the help topic asked for.
         /// </summary>
         UIUI_HELP_FILE_NOT_FOUND = 0x5001,
+
+        /// <summary>
+        /// No program of the system opens the file or address.
+        /// </summary>
+        UIUI_NO_PROGRAM_OPENS_FILE = 0x5002,
     }
 }
