@@ -161,6 +161,20 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
+        public void AFileThatIsNoAssemblyOffersNoConnectorToInstall()
+        {
+            Directory.CreateDirectory(AppSettingsManager.DataPath);
+            string file = Path.Combine(AppSettingsManager.DataPath, "Notes.dll");
+            File.WriteAllText(file, "No assembly");
+
+            using (AddExportConnectorsDialog dialog = new AddExportConnectorsDialog(file))
+            {
+                Assert.Empty((List<ExportConnectorInfo>)Find<ListBoxControl>(dialog, "listBoxControlExportConnectors").DataSource);
+                Assert.False(Find<SimpleButton>(dialog, "btnInstall").Enabled);
+            }
+        }
+
+        [Fact]
         public void TheLicenceServerRefusesTheActivationDialogAndTheLevelStaysNone()
         {
             LicenseServer.Server server = new LicenseServer.Server(new IPEndPoint(IPAddress.Loopback, 0));

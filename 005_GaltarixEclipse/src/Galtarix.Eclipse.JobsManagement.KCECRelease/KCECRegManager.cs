@@ -91,13 +91,23 @@ namespace Galtarix.Eclipse.JobsManagement.KCECRelease
         #region Methods
 
         /// <summary>
-        /// The connectors a package holds: one per public release script type that can be created.
+        /// The connectors a package holds: one per public release script type that can be created;
+        /// a file that is no .NET assembly holds none.
         /// </summary>
         public List<ExportConnectorInfo> ListConnectors(string fileName)
         {
             string assemblyFile = Path.GetFullPath(fileName);
             List<ExportConnectorInfo> connectors = new List<ExportConnectorInfo>();
-            foreach (Type type in Assembly.LoadFrom(assemblyFile).GetExportedTypes())
+            Assembly assembly;
+            try
+            {
+                assembly = Assembly.LoadFrom(assemblyFile);
+            }
+            catch (BadImageFormatException)
+            {
+                return connectors;
+            }
+            foreach (Type type in assembly.GetExportedTypes())
             {
                 if (typeof(IReleaseScript).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
                 {
