@@ -161,7 +161,7 @@ namespace Galtarix.Eclipse
                 BarItem item = CreateRibbonItem(itemID, strKind);
                 if (item != null)
                 {
-                    item.Caption = GetCaption(itemID.ToString());
+                    item.Caption = itemID == EclipseRibbonItemID.ItemRelease ? Properties.Resources.MainForm_ExitCaption : GetCaption(itemID.ToString());
                     // The batch class field item's name is the position of the field it selects
                     // (RibbonBarManager.IndexFieldX_Click); this one stands for no field, -1.
                     item.Name = itemID == EclipseRibbonItemID.ItemSetupBatchClassField ? "-1" : itemID.ToString();

@@ -15,6 +15,11 @@ namespace Galtarix.Eclipse.Properties
             get { return GetString("FeatureNotAvailable"); }
         }
 
+        internal static string MainForm_ExitCaption
+        {
+            get { return GetString("MainForm_ExitCaption"); }
+        }
+
         internal static string Splash_LoadingSettings
         {
             get { return GetString("Splash_LoadingSettings"); }
