@@ -134,6 +134,18 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
+        public void NewJobWithANameInUseSaysSoAndStaysOpen()
+        {
+            m_JobsManager.NewJob("March");
+            m_Fill = form => { CommonJobDialog dialog = (CommonJobDialog)form; dialog.jobName.Text = "March"; dialog.ok.PerformClick(); };
+
+            Click(EclipseRibbonItemID.ItemNewJob);
+
+            Assert.Equal(new[] { "A job named March already exists." }, m_Messages);
+            Assert.Equal(new[] { typeof(CommonJobDialog), typeof(CommonJobDialog) }, m_Dialogs);
+        }
+
+        [Fact]
         public void AutoExportExportsTheBatchesReadyForExport()
         {
             m_JobsManager.NewJob("March");
