@@ -134,6 +134,18 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
+        public void SaveJobAsOfAJobOpenedAndLeftAsItWasAsksNothing()
+        {
+            m_JobsManager.OpenJob("Default");
+            m_Fill = form => { CommonJobDialog dialog = (CommonJobDialog)form; dialog.jobName.Text = "April"; dialog.ok.PerformClick(); };
+
+            Click(EclipseRibbonItemID.ItemSaveJobAs);
+
+            Assert.Empty(m_Messages);
+            Assert.Equal("April", m_JobsManager.CurrentJob.Name);
+        }
+
+        [Fact]
         public void NewJobWithANameInUseSaysSoAndStaysOpen()
         {
             m_JobsManager.NewJob("March");

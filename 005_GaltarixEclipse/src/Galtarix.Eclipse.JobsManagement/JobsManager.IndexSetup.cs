@@ -4,9 +4,11 @@ namespace Galtarix.Eclipse.JobsManagement
     using System.Collections.Generic;
     using System.Drawing;
     using System.Globalization;
+    using System.IO;
     using Galtarix.Eclipse.CommonException;
     using Galtarix.Eclipse.EclipseStorage.Metadata;
     using Galtarix.Eclipse.GeneralUI;
+    using Galtarix.Eclipse.Toolkit;
     using Galtarix.VRS.UI.Common.DatabaseLookup.Utils;
 
     /// <summary>
@@ -346,9 +348,24 @@ namespace Galtarix.Eclipse.JobsManagement
             IndexField field = CurrentIndexField;
             if (field != null)
             {
+                string settings = GetIndexFieldSettings(field);
                 change(field);
-                m_CurrentJob.IsModified = true;
+                if (GetIndexFieldSettings(field) != settings)
+                {
+                    m_CurrentJob.IsModified = true;
+                }
                 Raise(CurrentIndexFieldSettingsChanged, new IndexFieldSettingChangedEventArgs(changedType));
+            }
+        }
+
+        /// <summary>
+        /// The index field's settings as the job's file keeps them.
+        /// </summary>
+        private static string GetIndexFieldSettings(IndexField field)
+        {
+            using (StreamReader reader = new StreamReader(TextSerializer.WriteStream("IndexField", field)))
+            {
+                return reader.ReadToEnd();
             }
         }
 
