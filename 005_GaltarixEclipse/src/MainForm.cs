@@ -162,7 +162,8 @@ namespace Galtarix.Eclipse
                 if (item != null)
                 {
                     // A static item of the status bar shows the text the status bar sets.
-                    item.Caption = item is BarStaticItem && GeneralUI.StatusBarUI.IsStatusBarItem(itemID) ? string.Empty : GetCaption(itemID.ToString());
+                    item.Caption = item is BarStaticItem && GeneralUI.StatusBarUI.IsStatusBarItem(itemID) ? string.Empty
+                        : itemID == EclipseRibbonItemID.ItemRelease ? Properties.Resources.MainForm_ExitCaption : GetCaption(itemID.ToString());
                     // The batch class field item's name is the position of the field it selects
                     // (RibbonBarManager.IndexFieldX_Click); this one stands for no field, -1.
                     item.Name = itemID == EclipseRibbonItemID.ItemSetupBatchClassField ? "-1" : itemID.ToString();

@@ -134,6 +134,30 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
+        public void SaveJobAsOfAJobOpenedAndLeftAsItWasAsksNothing()
+        {
+            m_JobsManager.OpenJob("Default");
+            m_Fill = form => { CommonJobDialog dialog = (CommonJobDialog)form; dialog.jobName.Text = "April"; dialog.ok.PerformClick(); };
+
+            Click(EclipseRibbonItemID.ItemSaveJobAs);
+
+            Assert.Empty(m_Messages);
+            Assert.Equal("April", m_JobsManager.CurrentJob.Name);
+        }
+
+        [Fact]
+        public void NewJobWithANameInUseSaysSoAndStaysOpen()
+        {
+            m_JobsManager.NewJob("March");
+            m_Fill = form => { CommonJobDialog dialog = (CommonJobDialog)form; dialog.jobName.Text = "March"; dialog.ok.PerformClick(); };
+
+            Click(EclipseRibbonItemID.ItemNewJob);
+
+            Assert.Equal(new[] { "A job named March already exists." }, m_Messages);
+            Assert.Equal(new[] { typeof(CommonJobDialog), typeof(CommonJobDialog) }, m_Dialogs);
+        }
+
+        [Fact]
         public void AutoExportExportsTheBatchesReadyForExport()
         {
             m_JobsManager.NewJob("March");
