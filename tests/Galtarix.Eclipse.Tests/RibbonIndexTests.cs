@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -61,6 +62,17 @@ namespace Galtarix.Eclipse.Tests
             ((BarEditItem)m_MainForm.GetRibbonItem(id)).EditValue = value;
         }
 
+        private static IEnumerable<PictureBox> Pictures(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(Pictures).Concat(control.Controls.OfType<PictureBox>());
+        }
+
+        private static void Mouse(PictureBox picture, string onMouse, Point point)
+        {
+            typeof(Control).GetMethod(onMouse, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(picture, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
+        }
+
         private IndexField NewFieldInBatch(string jobName)
         {
             m_JobsManager.NewJob(jobName);
@@ -118,6 +130,7 @@ namespace Galtarix.Eclipse.Tests
             Click(EclipseRibbonItemID.CheckZonalOCRTemplateMode);
             Assert.False(m_JobsManager.CurrentJob.Profile.OCRSettings.TemplateZones);
             field.Zone = new Rectangle(10, 10, 200, 40);
+            m_JobsManager.CurrentDocument.GetOrAddIndexValueData(field.Id).Zone = field.Zone;
 
             Click(EclipseRibbonItemID.CheckBatchClassMemorizeZonalOCR);
             Click(EclipseRibbonItemID.CheckZonalOCRTemplateMode);
@@ -126,6 +139,44 @@ namespace Galtarix.Eclipse.Tests
 
             Assert.True(m_JobsManager.CurrentJob.Profile.OCRSettings.TemplateZones);
             Assert.True(field.Zone.IsEmpty);
+            Assert.True(m_JobsManager.CurrentDocument.GetIndexValueData(field.Id).Zone.IsEmpty);
+        }
+
+        [Fact]
+        public void ARectangleDraggedOnThePageWhileIndexingIsTheCurrentFieldsZoneThereAndFillsItWithItsText()
+        {
+            IndexField field = NewFieldInBatch("Dragged");
+            string pageFile = Path.Combine(AppSettingsManager.DataPath, "invoice.png");
+            using (Font font = new Font(FontFamily.GenericSansSerif, 36))
+            using (Bitmap page = ScanTests.MakePage(800, 400, graphics =>
+            {
+                graphics.DrawString("INVOICE", font, Brushes.Black, 20, 40);
+                graphics.DrawString("1001", font, Brushes.Black, 420, 40);
+            }))
+            {
+                page.Save(pageFile, ImageFormat.Png);
+            }
+            m_JobsManager.CurrentDocument.AddPage(pageFile);
+            m_JobsManager.CurrentDocument.AddPage(pageFile);
+            Click(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE);
+            m_JobsManager.SetCurrentPage(new PageID(1, 2));
+            Control viewer = StatusBarManager.GetInstance().GetImageViewersManager(EclipseImageViewerID.ORIGINAL).ImageViewerUI;
+            PictureBox picture = Pictures(viewer).First(item => item.Visible && item.Image != null);
+            Assert.NotEqual(picture.Image.Width, picture.Width);
+
+            Rectangle zone = new Rectangle(400, 20, 300, 100);
+            double scale = (double)picture.Width / picture.Image.Width;
+            Mouse(picture, "OnMouseDown", new Point((int)(zone.Left * scale), (int)(zone.Top * scale)));
+            Mouse(picture, "OnMouseMove", new Point(0, 0));
+            Mouse(picture, "OnMouseUp", new Point((int)(zone.Right * scale), (int)(zone.Bottom * scale)));
+
+            IndexValueData value = m_JobsManager.CurrentDocument.GetIndexValueData(field.Id);
+            Assert.Equal("1001", value.Value);
+            Assert.Equal(2, field.OnPage);
+            Assert.True(Rectangle.Inflate(zone, 3, 3).Contains(value.Zone) && value.Zone.Contains(Rectangle.Inflate(zone, -3, -3)));
+            Assert.True(field.Zone.IsEmpty);
+            KeyFromImageUI keyFromImageUI = (KeyFromImageUI)m_MainForm.GetDockPanel(EclipseDockPanelID.KeyFromImage).ControlContainer.Controls[0];
+            Assert.Equal("1001", keyFromImageUI.GetIndexField(field.Id).Value);
         }
     }
 }

@@ -37,6 +37,9 @@ namespace Galtarix.Eclipse.ImagesViewers
         private ECorrectionsManager m_correctionsManager;
         private EclipseZoomMode m_zoomMode = EclipseZoomMode.BestFit;
         private int m_nZoomScale = 100;
+        private PictureBox m_zonePicture;
+        private Point m_zoneStart;
+        private Rectangle m_zoneDragged = Rectangle.Empty;
 
         #endregion
 
@@ -51,6 +54,10 @@ namespace Galtarix.Eclipse.ImagesViewers
             m_tabControl.TabPages.Add(m_processedTabPage);
             foreach (PictureBox picture in new[] { m_originalPicture, m_processedPicture })
             {
+                picture.MouseDown += new MouseEventHandler(Picture_MouseDown);
+                picture.MouseMove += new MouseEventHandler(Picture_MouseMove);
+                picture.MouseUp += new MouseEventHandler(Picture_MouseUp);
+                picture.Paint += new PaintEventHandler(Picture_Paint);
                 picture.MouseUp += (sender, e) => SingleImageViewerMouseUp?.Invoke(this, EventArgs.Empty);
                 picture.DoubleClick += (sender, e) => OnRequestChangeViewMode(ViewMode == EclipseImageViewModes.TabbedView ? EclipseImageViewModes.TwoImagesView : EclipseImageViewModes.TabbedView);
             }
@@ -108,6 +115,9 @@ namespace Galtarix.Eclipse.ImagesViewers
             m_jobsManager.CurrentBatchChanged += new EventHandler(Page_Changed);
             m_jobsManager.CurrentPageChanged += new EventHandler(Page_Changed);
             m_correctionsManager.VrsImageManager.PageChanged += new EventHandler(Page_Changed);
+            m_jobsManager.CurrentIndexFieldChanged += new EventHandler(Zones_Changed);
+            m_jobsManager.CurrentIndexFieldSettingsChanged += new EventHandler<IndexFieldSettingChangedEventArgs>(Zones_Changed);
+            m_jobsManager.CurrentDocumentZonesUpdated += new EventHandler<OcrZonesUpdatedEventArgs>(Zones_Changed);
         }
 
         /// <summary>
@@ -118,6 +128,9 @@ namespace Galtarix.Eclipse.ImagesViewers
             m_jobsManager.CurrentBatchChanged -= new EventHandler(Page_Changed);
             m_jobsManager.CurrentPageChanged -= new EventHandler(Page_Changed);
             m_correctionsManager.VrsImageManager.PageChanged -= new EventHandler(Page_Changed);
+            m_jobsManager.CurrentIndexFieldChanged -= new EventHandler(Zones_Changed);
+            m_jobsManager.CurrentIndexFieldSettingsChanged -= new EventHandler<IndexFieldSettingChangedEventArgs>(Zones_Changed);
+            m_jobsManager.CurrentDocumentZonesUpdated -= new EventHandler<OcrZonesUpdatedEventArgs>(Zones_Changed);
         }
 
         /// <inheritdoc/>
@@ -312,6 +325,112 @@ namespace Galtarix.Eclipse.ImagesViewers
                 return;
             }
             RefreshView();
+        }
+
+        private void Zones_Changed(object sender, EventArgs e)
+        {
+            if (ImageViewerUI.InvokeRequired)
+            {
+                ImageViewerUI.BeginInvoke(new EventHandler(Zones_Changed), sender, e);
+                return;
+            }
+            m_originalPicture.Invalidate();
+            m_processedPicture.Invalidate();
+        }
+
+        /// <summary>
+        /// The page shown while indexing when it is a page of the current document that has a
+        /// current index field; else null.
+        /// </summary>
+        private DiskPage GetZonePage()
+        {
+            DiskPage page = m_jobsManager == null ? null : m_jobsManager.CurrentPage;
+            return EclipseViewersManager.GetInstance().WorkingMode == EclipseWorkingMode.Indexing && page != null
+                && page.OfDocument == m_jobsManager.CurrentDocument && m_jobsManager.CurrentIndexField != null ? page : null;
+        }
+
+        /// <summary>
+        /// A rectangle on the picture in pixels of its image (toImage), or one in pixels of its
+        /// image on the picture as zoomed.
+        /// </summary>
+        private static Rectangle ScaleZone(PictureBox picture, Rectangle zone, bool toImage)
+        {
+            double dScaleX = toImage ? (double)picture.Image.Width / picture.Width : (double)picture.Width / picture.Image.Width;
+            double dScaleY = toImage ? (double)picture.Image.Height / picture.Height : (double)picture.Height / picture.Image.Height;
+            return Rectangle.FromLTRB((int)(zone.Left * dScaleX), (int)(zone.Top * dScaleY), (int)Math.Ceiling(zone.Right * dScaleX), (int)Math.Ceiling(zone.Bottom * dScaleY));
+        }
+
+        private void Picture_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && GetZonePage() != null)
+            {
+                m_zonePicture = (PictureBox)sender;
+                m_zoneStart = e.Location;
+                m_zoneDragged = Rectangle.Empty;
+            }
+        }
+
+        private void Picture_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (m_zonePicture == sender)
+            {
+                m_zoneDragged = Rectangle.FromLTRB(Math.Min(m_zoneStart.X, e.X), Math.Min(m_zoneStart.Y, e.Y), Math.Max(m_zoneStart.X, e.X), Math.Max(m_zoneStart.Y, e.Y));
+                m_zonePicture.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// A rectangle dragged on the page while indexing is the current index field's zone there.
+        /// </summary>
+        private void Picture_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (m_zonePicture != sender)
+            {
+                return;
+            }
+            Picture_MouseMove(sender, e);
+            PictureBox picture = m_zonePicture;
+            m_zonePicture = null;
+            picture.Invalidate();
+            DiskPage page = GetZonePage();
+            Rectangle zone = Rectangle.Intersect(ScaleZone(picture, m_zoneDragged, true), new Rectangle(Point.Empty, picture.Image.Size));
+            if (page != null && zone.Width > 1 && zone.Height > 1)
+            {
+                m_jobsManager.SetCurrentIndexFieldZone(page.Number, zone);
+            }
+        }
+
+        /// <summary>
+        /// Draws the zones of the current document's index fields on the page shown while
+        /// indexing, the current field's apart, and the rectangle being dragged.
+        /// </summary>
+        private void Picture_Paint(object sender, PaintEventArgs e)
+        {
+            PictureBox picture = (PictureBox)sender;
+            DiskPage page = GetZonePage();
+            if (page == null || picture.Image == null)
+            {
+                return;
+            }
+            foreach (IndexField field in m_jobsManager.CurrentJob.IndexFields)
+            {
+                Rectangle zone = page.OfDocument.GetIndexValueData(field.Id).Zone;
+                if (zone.IsEmpty)
+                {
+                    zone = field.Zone;
+                }
+                if (!zone.IsEmpty && field.OnPage == page.Number)
+                {
+                    using (Pen pen = new Pen(field == m_jobsManager.CurrentIndexField ? Color.Red : Color.Blue, 2))
+                    {
+                        e.Graphics.DrawRectangle(pen, ScaleZone(picture, zone, false));
+                    }
+                }
+            }
+            if (m_zonePicture == picture)
+            {
+                e.Graphics.DrawRectangle(Pens.Red, m_zoneDragged);
+            }
         }
 
         #endregion

@@ -297,11 +297,18 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// Removes the current index field's zone.
+        /// Removes the current index field's zone, and the current document's own zone for it.
         /// </summary>
         public void RemoveCurrentIndexFieldZone()
         {
-            ChangeCurrentIndexField(field => field.Zone = Rectangle.Empty, IndexFieldSettingChangedType.ImageArea);
+            ChangeCurrentIndexField(field =>
+            {
+                field.Zone = Rectangle.Empty;
+                if (CurrentDocument != null)
+                {
+                    CurrentDocument.GetIndexValueData(field.Id).Zone = Rectangle.Empty;
+                }
+            }, IndexFieldSettingChangedType.ImageArea);
         }
 
         /// <summary>

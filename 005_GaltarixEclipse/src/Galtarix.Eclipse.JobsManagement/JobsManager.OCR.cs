@@ -195,6 +195,34 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
+        /// Gives the current index field the zone, in pixels of the page image, on the given page
+        /// of the current document: the document's value keeps it, to be read again, and the field
+        /// too where the job's zonal OCR settings memorise zones or use template zones; the field
+        /// is then read from that page.
+        /// </summary>
+        public void SetCurrentIndexFieldZone(int pageNumber, Rectangle zone)
+        {
+            DiskDocument document = CurrentDocument;
+            if (document == null || CurrentIndexField == null)
+            {
+                return;
+            }
+            IndexValueData data = document.GetOrAddIndexValueData(CurrentIndexField.Id);
+            data.Zone = zone;
+            data.Value = null;
+            ZonalOCRSettings settings = GetZonalOCRSetting(false);
+            ChangeCurrentIndexField(field =>
+            {
+                field.OnPage = pageNumber;
+                if (settings.MemorizeZones || settings.TemplateZones)
+                {
+                    field.Zone = zone;
+                }
+            }, IndexFieldSettingChangedType.ImageArea);
+            UpdateCurrentDocumentZones(pageNumber);
+        }
+
+        /// <summary>
         /// Tells that the zones of the current document on the given page (every page for 0)
         /// changed, which has them read.
         /// </summary>
