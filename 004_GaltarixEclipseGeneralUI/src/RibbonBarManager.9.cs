@@ -277,9 +277,9 @@ namespace Galtarix.Eclipse.GeneralUI
 					UpdateUI_IndexSetupIndexFieldDefaultMenu();
 				}
 
-				// Zone buttons are enabled only in zoning mode, and only when the change affects
-				// zones.
-				if (ViewersManager.WorkingMode == EclipseWorkingMode.Zoneing)
+				// Zone buttons follow the zones in zoning and index mode, and only when the change
+				// affects zones.
+				if (ViewersManager.WorkingMode == EclipseWorkingMode.Zoneing || ViewersManager.WorkingMode == EclipseWorkingMode.Index)
 				{
 					if (e.ChangedType == IndexFieldSettingChangedType.ImageArea ||
 						e.ChangedType == IndexFieldSettingChangedType.ZoneCount)

@@ -177,6 +177,11 @@ namespace Galtarix.Eclipse.Tests
             Assert.True(field.Zone.IsEmpty);
             KeyFromImageUI keyFromImageUI = (KeyFromImageUI)m_MainForm.GetDockPanel(EclipseDockPanelID.KeyFromImage).ControlContainer.Controls[0];
             Assert.Equal("1001", keyFromImageUI.GetIndexField(field.Id).Value);
+
+            Assert.True(m_MainForm.GetRibbonItem(EclipseRibbonItemID.ItemRemoveZonalOCR).Enabled);
+            Click(EclipseRibbonItemID.ItemRemoveZonalOCR);
+            Assert.True(m_JobsManager.CurrentDocument.GetIndexValueData(field.Id).Zone.IsEmpty);
+            Assert.False(m_MainForm.GetRibbonItem(EclipseRibbonItemID.ItemRemoveZonalOCR).Enabled);
         }
     }
 }

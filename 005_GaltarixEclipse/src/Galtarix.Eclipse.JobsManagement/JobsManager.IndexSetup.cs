@@ -282,11 +282,12 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// True when the current index field has a zone.
+        /// True when the current index field, or the current document's value of it, has a zone.
         /// </summary>
         public bool CanRemoveZone()
         {
-            return CurrentIndexField != null && !CurrentIndexField.Zone.IsEmpty;
+            return CurrentIndexField != null && (!CurrentIndexField.Zone.IsEmpty
+                || (CurrentDocument != null && !CurrentDocument.GetIndexValueData(CurrentIndexField.Id).Zone.IsEmpty));
         }
 
         /// <summary>
