@@ -29,8 +29,9 @@ namespace DevExpress.XtraEditors
         /// <summary>Creates the editor.</summary>
         public PopupBaseEdit()
         {
-            m_oButton = new Button { Width = 18, Text = "\u25BE", TabStop = false, FlatStyle = FlatStyle.Flat };
+            m_oButton = new Button { Width = 18, TabStop = false, FlatStyle = FlatStyle.Flat };
             m_oButton.FlatAppearance.BorderSize = 0;
+            m_oButton.Paint += (sender, e) => ControlPaint.DrawComboButton(e.Graphics, m_oButton.ClientRectangle, ButtonState.Flat);
             m_oButton.Click += (sender, e) => OnButtonClick();
             Controls.Add(m_oButton);
             m_oButton.BringToFront();
@@ -137,7 +138,7 @@ namespace DevExpress.XtraEditors
         {
             int width = Properties.PopupWidth > 0 ? Properties.PopupWidth : Math.Max(Width, content.Width);
             content.Size = new Size(width, height);
-            var host = new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size };
+            var host = new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size, ControlAlign = ContentAlignment.TopLeft };
             var window = new PopupHostWindow();
             window.Items.Add(host);
             return window;
@@ -563,6 +564,7 @@ namespace DevExpress.XtraEditors
 namespace DevExpress.XtraEditors.Popup
 {
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
     using DevExpress.Utils;
     using DevExpress.XtraEditors.ViewInfo;
@@ -578,6 +580,7 @@ namespace DevExpress.XtraEditors.Popup
         {
             OwnerEdit = owner;
             IntegralHeight = false;
+            Font = owner.Font;
         }
 
         /// <summary>The combo box the list belongs to.</summary>
@@ -609,8 +612,9 @@ namespace DevExpress.XtraEditors.Popup
         internal PopupListBoxForm(BaseEdit owner)
         {
             ListBox = new PopupListBox(owner);
-            m_oHost = new ToolStripControlHost(ListBox) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
+            m_oHost = new ToolStripControlHost(ListBox) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
             Padding = Padding.Empty;
+            Font = owner.Font;
             Items.Add(m_oHost);
         }
 
@@ -619,6 +623,10 @@ namespace DevExpress.XtraEditors.Popup
 
         internal void Fit(int width, int rows)
         {
+            foreach (object item in ListBox.Items)
+            {
+                width = System.Math.Max(width, TextRenderer.MeasureText(item.ToString(), ListBox.Font).Width + SystemInformation.VerticalScrollBarWidth + 4);
+            }
             m_oHost.Size = ListBox.Size = new Size(width, rows * ListBox.ItemHeight + 4);
         }
     }
@@ -632,9 +640,10 @@ namespace DevExpress.XtraEditors.Popup
 
         internal PopupLookUpEditForm(BaseEdit owner)
         {
-            List = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false };
-            m_oHost = new ToolStripControlHost(List) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
+            List = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false, Font = owner.Font };
+            m_oHost = new ToolStripControlHost(List) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
             Padding = Padding.Empty;
+            Font = owner.Font;
             Items.Add(m_oHost);
         }
 
@@ -645,7 +654,8 @@ namespace DevExpress.XtraEditors.Popup
 
         internal void Fit(int width, int rows)
         {
-            m_oHost.Size = List.Size = new Size(System.Math.Max(width, 200), (rows + 1) * (List.Font.Height + 6) + 4);
+            int columnsWidth = List.Columns.Cast<ColumnHeader>().Sum(column => column.Width) + SystemInformation.VerticalScrollBarWidth + 4;
+            m_oHost.Size = List.Size = new Size(System.Math.Max(width, columnsWidth), (rows + 1) * (List.Font.Height + 6) + 4);
         }
     }
 }
