@@ -366,6 +366,12 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class LookUpEdit : PopupBaseEdit
     {
+        /// <summary>Creates the editor; when it loses the focus it shows its value in place of a typed text that shows no row.</summary>
+        public LookUpEdit()
+        {
+            m_oTextBox.LostFocus += (sender, e) => RefreshDisplay();
+        }
+
         /// <summary>The settings.</summary>
         public new RepositoryItemLookUpEdit Properties => (RepositoryItemLookUpEdit)base.Properties;
 
@@ -377,12 +383,11 @@ namespace DevExpress.XtraEditors
         /// <inheritdoc/>
         protected override string GetDisplayText(object value)
         {
-            object row = FindRow(value);
-            object text = row == null ? null : RepositoryItemLookUpEdit.GetFieldValue(row, Properties.DisplayMember);
+            object text = RepositoryItemLookUpEdit.GetFieldValue(FindRow(value) ?? value, Properties.DisplayMember);
             return text == null ? base.GetDisplayText(value) : text.ToString();
         }
 
-        /// <inheritdoc/>
+        /// <summary>The value of a typed text: the value of the row it shows, or null when it shows none.</summary>
         protected override object ParseText(string text)
         {
             foreach (object row in Rows)
@@ -393,7 +398,16 @@ namespace DevExpress.XtraEditors
                     return RepositoryItemLookUpEdit.GetFieldValue(row, Properties.ValueMember);
                 }
             }
-            return text;
+            return null;
+        }
+
+        /// <summary>Shows the value, but leaves a typed text that shows no row as it is typed.</summary>
+        protected override void UpdateDisplay()
+        {
+            if (!m_bTyping || FindRow(EditValue) != null)
+            {
+                base.UpdateDisplay();
+            }
         }
 
         /// <inheritdoc/>

@@ -146,6 +146,7 @@ namespace DevExpress.XtraEditors
     {
         private RepositoryItem m_oProperties;
         private object m_oEditValue;
+        private ChangingEventArgs m_oChange;
         private Control m_oInner;
 
         /// <summary>The display is being set from the value; the inner control's change events are ignored.</summary>
@@ -218,15 +219,16 @@ namespace DevExpress.XtraEditors
                 return false;
             }
             m_oEditValue = e.NewValue;
+            m_oChange = e;
             RefreshDisplay();
             OnEditValueChanged();
             return true;
         }
 
-        /// <summary>Raises EditValueChanged.</summary>
+        /// <summary>Raises EditValueChanged with the old and new values of the change.</summary>
         protected virtual void OnEditValueChanged()
         {
-            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            EditValueChanged?.Invoke(this, (EventArgs)m_oChange ?? EventArgs.Empty);
             m_oProperties.RaiseEditValueChanged(this);
         }
 
@@ -324,6 +326,9 @@ namespace DevExpress.XtraEditors
         /// <summary>The text box.</summary>
         protected readonly TextBox m_oTextBox;
 
+        /// <summary>A typed text is being taken as the value.</summary>
+        protected bool m_bTyping;
+
         /// <summary>Creates the editor.</summary>
         public TextEdit()
         {
@@ -416,9 +421,17 @@ namespace DevExpress.XtraEditors
             {
                 return;
             }
-            if (ChangeEditValue(ParseText(m_oTextBox.Text)))
+            m_bTyping = true;
+            try
             {
-                OnTextChanged(EventArgs.Empty);
+                if (ChangeEditValue(ParseText(m_oTextBox.Text)))
+                {
+                    OnTextChanged(EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                m_bTyping = false;
             }
         }
     }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseStorage.Metadata;
@@ -157,6 +159,33 @@ namespace Galtarix.Eclipse.Tests
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.Equal(new[] { "OPEN;Open", "PAID;Paid" }, dialog.Values);
             }
+        }
+
+        [Fact]
+        public void AChoiceListFieldShowsNothingWhileEmptyAndRefusesATypedTextThatIsInNoneOfItsRows()
+        {
+            IndexField wood = NewIndexField("Wood", IndexFieldInfo.Type.ChoiceList);
+            wood.Required = true;
+            m_JobsManager.SetCurrentIndexFieldAvailableValues(new[] { "Oak;Oak wood", "Pine;Pine wood" });
+            NewIndexField("Note", IndexFieldInfo.Type.Regular);
+            InKeyFromImagePanel(1, (keyFromImageUI, keyFromImageManager) =>
+            {
+                IIndexFieldUI woodUI = keyFromImageUI.GetIndexField(wood.Id);
+                LookUpEdit editor = ((Control)woodUI).Controls[0].Controls.OfType<LookUpEdit>().Single();
+                TextBox typed = editor.Controls.OfType<TextBox>().Single();
+                Assert.Equal(string.Empty, typed.Text);
+
+                bool closePanel = false;
+                typed.Text = "Walnut";
+                keyFromImageManager.GoToNextField(ref closePanel);
+                Assert.Equal(Message(IndexFieldErrors.INDEX_FIELD_VALUE_REQUIRED), woodUI.ErrorMessage);
+
+                m_JobsManager.SetCurrentIndexField(wood.Id, true);
+                typed.Text = "Pine";
+                keyFromImageManager.GoToNextField(ref closePanel);
+                Assert.Null(woodUI.ErrorMessage);
+            });
+            Assert.Equal("Pine", m_JobsManager.CurrentBatch.GetDocument(1).GetIndexValueData(wood.Id).Value);
         }
 
         [Fact]
