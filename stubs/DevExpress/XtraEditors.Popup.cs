@@ -9,6 +9,7 @@ namespace DevExpress.XtraEditors
     using System.ComponentModel;
     using System.Drawing;
     using System.Linq;
+    using System.Reflection;
     using System.Windows.Forms;
     using DevExpress.Utils.Win;
     using DevExpress.XtraEditors.Controls;
@@ -111,11 +112,27 @@ namespace DevExpress.XtraEditors
             m_bAccept = false;
             m_oPopup.Closed += Popup_Closed;
             m_oPopup.Show(this, new Point(0, Height));
+            if (m_oTextBox.Focused && !IsTextLocked)
+            {
+                // The editor keeps the keyboard for typing while its drop-down shows; Mono's drop-down would take it.
+                typeof(Application).GetProperty("KeyboardCapture", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, null);
+            }
             Properties.RaisePopup(this);
         }
 
         /// <summary>Closes the drop-down, taking its value.</summary>
         public void ClosePopup() => ClosePopup(true);
+
+        /// <summary>Escape closes an open drop-down without taking its value, before the form sees the key.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Escape && IsPopupOpen)
+            {
+                ClosePopup(false);
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
 
         /// <summary>Closes the drop-down, taking its value or not.</summary>
         protected void ClosePopup(bool accept)
