@@ -7,6 +7,7 @@ namespace DevExpress.Utils
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     /// <summary>Horizontal text alignment.</summary>
@@ -369,13 +370,17 @@ namespace DevExpress.Utils
             ShowHint(text, Cursor.Position);
         }
 
-        /// <summary>Shows a tip at a screen point.</summary>
+        /// <summary>Shows a tip at a screen point, above it for the top locations.</summary>
         public void ShowHint(string text, Point screenPoint)
         {
-            Control window = Form.ActiveForm;
+            Control window = Form.ActiveForm ?? Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Visible && form.Bounds.Contains(screenPoint));
             if (window == null || string.IsNullOrEmpty(text))
             {
                 return;
+            }
+            if (ToolTipLocation >= ToolTipLocation.TopLeft && ToolTipLocation <= ToolTipLocation.TopRight)
+            {
+                screenPoint.Y -= TextRenderer.MeasureText(text, Appearance.Font).Height + 8;
             }
             ShowOn(window, text, window.PointToClient(screenPoint));
         }

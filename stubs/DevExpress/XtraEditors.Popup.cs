@@ -80,7 +80,7 @@ namespace DevExpress.XtraEditors
         {
             get
             {
-                Rectangle bounds = ClientRectangle;
+                Rectangle bounds = base.InnerBounds;
                 if (m_oButton != null && m_bShowButton)
                 {
                     m_oButton.Bounds = new Rectangle(bounds.Right - m_oButton.Width, bounds.Top, m_oButton.Width, bounds.Height);

@@ -259,6 +259,8 @@ namespace DevExpress.XtraEditors
                 return;
             }
             m_oProperties.Appearance.ApplyTo(m_oInner);
+            m_oInner.Bounds = InnerBounds;
+            Invalidate();
             RefreshDisplay();
         }
 
@@ -284,8 +286,29 @@ namespace DevExpress.XtraEditors
             OnPropertiesChanged();
         }
 
-        /// <summary>The bounds of the inner control: the whole client area.</summary>
-        protected virtual Rectangle InnerBounds => ClientRectangle;
+        /// <summary>The bounds of the inner control: the client area, inside the simple border that the editor draws.</summary>
+        protected virtual Rectangle InnerBounds => m_oProperties.BorderStyle == BorderStyles.Simple ? Rectangle.Inflate(ClientRectangle, -1, -1) : ClientRectangle;
+
+        /// <summary>Draws the simple border in the border colour of the appearance.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (m_oProperties.BorderStyle == BorderStyles.Simple)
+            {
+                Color color = m_oProperties.Appearance.BorderColor;
+                ControlPaint.DrawBorder(e.Graphics, ClientRectangle, color.IsEmpty ? SystemColors.ControlDark : color, ButtonBorderStyle.Solid);
+            }
+        }
+
+        /// <summary>Shows the text in the editor's colour.</summary>
+        protected override void OnForeColorChanged(EventArgs e)
+        {
+            base.OnForeColorChanged(e);
+            if (m_oInner != null)
+            {
+                m_oInner.ForeColor = ForeColor;
+            }
+        }
 
         /// <inheritdoc/>
         protected override void OnLayout(LayoutEventArgs levent)
