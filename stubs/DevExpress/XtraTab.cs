@@ -3,6 +3,7 @@
 namespace DevExpress.XtraTab
 {
     using System.ComponentModel;
+    using System.Drawing;
     using System.Windows.Forms;
     using DevExpress.Utils;
 
@@ -38,6 +39,8 @@ namespace DevExpress.XtraTab
     /// </summary>
     public class XtraTabControl : TabControl, ISupportInitialize
     {
+        private DefaultBoolean m_eShowTabHeader = DefaultBoolean.Default;
+
         /// <summary>Creates the tab control.</summary>
         public XtraTabControl()
         {
@@ -62,6 +65,22 @@ namespace DevExpress.XtraTab
         {
             get { return SelectedIndex; }
             set { SelectedIndex = value; }
+        }
+
+        /// <summary>The tab headers show; False hides them, and the pages are then chosen in code.</summary>
+        public DefaultBoolean ShowTabHeader
+        {
+            get { return m_eShowTabHeader; }
+            set
+            {
+                m_eShowTabHeader = value;
+                if (value == DefaultBoolean.False)
+                {
+                    base.Appearance = TabAppearance.FlatButtons;
+                    SizeMode = TabSizeMode.Fixed;
+                    ItemSize = new Size(0, 1);
+                }
+            }
         }
 
         /// <summary>Right-to-left layout of the tabs.</summary>

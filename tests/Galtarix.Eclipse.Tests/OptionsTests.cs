@@ -108,6 +108,19 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
+        public void AScannerMeetsOnlyTheGeneralPageAndNoTabHeaderLeadsToAnother()
+        {
+            m_Settings.RoleType = RoleType.Scanner;
+            WorkDialog<AppOptionsDialog>(new AppOptionsDialogManager().ShowDialog, dialog =>
+            {
+                Assert.False(Find<SimpleButton>(dialog, "btnUserInterface").Visible);
+                DevExpress.XtraTab.XtraTabControl pages = Find<DevExpress.XtraTab.XtraTabControl>(dialog, "tabControl");
+                Assert.DoesNotContain(Enumerable.Range(0, pages.TabCount), i => pages.GetTabRect(i).Width > 0 && pages.GetTabRect(i).Height > 0);
+                dialog.btnCancel.PerformClick();
+            });
+        }
+
+        [Fact]
         public void TheLanguageIsSavedToTheConfigurationStoreAndReadBackByTheDialog()
         {
             WorkDialog<AppOptionsDialog>(new AppOptionsDialogManager().ShowDialog, dialog =>
