@@ -9,6 +9,7 @@ namespace DevExpress.XtraEditors
     using System.ComponentModel;
     using System.Drawing;
     using System.Linq;
+    using System.Reflection;
     using System.Windows.Forms;
     using DevExpress.Utils.Win;
     using DevExpress.XtraEditors.Controls;
@@ -29,8 +30,9 @@ namespace DevExpress.XtraEditors
         /// <summary>Creates the editor.</summary>
         public PopupBaseEdit()
         {
-            m_oButton = new Button { Width = 18, Text = "\u25BE", TabStop = false, FlatStyle = FlatStyle.Flat };
+            m_oButton = new Button { Width = 18, TabStop = false, FlatStyle = FlatStyle.Flat };
             m_oButton.FlatAppearance.BorderSize = 0;
+            m_oButton.Paint += (sender, e) => ControlPaint.DrawComboButton(e.Graphics, m_oButton.ClientRectangle, ButtonState.Flat);
             m_oButton.Click += (sender, e) => OnButtonClick();
             Controls.Add(m_oButton);
             m_oButton.BringToFront();
@@ -78,7 +80,7 @@ namespace DevExpress.XtraEditors
         {
             get
             {
-                Rectangle bounds = ClientRectangle;
+                Rectangle bounds = base.InnerBounds;
                 if (m_oButton != null && m_bShowButton)
                 {
                     m_oButton.Bounds = new Rectangle(bounds.Right - m_oButton.Width, bounds.Top, m_oButton.Width, bounds.Height);
@@ -110,11 +112,27 @@ namespace DevExpress.XtraEditors
             m_bAccept = false;
             m_oPopup.Closed += Popup_Closed;
             m_oPopup.Show(this, new Point(0, Height));
+            if (m_oTextBox.Focused && !IsTextLocked)
+            {
+                // The editor keeps the keyboard for typing while its drop-down shows; Mono's drop-down would take it.
+                typeof(Application).GetProperty("KeyboardCapture", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, null);
+            }
             Properties.RaisePopup(this);
         }
 
         /// <summary>Closes the drop-down, taking its value.</summary>
         public void ClosePopup() => ClosePopup(true);
+
+        /// <summary>Escape closes an open drop-down without taking its value, before the form sees the key.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Escape && IsPopupOpen)
+            {
+                ClosePopup(false);
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
 
         /// <summary>Closes the drop-down, taking its value or not.</summary>
         protected void ClosePopup(bool accept)
@@ -137,7 +155,7 @@ namespace DevExpress.XtraEditors
         {
             int width = Properties.PopupWidth > 0 ? Properties.PopupWidth : Math.Max(Width, content.Width);
             content.Size = new Size(width, height);
-            var host = new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size };
+            var host = new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size, ControlAlign = ContentAlignment.TopLeft };
             var window = new PopupHostWindow();
             window.Items.Add(host);
             return window;
@@ -365,6 +383,12 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class LookUpEdit : PopupBaseEdit
     {
+        /// <summary>Creates the editor; when it loses the focus it shows its value in place of a typed text that shows no row.</summary>
+        public LookUpEdit()
+        {
+            m_oTextBox.LostFocus += (sender, e) => RefreshDisplay();
+        }
+
         /// <summary>The settings.</summary>
         public new RepositoryItemLookUpEdit Properties => (RepositoryItemLookUpEdit)base.Properties;
 
@@ -376,12 +400,11 @@ namespace DevExpress.XtraEditors
         /// <inheritdoc/>
         protected override string GetDisplayText(object value)
         {
-            object row = FindRow(value);
-            object text = row == null ? null : RepositoryItemLookUpEdit.GetFieldValue(row, Properties.DisplayMember);
+            object text = RepositoryItemLookUpEdit.GetFieldValue(FindRow(value) ?? value, Properties.DisplayMember);
             return text == null ? base.GetDisplayText(value) : text.ToString();
         }
 
-        /// <inheritdoc/>
+        /// <summary>The value of a typed text: the value of the row it shows, or null when it shows none.</summary>
         protected override object ParseText(string text)
         {
             foreach (object row in Rows)
@@ -392,7 +415,16 @@ namespace DevExpress.XtraEditors
                     return RepositoryItemLookUpEdit.GetFieldValue(row, Properties.ValueMember);
                 }
             }
-            return text;
+            return null;
+        }
+
+        /// <summary>Shows the value, but leaves a typed text that shows no row as it is typed.</summary>
+        protected override void UpdateDisplay()
+        {
+            if (!m_bTyping || FindRow(EditValue) != null)
+            {
+                base.UpdateDisplay();
+            }
         }
 
         /// <inheritdoc/>
@@ -563,6 +595,7 @@ namespace DevExpress.XtraEditors
 namespace DevExpress.XtraEditors.Popup
 {
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
     using DevExpress.Utils;
     using DevExpress.XtraEditors.ViewInfo;
@@ -578,6 +611,7 @@ namespace DevExpress.XtraEditors.Popup
         {
             OwnerEdit = owner;
             IntegralHeight = false;
+            Font = owner.Font;
         }
 
         /// <summary>The combo box the list belongs to.</summary>
@@ -609,8 +643,9 @@ namespace DevExpress.XtraEditors.Popup
         internal PopupListBoxForm(BaseEdit owner)
         {
             ListBox = new PopupListBox(owner);
-            m_oHost = new ToolStripControlHost(ListBox) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
+            m_oHost = new ToolStripControlHost(ListBox) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
             Padding = Padding.Empty;
+            Font = owner.Font;
             Items.Add(m_oHost);
         }
 
@@ -619,6 +654,10 @@ namespace DevExpress.XtraEditors.Popup
 
         internal void Fit(int width, int rows)
         {
+            foreach (object item in ListBox.Items)
+            {
+                width = System.Math.Max(width, TextRenderer.MeasureText(item.ToString(), ListBox.Font).Width + SystemInformation.VerticalScrollBarWidth + 4);
+            }
             m_oHost.Size = ListBox.Size = new Size(width, rows * ListBox.ItemHeight + 4);
         }
     }
@@ -632,9 +671,10 @@ namespace DevExpress.XtraEditors.Popup
 
         internal PopupLookUpEditForm(BaseEdit owner)
         {
-            List = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false };
-            m_oHost = new ToolStripControlHost(List) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
+            List = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false, Font = owner.Font };
+            m_oHost = new ToolStripControlHost(List) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
             Padding = Padding.Empty;
+            Font = owner.Font;
             Items.Add(m_oHost);
         }
 
@@ -645,7 +685,8 @@ namespace DevExpress.XtraEditors.Popup
 
         internal void Fit(int width, int rows)
         {
-            m_oHost.Size = List.Size = new Size(System.Math.Max(width, 200), (rows + 1) * (List.Font.Height + 6) + 4);
+            int columnsWidth = List.Columns.Cast<ColumnHeader>().Sum(column => column.Width) + SystemInformation.VerticalScrollBarWidth + 4;
+            m_oHost.Size = List.Size = new Size(System.Math.Max(width, columnsWidth), (rows + 1) * (List.Font.Height + 6) + 4);
         }
     }
 }

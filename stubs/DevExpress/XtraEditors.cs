@@ -146,6 +146,7 @@ namespace DevExpress.XtraEditors
     {
         private RepositoryItem m_oProperties;
         private object m_oEditValue;
+        private ChangingEventArgs m_oChange;
         private Control m_oInner;
 
         /// <summary>The display is being set from the value; the inner control's change events are ignored.</summary>
@@ -218,15 +219,16 @@ namespace DevExpress.XtraEditors
                 return false;
             }
             m_oEditValue = e.NewValue;
+            m_oChange = e;
             RefreshDisplay();
             OnEditValueChanged();
             return true;
         }
 
-        /// <summary>Raises EditValueChanged.</summary>
+        /// <summary>Raises EditValueChanged with the old and new values of the change.</summary>
         protected virtual void OnEditValueChanged()
         {
-            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            EditValueChanged?.Invoke(this, (EventArgs)m_oChange ?? EventArgs.Empty);
             m_oProperties.RaiseEditValueChanged(this);
         }
 
@@ -257,6 +259,8 @@ namespace DevExpress.XtraEditors
                 return;
             }
             m_oProperties.Appearance.ApplyTo(m_oInner);
+            m_oInner.Bounds = InnerBounds;
+            Invalidate();
             RefreshDisplay();
         }
 
@@ -282,8 +286,29 @@ namespace DevExpress.XtraEditors
             OnPropertiesChanged();
         }
 
-        /// <summary>The bounds of the inner control: the whole client area.</summary>
-        protected virtual Rectangle InnerBounds => ClientRectangle;
+        /// <summary>The bounds of the inner control: the client area, inside the simple border that the editor draws.</summary>
+        protected virtual Rectangle InnerBounds => m_oProperties.BorderStyle == BorderStyles.Simple ? Rectangle.Inflate(ClientRectangle, -1, -1) : ClientRectangle;
+
+        /// <summary>Draws the simple border in the border colour of the appearance.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (m_oProperties.BorderStyle == BorderStyles.Simple)
+            {
+                Color color = m_oProperties.Appearance.BorderColor;
+                ControlPaint.DrawBorder(e.Graphics, ClientRectangle, color.IsEmpty ? SystemColors.ControlDark : color, ButtonBorderStyle.Solid);
+            }
+        }
+
+        /// <summary>Shows the text in the editor's colour.</summary>
+        protected override void OnForeColorChanged(EventArgs e)
+        {
+            base.OnForeColorChanged(e);
+            if (m_oInner != null)
+            {
+                m_oInner.ForeColor = ForeColor;
+            }
+        }
 
         /// <inheritdoc/>
         protected override void OnLayout(LayoutEventArgs levent)
@@ -323,6 +348,9 @@ namespace DevExpress.XtraEditors
     {
         /// <summary>The text box.</summary>
         protected readonly TextBox m_oTextBox;
+
+        /// <summary>A typed text is being taken as the value.</summary>
+        protected bool m_bTyping;
 
         /// <summary>Creates the editor.</summary>
         public TextEdit()
@@ -416,9 +444,17 @@ namespace DevExpress.XtraEditors
             {
                 return;
             }
-            if (ChangeEditValue(ParseText(m_oTextBox.Text)))
+            m_bTyping = true;
+            try
             {
-                OnTextChanged(EventArgs.Empty);
+                if (ChangeEditValue(ParseText(m_oTextBox.Text)))
+                {
+                    OnTextChanged(EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                m_bTyping = false;
             }
         }
     }
