@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -8,7 +7,6 @@ using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Tools;
-using Galtarix.VRS.UI.Common.Tools;
 using Xunit;
 
 namespace Galtarix.Eclipse.Tests
@@ -17,22 +15,12 @@ namespace Galtarix.Eclipse.Tests
     /// The ribbon's document and page, viewer and undo commands in the main window as the start
     /// makes it, on a batch of one document of three pages in a data folder of the test.
     /// </summary>
-    public class RibbonDocumentTests : IDisposable
+    public class RibbonDocumentTests : StartedProgramTests
     {
-        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
-        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
-        private readonly MainForm m_MainForm;
         private readonly string[][] m_Pages;
 
         public RibbonDocumentTests()
         {
-            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            m_JobsManager.CloseJob();
-            EclipseMessageBox.Responder = (text, buttons, icon) => DialogResult.Yes;
-            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { AppSettingsManager.GetInstance(), new SplashScreenStatusManager() });
-            m_MainForm.Show();
-
             m_JobsManager.NewJob("Documents");
             Click(EclipseRibbonItemID.ItemNewBatch);
             DiskDocument document = m_JobsManager.NewDocument();
@@ -46,18 +34,9 @@ namespace Galtarix.Eclipse.Tests
             m_Pages = Pages();
         }
 
-        public void Dispose()
+        protected override void Click(EclipseRibbonItemID id)
         {
-            m_MainForm.Close();
-            EclipseToolsManager.GetInstance().RibbonForm = null;
-            EclipseToolsManager.GetInstance().MainForm = null;
-            EclipseMessageBox.Responder = null;
-            AppSettingsManager.DataPath = m_strOldDataPath;
-        }
-
-        private void Click(EclipseRibbonItemID id)
-        {
-            m_MainForm.GetRibbonItem(id).PerformClick();
+            base.Click(id);
             Application.DoEvents();
         }
 

@@ -10,7 +10,6 @@ using Galtarix.Eclipse.CommonException;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.Toolkit;
 using Galtarix.VRS.UI.Common.Tools;
 using Xunit;
 
@@ -21,40 +20,12 @@ namespace Galtarix.Eclipse.Tests
     /// main window as the start makes it and a data folder of the test; every question is
     /// answered Yes and every dialog closed.
     /// </summary>
-    public class RibbonIndexTests : System.IDisposable
+    public class RibbonIndexTests : StartedProgramTests
     {
-        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
-        private readonly List<string> m_Messages = new List<string>();
-        private readonly Timer m_DialogCloser = new Timer { Interval = 100 };
-        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
-        private readonly MainForm m_MainForm;
-
-        public RibbonIndexTests()
-        {
-            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            m_JobsManager.CloseJob();
-            EclipseMessageBox.Responder = (text, buttons, icon) => { m_Messages.Add(text); return DialogResult.Yes; };
-            m_DialogCloser.Tick += delegate { Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList().ForEach(form => form.Close()); };
-            m_DialogCloser.Start();
-            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { AppSettingsManager.GetInstance(), new SplashScreenStatusManager() });
-            m_MainForm.Show();
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             EclipseViewersManager.GetInstance().SetCurrentWorkingMode(EclipseWorkingMode.Viewing, true);
-            m_DialogCloser.Dispose();
-            m_MainForm.Close();
-            EclipseToolsManager.GetInstance().RibbonForm = null;
-            EclipseToolsManager.GetInstance().MainForm = null;
-            EclipseMessageBox.Responder = null;
-            AppSettingsManager.DataPath = m_strOldDataPath;
-        }
-
-        private void Click(EclipseRibbonItemID id)
-        {
-            m_MainForm.GetRibbonItem(id).PerformClick();
+            base.Dispose();
         }
 
         private void Edit(EclipseRibbonItemID id, object value)

@@ -12,10 +12,8 @@ using Galtarix.Eclipse.EclipseStorage;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.VRS.UI.Common.Tools;
 using PdfSharp.Pdf.IO;
 using Xunit;
-using Timer = System.Windows.Forms.Timer;
 
 namespace Galtarix.Eclipse.Tests
 {
@@ -24,70 +22,35 @@ namespace Galtarix.Eclipse.Tests
     /// on a data folder of the test with no job open; every question is answered Yes, a dialog is
     /// filled by the test or closed.
     /// </summary>
-    public class RibbonJobTests : IDisposable
+    public class RibbonJobTests : StartedProgramTests
     {
-        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
         private readonly AppSettingsManager m_Settings = AppSettingsManager.GetInstance();
-        private readonly string m_strOldLastUsedJob = AppSettingsManager.GetInstance().LastUsedJob;
         private readonly bool m_bOldShowAllItems = AppSettingsManager.GetInstance().Role.ShowAllItems;
         private readonly bool m_bOldQATCut = AppSettingsManager.GetInstance().Role.QATCut;
-        private readonly List<string> m_Messages = new List<string>();
         private readonly List<Type> m_Dialogs = new List<Type>();
-        private readonly Timer m_DialogCloser = new Timer { Interval = 100 };
-        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
-        private readonly MainForm m_MainForm;
         private Action<Form> m_Fill;
 
-        public RibbonJobTests()
+        protected override void CloseDialog(Form form)
         {
-            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            m_JobsManager.CloseJob();
-            m_Settings.LastUsedJob = string.Empty;
-            EclipseMessageBox.Responder = (text, buttons, icon) => { m_Messages.Add(text); return DialogResult.Yes; };
-            m_DialogCloser.Tick += delegate
+            m_Dialogs.Add(form.GetType());
+            Action<Form> fill = m_Fill;
+            m_Fill = null;
+            if (fill == null)
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
-                {
-                    m_Dialogs.Add(form.GetType());
-                    Action<Form> fill = m_Fill;
-                    m_Fill = null;
-                    if (fill == null)
-                    {
-                        form.Close();
-                    }
-                    else
-                    {
-                        fill(form);
-                    }
-                }
-            };
-            m_DialogCloser.Start();
-            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { m_Settings, new SplashScreenStatusManager() });
-            m_MainForm.Show();
+                base.CloseDialog(form);
+            }
+            else
+            {
+                fill(form);
+            }
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            m_DialogCloser.Dispose();
-            if (!m_MainForm.IsDisposed)
-            {
-                m_MainForm.Close();
-            }
-            EclipseScanManager.GetInstance().EScanSettingsManager.LoadScanProfile(EScanSettingsManager.c_DefaultScanProfileName);
             m_Settings.AutoExport = false;
             m_Settings.Role.ShowAllItems = m_bOldShowAllItems;
             m_Settings.Role.QATCut = m_bOldQATCut;
-            m_Settings.LastUsedJob = m_strOldLastUsedJob;
-            EclipseToolsManager.GetInstance().RibbonForm = null;
-            EclipseToolsManager.GetInstance().MainForm = null;
-            EclipseMessageBox.Responder = null;
-            AppSettingsManager.DataPath = m_strOldDataPath;
-        }
-
-        private void Click(EclipseRibbonItemID id)
-        {
-            m_MainForm.GetRibbonItem(id).PerformClick();
+            base.Dispose();
         }
 
         /// <summary>

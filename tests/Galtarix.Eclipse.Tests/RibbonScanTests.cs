@@ -1,16 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
 using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Toolkit;
-using Galtarix.VRS.UI.Common.Tools;
 using Scanner;
 using Xunit;
 using ZXing;
@@ -23,52 +20,19 @@ namespace Galtarix.Eclipse.Tests
     /// it, on a data folder of the test; every question is answered Yes, a profile name dialog gets
     /// the name ProfileName and every other dialog is closed.
     /// </summary>
-    public class RibbonScanTests : IDisposable
+    public class RibbonScanTests : StartedProgramTests
     {
-        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
-        private readonly Timer m_DialogCloser = new Timer { Interval = 100 };
-        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
         private readonly EclipseScanManager m_ScanManager = EclipseScanManager.GetInstance();
-        private readonly MainForm m_MainForm;
         private string m_strProfileName;
 
-        public RibbonScanTests()
+        protected override void CloseDialog(Form form)
         {
-            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            m_JobsManager.CloseJob();
-            EclipseMessageBox.Responder = (text, buttons, icon) => DialogResult.Yes;
-            m_DialogCloser.Tick += delegate
+            if (form is ScanProfileNameDialog)
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
-                {
-                    if (form is ScanProfileNameDialog)
-                    {
-                        form.Controls.OfType<TextBox>().Single().Text = m_strProfileName;
-                        ((Button)form.AcceptButton).PerformClick();
-                    }
-                    form.Close();
-                }
-            };
-            m_DialogCloser.Start();
-            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { AppSettingsManager.GetInstance(), new SplashScreenStatusManager() });
-            m_MainForm.Show();
-        }
-
-        public void Dispose()
-        {
-            m_DialogCloser.Dispose();
-            m_MainForm.Close();
-            m_ScanManager.EScanSettingsManager.LoadScanProfile(EScanSettingsManager.c_DefaultScanProfileName);
-            ECorrectionsManager corrections = m_ScanManager.ECorrectionsManager;
-            foreach (CorrectionsSettingsID id in Enum.GetValues(typeof(CorrectionsSettingsID)).Cast<CorrectionsSettingsID>().Where(id => corrections.GetController(id) is ToggleSetting))
-            {
-                corrections.SetValue(id, false, false);
+                form.Controls.OfType<TextBox>().Single().Text = m_strProfileName;
+                ((Button)form.AcceptButton).PerformClick();
             }
-            EclipseToolsManager.GetInstance().RibbonForm = null;
-            EclipseToolsManager.GetInstance().MainForm = null;
-            EclipseMessageBox.Responder = null;
-            AppSettingsManager.DataPath = m_strOldDataPath;
+            base.CloseDialog(form);
         }
 
         /// <summary>
@@ -95,11 +59,6 @@ namespace Galtarix.Eclipse.Tests
                 }
             }
             Assert.True(m_ScanManager.ReserveScanner(ScannerDriver.DefaultScannerName));
-        }
-
-        private void Click(EclipseRibbonItemID id)
-        {
-            m_MainForm.GetRibbonItem(id).PerformClick();
         }
 
         [Fact]

@@ -10,8 +10,6 @@ using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
 using Galtarix.Eclipse.JobsManagement;
-using Galtarix.Eclipse.Toolkit;
-using Galtarix.VRS.UI.Common.Tools;
 using Scanner;
 using Xunit;
 
@@ -21,42 +19,9 @@ namespace Galtarix.Eclipse.Tests
     /// The ribbon of the main window as the start makes it, on a data folder of the test; every
     /// question is answered Yes and every dialog closed.
     /// </summary>
-    public class RibbonTests : IDisposable
+    public class RibbonTests : StartedProgramTests
     {
-        private readonly string m_strOldDataPath = AppSettingsManager.DataPath;
-        private readonly List<string> m_Messages = new List<string>();
-        private readonly Timer m_DialogCloser = new Timer { Interval = 100 };
-        private readonly JobsManager m_JobsManager = JobsManager.GetInstance();
         private readonly RibbonBarManager m_Ribbon = RibbonBarManager.GetInstance();
-        private readonly MainForm m_MainForm;
-
-        public RibbonTests()
-        {
-            AppSettingsManager.DataPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            m_JobsManager.CloseJob();
-            EclipseMessageBox.Responder = (text, buttons, icon) => { m_Messages.Add(text); return DialogResult.Yes; };
-            m_DialogCloser.Tick += delegate { Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList().ForEach(form => form.Close()); };
-            m_DialogCloser.Start();
-            m_MainForm = (MainForm)typeof(Program).GetMethod("CreateParts", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { AppSettingsManager.GetInstance(), new SplashScreenStatusManager() });
-            m_MainForm.Show();
-        }
-
-        public void Dispose()
-        {
-            m_DialogCloser.Dispose();
-            m_MainForm.Close();
-            EclipseScanManager.GetInstance().EScanSettingsManager.LoadScanProfile(EScanSettingsManager.c_DefaultScanProfileName);
-            ECorrectionsManager corrections = EclipseScanManager.GetInstance().ECorrectionsManager;
-            foreach (CorrectionsSettingsID id in Enum.GetValues(typeof(CorrectionsSettingsID)).Cast<CorrectionsSettingsID>().Where(id => corrections.GetController(id) is ToggleSetting))
-            {
-                corrections.SetValue(id, false, false);
-            }
-            EclipseToolsManager.GetInstance().RibbonForm = null;
-            EclipseToolsManager.GetInstance().MainForm = null;
-            EclipseMessageBox.Responder = null;
-            AppSettingsManager.DataPath = m_strOldDataPath;
-        }
 
         private EclipseRibbonItemID[] Table(string name)
         {
@@ -71,11 +36,6 @@ namespace Galtarix.Eclipse.Tests
         private IEnumerable<EclipseRibbonItemID> Enabled(IEnumerable<EclipseRibbonItemID> ids)
         {
             return ids.Where(id => m_MainForm.GetRibbonItem(id) != null && m_MainForm.GetRibbonItem(id).Enabled);
-        }
-
-        private void Click(EclipseRibbonItemID id)
-        {
-            m_MainForm.GetRibbonItem(id).PerformClick();
         }
 
         [Fact]
