@@ -567,7 +567,12 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void jobsManager_OcrStarted(object sender, OcrEventArgs e)
         {
-            _currentCursor = Cursor.Current;
+            // A reading that starts before the last one has told of its end keeps the cursor from
+            // before both.
+            if (Cursor.Current != Cursors.WaitCursor)
+            {
+                _currentCursor = Cursor.Current;
+            }
             Cursor.Current = Cursors.WaitCursor;
         }
 

@@ -113,20 +113,50 @@ namespace Galtarix.Eclipse.Tests
             Assert.True(m_JobsManager.CurrentDocument.GetIndexValueData(field.Id).Zone.IsEmpty);
         }
 
-        [Fact]
-        public void ARectangleDraggedOnThePageWhileIndexingIsTheCurrentFieldsZoneThereAndFillsItWithItsText()
+        /// <summary>
+        /// A page that reads "INVOICE" and the number, the number within (400, 20, 300, 100).
+        /// </summary>
+        private static string InvoicePage(string number)
         {
-            IndexField field = NewFieldInBatch("Dragged");
-            string pageFile = Path.Combine(AppSettingsManager.DataPath, "invoice.png");
+            string pageFile = Path.Combine(AppSettingsManager.DataPath, number + ".png");
             using (Font font = new Font(FontFamily.GenericSansSerif, 36))
             using (Bitmap page = ScanTests.MakePage(800, 400, graphics =>
             {
                 graphics.DrawString("INVOICE", font, Brushes.Black, 20, 40);
-                graphics.DrawString("1001", font, Brushes.Black, 420, 40);
+                graphics.DrawString(number, font, Brushes.Black, 420, 40);
             }))
             {
                 page.Save(pageFile, ImageFormat.Png);
             }
+            return pageFile;
+        }
+
+        private string PanelValue(IndexField field)
+        {
+            KeyFromImageUI keyFromImageUI = (KeyFromImageUI)m_MainForm.GetDockPanel(EclipseDockPanelID.KeyFromImage).ControlContainer.Controls[0];
+            return keyFromImageUI.GetIndexField(field.Id).Value;
+        }
+
+        [Fact]
+        public void TheFirstDocumentShowsTheTextReadInTheZoneTheJobKeptAsIndexingStarts()
+        {
+            IndexField field = NewFieldInBatch("Kept");
+            Click(EclipseRibbonItemID.CheckBatchClassMemorizeZonalOCR);
+            field.Zone = new Rectangle(400, 20, 300, 100);
+            m_JobsManager.CurrentDocument.AddPage(InvoicePage("1002"));
+
+            Click(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE);
+            Application.DoEvents();
+
+            Assert.Equal("1002", m_JobsManager.CurrentDocument.GetIndexValueData(field.Id).Value);
+            Assert.Equal("1002", PanelValue(field));
+        }
+
+        [Fact]
+        public void ARectangleDraggedOnThePageWhileIndexingIsTheCurrentFieldsZoneThereAndFillsItWithItsText()
+        {
+            IndexField field = NewFieldInBatch("Dragged");
+            string pageFile = InvoicePage("1001");
             m_JobsManager.CurrentDocument.AddPage(pageFile);
             m_JobsManager.CurrentDocument.AddPage(pageFile);
             Click(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE);
@@ -146,8 +176,8 @@ namespace Galtarix.Eclipse.Tests
             Assert.Equal(2, field.OnPage);
             Assert.True(Rectangle.Inflate(zone, 3, 3).Contains(value.Zone) && value.Zone.Contains(Rectangle.Inflate(zone, -3, -3)));
             Assert.True(field.Zone.IsEmpty);
-            KeyFromImageUI keyFromImageUI = (KeyFromImageUI)m_MainForm.GetDockPanel(EclipseDockPanelID.KeyFromImage).ControlContainer.Controls[0];
-            Assert.Equal("1001", keyFromImageUI.GetIndexField(field.Id).Value);
+            Application.DoEvents();
+            Assert.Equal("1001", PanelValue(field));
 
             Assert.True(m_MainForm.GetRibbonItem(EclipseRibbonItemID.ItemRemoveZonalOCR).Enabled);
             Click(EclipseRibbonItemID.ItemRemoveZonalOCR);

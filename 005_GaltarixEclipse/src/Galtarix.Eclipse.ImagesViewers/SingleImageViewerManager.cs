@@ -380,7 +380,8 @@ namespace Galtarix.Eclipse.ImagesViewers
         }
 
         /// <summary>
-        /// A rectangle dragged on the page while indexing is the current index field's zone there.
+        /// A rectangle dragged on the page while indexing is the current index field's zone there;
+        /// a press and release that moves less than the system's drag size is a click.
         /// </summary>
         private void Picture_MouseUp(object sender, MouseEventArgs e)
         {
@@ -394,7 +395,9 @@ namespace Galtarix.Eclipse.ImagesViewers
             picture.Invalidate();
             DiskPage page = GetZonePage();
             Rectangle zone = Rectangle.Intersect(ScaleZone(picture, m_zoneDragged, true), new Rectangle(Point.Empty, picture.Image.Size));
-            if (page != null && zone.Width > 1 && zone.Height > 1)
+            Size dragSize = SystemInformation.DragSize;
+            bool bDragged = m_zoneDragged.Width >= dragSize.Width || m_zoneDragged.Height >= dragSize.Height;
+            if (page != null && bDragged && zone.Width > 1 && zone.Height > 1)
             {
                 m_jobsManager.SetCurrentIndexFieldZone(page.Number, zone);
             }

@@ -2,6 +2,8 @@ namespace Galtarix.Eclipse.JobsManagement
 {
     using System;
     using System.Drawing;
+    using System.Threading;
+    using System.Windows.Forms;
     using Galtarix.VRS.UI.Common.IOCR;
     using Galtarix.VRS.UI.Common.OCR;
     using Galtarix.VRS.UI.Common.OCR.FR;
@@ -22,7 +24,8 @@ namespace Galtarix.Eclipse.JobsManagement
         public event EventHandler<OcrEventArgs> OcrStarted;
 
         /// <summary>
-        /// Raised when the zones of the current document were read.
+        /// Raised when the zones of the current document were read: on the user interface's
+        /// thread, once what it is handling is done, where the reading started there.
         /// </summary>
         public event EventHandler<OcrEventArgs> OcrCompleted;
 
@@ -172,7 +175,16 @@ namespace Galtarix.Eclipse.JobsManagement
             {
                 InitializeOCRSettings();
             }
-            Raise(OcrCompleted, new OcrEventArgs(onlyCurrentZone));
+            OcrEventArgs completed = new OcrEventArgs(onlyCurrentZone);
+            WindowsFormsSynchronizationContext context = SynchronizationContext.Current as WindowsFormsSynchronizationContext;
+            if (context != null)
+            {
+                context.Post(state => Raise(OcrCompleted, completed), null);
+            }
+            else
+            {
+                Raise(OcrCompleted, completed);
+            }
         }
 
         /// <summary>
