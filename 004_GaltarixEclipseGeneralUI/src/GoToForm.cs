@@ -46,7 +46,7 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             JobsManager jobsManager = JobsManager.GetInstance();
             jobsManager.SetCurrentDocument((int)m_document.Value);
-            jobsManager.SetCurrentPage((int)m_page.Value);
+            jobsManager.SetCurrentPage(new PageID((int)m_document.Value, (int)m_page.Value));
         }
     }
 }

@@ -152,7 +152,7 @@ namespace Galtarix.Eclipse.Tests
                 dialog.Values = new[] { "OPEN;Open", "", "open;open" };
                 dialog.btnOK.PerformClick();
                 Assert.Equal(DialogResult.None, dialog.DialogResult);
-                Assert.Equal(new[] { string.Format(Galtarix.Eclipse.GeneralUI.Properties.Resources.ChoiceListSetup_Error_KeyExists, "OPEN-|-OPEN") }, m_Messages);
+                Assert.Equal(new[] { string.Format(Galtarix.Eclipse.GeneralUI.Properties.Resources.ChoiceListSetup_Error_KeyExists, "open;open") }, m_Messages);
 
                 dialog.Values = new[] { "OPEN;Open", "", "PAID;Paid" };
                 dialog.btnOK.PerformClick();

@@ -40,6 +40,23 @@ namespace Galtarix.Eclipse.Tests
             Application.DoEvents();
         }
 
+        private decimal[] m_GoTo;
+
+        /// <summary>
+        /// Go To is given the document and page of m_GoTo, then OK.
+        /// </summary>
+        protected override void CloseDialog(Form form)
+        {
+            if (form is GoToForm)
+            {
+                NumericUpDown[] numbers = form.Controls.OfType<NumericUpDown>().ToArray();
+                numbers[0].Value = m_GoTo[0];
+                numbers[1].Value = m_GoTo[1];
+                form.Controls.OfType<Button>().First(button => button.DialogResult == DialogResult.OK).PerformClick();
+            }
+            base.CloseDialog(form);
+        }
+
         private string[][] Pages()
         {
             return m_JobsManager.CurrentBatch.Documents.Select(document => document.Pages.Select(page => page.FileName).ToArray()).ToArray();
@@ -61,6 +78,18 @@ namespace Galtarix.Eclipse.Tests
             m_JobsManager.SelectPages(m_JobsManager.CurrentBatch.GetDocument(2).Pages);
             Click(EclipseRibbonItemID.ItemMergeWithPrevious);
             Assert.Equal(m_Pages, Pages());
+        }
+
+        [Fact]
+        public void GoToMakesTheDocumentAndPageCurrentAndADocumentTheBatchLacksChangesNothing()
+        {
+            m_GoTo = new decimal[] { 1, 3 };
+            RibbonBarManager.GetInstance().ExecuteCommand(new EclipseCommand(EclipseKeysAction.GoTo));
+            Assert.Equal(new[] { 1, 3 }, new[] { m_JobsManager.CurrentDocumentNumber, m_JobsManager.CurrentPageNumber });
+
+            m_GoTo = new decimal[] { 9, 1 };
+            RibbonBarManager.GetInstance().ExecuteCommand(new EclipseCommand(EclipseKeysAction.GoTo));
+            Assert.Equal(new[] { 1, 3 }, new[] { m_JobsManager.CurrentDocumentNumber, m_JobsManager.CurrentPageNumber });
         }
 
         [Fact]

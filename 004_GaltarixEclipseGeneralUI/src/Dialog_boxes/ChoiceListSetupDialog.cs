@@ -108,7 +108,7 @@ namespace Galtarix.Eclipse.GeneralUI.Dialog_boxes
                         indexValue = indexValue + @"-|-" + description;
                         if (checkDuplicated.ContainsKey(indexValue))
                         {
-                            EclipseMessageBox.ShowMessage(string.Format(Resources.ChoiceListSetup_Error_KeyExists, indexValue));
+                            EclipseMessageBox.ShowMessage(string.Format(Resources.ChoiceListSetup_Error_KeyExists, itemString));
                             this.listValues.Focus();
                             DialogResult = DialogResult.None;
                             // The first duplicate stops the scan and sets DialogResult to None,

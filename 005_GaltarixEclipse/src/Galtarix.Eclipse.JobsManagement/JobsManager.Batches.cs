@@ -322,17 +322,18 @@ namespace Galtarix.Eclipse.JobsManagement
         }
 
         /// <summary>
-        /// Makes the document of the given number current, on its first page; 0 for none.
+        /// Makes the document of the given number current, on its first page; 0 for none. A number
+        /// the open batch has no document of changes nothing.
         /// </summary>
         public void SetCurrentDocument(int documentNumber)
         {
             DiskBatch batch = CurrentBatch;
-            if (batch == null)
+            DiskDocument document = batch == null ? null : batch.GetDocument(documentNumber);
+            if (batch == null || (document == null && documentNumber != 0))
             {
                 return;
             }
             DiskDocument previous = batch.CurrentDocument;
-            DiskDocument document = batch.GetDocument(documentNumber);
             batch.CurrentDocumentNumber = document == null ? 0 : documentNumber;
             batch.CurrentPageNumber = document != null && document.PageCount > 0 ? 1 : 0;
             if (previous != document)
