@@ -22,6 +22,7 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class PopupBaseEdit : TextEdit, IPopupControl
     {
+        private static readonly PropertyInfo s_oKeyboardCapture = typeof(Application).GetProperty("KeyboardCapture", BindingFlags.NonPublic | BindingFlags.Static);
         private readonly Button m_oButton;
         private bool m_bShowButton = true;
         private ToolStripDropDown m_oPopup;
@@ -115,7 +116,7 @@ namespace DevExpress.XtraEditors
             if (m_oTextBox.Focused && !IsTextLocked)
             {
                 // The editor keeps the keyboard for typing while its drop-down shows; Mono's drop-down would take it.
-                typeof(Application).GetProperty("KeyboardCapture", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, null);
+                s_oKeyboardCapture?.SetValue(null, null);
             }
             Properties.RaisePopup(this);
         }
@@ -196,6 +197,11 @@ namespace DevExpress.XtraEditors
 
         private void Popup_Closed(object sender, ToolStripDropDownClosedEventArgs e)
         {
+            if (s_oKeyboardCapture?.GetValue(null) == sender)
+            {
+                // Mono's drop-down keeps the keyboard when it is closed by a click; the editor takes it back.
+                s_oKeyboardCapture.SetValue(null, null);
+            }
             var closeUp = new CloseUpEventArgs(m_bAccept ? GetPopupValue() : EditValue, m_bAccept);
             CloseUp?.Invoke(this, closeUp);
             Properties.RaiseCloseUp(this, closeUp);
