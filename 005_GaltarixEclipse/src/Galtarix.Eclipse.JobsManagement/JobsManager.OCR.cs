@@ -24,8 +24,9 @@ namespace Galtarix.Eclipse.JobsManagement
         public event EventHandler<OcrEventArgs> OcrStarted;
 
         /// <summary>
-        /// Raised when the zones of the current document were read: on the user interface's
-        /// thread, once what it is handling is done, where the reading started there.
+        /// Raised when the zones of the current document were read. Where text was read on the
+        /// user interface's thread, it is raised there once what that thread is handling is done,
+        /// so that the text reaches editors that were being loaded.
         /// </summary>
         public event EventHandler<OcrEventArgs> OcrCompleted;
 
@@ -177,7 +178,7 @@ namespace Galtarix.Eclipse.JobsManagement
             }
             OcrEventArgs completed = new OcrEventArgs(onlyCurrentZone);
             WindowsFormsSynchronizationContext context = SynchronizationContext.Current as WindowsFormsSynchronizationContext;
-            if (context != null)
+            if (context != null && zoneCount > 0)
             {
                 context.Post(state => Raise(OcrCompleted, completed), null);
             }
