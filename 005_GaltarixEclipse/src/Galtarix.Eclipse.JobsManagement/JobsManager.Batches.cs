@@ -328,8 +328,12 @@ namespace Galtarix.Eclipse.JobsManagement
         public void SetCurrentDocument(int documentNumber)
         {
             DiskBatch batch = CurrentBatch;
-            DiskDocument document = batch == null ? null : batch.GetDocument(documentNumber);
-            if (batch == null || (document == null && documentNumber != 0))
+            if (batch == null)
+            {
+                return;
+            }
+            DiskDocument document = batch.GetDocument(documentNumber);
+            if (document == null && documentNumber != 0)
             {
                 return;
             }
