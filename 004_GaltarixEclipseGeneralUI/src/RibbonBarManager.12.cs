@@ -557,9 +557,8 @@ namespace Galtarix.Eclipse.GeneralUI
                     {
                         using (GoToForm form = new GoToForm())
                         {
-                            // Assumes CurrentBatch is set whenever a job is open. The dialog only
-                            // opens when the batch has documents.
-                            if (JobsManager.CurrentBatch.DocumentCount > 0)
+                            // The dialog only opens when a batch is open and has documents.
+                            if (JobsManager.CurrentBatch != null && JobsManager.CurrentBatch.DocumentCount > 0)
                             {
                                 int currentDocIndex = JobsManager.CurrentDocumentNumber;
                                 int currentPageIndex = JobsManager.CurrentPageNumber;

@@ -81,7 +81,7 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
-        public void GoToMakesTheDocumentAndPageCurrentAndADocumentTheBatchLacksChangesNothing()
+        public void GoToMakesTheDocumentAndPageCurrentAndADocumentTheBatchLacksOrNoBatchChangesNothing()
         {
             m_GoTo = new decimal[] { 1, 3 };
             RibbonBarManager.GetInstance().ExecuteCommand(new EclipseCommand(EclipseKeysAction.GoTo));
@@ -90,6 +90,10 @@ namespace Galtarix.Eclipse.Tests
             m_GoTo = new decimal[] { 9, 1 };
             RibbonBarManager.GetInstance().ExecuteCommand(new EclipseCommand(EclipseKeysAction.GoTo));
             Assert.Equal(new[] { 1, 3 }, new[] { m_JobsManager.CurrentDocumentNumber, m_JobsManager.CurrentPageNumber });
+
+            Click(EclipseRibbonItemID.ItemCloseBatch);
+            Assert.True(RibbonBarManager.GetInstance().ExecuteCommand(new EclipseCommand(EclipseKeysAction.GoTo)));
+            Assert.Null(m_JobsManager.CurrentBatch);
         }
 
         [Fact]
