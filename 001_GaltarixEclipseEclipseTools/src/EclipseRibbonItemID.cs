@@ -686,6 +686,7 @@ namespace Galtarix.Eclipse.EclipseTools
         VrsSuppressCredentialDialogUnc,
         VrsToDoListScanSideRotateBackDisabled,
         Whiteframecorrection,
+        miIndexMode,
         barButtonItemEnd,
         barEditItemBegin,
         BarcodeMinLength_ComboBox,

@@ -317,7 +317,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
             // The index mode item depends on the current mode, scan and batch, not just the table,
             // so it is worked out from context.
-            if (ribbonItemID == EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE)
+            if (ribbonItemID == EclipseRibbonItemID.miIndexMode)
             {
                 this.UpdateUI_SetEnableRibbonItemBasedOnContext(ribbonItemID);
             }
@@ -604,7 +604,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
             this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.miRecent);
             // Index mode needs an unreleased batch, so it is rechecked whenever the list changes.
-            this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE); // Index cannot run if no unreleased batch open
+            this.UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.miIndexMode); // Index cannot run if no unreleased batch open
         }
 
         private void UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID ribbonItem)
@@ -637,7 +637,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.bebsiFree:
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, GetScanProfileNameList().Length > 0);
                     break;
-                case EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE:
+                case EclipseRibbonItemID.miIndexMode:
                     // Index mode needs Viewing mode, no running scan, a current batch, and a next
                     // batch available.
                     bEnable = ViewersManager.WorkingMode == EclipseWorkingMode.Viewing &&

@@ -378,7 +378,7 @@ namespace Galtarix.Eclipse
             "ValidationScripting: ItemSetupValidationNew",
             "SpellCheckVerificationValidationScript: ItemObjectControlDelete ItemObjectControlEdit",
             "SpellCheckVerificationValidationScript: ItemObjectControlNew",
-            "Zone_Operations: miControl miEdit miRestoreParentGroupsByName miView",
+            "Zone_Operations: miControl miEdit miIndexMode miRestoreParentGroupsByName miView",
             "Support: HelpContents ItemAbout ItemHelp ItemQuickStart miHelp",
             "License: ItemActivateLicense ItemDeactivateLicense ItemRegister",
             "License: ItemRegisterFreeformLicense Special_Licensing_AddOnID",

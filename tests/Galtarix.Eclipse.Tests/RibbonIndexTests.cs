@@ -95,6 +95,18 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
+        public void KeyIndexValuesStaysAvailableAfterIndexingTheJobsOnlyBatchIsLeft()
+        {
+            NewFieldInBatch("Only");
+
+            Click(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE);
+            Click(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE);
+
+            Assert.Equal(EclipseWorkingMode.Viewing, EclipseViewersManager.GetInstance().WorkingMode);
+            Assert.True(m_MainForm.GetRibbonItem(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE).Enabled);
+        }
+
+        [Fact]
         public void TemplateModeTakesTheSavedZonesAndRemoveZoneClearsTheMemorizedZoneWhileIndexing()
         {
             IndexField field = NewFieldInBatch("Zones");
