@@ -441,6 +441,7 @@ namespace Galtarix.Eclipse
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            Application.Idle += Application_Idle;
             EclipseToolsManager.GetInstance().ApplicationInitStatus = InitStatus.Initialized;
             EclipseViewersManager viewersManager = EclipseViewersManager.GetInstance();
             viewersManager.SetCurrentWorkingMode(viewersManager.WorkingMode, true);
@@ -455,7 +456,21 @@ namespace Galtarix.Eclipse
             appSettingsManager.MainFormBounds = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
             appSettingsManager.MainFormWindowState = WindowState == FormWindowState.Maximized ? FormWindowState.Maximized : FormWindowState.Normal;
             appSettingsManager.SaveSettings();
+            Application.Idle -= Application_Idle;
             base.OnFormClosed(e);
+        }
+
+        /// <summary>
+        /// Mono leaves no control with the keyboard once the one that had it is gone (a dialog
+        /// closed, the key-from-image editors hidden), and a click then gives it to none; the
+        /// window takes it back, so that the shortcut keys reach it.
+        /// </summary>
+        private void Application_Idle(object sender, EventArgs e)
+        {
+            if (Enabled && Visible && !Application.OpenForms.Cast<Form>().Any(form => form.ContainsFocus))
+            {
+                Focus();
+            }
         }
 
         /// <inheritdoc/>

@@ -170,6 +170,16 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
+        public void TheWindowHasTheKeyboardAgainOnceTheDialogOfAShortcutKeyCloses()
+        {
+            Assert.True(RibbonBarManager.GetInstance().ExecuteShortcutKey(Keys.Control | Keys.Shift | Keys.O));
+            Application.RaiseIdle(EventArgs.Empty);
+
+            Assert.Equal(new[] { typeof(AppOptionsDialog) }, m_Dialogs);
+            Assert.True(m_MainForm.ContainsFocus);
+        }
+
+        [Fact]
         public void ControlAndANumberLoadsTheScanProfileOfThatPlace()
         {
             m_JobsManager.NewJob("March");
