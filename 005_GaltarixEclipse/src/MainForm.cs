@@ -436,7 +436,8 @@ namespace Galtarix.Eclipse
         }
 
         /// <summary>
-        /// The start is over once the window shows.
+        /// The start is over once the window shows; from then on the window takes back the keyboard
+        /// that no control has.
         /// </summary>
         protected override void OnShown(EventArgs e)
         {
@@ -448,7 +449,8 @@ namespace Galtarix.Eclipse
         }
 
         /// <summary>
-        /// Keeps the window's position, size and state in the settings.
+        /// Keeps the window's position, size and state in the settings, and stops taking back the
+        /// keyboard.
         /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
