@@ -95,7 +95,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
             // The data folder is a sibling of the distribution folder. For example, C:\App\Bin\
             // gives C:\App\OCR\Data\.
             DataFolder = System.IO.Path.Combine(
-                Directory.GetParent(DistributionFolder).FullName,@"OCR\Data");
+                Directory.GetParent(systemfile.DirectoryName).FullName,@"OCR\Data");
 
             m_strDeveloperSN = SerialNo;
             m_strOpenLicPassword = LicPwd;
