@@ -2895,18 +2895,26 @@ namespace Galtarix.Eclipse.GeneralUI
 					bool lastIgnored = this.m_IsIgnoreOpeningBatch;
 					this.m_IsIgnoreOpeningBatch = true;
 					// Suppresses opening while the list reloads on the renamed event.
-					m_JobsManager.RenameBatch(currentBatchName, newBatchName);
-					// 2-5-2007 Fix bug, the next batch is opened when renaming the current one.
-					this.m_IsIgnoreOpeningBatch = lastIgnored;
+					try
+					{
+						m_JobsManager.RenameBatch(currentBatchName, newBatchName);
+					}
+					finally
+					{
+						// 2-5-2007 Fix bug, the next batch is opened when renaming the current one.
+						this.m_IsIgnoreOpeningBatch = lastIgnored;
+					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Errors are swallowed unless a batch was opened through the list.
+				// Errors are rethrown when a batch was opened through the list, otherwise shown here.
 				if (this.m_bBatchOpenned)
 				{
 					throw;
 				}
+				m_LogManager.Log(this, ex.Message, LogLevel2.Warning);
+				EclipseMessageBox.ShowError(ex.Message);
 			}
 		}
 
