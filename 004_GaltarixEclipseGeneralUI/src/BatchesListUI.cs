@@ -1142,7 +1142,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
                                 bool jobInExportUI = JobsManager.GetInstance().IsExportingOrQueued(jobName, batchName);
 
-                                if (!jobInExportUI && KeyboardActionRequested != null)
+                                if (jobInExportUI && KeyboardActionRequested != null)
                                 {
                                     KeyboardActionRequested(this, new KeyboardActionEventArgs(act));
                                 }
