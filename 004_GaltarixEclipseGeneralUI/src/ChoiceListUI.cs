@@ -141,6 +141,12 @@ namespace Galtarix.Eclipse.GeneralUI
         /// <summary>Indicates whether the settings are being loaded.</summary>
         private bool m_bLoading;
 
+        /// <summary>The colour the required marker had before any load changed it.</summary>
+        private System.Drawing.Color? m_oRequiredForeColor;
+
+        /// <summary>The editor value last seen by the edit-value-changed handler.</summary>
+        private object m_oLastEditValue;
+
         /// <summary>
 		/// Returns whether the field contains an error message to display.
 		/// </summary>
@@ -305,10 +311,10 @@ namespace Galtarix.Eclipse.GeneralUI
                 {
                     instType = IndexFieldControlType.ComboBoxEdit;
                 }
-                // The editor is rebuilt only when its kind changes. A reload of the same kind only
-                // refreshes read-only state, id and value, so the label, the required marker and
-                // the choice list keep what the earlier load set.
-                bool replaceControl = (instType != requiredControlType);
+                // The editor is rebuilt when its kind or the field changes. A reload of the same
+                // field with the same kind only refreshes read-only state, id and value, so the
+                // label, the required marker and the choice list keep what the earlier load set.
+                bool replaceControl = (instType != requiredControlType) || (_id != indexField.Id);
                 if (replaceControl)
                 {
                     // suspending layout while reconstructing index field controls
@@ -471,6 +477,10 @@ namespace Galtarix.Eclipse.GeneralUI
                     // an optional field, it is recoloured with the skin's Control colour so that
                     // it blends in.
                     this.lblRequired.Visible = true;
+                    if (null == m_oRequiredForeColor)
+                    {
+                        m_oRequiredForeColor = this.lblRequired.ForeColor;
+                    }
 
                     if (!indexField.Required)
                     {
@@ -483,6 +493,10 @@ namespace Galtarix.Eclipse.GeneralUI
                         {
                             this.lblRequired.ForeColor = System.Windows.Forms.Control.DefaultForeColor;
                         }
+                    }
+                    else
+                    {
+                        this.lblRequired.ForeColor = m_oRequiredForeColor.Value;
                     }
 
                     if (null != m_oIndexControl)
@@ -771,14 +785,13 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             if (null != m_oIndexControl)
             {
-                // The value is only synchronised and FieldValueChanged only raised when the event
-                // arguments are ChangingEventArgs carrying the old and new values. Any other
-                // argument type only refreshes the border.
-                if (e is DevExpress.XtraEditors.Controls.ChangingEventArgs)
+                // Plain event arguments are paired with the editor value last seen here, so the
+                // old and new values are always available for the comparison below.
+                DevExpress.XtraEditors.Controls.ChangingEventArgs eArgs = e as DevExpress.XtraEditors.Controls.ChangingEventArgs ?? new DevExpress.XtraEditors.Controls.ChangingEventArgs(m_oLastEditValue, ((BaseEdit)m_oIndexControl).EditValue);
+                m_oLastEditValue = eArgs.NewValue;
                 {
                     string newValue = string.Empty;
                     string oldValue = string.Empty;
-                    DevExpress.XtraEditors.Controls.ChangingEventArgs eArgs = (DevExpress.XtraEditors.Controls.ChangingEventArgs)e;
                     // Old and new values may be ChoiceItem for the lookup or string for the combo
                     // box. Both are reduced to a name so they can be compared.
                     if (eArgs.OldValue != null && eArgs.OldValue is ChoiceItem item)
