@@ -473,9 +473,8 @@ namespace Galtarix.Eclipse.GeneralUI
 
             try
             {
-                // The finally block restores the cursor even if loading throws. m_bLoading is
-                // reset only on the success path, so after an exception later loads and clicks are
-                // skipped.
+                // The finally block restores the cursor and resets m_bLoading even if loading
+                // throws.
                 this.UseWaitCursor = true;
 
                 lock(DataLookupUI.sm_oLock)
@@ -671,6 +670,10 @@ namespace Galtarix.Eclipse.GeneralUI
                                 lblRequired.ForeColor = System.Windows.Forms.Control.DefaultForeColor;
                             }
                         }
+                        else
+                        {
+                            lblRequired.ForeColor = Color.Black;
+                        }
 
                         this.tableLayoutPanelIndex.ResumeLayout(false);
                         this.tableLayoutPanelIndex.PerformLayout();
@@ -714,6 +717,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             finally
             {
+                m_bLoading = false;
                 this.UseWaitCursor = false;
             }
         }
