@@ -236,6 +236,7 @@ namespace Galtarix.Eclipse.GeneralUI.Dialog_boxes
             {
                 EclipseMessageBox.ShowError(this, ex.Message);
                 LogManager.GetInstance().Log(this, ex, LogLevel2.Error);
+                return;
             }
             finally
             {
