@@ -247,6 +247,8 @@ namespace Galtarix.Eclipse.GeneralUI.Dialog_boxes
             {
                 EclipseMessageBox.ShowError(this, ex.Message);
                 LogManager.GetInstance().Log(this, ex, LogLevel2.ERROR);
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
+                return;
             }
             finally
             {
