@@ -209,27 +209,28 @@ namespace Galtarix.Eclipse.GeneralUI.Dialog_boxes
     /// </summary>
     private void SetFileTypeCheckBoxes()
     {
+      ImageFileTypes fileTypes = this.m_Manager.FileTypes.Value;
       this.chkFileTypeTIFF.Checked = false;
       this.chkFileTypePDF.Checked = false;
       this.chkFileTypeJPG.Checked = false;
       this.chkFileTypeBMP.Checked = false;
 
-      if ((this.m_Manager.FileTypes.Value & ImageFileTypes.Tiff) == ImageFileTypes.Tiff)
+      if ((fileTypes & ImageFileTypes.Tiff) == ImageFileTypes.Tiff)
       {
         this.chkFileTypeTIFF.Checked = true;
       }
 
-      if ((this.m_Manager.FileTypes.Value & ImageFileTypes.Pdf) == ImageFileTypes.Pdf)
+      if ((fileTypes & ImageFileTypes.Pdf) == ImageFileTypes.Pdf)
       {
         this.chkFileTypePDF.Checked = true;
       }
 
-      if ((this.m_Manager.FileTypes.Value & ImageFileTypes.Jpeg) == ImageFileTypes.Jpeg)
+      if ((fileTypes & ImageFileTypes.Jpeg) == ImageFileTypes.Jpeg)
       {
         this.chkFileTypeJPG.Checked = true;
       }
 
-      if ((this.m_Manager.FileTypes.Value & ImageFileTypes.BMP) == ImageFileTypes.BMP)
+      if ((fileTypes & ImageFileTypes.BMP) == ImageFileTypes.BMP)
       {
         this.chkFileTypeBMP.Checked = true;
       }
