@@ -105,7 +105,8 @@ namespace Galtarix.Eclipse.GeneralUI
             // The marker row is drawn as a 2-pixel black line, inset 5 pixels, across its vertical
             // middle. Example: X 0, width 134, height 20 gives a line from x 5 to x 124 at Y + 10.
             // Handled suppresses the default item drawing.
-            if (e.Item is Galtarix.Eclipse.GeneralUI.InsertIndicatorItem)
+            if (e.Item is Galtarix.Eclipse.GeneralUI.InsertIndicatorItem ||
+                (e.Item is ImageListBoxItem && ((ImageListBoxItem)e.Item).Value is Galtarix.Eclipse.GeneralUI.InsertIndicatorItem))
             {
                 System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black, 2);
                 int nSpaceFromBorder = 5;
@@ -242,7 +243,7 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private void ListDragSource_QueryContinueDrag(object sender, QueryContinueDragEventArgs e)
         {
-            if (!IsMouseInListBox())
+            if (e.EscapePressed || !IsMouseInListBox())
             {
                 e.Action = DragAction.Cancel;
                 RemoveInsertIndicator();
