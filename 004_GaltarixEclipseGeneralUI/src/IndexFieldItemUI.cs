@@ -381,6 +381,8 @@ namespace Galtarix.Eclipse.GeneralUI
 		        // because this method is call when user change document, only one index component at once is in concurrent working.
 		        // threads for user created/change was skiped.
                 m_bLoading = true;
+		        try
+		        {
 		        IndexFieldControlType last = ControlType;
 		        IndexFieldControlType next = IndexFieldControlType.Unknown;
 
@@ -395,17 +397,36 @@ namespace Galtarix.Eclipse.GeneralUI
 		            next = IndexFieldControlType.ComboBoxEdit;
 		        }
 
+		        lblField.Text = indexField.Label;
+		        lblRequired.Visible = true;
+
+		        // Required fields show the black marker. Optional ones recolor it
+		        // to the skin's Control color, with DefaultForeColor as a fallback, so the
+		        // marker stays visible but blends in.
+		        if (!indexField.Required)
+		        {
+		            Skin s = CommonSkins.GetSkin(LookAndFeel);
+		            if (s.Colors.Contains("Control"))
+		            {
+		                lblRequired.ForeColor = s.Colors["Control"];
+		            }
+		            else
+		            {
+		                lblRequired.ForeColor = DefaultForeColor;
+		            }
+		        }
+		        else
+		        {
+		            lblRequired.ForeColor = Color.Black;
+		        }
+
 		        // The editor is rebuilt only when its kind changes. When the kind stays the same,
 		        // the existing editor is reused and only its enabled state and items are
-		        // refreshed. The label and the required marker are therefore updated only on a
-		        // rebuild.
+		        // refreshed.
 		        if (next != last)
 		        {
 		            tableLayoutPanelIndex.SuspendLayout();
 		            SuspendLayout();
-
-		            lblField.Text = indexField.Label;
-		            lblRequired.Visible = true;
 
 		            #region Remove old control
 		            if (m_oIndexControl != null)
@@ -453,23 +474,6 @@ namespace Galtarix.Eclipse.GeneralUI
 		            else
 		            {
 		                ControlType = IndexFieldControlType.ComboBoxEdit;
-		            }
-
-		            // Required fields keep the designer's black marker. Optional ones recolor it
-		            // to the skin's Control color, with DefaultForeColor as a fallback, so the
-		            // marker stays visible but blends in. The color is set only on a rebuild and
-		            // is never reset to black.
-		            if (!indexField.Required)
-		            {
-		                Skin s = CommonSkins.GetSkin(LookAndFeel);
-		                if (s.Colors.Contains("Control"))
-		                {
-		                    lblRequired.ForeColor = s.Colors["Control"];
-		                }
-		                else
-		                {
-		                    lblRequired.ForeColor = DefaultForeColor;
-		                }
 		            }
 
 		            #region Create new control
@@ -583,7 +587,11 @@ namespace Galtarix.Eclipse.GeneralUI
 		        // field to be the EclipseModule subtype, or it throws InvalidCastException.
 		        Value = ((Galtarix.EclipseModule.IndexField) indexField).Value;
 		        m_Id = indexField.Id;
+		        }
+		        finally
+		        {
                 m_bLoading = false;
+		        }
             }
 		}
 
