@@ -851,6 +851,8 @@ namespace Galtarix.Eclipse.GeneralUI
                         // or documents, and stops at the first field the user must key.
                         while (b_IsExistFieldToIndex)
                         {
+                            int docNumberBeforeSkip = (m_JobsManager.CurrentDocument == null) ? 0 : m_JobsManager.CurrentDocument.Number;
+                            Guid fieldIdBeforeSkip = (m_JobsManager.CurrentIndexField == null) ? Guid.Empty : m_JobsManager.CurrentIndexField.Id;
                             if (b_IsSaveAndSkipField)
                                 GoToNextField(ref shouldCloseIndexPnl);                                   
                             else if (b_IsSaveAndSkipDocument || b_IsSaveAndSkip)
@@ -862,6 +864,12 @@ namespace Galtarix.Eclipse.GeneralUI
                                 addDocument = true;
                                 break;
                             }
+                            // Navigation that did not move (for example a script rejecting
+                            // post-processing) leaves the user on the current field.
+                            int docNumberAfterSkip = (m_JobsManager.CurrentDocument == null) ? 0 : m_JobsManager.CurrentDocument.Number;
+                            Guid fieldIdAfterSkip = (m_JobsManager.CurrentIndexField == null) ? Guid.Empty : m_JobsManager.CurrentIndexField.Id;
+                            if ((docNumberBeforeSkip == docNumberAfterSkip) && (fieldIdBeforeSkip == fieldIdAfterSkip))
+                                break;
                         }
                                                 
                         if (shouldCloseIndexPnl)
