@@ -25,7 +25,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private bool _performValueChanging = true;
         private DateTime _prevPressingTime;
         private DateTime _currentPressingTime;        
-        private int _keyPressingInterval = 100000;
+        private int _keyPressingInterval = 1000;
         private Color _defaultPopupForeColor;
         private int _oldItemIndex = -1;
         private string _oldEditValue = string.Empty;
@@ -519,7 +519,7 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             _needToOpenPopup = true;
             
-            int key = Convert.ToInt16(e.KeyChar);
+            int key = Convert.ToInt32(e.KeyChar);
             if (key < 32 || key > 126)
                 return;
 
@@ -574,8 +574,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void gridControl_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (Convert.ToInt16(e.KeyChar) == 13)
+            if (Convert.ToInt32(e.KeyChar) == 13)
             {
+                _itemIndex = gridView.FocusedRowHandle;
                 this.Value = gridView.GetRowCellValue(gridView.FocusedRowHandle, gridView.Columns[_displayMember]).ToString();
                 popupContainerEdit.DeselectAll();
             }
