@@ -85,7 +85,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					break;
 
 				case EclipseRibbonItemID.ScanSettings_ErrorAction_Pause:
-					value = ScannerSetting.ErrorAction.Stop;
+					value = ScannerSetting.ErrorAction.Pause;
 					break;
 
 				case EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast:

@@ -19,6 +19,8 @@ namespace Galtarix.Eclipse.Toolkit
             DoubleFed = ERROR_ACTION_CONTINUE,
             /// <summary>It stops and lights its lamp.</summary>
             ScannerLight = 2,
+            /// <summary>It pauses until the operator goes on.</summary>
+            Pause = 3,
         }
     }
 }
