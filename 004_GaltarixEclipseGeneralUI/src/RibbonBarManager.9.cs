@@ -98,21 +98,21 @@ namespace Galtarix.Eclipse.GeneralUI
 								&& !JobsManager.CurrentIndexField.Default.Equals(sValue))
 							{
 								string sValueTrimed = sValue;
-								// Removes spaces that follow any number of leading double quotes.
-								// Each pass removes the first space in the string, so quotes are
+								// Removes whitespace that follows any number of leading double quotes.
+								// Each pass removes the first whitespace character in the string, so quotes are
 								// kept. For example, "\" a" becomes "\"a". The loop stops once no
 								// quote-then-whitespace prefix is left.
 								while(Regex.IsMatch(sValueTrimed, "^(\"*\\s)"))
 								{
-									int index = sValueTrimed.IndexOf(' ');
+									int index = Regex.Match(sValueTrimed, "\\s").Index;
 									sValueTrimed = sValueTrimed.Remove(index, 1);
 								}
 								// This is the mirror of the loop above for trailing whitespace
 								// that comes before closing quotes. Each pass removes the last
-								// space.
+								// whitespace character.
 								while(Regex.IsMatch(sValueTrimed, "(\\s\"*)$"))
 								{
-									int index = sValueTrimed.LastIndexOf(' ');
+									int index = Regex.Match(sValueTrimed, "\\s", RegexOptions.RightToLeft).Index;
 									sValueTrimed = sValueTrimed.Remove(index, 1);
 								}
 								// trimed is true only when something was removed. The user is
