@@ -51,7 +51,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					{
 						var outputColorModeSetting = EScanSettingsManager.EOutputColorMode;
 						Toolkit.ColorMode colorMode = (Toolkit.ColorMode)ScanSettings_MapRibbonItemToSettingsValue(ribbonItemID);
-						strDescription = EScanSettingsManager.OutputColorMode.ValueTooltip(colorMode);
+						strDescription = outputColorModeSetting.ValueTooltip(colorMode);
 						strDisabledMessage = outputColorModeSetting.ValueDisabledMessage(colorMode);
 						bValueTooltip = true;
 						break;
