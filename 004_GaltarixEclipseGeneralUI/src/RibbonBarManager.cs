@@ -485,7 +485,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // Only a click on the already-selected row can mean "pick the same profile again"; a
             // click on any other row changes the combo value and is left to the normal selection
             // path.
-            if (info.State == System.Windows.Forms.DrawItemState.Selected)
+            if (info != null && info.State == System.Windows.Forms.DrawItemState.Selected)
             {
                 string profileSelected = RibbonForm.ComboBox_GetItem(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE, info.Index).ToString();
 
