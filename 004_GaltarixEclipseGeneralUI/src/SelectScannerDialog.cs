@@ -205,6 +205,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void ScannerSelectionChanged(object sender, ChangedEventArgs e)
         {
+            scannerList.SelectedIndexChanged -= new System.EventHandler(this.scannerList_SelectedIndexChanged);
             scannerList.Items.Clear();
             foreach (ScannerInfo capableScanner in m_Manager.ScannerSelection.CapableValues)
             {
@@ -226,6 +227,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 // The previously chosen scanner is reselected by name after the list is rebuilt.
                 scannerList.SelectedItem = scannerInfo.ScannerName;
             }
+            scannerList.SelectedIndexChanged += new System.EventHandler(this.scannerList_SelectedIndexChanged);
 
             this.CommonChanged(sender, e);
         }
