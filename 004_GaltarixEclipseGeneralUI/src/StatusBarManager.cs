@@ -541,7 +541,7 @@ namespace Galtarix.Eclipse.GeneralUI
 				// Otherwise the button is re-checked, so clicking an already-checked toggle cannot
 				// leave every zoom button unchecked.
 				case EclipseRibbonItemID.EclipseRibbonItem_Zoom_NoZoom:
-					if( ( EclipseZoomMode.ActualZoom != CurrentZoomManager.Zoom_GetZoomMode() )
+					if( ( null != CurrentZoomManager ) && ( EclipseZoomMode.ActualZoom != CurrentZoomManager.Zoom_GetZoomMode() )
 						&& ( EclipseImageViewerID.IndexingViewer == ViewersManager.CurrentImageViewerID ) )
 					{
 						CurrentZoomManager.Zoom_SetZoomMode( EclipseZoomMode.ActualZoom );
@@ -552,7 +552,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					}
 					break;
 				case EclipseRibbonItemID.EclipseRibbonItem_Zoom_BestFit:
-					if( ( EclipseZoomMode.BestFit != CurrentZoomManager.Zoom_GetZoomMode() )
+					if( ( null != CurrentZoomManager ) && ( EclipseZoomMode.BestFit != CurrentZoomManager.Zoom_GetZoomMode() )
 						&& ( EclipseImageViewerID.IndexingViewer == ViewersManager.CurrentImageViewerID ) )
 					{
 						CurrentZoomManager.Zoom_SetZoomMode( EclipseZoomMode.BestFit );
@@ -563,7 +563,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					}
 					break;
 				case EclipseRibbonItemID.EclipseRibbonItem_Zoom_FitHeight:
-					if( ( EclipseZoomMode.FitHeight != CurrentZoomManager.Zoom_GetZoomMode() )
+					if( ( null != CurrentZoomManager ) && ( EclipseZoomMode.FitHeight != CurrentZoomManager.Zoom_GetZoomMode() )
 						&& ( EclipseImageViewerID.IndexingViewer == ViewersManager.CurrentImageViewerID ) )
 					{
 						CurrentZoomManager.Zoom_SetZoomMode( EclipseZoomMode.FitHeight );
@@ -574,7 +574,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					}
 					break;
 				case EclipseRibbonItemID.EclipseRibbonItem_Zoom_FitWidth:
-					if( ( EclipseZoomMode.FitWidth != CurrentZoomManager.Zoom_GetZoomMode() )
+					if( ( null != CurrentZoomManager ) && ( EclipseZoomMode.FitWidth != CurrentZoomManager.Zoom_GetZoomMode() )
 						&& ( EclipseImageViewerID.IndexingViewer == ViewersManager.CurrentImageViewerID ) )
 					{
 						CurrentZoomManager.Zoom_SetZoomMode( EclipseZoomMode.FitWidth );
