@@ -197,6 +197,7 @@ namespace Galtarix.Eclipse.GeneralUI
            
             // The same rule applies here: the radio items must follow the OCRContentType order.
             this.radioGroupOCRContent.SelectedIndex = (int)m_Setting.OCRContent;
+            this.comboBoxEditICRType.SelectedIndex = (int)m_Setting.ICRType;
             if ((iOCREngine != null) && (iOCREngine.Capabilities != null) && (iOCREngine.Capabilities.ICROptionsAvailable))
             {
                 if (m_Setting.PrintType == OCRPrintType.ICR)
@@ -265,8 +266,8 @@ namespace Galtarix.Eclipse.GeneralUI
             string[] seperators = new string[] { "," };
             String[] data = strLang.Split(seperators, StringSplitOptions.RemoveEmptyEntries);
             // If no language is checked, EditValue splits into nothing and the engine default kept
-            // in Tag is saved instead. That way Languages is never empty when Tag is set.
-            if (data.Length == 0)
+            // in Tag, if any, is saved instead. That way Languages is never empty when Tag is set.
+            if (data.Length == 0 && checkedComboBoxEditLanguages.Tag != null)
             {
                 settings.Languages.Add(checkedComboBoxEditLanguages.Tag.ToString());
             }
