@@ -217,6 +217,35 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
+        public void RenameOfThePopupRenamesTheOpenBatchAndSaysWhyANameInUseIsRefused()
+        {
+            m_JobsManager.NewJob("Rename");
+            NewBatch(string.Empty, BatchState.Scanning);
+            NewBatch(string.Empty, BatchState.Scanning);
+            m_JobsManager.OpenBatch("Batch 2");
+            BatchesListUI batchesListUI = StartList(m_Settings);
+            string typed = "Monday";
+            using (System.Windows.Forms.Timer typist = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                typist.Tick += delegate
+                {
+                    foreach (RenameBatchDialog dialog in Application.OpenForms.OfType<RenameBatchDialog>().ToList())
+                    {
+                        dialog.Controls.OfType<TextEdit>().Single().Text = typed;
+                        dialog.AcceptButton.PerformClick();
+                    }
+                };
+                typist.Start();
+                batchesListUI.barButtonItemMenuRename.PerformClick();
+                typed = "Batch 1";
+                batchesListUI.barButtonItemMenuRename.PerformClick();
+            }
+
+            Assert.Equal("Monday", m_JobsManager.CurrentJob.CurrentBatchName);
+            Assert.Single(m_Questions, question => question.Contains("Batch 1"));
+        }
+
+        [Fact]
         public void TheColumnLayoutSplitterAndWidthAreKeptInTheSettings()
         {
             BatchesListUI batchesListUI = StartList(m_Settings);
