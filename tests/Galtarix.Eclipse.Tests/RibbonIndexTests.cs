@@ -77,6 +77,9 @@ namespace Galtarix.Eclipse.Tests
             Assert.Equal("Document 1 - Invoices-0000", document.Title);
             EclipseCommonException refused = Assert.Throws<EclipseCommonException>(() => m_JobsManager.CurrentJob.ValidateValue(field.Id, "Invoices-00A"));
             Assert.Equal((int)IndexFieldErrors.INDEX_FIELD_VALUE_NOT_IN_FORMAT, refused.ErrorCode);
+
+            Edit(EclipseRibbonItemID.EditIndexFieldDefaultValue, "\t{JobName} ");
+            Assert.Equal("{JobName}", field.Default);
         }
 
         [Fact]
