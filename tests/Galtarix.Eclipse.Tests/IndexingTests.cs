@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Galtarix.Eclipse.CommonException;
@@ -16,6 +17,7 @@ using Galtarix.Eclipse.JobsManagement;
 using Galtarix.Eclipse.Scripting;
 using Galtarix.Eclipse.Scripting.NetScript;
 using Galtarix.VRS.UI.Common.DatabaseLookup.Entities.Data;
+using Galtarix.VRS.UI.Common.DatabaseLookup.UI.Controls;
 using Galtarix.VRS.UI.Common.Tools;
 using Xunit;
 
@@ -207,8 +209,11 @@ namespace Galtarix.Eclipse.Tests
 
             InKeyFromImagePanel(1, (keyFromImageUI, keyFromImageManager) =>
             {
-                ((DataLookupUI)keyFromImageUI.GetIndexField(vendor.Id)).Lookup.Value = "V002";
+                SmartLookup lookup = ((DataLookupUI)keyFromImageUI.GetIndexField(vendor.Id)).Lookup;
+                lookup.Value = "V002";
                 Assert.Equal("Nantes", keyFromImageUI.GetIndexField(city.Id).Value);
+                Control editor = (Control)typeof(LookupControl).GetField("popupContainerEdit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lookup);
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { new KeyPressEventArgs('\uD55C') });
             });
             DiskDocument document = m_JobsManager.CurrentDocument;
             Assert.Equal(new[] { "V002", "Nantes" }, new[] { document.GetIndexValueData(vendor.Id).Value, document.GetIndexValueData(city.Id).Value });
