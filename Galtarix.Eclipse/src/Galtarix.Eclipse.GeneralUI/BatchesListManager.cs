@@ -2901,7 +2901,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					}
 					finally
 					{
-						// 2-5-2007 Fix bug, the next batch is opened when renaming the current one.
+						// Restored so that renaming the current batch does not open the next one.
 						this.m_IsIgnoreOpeningBatch = lastIgnored;
 					}
 				}

@@ -61,7 +61,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
 		// This method being overriden is required to detach the events from Index Field components so the training
 		// components can be properly finalized by Garbage Collector.  Otherwise, the components remain detached
-		// from the Garbage Collector and result in a memory leak.  See Bug #58842.
+		// from the Garbage Collector and result in a memory leak.
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))

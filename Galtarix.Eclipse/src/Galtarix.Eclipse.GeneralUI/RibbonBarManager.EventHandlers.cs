@@ -215,7 +215,7 @@ namespace Galtarix.Eclipse.GeneralUI
             UpdateUI_ValidationScriptPageGroupItems();
         }
 
-        #region KISI-14000
+        #region OCR setup form
         private void jobsManager_OCRSetupFormStarted(object sender, EventArgs e)
         {
             // The cast throws InvalidCastException if the event is raised with any other argument

@@ -239,7 +239,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // and they skip the toolkit disabled message.
             if (ribbonItemID == EclipseRibbonItemID.ImageRotationAngle || ribbonItemID == EclipseRibbonItemID.ImageRotationToggleButton)
             {
-                // KWI-5956 only available while a job is open
+                // only available while a job is open
                 UpdateUI_SetAvailableForRibbonItem(ribbonItemID, (JobsManager.CurrentJob != null));
             }
             else
@@ -258,7 +258,6 @@ namespace Galtarix.Eclipse.GeneralUI
             // returns before availability or tooltip are touched.
             if (ViewersManager.WorkingMode == EclipseWorkingMode.KfiEditBatch)
             {
-                // KWI-5512
                 RibbonForm.SetVisible(EclipseRibbonItemID.ScanSettings_ScannerDriverSetup, false);
                 return;
             }
@@ -281,7 +280,6 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             else
             {
-                // KWI-5282
                 contents = Properties.Resources.RibbonBarManager_ScannerDriverSetupTooltip;
             }
 
@@ -558,7 +556,7 @@ namespace Galtarix.Eclipse.GeneralUI
         }
         #endregion
 
-        #region Check KFI command is Vrs IVE-31104
+        #region Check KFI command is Vrs
         /// <summary>
         /// True when the item is either a scan item or a corrections item.
         /// </summary>

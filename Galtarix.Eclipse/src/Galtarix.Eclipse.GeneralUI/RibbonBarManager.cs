@@ -390,7 +390,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // ScanProfile,IndexSetup, PDF Profile
             UpdateUI_JobsList(true, true);
             UpdateUI_ScanProfile();
-            #region For Optimize capture R1 TTS#1121413               
+            #region Scan profile combo availability               
             UpdateUI_SetEnableRibbonItemBasedOnContext(EclipseRibbonItemID.ID_PG_SCANSETTING_PROFILE);
             #endregion
             RibbonForm.SetRibbonBarTitle(BuildApplicationTitle());

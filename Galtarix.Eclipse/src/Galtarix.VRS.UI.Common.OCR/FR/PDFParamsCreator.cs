@@ -81,7 +81,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
                 oPDFExportParams.PDFFeatures.TextAndBackgroundColorMode =
                     FREngine.TextAndBackgroundColorModeEnum.TBC_ORIGINAL_COLORS;
                 
-                //Bug10618415: Quality perception while viewing the PDF/PDF/A output file is low.
+                //Quality perception while viewing the PDF/PDF/A output file is low.
                 oPDFExportParams.PDFFeatures.ReplaceUncertainWordsWithImage = true;
                 // Fonts are embedded only when the document languages need it.
                 if (Helpers.Utility.HasHieroglyphicLanguages(dp))
