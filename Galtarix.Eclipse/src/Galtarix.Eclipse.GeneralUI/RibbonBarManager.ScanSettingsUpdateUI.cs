@@ -79,16 +79,16 @@ namespace Galtarix.Eclipse.GeneralUI
           {
             // Every dropout colour toggle is backed by the same setting, so the casts hold only
             // while the caller passes the matching setting for these item IDs.
-            var p = (DiscreteSetting<ToolkitSetting.ColorDropout>)setting;
-            var q = (ToolkitSetting.ColorDropout)itemValue;
-            var s = p.Value == q;
-            this.RibbonForm.SetCheck(ribbonItemID, s);
+            var setterController = (DiscreteSetting<ToolkitSetting.ColorDropout>)setting;
+            var setterValue = (ToolkitSetting.ColorDropout)itemValue;
+            bool currentValue = setterController.Value == setterValue;
+            this.RibbonForm.SetCheck(ribbonItemID, currentValue);
 
-            var v = p.ValueCapable(q);
+            bool capable = setterController.ValueCapable(setterValue);
             // Availability combines whether the scanner can do this particular colour with the
             // enabled state of the settings manager as a whole, not the enabled state of this
             // setting.
-            this.UpdateUI_SetAvailableForRibbonItem(ribbonItemID, v && EScanSettingsManager.Enabled);
+            this.UpdateUI_SetAvailableForRibbonItem(ribbonItemID, capable && EScanSettingsManager.Enabled);
             this.CheckToUpdateDisabledMessageFromToolkit(ribbonItemID);
             return;
           }
@@ -115,7 +115,7 @@ namespace Galtarix.Eclipse.GeneralUI
         // Speeds the scanner cannot do are hidden, not just disabled.
         this.RibbonForm.SetVisible(ribbonItemID, capable);
 
-        // KE2-21816 Set the settings image to the etlFeederSpeed on the Settings options button if it is relevant
+        // Set the settings image to the etlFeederSpeed on the Settings options button if it is relevant
         if (currentValue)
         {
           RibbonForm.SetImageAndTextFromRibbonItem(EclipseRibbonItemID.Settings_DropDownButton,

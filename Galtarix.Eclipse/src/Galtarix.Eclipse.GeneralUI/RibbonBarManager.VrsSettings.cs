@@ -95,13 +95,13 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPage:
 
                     bool deleteBlankPage = RibbonForm.IsChecked(ribbonItemID);
-                    // The stored value is read before any write, so b is the delete-blank state as
+                    // The stored value is read before any write, so wasDeleteBlankPage is the delete-blank state as
                     // it was before this click. The popup path with an undo entry is taken only
                     // when that earlier state was off; every other case goes through the plain
                     // assignment below.
-                    bool b = (Boolean) ((Setting<Boolean>) EScanSettingsManager.DeleteBlankPage).Value;
+                    bool wasDeleteBlankPage = EScanSettingsManager.DeleteBlankPage.Value;
 
-                    if ((m_bMenuVRSScanSettingsDeleteBlankPopup) && (!b))
+                    if ((m_bMenuVRSScanSettingsDeleteBlankPopup) && (!wasDeleteBlankPage))
                     {
                         // This snapshot must be taken before the two writes below, and the
                         // matching one after both of them. The single undo entry built from the
@@ -413,10 +413,10 @@ namespace Galtarix.Eclipse.GeneralUI
                     EScanSettingsManager.SetValue(scanSettingsId, bNewValue, RibbonForm.IsRibbonItemShownEditor(ribbonItemID));
                     break;
                 case EclipseRibbonItemID.VrsScanSettingsKeepTransformation:
-                    bool b = (bool)newValue;
+                    bool keepTransformation = (bool)newValue;
                     scanSettingsId = Vrs_GetVrsScanSettingsID(ribbonItemID);
                     // This always passes false, whatever the editor state.
-                    EScanSettingsManager.SetValue(scanSettingsId, b, false);
+                    EScanSettingsManager.SetValue(scanSettingsId, keepTransformation, false);
                     break;
                 case EclipseRibbonItemID.VrsScanSettingsBlankPageMinImageSize:
                 case EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkPixels:
@@ -452,17 +452,16 @@ namespace Galtarix.Eclipse.GeneralUI
                     break;
                 case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageMethod:
                 case EclipseRibbonItemID.VrsScanSettingsDocSepBlankPageDetection:
-                    int i1 = Convert.ToInt32(newValue);
+                    int newMethod = Convert.ToInt32(newValue);
                     scanSettingsId = Vrs_GetVrsScanSettingsID(ribbonItemID);
 
                     // This cast requires the stored setting value to be a boxed Int32.
-                    var setting0 = EScanSettingsManager.GetValue(scanSettingsId);
-                    int i2 = (Int32)setting0;
+                    int currentMethod = (Int32)EScanSettingsManager.GetValue(scanSettingsId);
 
                     // Picking the value that is already stored returns at once. No write happens,
                     // the document separation mode is not reset and no undo entry is added. The
                     // return also skips the break below.
-                    if (i1 == i2)
+                    if (newMethod == currentMethod)
                     {
                         return;
                     }
@@ -475,7 +474,7 @@ namespace Galtarix.Eclipse.GeneralUI
                         // Changing the blank-page method from this popup also forces document
                         // separation to OFF and sets the check flag. These three writes are not
                         // grouped into an undo entry.
-                        EScanSettingsManager.SetValue(scanSettingsId, i1, RibbonForm.IsRibbonItemShownEditor(ribbonItemID));
+                        EScanSettingsManager.SetValue(scanSettingsId, newMethod, RibbonForm.IsRibbonItemShownEditor(ribbonItemID));
 
                         EScanSettingsManager.SetValue(
                             ScanSettingsID.EDocumentSeparation,
@@ -493,7 +492,7 @@ namespace Galtarix.Eclipse.GeneralUI
                         ControllerStates<ScanSettingsID> transactionBeforeToolkitUpdate =
                             EScanSettingsManager.GetControllerStates(ScanSettingsCategoryID.CategoryDeleteBlankPage);
 
-                        EScanSettingsManager.SetValue(scanSettingsId, i1, false);
+                        EScanSettingsManager.SetValue(scanSettingsId, newMethod, false);
                         EScanSettingsManager.SetValue(ScanSettingsID.ECheckOscDetectionModeCategoryConfigurationDontAsk, true, false);
 
                         ControllerStates<ScanSettingsID> transactionAfterToolkitUpdate =
@@ -502,7 +501,7 @@ namespace Galtarix.Eclipse.GeneralUI
                         EScanSettingsManager.AddToUndoList(
                             transactionBeforeToolkitUpdate,
                             transactionAfterToolkitUpdate,
-                            EScanSettingsManager.CreateUndoDescription(scanSettingsId, i1));
+                            EScanSettingsManager.CreateUndoDescription(scanSettingsId, newMethod));
                     }
                     break;
                 default:
