@@ -236,11 +236,11 @@ namespace Galtarix.Eclipse.GeneralUI
 					BatchHeader oBatch = (Batches_List.FocusedNode == null || Batches_List.FocusedNode.Tag == null) ? null : Batches_List.FocusedNode.Tag as BatchHeader;
 					if (oBatch != null)
 					{
-						// A batch name edited in place in cell 2 is copied into the returned
+						// A batch name edited in place in the batch name cell is copied into the returned
 						// header, so callers see the name as shown in the list.
 						if (Batches_List.FocusedNode.Focused)
 						{
-							string batchName = Batches_List.FocusedNode[2] as string;
+							string batchName = Batches_List.FocusedNode[(int)ColumnID.BatchName] as string;
 							if (batchName != oBatch.BatchName)
 							{
 								oBatch.BatchName = batchName;
@@ -1037,7 +1037,7 @@ namespace Galtarix.Eclipse.GeneralUI
 				}
 
 				// Keeps the batch name column focused, so typing searches and edits by name.
-				this.Batches_List.FocusedColumn = this.Batches_List.Columns[2];
+				this.Batches_List.FocusedColumn = this.Batches_List.Columns[(int)ColumnID.BatchName];
 				// Re-select the current batch
 				if (!string.IsNullOrEmpty(batchName))
 				{
@@ -1125,7 +1125,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					Batches_List.EndUnboundLoad();
 				}
 
-				this.Batches_List.FocusedColumn = this.Batches_List.Columns[2];
+				this.Batches_List.FocusedColumn = this.Batches_List.Columns[(int)ColumnID.BatchName];
 
 				// Don't reselect the batches selection when it refreshed
 				if (!string.IsNullOrEmpty(batchName))
@@ -1195,7 +1195,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					Batches_List.EndUnboundLoad();
 				}
 
-				this.Batches_List.FocusedColumn = this.Batches_List.Columns[2];
+				this.Batches_List.FocusedColumn = this.Batches_List.Columns[(int)ColumnID.BatchName];
 				if (!string.IsNullOrEmpty(e.NewBatch.BatchName))
 				{
 					if (IsBatchCreated)
@@ -1288,7 +1288,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					if (EclipseStorage.Storage.AppMode == AppMode.Standalone || (currentUserName.Equals(owner) && currentWorkstation.Equals(station)))
 					{
 						this.Batches_List.Focus();
-						this.Batches_List.FocusedColumn = this.Batches_List.Columns[2];
+						this.Batches_List.FocusedColumn = this.Batches_List.Columns[(int)ColumnID.BatchName];
 					}
 					IsBatchCreated = true;
 				}
@@ -2346,13 +2346,13 @@ namespace Galtarix.Eclipse.GeneralUI
 			this.m_BatchesListUI.GetBarItem(BatchListBarItemID.BarButtonItemIDClose).Visibility = (this.m_AppSettingsManager.Role.BatchesClose) ? BarItemVisibility.Always : BarItemVisibility.Never;
 			this.m_BatchesListUI.GetBarItem(BatchListBarItemID.BarButtonItemIDSuspend).Visibility = (this.m_AppSettingsManager.Role.BatchesSuspend) ? BarItemVisibility.Always : BarItemVisibility.Never;
 			// Role rights decide which columns the user can show through the customization form.
-			this.Batches_List.Columns[2].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnBatchName;
-			this.Batches_List.Columns[1].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnJobName;
-			this.Batches_List.Columns[7].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnStatus;
-			this.Batches_List.Columns[6].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnPages;
-			this.Batches_List.Columns[4].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnWorkstation;
-			this.Batches_List.Columns[3].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnOwner;
-			this.Batches_List.Columns[5].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnDocuments;
+			this.Batches_List.Columns[(int)ColumnID.BatchName].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnBatchName;
+			this.Batches_List.Columns[(int)ColumnID.JobName].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnJobName;
+			this.Batches_List.Columns[(int)ColumnID.Status].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnStatus;
+			this.Batches_List.Columns[(int)ColumnID.ImagesCount].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnPages;
+			this.Batches_List.Columns[(int)ColumnID.WorkStation].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnWorkstation;
+			this.Batches_List.Columns[(int)ColumnID.Owner].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnOwner;
+			this.Batches_List.Columns[(int)ColumnID.DocumentsCount].OptionsColumn.ShowInCustomizationForm = this.m_AppSettingsManager.Role.BatchListColumnDocuments;
 
 			List<BatchState> availableStateList = new List<BatchState>();
 			// Show or hide the state filter combo.
@@ -2617,8 +2617,8 @@ namespace Galtarix.Eclipse.GeneralUI
 						else if (batcheNodes.Count == 1)
 						{
 							// Cells 2 and 1 hold the batch name and the job name.
-							batchName = (string)batcheNodes[0].GetValue(2);
-							jobName = (string)batcheNodes[0].GetValue(1);
+							batchName = (string)batcheNodes[0].GetValue((int)ColumnID.BatchName);
+							jobName = (string)batcheNodes[0].GetValue((int)ColumnID.JobName);
 							string str = string.Format(Resources.RibbonBarManager_CfmDeleteBatch, batchName, jobName);
 							dlgRes = EclipseMessageBox.ShowMessage(str, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 						}
@@ -2630,8 +2630,8 @@ namespace Galtarix.Eclipse.GeneralUI
 							{
 								try
 								{
-									batchName = (string)node.GetValue(2);
-									jobName = (string)node.GetValue(1);
+									batchName = (string)node.GetValue((int)ColumnID.BatchName);
+									jobName = (string)node.GetValue((int)ColumnID.JobName);
 									// Each batch is deleted on its own. A failure is logged and
 									// the rest are still deleted.
 									m_JobsManager.DeleteBatch(jobName, batchName);
@@ -3058,8 +3058,8 @@ namespace Galtarix.Eclipse.GeneralUI
 					{
 						// ToString is used for the name cell, while the job cell is cast to
 						// string.
-						string batchName = node.GetValue(2).ToString();
-						string jobName = (string)node.GetValue(1);
+						string batchName = node.GetValue((int)ColumnID.BatchName).ToString();
+						string jobName = (string)node.GetValue((int)ColumnID.JobName);
 						ExportDataItem item = new ExportDataItem(jobName, batchName);
 						data.AddItem(item);
 					}
@@ -3368,21 +3368,21 @@ namespace Galtarix.Eclipse.GeneralUI
 					// index entry.
 					RemoveNodeFromLookupTable(oldHeaderInfo.BatchName, oldHeaderInfo.JobName);
 
-					node.SetValue(2, batchHeader.BatchName);
-					node.SetValue(1, batchHeader.JobName);
-					node.SetValue(0, (int)batchHeader.State);
+					node.SetValue((int)ColumnID.BatchName, batchHeader.BatchName);
+					node.SetValue((int)ColumnID.JobName, batchHeader.JobName);
+					node.SetValue((int)ColumnID.State, (int)batchHeader.State);
 
                     // A Processed status that has not changed keeps the cell text, so progress
                     // text such as "releasing" set by other handlers is not overwritten.
                     bool isTheSameStatus = oldHeaderInfo.Status.Equals(batchHeader.Status) && batchHeader.Status.IsCode(BatchStatusCode.Processed);
 
 					if (!isTheSameStatus)
-						node.SetValue(7, batchHeader.Status.Message);
+						node.SetValue((int)ColumnID.Status, batchHeader.Status.Message);
 
-					node.SetValue(5, batchHeader.DocumentCount);
-					node.SetValue(6, batchHeader.PageCount);
-					node.SetValue(3, this.GetOwner(batchHeader));
-					node.SetValue(4, batchHeader.Workstation);
+					node.SetValue((int)ColumnID.DocumentsCount, batchHeader.DocumentCount);
+					node.SetValue((int)ColumnID.ImagesCount, batchHeader.PageCount);
+					node.SetValue((int)ColumnID.Owner, this.GetOwner(batchHeader));
+					node.SetValue((int)ColumnID.WorkStation, batchHeader.Workstation);
 
 					node.Tag = batchHeader.Clone();
 
@@ -3446,8 +3446,8 @@ namespace Galtarix.Eclipse.GeneralUI
 			{
 				if (IsNodeAvailable(node, grayedNodes))
 				{
-					string jobName = (string)node.GetValue(1);
-					string batchName = (string)node.GetValue(2);
+					string jobName = (string)node.GetValue((int)ColumnID.JobName);
+					string batchName = (string)node.GetValue((int)ColumnID.BatchName);
 
 					if (!JobsManager.GetInstance().IsExportingOrQueued(jobName, batchName))
 					{
@@ -3484,7 +3484,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					m_BatchesListUI.GrayNodes.Remove(nodeByHeader);
 				}
 
-				this.Batches_List.FocusedColumn = this.Batches_List.Columns[2];
+				this.Batches_List.FocusedColumn = this.Batches_List.Columns[(int)ColumnID.BatchName];
 			}
 		}
 
@@ -3608,9 +3608,9 @@ namespace Galtarix.Eclipse.GeneralUI
 		/// </returns>
 		private bool IsLocked(TreeListNode node)
 		{
-			// Cell 3 holds the owner entry index from GetOwner. It is mapped back to that entry's
+			// The owner cell holds the owner entry index from GetOwner. It is mapped back to that entry's
 			// image.
-			int lockStateIndex = (int)node[3];
+			int lockStateIndex = (int)node[(int)ColumnID.Owner];
 			return this.m_BatchesListUI.GetOwnerImageIndex(lockStateIndex) == LockedOwnerImageIndex;
 		}
 

@@ -813,8 +813,8 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private void d_Batches_List_NodeCellStyle(object sender, GetCustomNodeCellStyleEventArgs e)
         {
-            var owner = e.Node.GetValue(4) as string;
-            if (!string.IsNullOrEmpty(owner) && owner.Equals(Client))
+            var workstation = e.Node.GetValue((int)ColumnID.WorkStation) as string;
+            if (!string.IsNullOrEmpty(workstation) && workstation.Equals(Client))
             {
                 e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
             }
@@ -873,7 +873,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // Column indexes follow the AddRange order in InitializeComponent: 0 Icon, 1 Job Name,
             // 2 Batch Name, 3 Owner, 4 Workstation, 5 Documents, 6 Pages, 7 Status. Reordering
             // that list changes which comparer each column gets.
-            if (e.Column == d_Batches_List.Columns[6] || e.Column == d_Batches_List.Columns[5])
+            if (e.Column == d_Batches_List.Columns[(int)ColumnID.ImagesCount] || e.Column == d_Batches_List.Columns[(int)ColumnID.DocumentsCount])
             {
                 if (e.SortOrder == SortOrder.Ascending)
                 {
@@ -909,7 +909,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     }
                 }
             }
-            else if (e.Column == d_Batches_List.Columns[3])
+            else if (e.Column == d_Batches_List.Columns[(int)ColumnID.Owner])
             {
                 var batch1 = e.Node1.Tag as BatchHeader;
                 var batch2 = e.Node2.Tag as BatchHeader;
@@ -950,7 +950,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     }
                 }
             }
-            else if (e.Column == d_Batches_List.Columns[7])
+            else if (e.Column == d_Batches_List.Columns[(int)ColumnID.Status])
             {
                 if (e.SortOrder == SortOrder.Ascending || e.SortOrder == SortOrder.Descending)
                 {
@@ -959,7 +959,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     e.Result = string.Compare(e.NodeValue1.ToString(), e.NodeValue2.ToString(), true);
                 }
             }
-            else if (e.Column == d_Batches_List.Columns[4])
+            else if (e.Column == d_Batches_List.Columns[(int)ColumnID.WorkStation])
             {
                 var workstation1 = new IncrementalName(e.NodeValue1.ToString());
                 var workstation2 = new IncrementalName(e.NodeValue2.ToString());
@@ -969,7 +969,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     e.Result = workstation1.CompareTo(workstation2);
                 }
             }
-            else if (e.Column == d_Batches_List.Columns[1])
+            else if (e.Column == d_Batches_List.Columns[(int)ColumnID.JobName])
             {
                 var job1 = new IncrementalName(e.NodeValue1.ToString());
                 var job2 = new IncrementalName(e.NodeValue2.ToString());
@@ -981,10 +981,10 @@ namespace Galtarix.Eclipse.GeneralUI
             // This runs after the job comparison above, not as an alternative to it. Equal job
             // names fall back to the batch name in column 2, and that result is negated for
             // descending order.
-            if (e.Column == d_Batches_List.Columns[1] && e.Result == 0)
+            if (e.Column == d_Batches_List.Columns[(int)ColumnID.JobName] && e.Result == 0)
             {
-                var batch1 = new IncrementalName(e.Node1.GetValue(2).ToString());
-                var batch2 = new IncrementalName(e.Node2.GetValue(2).ToString());
+                var batch1 = new IncrementalName(e.Node1.GetValue((int)ColumnID.BatchName).ToString());
+                var batch2 = new IncrementalName(e.Node2.GetValue((int)ColumnID.BatchName).ToString());
                 e.Result = batch1.CompareTo(batch2);
                 if (e.Result != 0 && e.SortOrder == SortOrder.Descending)
                 {
@@ -1136,9 +1136,8 @@ namespace Galtarix.Eclipse.GeneralUI
                         case EclipseShortcutKeysMappingAction.EclipseMappingActionStopBatchExport:
                             if (d_Batches_List.FocusedNode != null)
                             {
-                                // FocusedNode[1] and [2] are the Job Name and Batch Name columns.
-                                string jobName = d_Batches_List.FocusedNode[1].ToString();
-                                string batchName = d_Batches_List.FocusedNode[2].ToString();
+                                string jobName = d_Batches_List.FocusedNode[(int)ColumnID.JobName].ToString();
+                                string batchName = d_Batches_List.FocusedNode[(int)ColumnID.BatchName].ToString();
 
                                 bool jobInExportUI = JobsManager.GetInstance().IsExportingOrQueued(jobName, batchName);
 
@@ -1403,8 +1402,8 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 foreach (TreeListNode node in d_Batches_List.Selection)
                 {
-                    string jobName = (string)node.GetValue(1);
-                    string batchName = (string)node.GetValue(2);
+                    string jobName = (string)node.GetValue((int)ColumnID.JobName);
+                    string batchName = (string)node.GetValue((int)ColumnID.BatchName);
                     if (!result.ContainsKey(jobName))
                     {
                         result.Add(jobName, new List<string>());
