@@ -27,16 +27,14 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
         /// </summary>
         bool m_bUseRemoteProcess = true;
         bool m_bCreateImageDocumentsInMemory = true;
-        //bugid 11114980 : start
         bool m_bMPMSequentialExport;
-        //bugid 11114980 : end
         int m_nJpegQualityForExportPDF = 70;
         /// <summary>
         /// 0 unless set. The PDF creators apply the MRC settings only when this is 9.
         /// </summary>
         int m_nUseDefaultsOfVersion;
         #region Font name(s) filters
-        string m_strEngineFontNamesFilters = "";  //11526317
+        string m_strEngineFontNamesFilters = "";
         #endregion
         bool m_bPDFCorrectSkew = true;
 
@@ -238,7 +236,6 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
             get { return m_nJpegQualityForExportPDF; }
             set { m_nJpegQualityForExportPDF = value; }
         }
-        //bugid 11114980 : start
         /// <summary>
         /// Get and set whether or not resulting files should be exported sequentially as pages are processed or after all images have been processed.
         /// </summary>
@@ -247,7 +244,6 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
             get { return m_bMPMSequentialExport; }
             set { m_bMPMSequentialExport = value; }
         }
-        //bugid 11114980 : end
         #region Font name(s) filters
         /// <summary>
         /// This property is there to set the passed engine font names filter to

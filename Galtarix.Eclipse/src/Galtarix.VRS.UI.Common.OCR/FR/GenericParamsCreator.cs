@@ -215,7 +215,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 			CreateSynthesisParamsForPageObsolete(
 			FREngine.IEngine engine, bool bZonalOCR)
 		{
-			DocumentProperties cSettings = Settings; // ie-5
+			DocumentProperties cSettings = Settings;
 			FREngine.SynthesisParamsForPage params_ = null;
 			// One attempt plus three retries, one second apart, so the method fails after about
 			// three seconds of waiting.
@@ -264,9 +264,8 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 			CreateSynthesisParamsForDocument(
 			FREngine.IEngine engine, bool bZonalOCR)
 		{
-			DocumentProperties cSettings = Settings; // ie-5
+			DocumentProperties cSettings = Settings;
 			FREngine.SynthesisParamsForDocument params_ = null;
-			//ie-3
 			int nRetries = 3;
 			//Do not automatically skip if there are problems
 			while (true)
@@ -491,10 +490,9 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 		public virtual FREngine.SynthesisParamsForPage CreateSynthesisParamsForPage(
 			FREngine.IEngine engine, bool bZonalOCR)
 		{
-			DocumentProperties cSettings = Settings; // ie-5
+			DocumentProperties cSettings = Settings;
 			FREngine.SynthesisParamsForPage params_ = null;
 			FREngine.FontFormattingDetectionParams ffdparams = null;
-			//ie-3
 			int nRetries = 3;
 			//Do not automatically skip if there are problems
 			while (true)
@@ -588,7 +586,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 		protected virtual FREngine.PageAnalysisParams CreatePageAnalysisParams(
 			FREngine.IEngine engine)
 		{
-			DocumentProperties cSettings = Settings; // ie-5
+			DocumentProperties cSettings = Settings;
 			FREngine.PageAnalysisParams params_ = null;
 			int nRetries = 3;
 			//Do not automatically skip if there are problems
@@ -652,7 +650,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 		{
 			try
 			{
-				DocumentProperties settings = Settings; // ie-5
+				DocumentProperties settings = Settings;
 				// An empty language list leaves the engine's default language in place.
 				if (settings.Languages.Count > 0)
 				{

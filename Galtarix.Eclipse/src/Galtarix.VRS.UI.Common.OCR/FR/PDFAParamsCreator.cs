@@ -76,7 +76,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
                 // the same value as above.
                 if (dp.MaximizePerformance)
                 {
-                    // bugid 11430713: Performance issue on PDF export - set WriteLinks to false
+                    // Performance issue on PDF export - set WriteLinks to false
                     oPDFExportParams.PDFFeatures.WriteLinks = false;
                     oPDFExportParams.PDFFeatures.PaperSizeParams.PaperSizeMode =
                     FREngine.PaperSizeModeEnum.PS_ORIGINAL;                    

@@ -53,7 +53,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
                 //Resolution param
                 oPDFExportParams.ResolutionType =
                     FREngine.PDFResolutionTypeEnum.PDF_RESOLUTION_AUTO;
-                //bugid 11158353 integration : PDF and PDF/A functionality shipping with fuzzy search has regressed                    
+                //PDF and PDF/A functionality shipping with fuzzy search has regressed                    
                 if (Settings.KeepAsImagePages.Count > 0)
                 {
                     // Any page marked to be kept as an image takes priority over both text-mode
@@ -101,14 +101,14 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
                     // uncertain words stay as text.
                     oPDFExportParams.PDFFeatures.ReplaceUncertainWordsWithImage = false;
 
-                    // bugid 11430713: Performance issue on PDF export - set WriteLinks to false
+                    // Performance issue on PDF export - set WriteLinks to false
                     oPDFExportParams.PDFFeatures.WriteLinks = false;
                 }
                 // This runs after the PDF/A block, so tagging is off even for PDF/A output when
                 // performance is maximized.
                 if (Settings.MaximizePerformance)
                 {
-                	// Bug id 11416622: Bad performance for exporting as Searchable and PDFA with compliance
+                	// Bad performance for exporting as Searchable and PDFA with compliance
 					// Setting WriteTaggedPDFMode to WT_TAGGED_PDF_OFF when MaximizePerformance is true
 					oPDFExportParams.PDFFeatures.WriteTaggedPDFMode = 
 						FREngine.WriteTaggedPDFModeEnum.WT_TAGGED_PDF_OFF;

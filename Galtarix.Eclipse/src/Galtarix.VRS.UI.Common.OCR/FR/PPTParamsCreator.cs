@@ -15,7 +15,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 		/// <returns>Parameters</returns>
 		public override object CreateExportParamsForDocument(FREngine.IEngine engine)
 		{
-			DocumentProperties settings = Settings; // ie-5
+			DocumentProperties settings = Settings;
 			FREngine.PPTExportParams params_ = null;
 			try
 			{
@@ -44,7 +44,7 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 		protected override FREngine.PageAnalysisParams CreatePageAnalysisParams(
 			FREngine.IEngine engine)
 		{
-			DocumentProperties settings = Settings; // ie-5
+			DocumentProperties settings = Settings;
 			FREngine.PageAnalysisParams params_ = null;
 			try
 			{
