@@ -57,10 +57,10 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
         public FREngineConfig(string SerialNo, string LicPwd, string LicFileName)
         {
             // The folder holding this assembly becomes the engine DLL folder.
-            FileInfo systemfile = new FileInfo(
+            FileInfo assemblyFile = new FileInfo(
                 System.Reflection.Assembly.GetExecutingAssembly().Location);
             // Goes through the setter so a trailing backslash is added.
-            DistributionFolder = systemfile.DirectoryName;
+            DistributionFolder = assemblyFile.DirectoryName;
 
             m_strDeveloperSN = SerialNo;
             m_strOpenLicPassword = LicPwd;
@@ -86,14 +86,14 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
         public FREngineConfig(string SerialNo, string LicPwd,
             string LicFileName, bool UseRemote)
         {
-            FileInfo systemfile = new FileInfo(
+            FileInfo assemblyFile = new FileInfo(
                 System.Reflection.Assembly.GetExecutingAssembly().Location);
 
-            DistributionFolder = systemfile.DirectoryName;
+            DistributionFolder = assemblyFile.DirectoryName;
             // The data folder is a sibling of the distribution folder. For example, C:\App\Bin\
             // gives C:\App\OCR\Data\.
             DataFolder = System.IO.Path.Combine(
-                Directory.GetParent(systemfile.DirectoryName).FullName,@"OCR\Data");
+                Directory.GetParent(assemblyFile.DirectoryName).FullName,@"OCR\Data");
 
             m_strDeveloperSN = SerialNo;
             m_strOpenLicPassword = LicPwd;

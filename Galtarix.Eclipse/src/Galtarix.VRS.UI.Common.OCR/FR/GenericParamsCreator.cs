@@ -54,21 +54,21 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 					int csmVal = 0;
 					if (csmArr != null && csmArr.Length > 0)
 					{
-						string tmpStr;
+						string modeName;
 						FREngine.CorrectSkewModeEnum csmEnum;
 						foreach (string csmString in csmArr)
 						{
 							// Each entry is a suffix of a CorrectSkewModeEnum name, so "
 							// Horizontal " becomes "CSM_CorrectSkewHorizontal", matched without
 							// regard to case.
-							tmpStr = String.Format("CSM_CorrectSkew{0}",
+							modeName = String.Format("CSM_CorrectSkew{0}",
 								csmString.Trim());
 							try
 							{
 								csmEnum = (FREngine.CorrectSkewModeEnum)
 									Enum.Parse(
 										typeof (FREngine.CorrectSkewModeEnum),
-										tmpStr,
+										modeName,
 										true);
 							}
 							catch

@@ -94,13 +94,13 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
             ref FREngine.TextLanguage textlanguage)
         {
             // Kept outside the try so the catch can release it when a later step fails.
-            FREngine.PageProcessingParams oPPOld = null;
+            FREngine.PageProcessingParams oPPP = null;
             try
             {
             
                 // The base call may fill or replace the ref parameters, including oTAP, so the
                 // table check below must come after it.
-                oPPOld = base.CreatePageProcessingParams(engine, bZonalOCR, ref oPAP, ref oRP, ref oPSP, ref oOEP, ref oTAP, ref textlanguage);
+                oPPP = base.CreatePageProcessingParams(engine, bZonalOCR, ref oPAP, ref oRP, ref oPSP, ref oOEP, ref oTAP, ref textlanguage);
                 // oTAP can be null after the base call; in that case null is assigned back to the
                 // page analysis params.
                 if (oTAP != null)
@@ -112,16 +112,16 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
                         }
                 // Reassigned so the changed table settings are used by the page processing params
                 // being returned.
-                oPPOld.PageAnalysisParams.TableAnalysisParams = oTAP;
+                oPPP.PageAnalysisParams.TableAnalysisParams = oTAP;
             }
             catch
             {
                 // Only the outer object is released here; the ref objects stay with the caller.
-                if (oPPOld != null) Helpers.Utility.ReleaseComObject(oPPOld);
+                if (oPPP != null) Helpers.Utility.ReleaseComObject(oPPP);
                 
                 throw;
             }
-            return oPPOld;
+            return oPPP;
         }
 
         /// <summary>
