@@ -21,9 +21,9 @@ namespace Galtarix.VRS.UI.Common.OCR.FR
 			{
 				params_ = engine.CreatePPTExportParams();
 				params_.KeepLines = true;
-				// Color and gray pictures use the same format flag value, 32.
-				params_.PictureExportParams.ColorPictureFormats = 32;
-				params_.PictureExportParams.GrayPictureFormats = 32;
+				// Color and gray pictures use the same format flag, JPEG.
+				params_.PictureExportParams.ColorPictureFormats = (int)FREngine.PictureFormatEnum.PF_Jpeg;
+				params_.PictureExportParams.GrayPictureFormats = (int)FREngine.PictureFormatEnum.PF_Jpeg;
 				// Resolution -1 is passed through to the engine unchanged.
 				params_.PictureExportParams.Resolution = -1;
 				params_.PictureExportParams.JpegQuality = 100;
