@@ -526,10 +526,10 @@ namespace Galtarix.Eclipse.EclipseTools
             string Parameter = null;
             String[] Parts;
 
-            foreach (string wk in Args)
+            foreach (string arg in Args)
             {
                 // Parse switch and get value
-                Parts = Spliter.Split(wk, 3);
+                Parts = Spliter.Split(arg, 3);
 
                 int iLength = Parts.Length;
                 // Arguments without a separator give fewer than three parts and are ignored.

@@ -27,10 +27,10 @@ namespace Galtarix.Eclipse.EclipseTools
             string Parameter = null;
             String[] Parts;
 
-            foreach (string wk in args)
+            foreach (string arg in args)
             {
                 // Parse switch and get value
-                Parts = Spliter.Split(wk, 3);
+                Parts = Spliter.Split(arg, 3);
 
                 int iLength = Parts.Length;
                 if (iLength == 3)
