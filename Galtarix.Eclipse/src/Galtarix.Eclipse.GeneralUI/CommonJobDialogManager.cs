@@ -453,9 +453,9 @@ namespace Galtarix.Eclipse.GeneralUI
 			catch(CommonException.EclipseException exception)
 			{
 				if (exception is EclipseCommonException &&
-					(exception as EclipseCommonException).ErrorCode == 36)
+					(exception as EclipseCommonException).ErrorCode == (int)StorageExceptionEnum.STORAGE_EXC_DISK_FULL)
 				{
-                    // Error code 36 from an EclipseCommonException is shown as the
+                    // A disk-full storage error from an EclipseCommonException is shown as the
                     // file-system-full job exception instead of the raw error; any other
                     // EclipseException is shown as it is.
                     EclipseMessageBox.ShowException(this, ExceptionFactory.CreateException(JobExceptionEnum.JOB_EXC_FILESYSTEM_FULL));

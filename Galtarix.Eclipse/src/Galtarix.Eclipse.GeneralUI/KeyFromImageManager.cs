@@ -2403,7 +2403,7 @@ namespace Galtarix.Eclipse.GeneralUI
                             {
                                 if (exc is EclipseCommonException.EclipseCommonException)
                                 {
-                                    needTrim = ((EclipseCommonException.EclipseCommonException)exc).ErrorCode == 132 ? true : false;
+                                    needTrim = ((EclipseCommonException.EclipseCommonException)exc).ErrorCode == (int)EclipseCommonException.IndexFieldErrors.INDEX_FIELD_VALUE_NEEDS_TRIM ? true : false;
                                 }
                                 else
                                 {

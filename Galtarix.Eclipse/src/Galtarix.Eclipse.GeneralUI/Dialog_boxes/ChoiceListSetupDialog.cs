@@ -29,7 +29,7 @@ namespace Galtarix.Eclipse.GeneralUI.Dialog_boxes
         private DataSourceObject _prevDataSource = null;
         /// <summary>
         /// This is the row cap passed to FillDataSource on refresh. Going over it raises the
-        /// code-133 error, which asks whether to load all rows instead.
+        /// choice-list-out-of-bounds error, which asks whether to load all rows instead.
         /// </summary>
         private const int MaximumItemAllowed = 100;
 
@@ -231,10 +231,10 @@ namespace Galtarix.Eclipse.GeneralUI.Dialog_boxes
                     }
                     catch(EclipseCommonException ex)
                     {
-                        // Error code 133 is the one this handler answers with a prompt: Cancel
-                        // reopens the database setup, and OK loads every record without the
-                        // MaximumItemAllowed cap. Any other code is rethrown to the outer handler.
-                        if (ex.ErrorCode == 133)
+                        // The choice-list-out-of-bounds error is the one this handler answers with a
+                        // prompt: Cancel reopens the database setup, and OK loads every record without
+                        // the MaximumItemAllowed cap. Any other code is rethrown to the outer handler.
+                        if (ex.ErrorCode == (int)IndexFieldErrors.INDEX_FIELD_CHOICE_LIST_OUT_OF_BOUNDS)
                         {
                             if (DialogResult.Cancel == EclipseMessageBox.ShowWarning(string.Format(Resources.Msg_ChoiceListExceeded, ex.Message),
                                 MessageBoxButtons.OKCancel, MessageBoxDefaultButton.Button2))
