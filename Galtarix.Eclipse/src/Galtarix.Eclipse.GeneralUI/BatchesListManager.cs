@@ -663,9 +663,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
 					if (node != null)
 					{
-						SetNodeColumnValue(node, 0, (int)e.Batch.State);
-						SetNodeColumnValue(node, 7, e.Batch.Header.Status.Message);
-						SetNodeColumnValue(node, 3, this.GetOwner(e.Batch.Header));
+						SetNodeColumnValue(node, (int)ColumnID.State, (int)e.Batch.State);
+						SetNodeColumnValue(node, (int)ColumnID.Status, e.Batch.Header.Status.Message);
+						SetNodeColumnValue(node, (int)ColumnID.Owner, this.GetOwner(e.Batch.Header));
 					}
 				}
 				finally
@@ -692,7 +692,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
 					// Unlike the other handlers there is no null check on the node here.
 					// SetNodeColumnValue ignores a null node.
-					SetNodeColumnValue(node, 7, message);
+					SetNodeColumnValue(node, (int)ColumnID.Status, message);
 				}
 				finally
 				{
@@ -723,9 +723,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
 						if (batchHeader != null && node != null)
 						{
-							SetNodeColumnValue(node, 0, (int)batchHeader.State);
-							SetNodeColumnValue(node, 7, batchHeader.Status.Message);
-							SetNodeColumnValue(node, 3, this.GetOwner(e.Batch.Header));
+							SetNodeColumnValue(node, (int)ColumnID.State, (int)batchHeader.State);
+							SetNodeColumnValue(node, (int)ColumnID.Status, batchHeader.Status.Message);
+							SetNodeColumnValue(node, (int)ColumnID.Owner, this.GetOwner(e.Batch.Header));
 						}
 					}
 				}
@@ -781,10 +781,10 @@ namespace Galtarix.Eclipse.GeneralUI
 					TreeListNode node = GetBatchNode(e.Batch.Name, e.OfJob.Name);
 					if (node != null)
 					{
-						SetNodeColumnValue(node, 0, (int)e.Batch.Header.State);
+						SetNodeColumnValue(node, (int)ColumnID.State, (int)e.Batch.Header.State);
 						// The value is truncated by the int cast, so 99.9 percent shows as 99.
-						SetNodeColumnValue(node, 7, String.Format(Resources.BatchesListManager_BatchStatus_Releasing, (int)(100 * percent)));
-						SetNodeColumnValue(node, 3, this.GetOwner(e.Batch.Header));
+						SetNodeColumnValue(node, (int)ColumnID.Status, String.Format(Resources.BatchesListManager_BatchStatus_Releasing, (int)(100 * percent)));
+						SetNodeColumnValue(node, (int)ColumnID.Owner, this.GetOwner(e.Batch.Header));
 					}
 				}
 				finally
@@ -818,7 +818,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					TreeListNode node = GetBatchNode(arg.BatchName, arg.JobName);
 					if (node != null)
 					{
-						SetNodeColumnValue(node, 7, String.Format(Resources.BatchesListManager_BatchStatus_Releasing, (int)(arg.Percent)));
+						SetNodeColumnValue(node, (int)ColumnID.Status, String.Format(Resources.BatchesListManager_BatchStatus_Releasing, (int)(arg.Percent)));
 					}
 				}
 				finally
@@ -847,9 +847,9 @@ namespace Galtarix.Eclipse.GeneralUI
 					TreeListNode node = GetBatchNode(e.Batch.Name, batch.Header.JobName);
 					if (batch != null && node != null)
 					{
-						SetNodeColumnValue(node, 0, (int)batch.State);
-						SetNodeColumnValue(node, 7, batch.Header.Status.Message);
-						SetNodeColumnValue(node, 3, this.GetOwner(batch.Header));
+						SetNodeColumnValue(node, (int)ColumnID.State, (int)batch.State);
+						SetNodeColumnValue(node, (int)ColumnID.Status, batch.Header.Status.Message);
+						SetNodeColumnValue(node, (int)ColumnID.Owner, this.GetOwner(batch.Header));
 					}
 					// Starts the page counter of the next release from zero.
 					this.m_pagesReleased = 0;
@@ -1356,7 +1356,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
 						if (node != null)
 						{
-							SetNodeColumnValue(node, 5, e.DocumentCount);
+							SetNodeColumnValue(node, (int)ColumnID.DocumentsCount, e.DocumentCount);
 						}
 					}
 				}
@@ -1394,7 +1394,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
 						if (node != null)
 						{
-							SetNodeColumnValue(node, 6, e.PageCount);
+							SetNodeColumnValue(node, (int)ColumnID.ImagesCount, e.PageCount);
 						}
 					}
 				}
@@ -1551,7 +1551,7 @@ namespace Galtarix.Eclipse.GeneralUI
 					if (node != null)
 					{
 						// Closing changes the owner and lock icon.
-						SetNodeColumnValue(node, 3, this.GetOwner(e.Batch));
+						SetNodeColumnValue(node, (int)ColumnID.Owner, this.GetOwner(e.Batch));
 						this.ClearFocus();
 					}
 				}
@@ -3625,7 +3625,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
 			if (node != null)
 			{
-				SetNodeColumnValue(node, 7, show ? Resources.BatchesListManager_BatchStatus_ReceivingImages : string.Empty);
+				SetNodeColumnValue(node, (int)ColumnID.Status, show ? Resources.BatchesListManager_BatchStatus_ReceivingImages : string.Empty);
 			}
 		}
 		#endregion
