@@ -59,9 +59,9 @@ namespace Galtarix.Eclipse.GeneralUI
 		{
 			// Index 1 is the custom interface, which unlocks the individual check boxes and ribbon
 			// tabs; index 0 is the full interface.
-			bool bReset = (sender as RadioGroup).SelectedIndex == 1;
-			SetOtherCheckEditsStatus( bReset );
-			SetRibbonTabsStatus( bReset );
+			bool bCustom = (sender as RadioGroup).SelectedIndex == 1;
+			SetOtherCheckEditsStatus( bCustom );
+			SetRibbonTabsStatus( bCustom );
 
 			bool isComplete  = radioGroupUI.SelectedIndex == 0;
 			// The full interface shows every ribbon item, so the role flag follows the radio group

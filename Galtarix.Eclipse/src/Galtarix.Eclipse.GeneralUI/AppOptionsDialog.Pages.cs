@@ -29,59 +29,59 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private void UpdateUI_TabUserInterfaceItems()
         {
-            Dictionary<string, UserInterfaceItem> allUIItems_fake = new Dictionary<string, UserInterfaceItem>();
+            Dictionary<string, UserInterfaceItem> allUIItems = new Dictionary<string, UserInterfaceItem>();
             //Section UI Ribbon Tabs
             UserInterfaceItem rootUIItems = new UserInterfaceItem(string.Empty, null);
             // Each header goes into the dictionary before its children, because children find
             // their parent by the header's Name.
-            allUIItems_fake.Add(lblAppMenu.Name, new UserInterfaceItem(lblAppMenu.Name, lblAppMenu));
-            rootUIItems.Items.Add(allUIItems_fake[lblAppMenu.Name]);
-            AddUserInterfaceItem(allUIItems_fake, "AppMenuNew", ckbAppMenuNew, lblAppMenu.Name);
-            AddUserInterfaceItem(allUIItems_fake, "AppMenuSave", ckbAppMenuSave, lblAppMenu.Name);
-            AddUserInterfaceItem(allUIItems_fake, "AppMenuPublish", ckbPublish, lblAppMenu.Name);
-            AddUserInterfaceItem(allUIItems_fake, "AppMenuDelete", ckbAppMenuDelete, lblAppMenu.Name);
+            allUIItems.Add(lblAppMenu.Name, new UserInterfaceItem(lblAppMenu.Name, lblAppMenu));
+            rootUIItems.Items.Add(allUIItems[lblAppMenu.Name]);
+            AddUserInterfaceItem(allUIItems, "AppMenuNew", ckbAppMenuNew, lblAppMenu.Name);
+            AddUserInterfaceItem(allUIItems, "AppMenuSave", ckbAppMenuSave, lblAppMenu.Name);
+            AddUserInterfaceItem(allUIItems, "AppMenuPublish", ckbPublish, lblAppMenu.Name);
+            AddUserInterfaceItem(allUIItems, "AppMenuDelete", ckbAppMenuDelete, lblAppMenu.Name);
 
-            allUIItems_fake.Add(lblQAT.Name, new UserInterfaceItem(lblQAT.Name, lblQAT));
-            rootUIItems.Items.Add(allUIItems_fake[lblQAT.Name]);
-            AddUserInterfaceItem(allUIItems_fake, "QATLockContent", ckbQATLockContent, lblQAT.Name);
-            AddUserInterfaceItem(allUIItems_fake, "QATCut", ckbQATCut, lblQAT.Name);
-            AddUserInterfaceItem(allUIItems_fake, "QATCopyPaste", ckbQATCopy_Paste, lblQAT.Name);
+            allUIItems.Add(lblQAT.Name, new UserInterfaceItem(lblQAT.Name, lblQAT));
+            rootUIItems.Items.Add(allUIItems[lblQAT.Name]);
+            AddUserInterfaceItem(allUIItems, "QATLockContent", ckbQATLockContent, lblQAT.Name);
+            AddUserInterfaceItem(allUIItems, "QATCut", ckbQATCut, lblQAT.Name);
+            AddUserInterfaceItem(allUIItems, "QATCopyPaste", ckbQATCopy_Paste, lblQAT.Name);
 
-            allUIItems_fake.Add(lblScanProfiles.Name, new UserInterfaceItem(lblScanProfiles.Name, lblScanProfiles));
-            rootUIItems.Items.Add(allUIItems_fake[lblScanProfiles.Name]);
-            AddUserInterfaceItem(allUIItems_fake, "ShowScanProfileComboBox", ckbProfilesSelectionList, lblScanProfiles.Name);
-            AddUserInterfaceItem(allUIItems_fake, "ShowScanProfileButtons", ckbProfilesTools, lblScanProfiles.Name);
+            allUIItems.Add(lblScanProfiles.Name, new UserInterfaceItem(lblScanProfiles.Name, lblScanProfiles));
+            rootUIItems.Items.Add(allUIItems[lblScanProfiles.Name]);
+            AddUserInterfaceItem(allUIItems, "ShowScanProfileComboBox", ckbProfilesSelectionList, lblScanProfiles.Name);
+            AddUserInterfaceItem(allUIItems, "ShowScanProfileButtons", ckbProfilesTools, lblScanProfiles.Name);
 
-            allUIItems_fake.Add(lblBatches.Name, new UserInterfaceItem(lblBatches.Name, lblBatches));
-            rootUIItems.Items.Add(allUIItems_fake[lblBatches.Name]);
-            AddUserInterfaceItem(allUIItems_fake, "BatchesRename", ckbBatchesRename, lblBatches.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchesDelete", ckbBatchesDelete, lblBatches.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchesStartExport", ckbBatchesStartExport, lblBatches.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchesStopExport", ckbBatchesStopExport, lblBatches.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchesClose", ckbBatchesClose, lblBatches.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchesSuspend", ckbBatchesSuspend, lblBatches.Name);
+            allUIItems.Add(lblBatches.Name, new UserInterfaceItem(lblBatches.Name, lblBatches));
+            rootUIItems.Items.Add(allUIItems[lblBatches.Name]);
+            AddUserInterfaceItem(allUIItems, "BatchesRename", ckbBatchesRename, lblBatches.Name);
+            AddUserInterfaceItem(allUIItems, "BatchesDelete", ckbBatchesDelete, lblBatches.Name);
+            AddUserInterfaceItem(allUIItems, "BatchesStartExport", ckbBatchesStartExport, lblBatches.Name);
+            AddUserInterfaceItem(allUIItems, "BatchesStopExport", ckbBatchesStopExport, lblBatches.Name);
+            AddUserInterfaceItem(allUIItems, "BatchesClose", ckbBatchesClose, lblBatches.Name);
+            AddUserInterfaceItem(allUIItems, "BatchesSuspend", ckbBatchesSuspend, lblBatches.Name);
 
-            allUIItems_fake.Add(lblBatchStateFilter.Name, new UserInterfaceItem(lblBatchStateFilter.Name, lblBatchStateFilter));
-            rootUIItems.Items.Add(allUIItems_fake[lblBatchStateFilter.Name]);
-            AddUserInterfaceItem(allUIItems_fake, "BatchStateScan", ckbBatchStateFilterScan, lblBatchStateFilter.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchStateIndex", ckbBatchStateFilterIndex, lblBatchStateFilter.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchStateExport", ckbBatchStateFilterExport, lblBatchStateFilter.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchStateExported", ckbBatchStateFilterExported, lblBatchStateFilter.Name);
-            AddUserInterfaceItem(allUIItems_fake, "BatchStateError", ckbBatchStateFilterError, lblBatchStateFilter.Name);
+            allUIItems.Add(lblBatchStateFilter.Name, new UserInterfaceItem(lblBatchStateFilter.Name, lblBatchStateFilter));
+            rootUIItems.Items.Add(allUIItems[lblBatchStateFilter.Name]);
+            AddUserInterfaceItem(allUIItems, "BatchStateScan", ckbBatchStateFilterScan, lblBatchStateFilter.Name);
+            AddUserInterfaceItem(allUIItems, "BatchStateIndex", ckbBatchStateFilterIndex, lblBatchStateFilter.Name);
+            AddUserInterfaceItem(allUIItems, "BatchStateExport", ckbBatchStateFilterExport, lblBatchStateFilter.Name);
+            AddUserInterfaceItem(allUIItems, "BatchStateExported", ckbBatchStateFilterExported, lblBatchStateFilter.Name);
+            AddUserInterfaceItem(allUIItems, "BatchStateError", ckbBatchStateFilterError, lblBatchStateFilter.Name);
 
-            allUIItems_fake.Add(lblViewers.Name, new UserInterfaceItem(lblViewers.Name, lblViewers));
-            rootUIItems.Items.Add(allUIItems_fake[lblViewers.Name]);
-            AddUserInterfaceItem(allUIItems_fake, "ViewersMove", ckbViewersMove, lblViewers.Name);
+            allUIItems.Add(lblViewers.Name, new UserInterfaceItem(lblViewers.Name, lblViewers));
+            rootUIItems.Items.Add(allUIItems[lblViewers.Name]);
+            AddUserInterfaceItem(allUIItems, "ViewersMove", ckbViewersMove, lblViewers.Name);
 
-            allUIItems_fake.Add(lblMiniToolbars.Name, new UserInterfaceItem(lblMiniToolbars.Name, lblMiniToolbars));
-            rootUIItems.Items.Add(allUIItems_fake[lblMiniToolbars.Name]);
-            AddUserInterfaceItem(allUIItems_fake, "MiniToolbarsSave", ckbMiniToolbarsSave, lblMiniToolbars.Name);
+            allUIItems.Add(lblMiniToolbars.Name, new UserInterfaceItem(lblMiniToolbars.Name, lblMiniToolbars));
+            rootUIItems.Items.Add(allUIItems[lblMiniToolbars.Name]);
+            AddUserInterfaceItem(allUIItems, "MiniToolbarsSave", ckbMiniToolbarsSave, lblMiniToolbars.Name);
 
             //add the ribbon
-            allUIItems_fake.Add(lblRibbon.Name, new UserInterfaceItem(lblRibbon.Name, lblRibbon));
+            allUIItems.Add(lblRibbon.Name, new UserInterfaceItem(lblRibbon.Name, lblRibbon));
             // The ribbon header is added last among the roots, so the tab walk below places it
             // after the fixed menu and toolbar sections.
-            rootUIItems.Items.Add(allUIItems_fake[lblRibbon.Name]);
+            rootUIItems.Items.Add(allUIItems[lblRibbon.Name]);
             //add all ribbon tabs into UI (generic lib)            
             foreach(EclipseRibbonTabID tabID in Enum.GetValues(typeof(EclipseRibbonTabID)))
             {
@@ -90,7 +90,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 CheckEdit cbItem = GetRibbonTabID(tabID);
                 if (cbItem != null)
                 {
-                    AddUserInterfaceItem(allUIItems_fake, cbItem.Name, cbItem, lblRibbon.Name);
+                    AddUserInterfaceItem(allUIItems, cbItem.Name, cbItem, lblRibbon.Name);
                 }
             }
             //add all ribbon groups into UI (generic lib)            
@@ -100,7 +100,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 if (cbItem != null)
                 {
                     // Ribbon groups are added without a parent name, unlike the ribbon tabs above.
-                    AddUserInterfaceItem(allUIItems_fake, cbItem.Name, cbItem);
+                    AddUserInterfaceItem(allUIItems, cbItem.Name, cbItem);
                 }
             }
             //add all ribbon tab groups into UI (generic lib)            
@@ -110,7 +110,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 if (cbItem != null)
                 {
                     // Tab groups are also added without a parent name.
-                    AddUserInterfaceItem(allUIItems_fake, cbItem.Name, cbItem);
+                    AddUserInterfaceItem(allUIItems, cbItem.Name, cbItem);
                 }
             }
             //Set the tab order according to the dictionary
@@ -203,9 +203,9 @@ namespace Galtarix.Eclipse.GeneralUI
             }
 
             connMgr.RefreshConnectors();
-            foreach (ExportConnectorInfo aname in connMgr.Connectors.Values)
+            foreach (ExportConnectorInfo connectorInfo in connMgr.Connectors.Values)
             {
-                exportAppNames.Add(aname.LocalizedName);
+                exportAppNames.Add(connectorInfo.LocalizedName);
             }
 
             // The list box is bound to a new list each time this runs, so earlier entries are

@@ -481,8 +481,8 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private void SetTabIndexAndLocation(UserInterfaceItem item, ref int index, int level)
         {
-            const int yDet = 18;
-            const int yMax = 21;
+            const int indentPerLevel = 18;
+            const int rowHeight = 21;
             const int x0 = 32;
             const int y0 = 30;
             if (item.UIControl != null)
@@ -496,7 +496,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 {
                     item.UIControl.Visible = true;
                     item.UIControl.TabIndex = index;
-                    item.UIControl.Location = new Point(x0 + yDet * level, y0 + yMax * index);
+                    item.UIControl.Location = new Point(x0 + indentPerLevel * level, y0 + rowHeight * index);
                     // The index is shared across the whole walk through the ref parameter, so row
                     // numbers keep increasing across siblings and subtrees.
                     index++;
