@@ -1098,9 +1098,9 @@ namespace Galtarix.Eclipse.GeneralUI
 					// re-created under the same name gets a fresh node.
 					foreach (KeyValuePair<string, List<string>> kvp in e.DeletedBatches)
 					{
-						foreach (string batchName2 in kvp.Value)
+						foreach (string deletedBatchName in kvp.Value)
 						{
-							RemoveNodeByBatchName(batchName2, kvp.Key);
+							RemoveNodeByBatchName(deletedBatchName, kvp.Key);
 						}
 					}
 
@@ -2619,8 +2619,8 @@ namespace Galtarix.Eclipse.GeneralUI
 							// Cells 2 and 1 hold the batch name and the job name.
 							batchName = (string)batcheNodes[0].GetValue((int)ColumnID.BatchName);
 							jobName = (string)batcheNodes[0].GetValue((int)ColumnID.JobName);
-							string str = string.Format(Resources.RibbonBarManager_CfmDeleteBatch, batchName, jobName);
-							dlgRes = EclipseMessageBox.ShowMessage(str, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+							string prompt = string.Format(Resources.RibbonBarManager_CfmDeleteBatch, batchName, jobName);
+							dlgRes = EclipseMessageBox.ShowMessage(prompt, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 						}
 
 						// If user clicked Yes button, delete the batchss
@@ -3260,13 +3260,13 @@ namespace Galtarix.Eclipse.GeneralUI
 
 					// Computed before any change, so every node is judged against the same
 					// settings. FilterForNode may add nodes to the gray list while this runs.
-					var filterDatatable1 = Batches_List.Nodes.Cast<TreeListNode>().Select(node => new
+					var visibilityChanges = Batches_List.Nodes.Cast<TreeListNode>().Select(node => new
 					{
 						node,
 						state = FilterForNode(node)
 					}).Where(e => e.node.Visible != e.state.Visible).
 					Select(e => new System.Collections.Generic.KeyValuePair<TreeListNode, bool>(e.node, e.state.Visible)).ToList();
-					foreach (KeyValuePair<TreeListNode, bool> pair in filterDatatable1)
+					foreach (KeyValuePair<TreeListNode, bool> pair in visibilityChanges)
 					{
 						pair.Key.Visible = pair.Value;
 					}
@@ -3610,8 +3610,8 @@ namespace Galtarix.Eclipse.GeneralUI
 		{
 			// The owner cell holds the owner entry index from GetOwner. It is mapped back to that entry's
 			// image.
-			int lockStateIndex = (int)node[(int)ColumnID.Owner];
-			return this.m_BatchesListUI.GetOwnerImageIndex(lockStateIndex) == LockedOwnerImageIndex;
+			int ownerIndex = (int)node[(int)ColumnID.Owner];
+			return this.m_BatchesListUI.GetOwnerImageIndex(ownerIndex) == LockedOwnerImageIndex;
 		}
 
 		/// <summary>
