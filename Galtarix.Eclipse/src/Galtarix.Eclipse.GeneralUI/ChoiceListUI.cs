@@ -298,23 +298,23 @@ namespace Galtarix.Eclipse.GeneralUI
             // loads run one at a time across all fields.
             lock (sm_oLock)
             {
-                IndexFieldControlType requiredControlType = ControlType;
+                IndexFieldControlType currentControlType = ControlType;
                 // The editor kind follows only from the suggested values. With none, a LookUpEdit
                 // limited to the available values is used. With one or more, a ComboBoxEdit that
                 // also takes free text is used.
-                IndexFieldControlType instType = IndexFieldControlType.Unknown;
+                IndexFieldControlType neededControlType = IndexFieldControlType.Unknown;
                 if (indexField.SuggestedValues.Count < 1)
                 {
-                    instType = IndexFieldControlType.LookUpEdit;
+                    neededControlType = IndexFieldControlType.LookUpEdit;
                 }
                 else
                 {
-                    instType = IndexFieldControlType.ComboBoxEdit;
+                    neededControlType = IndexFieldControlType.ComboBoxEdit;
                 }
                 // The editor is rebuilt when its kind or the field changes. A reload of the same
                 // field with the same kind only refreshes read-only state, id and value, so the
                 // label, the required marker and the choice list keep what the earlier load set.
-                bool replaceControl = (instType != requiredControlType) || (_id != indexField.Id);
+                bool replaceControl = (neededControlType != currentControlType) || (_id != indexField.Id);
                 if (replaceControl)
                 {
                     // suspending layout while reconstructing index field controls

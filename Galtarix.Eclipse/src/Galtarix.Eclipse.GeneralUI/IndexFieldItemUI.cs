@@ -433,25 +433,25 @@ namespace Galtarix.Eclipse.GeneralUI
 		            {
 		                if (ControlType == IndexFieldControlType.TextEdit)
 		                {
-		                    TextEdit oldIndex = (TextEdit) m_oIndexControl;
-		                    oldIndex.Properties.Enter -= IndexFieldValue_Properties_Enter;
-		                    oldIndex.Properties.Leave -= IndexFieldValue_Properties_Leave;
-		                    oldIndex.EditValueChanged -= IndexFieldValue_EditValueChanged;
-		                    oldIndex.MouseEnter -= IndexFieldValue_MouseEnter;
+		                    TextEdit oldIndexControl = (TextEdit) m_oIndexControl;
+		                    oldIndexControl.Properties.Enter -= IndexFieldValue_Properties_Enter;
+		                    oldIndexControl.Properties.Leave -= IndexFieldValue_Properties_Leave;
+		                    oldIndexControl.EditValueChanged -= IndexFieldValue_EditValueChanged;
+		                    oldIndexControl.MouseEnter -= IndexFieldValue_MouseEnter;
 		                    // The text box detaches MouseDown from Properties, but the combo box
 		                    // detaches it from the control. Each must mirror the matching
 		                    // subscription below, or the handler stays attached.
-		                    oldIndex.Properties.MouseDown -= IndexFieldValue_MouseClick;
+		                    oldIndexControl.Properties.MouseDown -= IndexFieldValue_MouseClick;
 
 		                }
 		                else if (ControlType == IndexFieldControlType.ComboBoxEdit)
 		                {
-		                    ComboBoxEdit oldIndex = (ComboBoxEdit) m_oIndexControl;
-		                    oldIndex.Properties.Enter -= IndexFieldValue_Properties_Enter;
-		                    oldIndex.Properties.Leave -= IndexFieldValue_Properties_Leave;
-		                    oldIndex.EditValueChanged -= IndexFieldValue_EditValueChanged;
-		                    oldIndex.MouseEnter -= IndexFieldValue_MouseEnter;
-		                    oldIndex.MouseDown -= IndexFieldValue_MouseClick;
+		                    ComboBoxEdit oldIndexControl = (ComboBoxEdit) m_oIndexControl;
+		                    oldIndexControl.Properties.Enter -= IndexFieldValue_Properties_Enter;
+		                    oldIndexControl.Properties.Leave -= IndexFieldValue_Properties_Leave;
+		                    oldIndexControl.EditValueChanged -= IndexFieldValue_EditValueChanged;
+		                    oldIndexControl.MouseEnter -= IndexFieldValue_MouseEnter;
+		                    oldIndexControl.MouseDown -= IndexFieldValue_MouseClick;
 		                }
 
 
@@ -508,20 +508,20 @@ namespace Galtarix.Eclipse.GeneralUI
 		                newIndexControl.MouseDown += IndexFieldValue_MouseClick;
 		                newIndexControl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
 
-		                ComboBoxItemCollection i = newIndexControl.Properties.Items;
+		                ComboBoxItemCollection suggestedValues = newIndexControl.Properties.Items;
 
-		                i.BeginUpdate();
-		                i.Clear();
+		                suggestedValues.BeginUpdate();
+		                suggestedValues.Clear();
 		                try
 		                {
 		                    foreach (SuggestedValue sv in indexField.SuggestedValues)
 		                    {
-		                        i.Add(sv.Value);
+		                        suggestedValues.Add(sv.Value);
 		                    }
 		                }
 		                finally
 		                {
-		                    i.EndUpdate();
+		                    suggestedValues.EndUpdate();
 		                }
 
 		                // The suggestions only fill the list. Clearing the selection leaves the
@@ -559,22 +559,22 @@ namespace Galtarix.Eclipse.GeneralUI
 		            else if (ControlType == IndexFieldControlType.ComboBoxEdit)
 		            {
 		                ComboBoxEdit ctrl = (ComboBoxEdit) m_oIndexControl;
-		                ComboBoxItemCollection i = ctrl.Properties.Items;
+		                ComboBoxItemCollection suggestedValues = ctrl.Properties.Items;
 
 		                // BeginUpdate/EndUpdate in try/finally keeps the list from redrawing for
 		                // each added item. It also makes sure updates resume if an add throws.
-		                i.BeginUpdate();
-		                i.Clear();
+		                suggestedValues.BeginUpdate();
+		                suggestedValues.Clear();
 		                try
 		                {
 		                    foreach (SuggestedValue sv in indexField.SuggestedValues)
 		                    {
-		                        i.Add(sv.Value);
+		                        suggestedValues.Add(sv.Value);
 		                    }
 		                }
 		                finally
 		                {
-		                    i.EndUpdate();
+		                    suggestedValues.EndUpdate();
 		                }
 
 		                ctrl.SelectedIndex = -1;
