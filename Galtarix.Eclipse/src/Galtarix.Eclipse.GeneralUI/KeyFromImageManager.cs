@@ -1520,11 +1520,11 @@ namespace Galtarix.Eclipse.GeneralUI
 
             int currentDocNumber = m_JobsManager.CurrentDocument.Number;
             m_JobsManager.MoveToPrevDoc();
-            int nextDocNumber = m_JobsManager.CurrentDocument.Number;
+            int prevDocNumber = m_JobsManager.CurrentDocument.Number;
 
             // Same forced reload as for forward navigation, but wrapping to the bottom of the
             // batch when already on the first document.
-            if (currentDocNumber == nextDocNumber)
+            if (currentDocNumber == prevDocNumber)
             {
                 m_JobsManager.SetCurrentDocument(0);
                 m_JobsManager.SetCurrentDocument(currentDocNumber);
@@ -1678,10 +1678,10 @@ namespace Galtarix.Eclipse.GeneralUI
                     // Snapshot of stored values taken before the script runs. A reject-and-skip
                     // from the script restores the fields from it.
                     m_OriginalFieldValues = new Dictionary<string, string>();
-                    for (int fieldCount = 0; fieldCount < document.OfBatch.OfJob.IndexFields.Length; fieldCount++)
+                    for (int fieldIndex = 0; fieldIndex < document.OfBatch.OfJob.IndexFields.Length; fieldIndex++)
                     {
-                        string fieldValue = document.GetIndexDataValue(document.OfBatch.OfJob.IndexFields[fieldCount].Label);
-                        m_OriginalFieldValues.Add(document.OfBatch.OfJob.IndexFields[fieldCount].Label, fieldValue);
+                        string fieldValue = document.GetIndexDataValue(document.OfBatch.OfJob.IndexFields[fieldIndex].Label);
+                        m_OriginalFieldValues.Add(document.OfBatch.OfJob.IndexFields[fieldIndex].Label, fieldValue);
                     }
 
                     // The marker is pushed before the script runs. A save-and-skip below can
@@ -1710,13 +1710,13 @@ namespace Galtarix.Eclipse.GeneralUI
                     // per-batch mode it only sets the loop flag, and the loop does the moving.
                     if (saveAndSkip)
                     {
-                        for (int fieldCount = 0; fieldCount < document.OfBatch.OfJob.IndexFields.Length; fieldCount++)
+                        for (int fieldIndex = 0; fieldIndex < document.OfBatch.OfJob.IndexFields.Length; fieldIndex++)
                         {
-                            string originalFieldValue = m_KeyFromImageUI.GetFieldValue(m_KeyFromImageUI.GetIndexField(document.OfBatch.OfJob.IndexFields[fieldCount].Id));
-                            string newFieldValue = m_NetScriptExecution.GetIndexFieldValue(document.OfBatch.OfJob.IndexFields[fieldCount].Label, originalFieldValue);
+                            string originalFieldValue = m_KeyFromImageUI.GetFieldValue(m_KeyFromImageUI.GetIndexField(document.OfBatch.OfJob.IndexFields[fieldIndex].Id));
+                            string newFieldValue = m_NetScriptExecution.GetIndexFieldValue(document.OfBatch.OfJob.IndexFields[fieldIndex].Label, originalFieldValue);
                             if (newFieldValue != null && false == originalFieldValue.Equals(newFieldValue))
                             {
-                                IIndexFieldUI indexFieldUI = m_KeyFromImageUI.GetIndexField(document.OfBatch.OfJob.IndexFields[fieldCount].Id);
+                                IIndexFieldUI indexFieldUI = m_KeyFromImageUI.GetIndexField(document.OfBatch.OfJob.IndexFields[fieldIndex].Id);
                                 indexFieldUI.Value = newFieldValue;
                                 UpdateUI_SetFieldValue(document, indexFieldUI, false, true);
                             }
@@ -2079,16 +2079,16 @@ namespace Galtarix.Eclipse.GeneralUI
 
             String fieldToBind = String.IsNullOrEmpty(ActiveIndexFieldName) ? document.OfBatch.OfJob.CurrentIndexField.Label : ActiveIndexFieldName;
 
-            IIndexFieldUI currentIndexFieldUI1;
+            IIndexFieldUI invalidDocumentFieldUI;
             // Document-level errors are stored on DocumentInfo, and
             // ShowDocumentValidationErrorMessage shows them again when the document is reopened.
             if (isDocumentValidation)
             {
                 if (!String.IsNullOrEmpty(ValidationErrorMessage))
                 {
-                    currentIndexFieldUI1 = m_KeyFromImageUI.GetIndexField(fieldToBind);
-                    currentIndexFieldUI1.ErrorMessage = ValidationErrorMessage;
-                    document.DocumentInfo.InvalidIndexFieldId = currentIndexFieldUI1.Id;
+                    invalidDocumentFieldUI = m_KeyFromImageUI.GetIndexField(fieldToBind);
+                    invalidDocumentFieldUI.ErrorMessage = ValidationErrorMessage;
+                    document.DocumentInfo.InvalidIndexFieldId = invalidDocumentFieldUI.Id;
                 }
                 else
                     document.DocumentInfo.InvalidIndexFieldId = Guid.Empty;
@@ -2096,10 +2096,10 @@ namespace Galtarix.Eclipse.GeneralUI
                 return;
             }
 
-            IIndexFieldUI currentIndexFieldUI2 = m_KeyFromImageUI.GetIndexField(fieldToBind);
-            currentIndexFieldUI2.ErrorMessage = ValidationErrorMessage;
+            IIndexFieldUI invalidFieldUI = m_KeyFromImageUI.GetIndexField(fieldToBind);
+            invalidFieldUI.ErrorMessage = ValidationErrorMessage;
 
-            document.SetIndexErrorMessage(currentIndexFieldUI2.Id, ValidationErrorMessage);
+            document.SetIndexErrorMessage(invalidFieldUI.Id, ValidationErrorMessage);
         }               
 
         private void HandleValidationScriptExceptions(DiskDocument document, Dictionary<string, string> originalFieldValues, Exception validationScriptException)
