@@ -293,10 +293,10 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void ListDragTarget_DragDrop(object sender, DragEventArgs e)
         {
-            Type StringType = typeof(DevExpress.XtraEditors.Controls.ImageListBoxItem);
-            if (e.Data.GetDataPresent(StringType))
+            Type itemType = typeof(DevExpress.XtraEditors.Controls.ImageListBoxItem);
+            if (e.Data.GetDataPresent(itemType))
             {
-                object draggedItem = e.Data.GetData(StringType);
+                object draggedItem = e.Data.GetData(itemType);
 
                 if (e.Effect == DragDropEffects.Move)
                 {
