@@ -393,8 +393,8 @@ namespace Galtarix.Eclipse.GeneralUI
                     Control tbEditor = e.control.Controls.OfType<TextEdit>().First();
                     // Leaving and re-entering the focused field re-runs the save and field-change
                     // handling without the user moving focus.
-                    indexFieldUI_Leave((tbEditor as Control), e);
-                    indexFieldUI_Enter((tbEditor as Control), e);
+                    indexFieldUI_Leave(tbEditor, e);
+                    indexFieldUI_Enter(tbEditor, e);
                 }
             }
             catch(Exception ex)
