@@ -412,8 +412,7 @@ namespace Galtarix.Eclipse.GeneralUI
                             // "Invoice".
                             ExtractChoiceListValue(value, out tag, out description);
 
-                            var answer = new ChoiceItem(tag, description);
-                            choiceList.Add(answer);
+                            choiceList.Add(new ChoiceItem(tag, description));
                         }
                         // The list is sorted with ChoiceItem.CompareTo, which orders by Name using
                         // a culture-sensitive string comparison.

@@ -154,8 +154,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // Returns null for any index outside the list.
             if (nItemIndex < 0 || nItemIndex > imageListBoxControl.Items.Count - 1)
                 return null;
-            String strSelectedItem = imageListBoxControl.Items[nItemIndex].Value.ToString();
-            return strSelectedItem;
+            return imageListBoxControl.Items[nItemIndex].Value.ToString();
         }
 
         /// <summary>

@@ -1190,8 +1190,7 @@ namespace Galtarix.Eclipse.GeneralUI
                         return;
                 }
 
-                TaskStatusTextEventArgs taskStatusTextEventArgsStatusBar = new TaskStatusTextEventArgs(string.Empty);
-                FireTaskStatusTextEvent(this, taskStatusTextEventArgsStatusBar);
+                FireTaskStatusTextEvent(this, new TaskStatusTextEventArgs(string.Empty));
 
                 if (m_JobsManager.CurrentDocument != null)
                 {
