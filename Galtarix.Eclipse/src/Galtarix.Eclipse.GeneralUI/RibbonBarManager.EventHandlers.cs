@@ -430,7 +430,6 @@ namespace Galtarix.Eclipse.GeneralUI
                 return;
             }
 
-            /* BZ 178364 */
             /* Restore after import */
             LogManager.GetInstance().Log(this, "Enabled the ribbon", LogLevel2.Info);
             (mainForm as DevExpress.XtraBars.Ribbon.RibbonForm).Ribbon.Enabled = true;
@@ -449,7 +448,6 @@ namespace Galtarix.Eclipse.GeneralUI
                 mainForm.Invoke(new EventHandler(JobsManager_WaitingDialogShowing), new object[] { sender, e });
                 return;
             }
-            /* BZ 178364 */
             /* Disable ribbon to prevent batch access during an import */
             LogManager.GetInstance().Log(this, "Disabled the ribbon", LogLevel2.Info);
             (mainForm as DevExpress.XtraBars.Ribbon.RibbonForm).Ribbon.Enabled = false;

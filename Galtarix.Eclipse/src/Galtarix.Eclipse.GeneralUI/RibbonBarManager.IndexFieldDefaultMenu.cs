@@ -402,7 +402,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 TextEdit editor = sender as TextEdit;
                 if (editor != null)
                 {
-                    // val 206327 - BarEdit should not use '-'
+                    // BarEdit should not use '-'
                     string editText = editor.Text;
                     // Leading and trailing plus, minus and space characters are stripped so a
                     // signed entry like "-3" is read as 3.
