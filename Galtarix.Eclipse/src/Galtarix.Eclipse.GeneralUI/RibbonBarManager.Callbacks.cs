@@ -666,12 +666,12 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             //In case the KERR code is #312 (user canceled) OR the KERR code is #37 and it's in Folder Scan mode, we will just ignore the
             //message dialog about scan error. Simply show the balloon tooltip message in this case.
-            if (e.KerrCode == -37 || e.KerrCode == -312)
+            if (e.KerrCode == ScanErrorArgs.KerrNoMoreFiles || e.KerrCode == ScanErrorArgs.KerrUserCanceled)
             {
                 // This test is false only when the code is -37 and the scanner is "FolderScan".
                 // That case falls through with no message, so the condition cannot be reduced to a
                 // plain check on the code.
-                if (e.KerrCode != -37 || EclipseScanManager.CurrentScannerName != "FolderScan")
+                if (e.KerrCode != ScanErrorArgs.KerrNoMoreFiles || EclipseScanManager.CurrentScannerName != "FolderScan")
                 {
                     EclipseToolsManager.RibbonForm.ShowBalloonEx(e.Message, ToolTipLocation.TopCenter);
                     return;

@@ -311,9 +311,9 @@ namespace Galtarix.Eclipse.GeneralUI
                     comboBoxItems.BeginUpdate();
                     // The Count check keeps RemoveAt from throwing when the list has already been
                     // trimmed.
-                    if (comboBoxItems.Count > 2)
+                    if (comboBoxItems.Count > (int)IndexFieldInfo.Type.Database)
                     {
-                        comboBoxItems.RemoveAt(2);
+                        comboBoxItems.RemoveAt((int)IndexFieldInfo.Type.Database);
                     }
                 }
                 finally

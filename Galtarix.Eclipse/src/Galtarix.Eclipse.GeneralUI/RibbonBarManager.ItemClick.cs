@@ -100,11 +100,11 @@ namespace Galtarix.Eclipse.GeneralUI
 						}
 						catch (EclipseCommonException ex)
 						{
-							// Error code 20481 is reported to the user as a message box; any other
+							// A missing help file is reported to the user as a message box; any other
 							// EclipseCommonException is rethrown and, being an EclipseException
 							// only if it derives from one, may reach the outer catch. "throw ex"
 							// resets the stack trace to this line.
-							if (ex.ErrorCode == 20481)
+							if (ex.ErrorCode == (int)UIExceptionEnum.UIUI_HELP_FILE_NOT_FOUND)
 							{
 								EclipseMessageBox.ShowMessage(ex.Message);
 							}
@@ -121,7 +121,7 @@ namespace Galtarix.Eclipse.GeneralUI
 						}
 						catch (EclipseCommonException ex)
 						{
-							if (ex.ErrorCode == 20481)
+							if (ex.ErrorCode == (int)UIExceptionEnum.UIUI_HELP_FILE_NOT_FOUND)
 							{
 								EclipseMessageBox.ShowMessage(ex.Message);
 							}
@@ -138,7 +138,7 @@ namespace Galtarix.Eclipse.GeneralUI
 						}
 						catch (EclipseCommonException ex)
 						{
-							if (ex.ErrorCode == 20481)
+							if (ex.ErrorCode == (int)UIExceptionEnum.UIUI_HELP_FILE_NOT_FOUND)
 							{
 								EclipseMessageBox.ShowMessage(ex.Message);
 							}

@@ -569,8 +569,8 @@ namespace Galtarix.Eclipse.GeneralUI
 			for (int i = 0; i <= FormatLanguagesManager.FormatSpecialDatesGroup.GetUpperBound(0); i++)
 			{
 				BarButtonItem barButtonItemNew = new BarButtonItem();
-				barButtonItemNew.Caption = FormatLanguagesManager.FormatSpecialDatesGroup[i, 1];
-				barButtonItemNew.Tag = FormatLanguagesManager.FormatSpecialDatesGroup[i, 0];
+				barButtonItemNew.Caption = FormatLanguagesManager.FormatSpecialDatesGroup[i, (int)EclipseScanManager.Indexfields.FormatSpecialOffsetAndDescription.Description];
+				barButtonItemNew.Tag = FormatLanguagesManager.FormatSpecialDatesGroup[i, (int)EclipseScanManager.Indexfields.FormatSpecialOffsetAndDescription.Offset];
 				barButtonItemNew.ItemClick += new ItemClickEventHandler(this.barSubItemIndexSetupBarCodeFormat_SubItemClick);
 				barSubItemDates.AddItem(barButtonItemNew);
 			}
@@ -579,8 +579,8 @@ namespace Galtarix.Eclipse.GeneralUI
 			for (int i = 0; i <= FormatLanguagesManager.FormatDatesGroup.GetUpperBound(0); i++)
 			{
 				BarButtonItem barButtonItemNew = new BarButtonItem();
-				barButtonItemNew.Caption = FormatLanguagesManager.FormatDatesGroup[i, 1];
-				barButtonItemNew.Tag = FormatLanguagesManager.FormatDatesGroup[i, 0];
+				barButtonItemNew.Caption = FormatLanguagesManager.FormatDatesGroup[i, (int)EclipseScanManager.Indexfields.FormatSpecialOffsetAndDescription.Description];
+				barButtonItemNew.Tag = FormatLanguagesManager.FormatDatesGroup[i, (int)EclipseScanManager.Indexfields.FormatSpecialOffsetAndDescription.Offset];
 				barButtonItemNew.ItemClick += new ItemClickEventHandler(this.barSubItemIndexSetupBarCodeFormat_SubItemClick);
 				barSubItemDates.AddItem(barButtonItemNew);
 			}
@@ -602,8 +602,8 @@ namespace Galtarix.Eclipse.GeneralUI
 			for (int i = 0; i <= FormatLanguagesManager.FormatSpecialTimesGroup.GetUpperBound(0); i++)
 			{
 				BarButtonItem barButtonItemNew = new BarButtonItem();
-				barButtonItemNew.Caption = FormatLanguagesManager.FormatSpecialTimesGroup[i, 1];
-				barButtonItemNew.Tag = FormatLanguagesManager.FormatSpecialTimesGroup[i, 0];
+				barButtonItemNew.Caption = FormatLanguagesManager.FormatSpecialTimesGroup[i, (int)EclipseScanManager.Indexfields.FormatSpecialOffsetAndDescription.Description];
+				barButtonItemNew.Tag = FormatLanguagesManager.FormatSpecialTimesGroup[i, (int)EclipseScanManager.Indexfields.FormatSpecialOffsetAndDescription.Offset];
 				barButtonItemNew.ItemClick += new ItemClickEventHandler(this.barSubItemIndexSetupBarCodeFormat_SubItemClick);
 				barSubItemTimes.AddItem(barButtonItemNew);
 			}

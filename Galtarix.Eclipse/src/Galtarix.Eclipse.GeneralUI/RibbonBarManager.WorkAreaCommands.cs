@@ -150,7 +150,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             catch (EclipseCommonException exc)
             {
-                if (exc.ErrorCode == 149)
+                if (exc.ErrorCode == (int)ScanExceptionEnum.DS_BARCODE_CONFLICT_WITH_INDEX_FIELDS_BARCODE)
                 {
                     EScanSettingsManager.HandleDSBarcodeConflictWithIndexFieldsBarcode();
                     UpdateUI_JobSetup();
@@ -610,7 +610,7 @@ namespace Galtarix.Eclipse.GeneralUI
                         }
                         catch (EclipseCommonException eclCommonExc)
                         {
-                            if (eclCommonExc.ErrorCode == 10)
+                            if (eclCommonExc.ErrorCode == (int)JobExceptionEnum.JOB_EXC_DELETE_JOB_FAILED)
                             {
                                 EclipseMessageBox.ShowError(eclCommonExc.Message);
                             }

@@ -501,8 +501,8 @@ namespace Galtarix.Eclipse.GeneralUI
             // the language list already shown.
             if ((iOCREngine != null) && (iOCREngine.Capabilities != null) && (iOCREngine.Capabilities.ICROptionsAvailable))
             {
-                groupControlICROptions.Enabled = (radioGroupOCRPrintType.SelectedIndex == 1);
-                this.ICRSelected = (radioGroupOCRPrintType.SelectedIndex == 1);
+                groupControlICROptions.Enabled = (radioGroupOCRPrintType.SelectedIndex == (int)OCRPrintType.ICR);
+                this.ICRSelected = (radioGroupOCRPrintType.SelectedIndex == (int)OCRPrintType.ICR);
                 UpdateUI_CheckComboBoxLanguages();
             }
         }
