@@ -382,11 +382,11 @@ namespace Galtarix.Eclipse.GeneralUI
             else
             {
                 // Get the batch object ...
-                DiskBatch batch = (DiskBatch) m_JobsManager.CurrentBatch;
+                DiskBatch batch = m_JobsManager.CurrentBatch;
 
                 if (batch != null && batch.Performance != null)
                 {
-                    BatchPerformance performance = (BatchPerformance) batch.Performance;
+                    BatchPerformance performance = batch.Performance;
 
                     if (e.ScanPerformance != null)
                     {
@@ -443,7 +443,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 UpdateUI_ClearStatistics();
 
                 // Get the batch object ...
-                DiskBatch batch = (DiskBatch) m_JobsManager.CurrentBatch;
+                DiskBatch batch = m_JobsManager.CurrentBatch;
 
                 // Populate all of the stats based on current batch - if it exists ...
                 if (batch != null && batch.Performance != null)

@@ -607,7 +607,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
                 // Example: with an ItemHeight of 16 and 5 fields, the height is 16 × 6 + 6 = 102
                 // pixels. Width is the widest label plus 4 pixels, up to the cap.
-                Size newSize = new Size(newControlWidth, (int)(dragDropList.imageListBoxControl.ItemHeight * (max + 1) + 6));
+                Size newSize = new Size(newControlWidth, dragDropList.imageListBoxControl.ItemHeight * (max + 1) + 6);
 
                 RibbonForm.GetPopupContainerControlIndexFields().Size = newSize;
             }

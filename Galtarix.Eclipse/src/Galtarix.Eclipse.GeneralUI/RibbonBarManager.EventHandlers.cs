@@ -37,7 +37,7 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             ReleaseFormManager.GetInstance().ReleaseFormClosed += new EventHandler(ReleaseFormManager_ReleaseFormClosed);
             SingleImageViewerManager.SingleImageViewerMouseUp += new EventHandler(SingleImageViewerManager_SingleImageViewerMouseUp);
-            ((EclipseImageViewersManager)SingleImageViewerManager).ViewModeChanged += new EclipseImageViewersManager.ViewModeChangedEvent(SIVManager_ViewModeChanged);
+            SingleImageViewerManager.ViewModeChanged += new EclipseImageViewersManager.ViewModeChangedEvent(SIVManager_ViewModeChanged);
             AppSettingsManager.ApplicationSettingsChanged += new EventHandler(AppSettingsManager_ApplicationSettingsChanged);
 
             // Handle the scanning events
@@ -228,7 +228,7 @@ namespace Galtarix.Eclipse.GeneralUI
             // after it closes.
             using (ZonalOCROptionsForm zonalOCRFormDlg = new ZonalOCROptionsForm(callFromMiniToolbar, ShortcutKeysManager))
             {
-                zonalOCRFormDlg.ShowDialog((IWin32Window)RibbonForm.GetMainForm());
+                zonalOCRFormDlg.ShowDialog(RibbonForm.GetMainForm());
             }
         }
         #endregion

@@ -281,7 +281,7 @@ namespace Galtarix.Eclipse.GeneralUI {
             BarEditItem barEditItem = (BarEditItem)sender;
             // The tag is cast without a type check, unlike in the editor handlers above.
             EclipseRibbonItemID ribbonItemIdentifier = (EclipseRibbonItemID)barEditItem.Tag;
-            object value = ((BarEditItem)sender).EditValue;
+            object value = barEditItem.EditValue;
             switch (ribbonItemIdentifier) {
                 case EclipseRibbonItemID.ID_PG_RELEASE_XPORT_FIRST_PAGE:
                     int newValue = 0;
@@ -336,7 +336,7 @@ namespace Galtarix.Eclipse.GeneralUI {
             EclipseRibbonItemID ribbonItemIdentifier = (EclipseRibbonItemID)barEditItem.Tag;
 
             try {
-                object value = ((BarEditItem)sender).EditValue;
+                object value = barEditItem.EditValue;
                 // Scan setting, VRS scan and VRS correction items are routed first and never reach
                 // the switch below.
                 if (ScanSettings_IsScanSettingsRibbonItem(ribbonItemIdentifier)) {
@@ -366,7 +366,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                             // When the user cancels publishing, the combo is set back to the
                             // current job's name and the job stays open.
                             if (m_jobsManager != null && m_jobsManager.AskAndPublish() == DialogResult.Cancel) {
-                                barEditItem.EditValue = (string)JobsManager.CurrentJob.Name;
+                                barEditItem.EditValue = JobsManager.CurrentJob.Name;
                                 return;
                             }
                             OpenJob(newJobName);

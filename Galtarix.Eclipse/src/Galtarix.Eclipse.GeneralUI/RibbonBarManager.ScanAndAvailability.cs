@@ -362,7 +362,7 @@ namespace Galtarix.Eclipse.GeneralUI
         // Sets availability of ribbon toool id
         private void SetAvailableForRibbonItem(EclipseRibbonItemID ribbonToolID, bool bAvailable)
         {
-            m_bIsRibbonItemAvailable[GetRibbonItemAvailableIndex((EclipseRibbonItemID)ribbonToolID)] = bAvailable;
+            m_bIsRibbonItemAvailable[GetRibbonItemAvailableIndex(ribbonToolID)] = bAvailable;
         }
 
         /// <summary>

@@ -234,7 +234,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             // The rotation is saved in every branch, including when navigation was skipped or a
             // balloon was shown.
-            this.EScanSettingsManager.SetValue(id, (object)rotate, true);
+            this.EScanSettingsManager.SetValue(id, rotate, true);
 
         }
 

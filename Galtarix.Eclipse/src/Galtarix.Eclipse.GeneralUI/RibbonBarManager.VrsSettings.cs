@@ -580,7 +580,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 }
 
                 // buttons in colorimagedetection setting bar
-                bool isSettingAvailable = ((Setting<bool>) controller).Value && ((Controller) controller).Enabled;
+                bool isSettingAvailable = ((Setting<bool>) controller).Value && controller.Enabled;
                 // The train item is available only while color detection is both switched on and
                 // enabled. Either one being false disables it.
                 UpdateUI_SetAvailableForRibbonItem(EclipseRibbonItemID.VrsCorrectionsSettingBarTrainCCD, isSettingAvailable);

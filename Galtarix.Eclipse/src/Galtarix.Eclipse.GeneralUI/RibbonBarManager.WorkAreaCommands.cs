@@ -267,9 +267,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void jobsManager_CurrentJobClosing(object sender, EventArgs e)
         {
-            if (((IMainForm)RibbonForm).GetMainForm().InvokeRequired == true)
+            if (RibbonForm.GetMainForm().InvokeRequired == true)
             {
-                ((IMainForm)RibbonForm).GetMainForm().Invoke(new EventHandler(jobsManager_CurrentJobClosing), new[] { sender, e });
+                RibbonForm.GetMainForm().Invoke(new EventHandler(jobsManager_CurrentJobClosing), new[] { sender, e });
                 return;
             }
 
@@ -279,9 +279,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void jobsManager_CurrentJobChanged(object sender, EventArgs e)
         {
-            if (((IMainForm)RibbonForm).GetMainForm().InvokeRequired == true)
+            if (RibbonForm.GetMainForm().InvokeRequired == true)
             {
-                ((IMainForm)RibbonForm).GetMainForm().Invoke(new EventHandler(jobsManager_CurrentJobChanged), new[] { sender, e });
+                RibbonForm.GetMainForm().Invoke(new EventHandler(jobsManager_CurrentJobChanged), new[] { sender, e });
                 return;
             }
 
@@ -362,9 +362,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void Batches_List_SelectionChanged(object sender, EventArgs e)
         {
-            if (((IMainForm)RibbonForm).GetMainForm().InvokeRequired == true)
+            if (RibbonForm.GetMainForm().InvokeRequired == true)
             {
-                ((IMainForm)RibbonForm).GetMainForm().Invoke(new EventHandler(Batches_List_SelectionChanged), new[] { sender, e });
+                RibbonForm.GetMainForm().Invoke(new EventHandler(Batches_List_SelectionChanged), new[] { sender, e });
                 return;
             }
 
@@ -373,9 +373,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void jobsManager_CurrentReleaseScriptChanged(object sender, EventArgs e)
         {
-            if (((IMainForm)RibbonForm).GetMainForm().InvokeRequired == true)
+            if (RibbonForm.GetMainForm().InvokeRequired == true)
             {
-                ((IMainForm)RibbonForm).GetMainForm().Invoke(new EventHandler(jobsManager_CurrentReleaseScriptChanged), new[] { sender, e });
+                RibbonForm.GetMainForm().Invoke(new EventHandler(jobsManager_CurrentReleaseScriptChanged), new[] { sender, e });
                 return;
             }
 
@@ -458,11 +458,11 @@ namespace Galtarix.Eclipse.GeneralUI
 
         public void OpenJob(string strJobName)
         {
-            Cursor oCursor = ((IMainForm)RibbonForm).GetMainForm().Cursor;
+            Cursor oCursor = RibbonForm.GetMainForm().Cursor;
 
             try
             {
-                ((IMainForm)RibbonForm).GetMainForm().Cursor = Cursors.WaitCursor;
+                RibbonForm.GetMainForm().Cursor = Cursors.WaitCursor;
 
                 JobsManager.OpenJob(strJobName);
             }
@@ -474,7 +474,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             finally
             {
-                ((IMainForm)RibbonForm).GetMainForm().Cursor = oCursor;
+                RibbonForm.GetMainForm().Cursor = oCursor;
             }
         }
 
@@ -632,9 +632,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
         public void jobsManager_JobsListChanged(object sender, EventArgs e)
         {
-            if (((IMainForm)RibbonForm).GetMainForm().InvokeRequired == true)
+            if (RibbonForm.GetMainForm().InvokeRequired == true)
             {
-                ((IMainForm)RibbonForm).GetMainForm().Invoke(new EventHandler(jobsManager_JobsListChanged), new[] { sender, e });
+                RibbonForm.GetMainForm().Invoke(new EventHandler(jobsManager_JobsListChanged), new[] { sender, e });
                 return;
             }
 

@@ -253,8 +253,8 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             catch (Exception f1)
             {
-                LogManager.Log((object)this, f1, LogLevel2.Error);
-                EclipseMessageBox.ShowException((object)this, f1);
+                LogManager.Log(this, f1, LogLevel2.Error);
+                EclipseMessageBox.ShowException(this, f1);
             }
             // Paste is enabled only in Capture mode while the single-image viewer is not the
             // active viewer, and only if the jobs manager reports something it can paste.

@@ -1616,7 +1616,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
 			if( ( null != CurrentZoomManager ) && ( CurrentZoomManager is IEclipseZoomManager ) )
 			{
-				eZoomMode = ((IEclipseZoomManager)CurrentZoomManager).Zoom_GetZoomMode();
+				eZoomMode = CurrentZoomManager.Zoom_GetZoomMode();
 			}
 
 			Zoom_UpdateUI_ZoomMode( eZoomMode );
@@ -1670,7 +1670,7 @@ namespace Galtarix.Eclipse.GeneralUI
 				{
 					StatusBarUI.SetEnable( EclipseRibbonItemID.EclipseRibbonItem_Zoom_TrackBar, true );
 
-					RepositoryItemTrackBar trackBar = StatusBarUI.GetTrackBar( EclipseRibbonItemID.EclipseRibbonItem_Zoom_TrackBar ) as RepositoryItemTrackBar;
+					RepositoryItemTrackBar trackBar = StatusBarUI.GetTrackBar( EclipseRibbonItemID.EclipseRibbonItem_Zoom_TrackBar );
 
 					int nMinimum = CurrentZoomManager.Zoom_GetMinZoomScale();
 					int nMaximum = CurrentZoomManager.Zoom_GetMaxZoomScale();
