@@ -559,8 +559,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 try
                 {
                     _itemIndex = gridView.FocusedRowHandle;
-                    string value = gridView.GetRowCellValue(_itemIndex, gridView.Columns[_displayMember]).ToString();
-                    popupContainerEdit.Text = value;
+                    popupContainerEdit.Text = gridView.GetRowCellValue(_itemIndex, gridView.Columns[_displayMember]).ToString();
                     popupContainerEdit.DeselectAll();
                     this.popupContainerEdit.ClosePopup();
                     if (ValueChanged)

@@ -44,7 +44,7 @@ namespace Galtarix.Eclipse.GeneralUI
         {
             get
             {
-                string[] stringarray = new string[]
+                return new string[]
                                      {
                                      Resources.Performance_Label_CountPages,
                                      Resources.Performance_Label_CountImages,
@@ -69,7 +69,6 @@ namespace Galtarix.Eclipse.GeneralUI
                                      Resources.Performance_Label_VRSServers_CPUTime,
                                      Resources.Performance_Label_VRSServers_PercentCPU
                                      };
-                return stringarray;
             }
         }
 

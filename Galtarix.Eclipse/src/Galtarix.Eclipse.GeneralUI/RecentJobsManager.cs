@@ -304,8 +304,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private string GetJobInfoBy(string jobName)
         {
             string toolTip = string.Empty;
-            var lst = m_JobsManager.JobsList;
-            foreach (DiskJob job in lst)
+            foreach (DiskJob job in m_JobsManager.JobsList)
             {
                 if (jobName == job.Name)
                 {

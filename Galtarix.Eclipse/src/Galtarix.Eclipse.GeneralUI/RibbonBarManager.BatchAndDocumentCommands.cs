@@ -531,9 +531,8 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private void RibbonBar_IndexFieldDefaultValuesMenu_ItemClick(Object sender, ItemClickEventArgs e)
         {
-            object item = e.Item.Tag;
             // A tag that is not a string arrives as null, and null never matches the Clear tag.
-            OnIndexFieldDefaultValuesMenuItemClick(item as string);
+            OnIndexFieldDefaultValuesMenuItemClick(e.Item.Tag as string);
         }
 
         private TextEdit GetTextEdit(EclipseRibbonItemID eclipseRibbonItemID)

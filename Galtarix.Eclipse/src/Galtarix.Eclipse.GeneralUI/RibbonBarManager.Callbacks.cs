@@ -548,8 +548,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 String[] items = new String[length];
                 for (int i = 0; i < length; i++)
                 {
-                    String s = job.IndexFields[i].Label;
-                    items[i] = s;
+                    items[i] = job.IndexFields[i].Label;
                 }
                 DragDropList dragDropList = (DragDropList)EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.LayoutSetup_IndexField_DragList);
                 dragDropList.SetItems(items);

@@ -255,8 +255,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.ScanSettings_PaperSize:
                     // The paper size editor holds a ComboBoxItem, so its Value is stored instead
                     // of the item itself. A null or different EditValue here throws.
-                    var x = (ComboBoxItem)value;
-                    value = x.Value;
+                    value = ((ComboBoxItem)value).Value;
                     settingId = ScanSettingsID.PaperSize;
                     break;
                 default:

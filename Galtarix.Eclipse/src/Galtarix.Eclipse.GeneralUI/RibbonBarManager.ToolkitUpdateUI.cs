@@ -394,9 +394,7 @@ namespace Galtarix.Eclipse.GeneralUI
         }
         public DragDropList Test_GetIndexFieldDragDropList()
         {
-            DragDropList oDragDropList;
-            oDragDropList = (DragDropList)EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.LayoutSetup_IndexField_DragList);
-            return oDragDropList;
+            return (DragDropList)EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.LayoutSetup_IndexField_DragList);
         }
         /// <summary>
         /// Reads the Tag of a menu entry two or three levels deep. Indexes out of range, or items

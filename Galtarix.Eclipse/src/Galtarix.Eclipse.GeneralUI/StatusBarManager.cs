@@ -1731,8 +1731,7 @@ namespace Galtarix.Eclipse.GeneralUI
 			get
 			{
 				BarEditItem ribbonItem = (BarEditItem)StatusBarUI.GetRibbonItem( EclipseRibbonItemID.EclipseRibbonItem_Zoom_TrackBar );
-				int nValue = (int)ribbonItem.EditValue;
-				return nValue;
+				return (int)ribbonItem.EditValue;
 			}
 			set
 			{

@@ -277,8 +277,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 // deu" becomes "eng" and "deu" after Trim.
                 for (int i = 0; i < data.Length; i++)
                 {
-                    string the_lang = data[i].Trim();
-                    settings.Languages.Add(the_lang);
+                    settings.Languages.Add(data[i].Trim());
                 }   
             }
             return settings;
