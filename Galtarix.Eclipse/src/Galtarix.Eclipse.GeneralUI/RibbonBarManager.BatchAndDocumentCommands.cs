@@ -507,21 +507,21 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private void barSubItemIndexFieldFormatSetup_SubItemClick(Object sender, ItemClickEventArgs e)
         {
-            string s = e.Item.Tag.ToString();
+            string formatText = e.Item.Tag.ToString();
             // Picking the Clear sample empties the format. Any other sample is appended to the
             // current format text, never inserted at the caret.
-            if (s == FormatString.Clear.Sample)
+            if (formatText == FormatString.Clear.Sample)
             {
-                s = string.Empty;
+                formatText = string.Empty;
             }
             else
             {
-                s = RibbonForm.GetText(EclipseRibbonItemID.EditIndexFieldFormat) + s;
+                formatText = RibbonForm.GetText(EclipseRibbonItemID.EditIndexFieldFormat) + formatText;
             }
             //format it if not valid
-            RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldFormat, FormatColor(s));
+            RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldFormat, FormatColor(formatText));
 
-            RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldFormat, s);
+            RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldFormat, formatText);
 
         }
 
@@ -538,7 +538,7 @@ namespace Galtarix.Eclipse.GeneralUI
         private TextEdit GetTextEdit(EclipseRibbonItemID eclipseRibbonItemID)
         {
             BarItem item = RibbonForm.GetRibbonItem(eclipseRibbonItemID);
-            TextEdit addressEdit = null;
+            TextEdit textEdit = null;
             BarEditItem edit = (BarEditItem)item;
 
             // Opens the editor on each link and uses the first one that reports an active editor.
@@ -555,11 +555,11 @@ namespace Galtarix.Eclipse.GeneralUI
                     {
                         break;
                     }
-                    addressEdit = link.ActiveEditor as TextEdit;
+                    textEdit = link.ActiveEditor as TextEdit;
                     break;
                 }
             }
-            return addressEdit;
+            return textEdit;
         }
 
         private void barEditItemIndexSetupEntryDefault_MouseUp(object sender, MouseEventArgs e)
@@ -628,52 +628,52 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void OnIndexFieldDefaultValuesMenuItemClick(string strTag)
         {
-            string s = RibbonForm.GetText(EclipseRibbonItemID.EditIndexFieldDefaultValue);
+            string defaultValue = RibbonForm.GetText(EclipseRibbonItemID.EditIndexFieldDefaultValue);
             TextEdit entryDefault = GetTextEdit(EclipseRibbonItemID.EditIndexFieldDefaultValue);
 
             // Three cases: the Clear tag empties the value, a List field replaces the whole value
             // with the tag, and any other field type splices the tag into the current text.
             if (strTag == DefaultIndexValue.Clear.Tag)
             {
-                s = string.Empty;
+                defaultValue = string.Empty;
             }
             else if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.ChoiceList)
             {
-                s = strTag;
+                defaultValue = strTag;
             }
             else
             {
                 // Inserts at the remembered caret only when that position lies strictly inside the
                 // text. An empty text, no caret remembered yet (-1) or a caret at or past the end
                 // appends instead, so Insert never receives an index outside the text.
-                if (!string.IsNullOrEmpty(s) && _lastCaretPosIndexEntryDefault >= 0 && _lastCaretPosIndexEntryDefault <
-                    s.Length)
+                if (!string.IsNullOrEmpty(defaultValue) && _lastCaretPosIndexEntryDefault >= 0 && _lastCaretPosIndexEntryDefault <
+                    defaultValue.Length)
                 {
-                    s = s.Insert(_lastCaretPosIndexEntryDefault, strTag);
+                    defaultValue = defaultValue.Insert(_lastCaretPosIndexEntryDefault, strTag);
                 }
                 else
                 {
-                    s = s + strTag;
+                    defaultValue = defaultValue + strTag;
                 }
             }
             // The colour is computed from the combined text, even though a List field displays
             // only the tag.
             RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldDefaultValue,
-                                   IndexSetupDefaultValueColor(s));
+                                   IndexSetupDefaultValueColor(defaultValue));
             if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.ChoiceList)
             {
                 RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, strTag);
             }
             else
             {
-                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, s);
+                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, defaultValue);
             }
-            if (s != null && entryDefault != null)
+            if (defaultValue != null && entryDefault != null)
             {
                 // After every change the caret moves to the end of the new text, and the
                 // remembered position follows it so the next insertion appends.
-                entryDefault.SelectionStart = s.Length;
-                _lastCaretPosIndexEntryDefault = s.Length;
+                entryDefault.SelectionStart = defaultValue.Length;
+                _lastCaretPosIndexEntryDefault = defaultValue.Length;
             }
         }
 

@@ -574,7 +574,7 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 // The loop runs over every index field. The list height below uses this count plus
                 // one extra row.
-                int max = job.IndexFields.Length; ///current nunber of item in the DragDropList
+                int fieldCount = job.IndexFields.Length; ///current nunber of item in the DragDropList
 
                 DragDropList dragDropList = (DragDropList)EclipseToolsManager.RibbonForm.GetControl(EclipseControlID.LayoutSetup_IndexField_DragList);
 
@@ -583,7 +583,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 int newControlWidth = 0;
 
                 //determin the max width among string
-                for (int i = 0; i < max; i++)
+                for (int i = 0; i < fieldCount; i++)
                 {
                     int currentWidth = Utilities.GetStringWidth(dragDropList.imageListBoxControl.Handle, job.IndexFields[i].Label, dragDropList.imageListBoxControl.Font);
 
@@ -606,7 +606,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
                 // Example: with an ItemHeight of 16 and 5 fields, the height is 16 × 6 + 6 = 102
                 // pixels. Width is the widest label plus 4 pixels, up to the cap.
-                Size newSize = new Size(newControlWidth, dragDropList.imageListBoxControl.ItemHeight * (max + 1) + 6);
+                Size newSize = new Size(newControlWidth, dragDropList.imageListBoxControl.ItemHeight * (fieldCount + 1) + 6);
 
                 RibbonForm.GetPopupContainerControlIndexFields().Size = newSize;
             }

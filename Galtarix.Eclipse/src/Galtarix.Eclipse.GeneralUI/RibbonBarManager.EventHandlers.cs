@@ -142,8 +142,8 @@ namespace Galtarix.Eclipse.GeneralUI
             popupChoiceListDefaultMenu.Enter += popupChoiceListDefaultMenu_Enter;
             // This relies on the grid being the first child control of the popup container. Any
             // other type there throws InvalidCastException.
-            GridControl gridViewChoiceListDefaultMenu = (GridControl)popupChoiceListDefaultMenu.Controls[0];
-            DevExpress.XtraGrid.Views.Grid.GridView gridView= (DevExpress.XtraGrid.Views.Grid.GridView)gridViewChoiceListDefaultMenu.MainView;
+            GridControl gridControlChoiceListDefaultMenu = (GridControl)popupChoiceListDefaultMenu.Controls[0];
+            DevExpress.XtraGrid.Views.Grid.GridView gridView= (DevExpress.XtraGrid.Views.Grid.GridView)gridControlChoiceListDefaultMenu.MainView;
             gridView.CustomUnboundColumnData += gridViewChoiceListDefaultMenu_CustomUnboundColumnData;
             gridView.Click += gridViewChoiceListDefaultMenu_Click;
             gridView.KeyUp += gridViewChoiceListDefaultMenu_KeyUp;
@@ -511,10 +511,10 @@ namespace Galtarix.Eclipse.GeneralUI
             // Only in Batch mode we update the UI. 
             if (EclipseScanManager.CurrentScanMode == ScanMode.Batch)
             {
-                bool isExported = JobsManager.IsExportingOrQueued();
+                bool isExportingOrQueued = JobsManager.IsExportingOrQueued();
                 // Job functions are turned back on only when no batch is exporting or queued any
                 // more, so stopping one release while others are pending keeps them off.
-                if (!isExported)
+                if (!isExportingOrQueued)
                 {
                     UpdateUIJobFunctionsByExportStatus(true);
                 }

@@ -35,32 +35,32 @@ namespace Galtarix.Eclipse.GeneralUI
             // Items unlinked from any submenu are collected here and only removed from the bar
             // manager at the end, after all links are cleared, so the manager does not keep
             // accumulating one new button per entry on every rebuild.
-            var linksToDelete = new List<DevExpress.XtraBars.BarItem>();
+            var itemsToDelete = new List<DevExpress.XtraBars.BarItem>();
 
-            var barSubItem1 = (BarSubItem)this.RibbonForm.GetRibbonItem(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Sub_Menu);
-            barSubItem1.BeginUpdate();
+            var barSubItemDefaultValue = (BarSubItem)this.RibbonForm.GetRibbonItem(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Sub_Menu);
+            barSubItemDefaultValue.BeginUpdate();
             // Only button links are collected for removal; the edit items and nested submenus are
             // ribbon-owned items that get relinked, not recreated, so they must stay in the
             // manager.
-            foreach (BarItemLink itemLink in barSubItem1.ItemLinks)
+            foreach (BarItemLink itemLink in barSubItemDefaultValue.ItemLinks)
             {
                 if (itemLink is BarButtonItemLink) 
                 { 
-                    linksToDelete.Add(itemLink.Item); 
+                    itemsToDelete.Add(itemLink.Item); 
                 }
             }
 
             int iKeyTipStartCount = 0;
             // Links are cleared on every call, even when the method returns early below, so a
             // missing job or field leaves the submenu empty rather than showing stale entries.
-            barSubItem1.ClearLinks();
+            barSubItemDefaultValue.ClearLinks();
 
             DiskJob currentJob = this.JobsManager.CurrentJob;
 
             // Early returns must still call EndUpdate to balance the BeginUpdate above, otherwise
             // the submenu stays frozen.
-            if (currentJob == null) { barSubItem1.EndUpdate(); return; }
-            if (currentJob.CurrentIndexField == null) { barSubItem1.EndUpdate(); return; }
+            if (currentJob == null) { barSubItemDefaultValue.EndUpdate(); return; }
+            if (currentJob.CurrentIndexField == null) { barSubItemDefaultValue.EndUpdate(); return; }
 
             BarButtonItem barButtonItem = (BarButtonItem)this.RibbonForm.GetRibbonItem(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Choice_List);
             this.RibbonForm.SetVisible(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Sub_Menu, true);
@@ -113,7 +113,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     batchButtonItem.Caption = this.defaultValueCommonGroup[i].Description;
                     batchButtonItem.Tag = this.defaultValueCommonGroup[i].Tag;
                     batchButtonItem.ItemClick += new ItemClickEventHandler(this.RibbonBar_IndexFieldDefaultValuesMenu_ItemClick);
-                    barSubItem1.AddItem(batchButtonItem);
+                    barSubItemDefaultValue.AddItem(batchButtonItem);
                 }
 
                 var menuCommonItem = (BarSubItem)this.RibbonForm.GetRibbonItem(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Common);
@@ -122,7 +122,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 {
                     if (itemLink is BarButtonItemLink)
                     {
-                        linksToDelete.Add(itemLink.Item);
+                        itemsToDelete.Add(itemLink.Item);
                     }
                 }
 
@@ -130,7 +130,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 // append duplicate entries; the same pattern repeats for page, date, time, barcode
                 // and lookup.
                 menuCommonItem.ClearLinks();
-                barSubItem1.AddItem(menuCommonItem);
+                barSubItemDefaultValue.AddItem(menuCommonItem);
 
                 #region build menuCommonItem
                 for (int i = 0; i < this.defaultValueDocumentNumbersGroup.Length; i++)
@@ -156,12 +156,12 @@ namespace Galtarix.Eclipse.GeneralUI
                 {
                     if (itemLink is BarButtonItemLink)
                     {
-                        linksToDelete.Add(itemLink.Item);
+                        itemsToDelete.Add(itemLink.Item);
                     }
                 }
 
                 barSubPageItem.ClearLinks();
-                barSubItem1.AddItem(barSubPageItem);
+                barSubItemDefaultValue.AddItem(barSubPageItem);
 
                 for (int i = 0; i < this.defaultValuePageCountsGroup.Length; i++)
                 {
@@ -183,12 +183,12 @@ namespace Galtarix.Eclipse.GeneralUI
                 {
                     if (itemLink is BarButtonItemLink)
                     {
-                        linksToDelete.Add(itemLink.Item);
+                        itemsToDelete.Add(itemLink.Item);
                     }
                 }
 
                 menuDateItem.ClearLinks();
-                barSubItem1.AddItem(menuDateItem);
+                barSubItemDefaultValue.AddItem(menuDateItem);
                 for (int i = 0; i < this.defaultValueDatesGroup.Length; i++)
                 {
                     var itemDate = new BarButtonItem();
@@ -210,12 +210,12 @@ namespace Galtarix.Eclipse.GeneralUI
                 {
                     if (itemLink is BarButtonItemLink)
                     {
-                        linksToDelete.Add(itemLink.Item);
+                        itemsToDelete.Add(itemLink.Item);
                     }
                 }
 
                 barSubTimeItem.ClearLinks();
-                barSubItem1.AddItem(barSubTimeItem);
+                barSubItemDefaultValue.AddItem(barSubTimeItem);
                 for (int i = 0; i < this.defaultValueTimesGroup.Length; i++)
                 {
                     var itemTime = new BarButtonItem();
@@ -244,12 +244,12 @@ namespace Galtarix.Eclipse.GeneralUI
                     {
                         if (itemLink is BarButtonItemLink)
                         {
-                            linksToDelete.Add(itemLink.Item);
+                            itemsToDelete.Add(itemLink.Item);
                         }
                     }
 
                     barSubBarItem.ClearLinks();
-                    barSubItem1.AddItem(barSubBarItem);
+                    barSubItemDefaultValue.AddItem(barSubBarItem);
                     var barButtonBarCodeAll = new BarButtonItem();
                     barButtonBarCodeAll.Caption = DefaultIndexValue.AllBarcodeData.Description;
                     barButtonBarCodeAll.Tag = DefaultIndexValue.AllBarcodeData.Tag;
@@ -284,12 +284,12 @@ namespace Galtarix.Eclipse.GeneralUI
                     {
                         if (itemLink is BarButtonItemLink)
                         {
-                            linksToDelete.Add(itemLink.Item);
+                            itemsToDelete.Add(itemLink.Item);
                         }
                     }
 
                     menuBarCodeTypeItem.ClearLinks();
-                    barSubItem1.AddItem(menuBarCodeTypeItem);
+                    barSubItemDefaultValue.AddItem(menuBarCodeTypeItem);
                     for (int i = 0; i < 10; i++)
                     {
                         var itemBarCodeType = new BarButtonItem();
@@ -315,33 +315,33 @@ namespace Galtarix.Eclipse.GeneralUI
                 // hidden.
                 if (lookupField != null && lookupField.DataSource != null)
                 {
-                    var barSubItem2 = (BarSubItem)this.RibbonForm.GetRibbonItem(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Lookup);
+                    var barSubItemLookup = (BarSubItem)this.RibbonForm.GetRibbonItem(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Lookup);
 
                     // This nested submenu has its own BeginUpdate, balanced by the EndUpdate after
                     // its key tips are set.
-                    barSubItem2.BeginUpdate();
+                    barSubItemLookup.BeginUpdate();
 
-                    foreach (BarItemLink itemLink in barSubItem2.ItemLinks)
+                    foreach (BarItemLink itemLink in barSubItemLookup.ItemLinks)
                     {
                         if (itemLink is BarButtonItemLink)
                         {
-                            linksToDelete.Add(itemLink.Item);
+                            itemsToDelete.Add(itemLink.Item);
                         }
                     }
 
-                    barSubItem2.ClearLinks();
-                    barSubItem1.AddItem(barSubItem2);
+                    barSubItemLookup.ClearLinks();
+                    barSubItemDefaultValue.AddItem(barSubItemLookup);
 
                     if (!string.IsNullOrEmpty(lookupField.DataSource.ActiveTableName) && lookupField.DataSource.ActiveTable.Fields.Count > 0 && currentJob.CurrentIndexField.FieldType != EclipseStorageMetadata.IndexFieldInfo.Type.Database)
                     {
-                        (barSubItem2).Caption = String.Format("Database lookup - {0}", lookupField.DataSource.ActiveTableName);
+                        (barSubItemLookup).Caption = String.Format("Database lookup - {0}", lookupField.DataSource.ActiveTableName);
                         foreach (string fieldName in lookupField.DataSource.ActiveTable.Fields)
                         {
                             var menuDBLookupItem = new BarButtonItem();
                             menuDBLookupItem.Caption = currentJob.DefaultIndexValue.Odbc.DescriptionOf(fieldName);
                             menuDBLookupItem.Tag = currentJob.DefaultIndexValue.Odbc.TagOf(fieldName);
                             menuDBLookupItem.ItemClick += new ItemClickEventHandler(this.RibbonBar_IndexFieldDefaultValuesMenu_ItemClick);
-                            barSubItem2.AddItem(menuDBLookupItem);
+                            barSubItemLookup.AddItem(menuDBLookupItem);
                         }
                         this.RibbonForm.SetVisible(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Lookup, true);
                     }
@@ -350,31 +350,31 @@ namespace Galtarix.Eclipse.GeneralUI
                         this.RibbonForm.SetVisible(EclipseTools.EclipseRibbonItemID.Index_Set_Up_Default_Value_Lookup, false);
                     }
 
-                    iKeyTipStartCount = GetKeyTipStartNumber(barSubItem2.ItemLinks.Count);
-                    for (int i = 0; i < barSubItem2.ItemLinks.Count; i++)
+                    iKeyTipStartCount = GetKeyTipStartNumber(barSubItemLookup.ItemLinks.Count);
+                    for (int i = 0; i < barSubItemLookup.ItemLinks.Count; i++)
                     {
-                        barSubItem2.ItemLinks[i].KeyTip = String.Format("{0}", iKeyTipStartCount + i);
+                        barSubItemLookup.ItemLinks[i].KeyTip = String.Format("{0}", iKeyTipStartCount + i);
                     }
-                    barSubItem2.EndUpdate();
+                    barSubItemLookup.EndUpdate();
                 }
                 #endregion
 
                 // The top-level key tips are assigned last, once every group has been linked, so
                 // their numbering covers the full final list.
-                iKeyTipStartCount = GetKeyTipStartNumber(barSubItem1.ItemLinks.Count);
-                for (int i = 0; i < barSubItem1.ItemLinks.Count; i++)
+                iKeyTipStartCount = GetKeyTipStartNumber(barSubItemDefaultValue.ItemLinks.Count);
+                for (int i = 0; i < barSubItemDefaultValue.ItemLinks.Count; i++)
                 {
-                    barSubItem1.ItemLinks[i].KeyTip = String.Format("{0}", i + iKeyTipStartCount);
+                    barSubItemDefaultValue.ItemLinks[i].KeyTip = String.Format("{0}", i + iKeyTipStartCount);
                 }
             }
 
             // Removal happens after all ClearLinks calls, so no removed item is still linked in a
             // visible menu.
-            foreach (BarItem item in linksToDelete)
+            foreach (BarItem item in itemsToDelete)
             {
                 ribbonBarManager.Items.Remove(item);
             }
-            barSubItem1.EndUpdate();
+            barSubItemDefaultValue.EndUpdate();
         }
 
         /// <summary>

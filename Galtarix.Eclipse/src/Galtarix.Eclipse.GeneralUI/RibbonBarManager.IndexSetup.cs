@@ -185,10 +185,10 @@ namespace Galtarix.Eclipse.GeneralUI
         private void UpdateUI_IndexSetupDefineIndexSetupPageGroup()
         {
             DiskJob currentJob = JobsManager.CurrentJob;
-            bool isCurrentJob = (currentJob != null) && (currentJob.IndexFields.Length != 0);
-            if (isCurrentJob && IsAllowCustomizeRibbonItemVisible())
+            bool isGroupVisible = (currentJob != null) && (currentJob.IndexFields.Length != 0);
+            if (isGroupVisible && IsAllowCustomizeRibbonItemVisible())
             {
-                isCurrentJob = AppSettingsManager.GetRibbonPageGroupVisible(EclipseRibbonTabGroupID.IndexSetup);
+                isGroupVisible = AppSettingsManager.GetRibbonPageGroupVisible(EclipseRibbonTabGroupID.IndexSetup);
             }
             IndexField currentIndexField = null;
             if (currentJob != null)
@@ -198,9 +198,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
             // The Visible setter is only called on a real change, which avoids a redundant ribbon
             // relayout.
-            if (RibbonForm.GetRibbonTabGroup(EclipseRibbonTabGroupID.IndexSetup).Visible != isCurrentJob)
+            if (RibbonForm.GetRibbonTabGroup(EclipseRibbonTabGroupID.IndexSetup).Visible != isGroupVisible)
             {
-                RibbonForm.GetRibbonTabGroup(EclipseRibbonTabGroupID.IndexSetup).Visible = isCurrentJob;
+                RibbonForm.GetRibbonTabGroup(EclipseRibbonTabGroupID.IndexSetup).Visible = isGroupVisible;
             }
             if (currentJob != null)
             {
@@ -445,9 +445,9 @@ namespace Galtarix.Eclipse.GeneralUI
         private void IndexKeyfromImage_Click()
         {
             bool checkedKeyfromImage = RibbonForm.IsChecked(EclipseRibbonItemID.KEY_INDEX_VALUES_DOCUMENT_REVIEW_MODE);
-            bool uncheckedKeyfromImageManually = ViewersManager.WorkingMode == EclipseWorkingMode.IndexSetupMode;
+            bool isKeyfromImageMode = ViewersManager.WorkingMode == EclipseWorkingMode.IndexSetupMode;
 
-            if (checkedKeyfromImage != uncheckedKeyfromImageManually)
+            if (checkedKeyfromImage != isKeyfromImageMode)
             {
                 if (checkedKeyfromImage && (JobsManager.CurrentBatch != null))
                 {

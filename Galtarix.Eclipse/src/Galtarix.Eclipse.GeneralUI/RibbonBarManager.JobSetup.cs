@@ -196,14 +196,14 @@ namespace Galtarix.Eclipse.GeneralUI
 						// The editor text is the combined "name - description" item picked from
 						// the list. Matching it against each type finds the type, then the editor
 						// is reduced to just the name.
-						foreach (IndexFieldInfo.Type Type in Enum.GetValues(typeof(IndexFieldInfo.Type)))
+						foreach (IndexFieldInfo.Type fieldType in Enum.GetValues(typeof(IndexFieldInfo.Type)))
 						{
-							if (sValue == string.Format("{0} - {1}", IndexField.GetTypeName(Type), IndexField.GetTypeDescription(Type)))
+							if (sValue == string.Format("{0} - {1}", IndexField.GetTypeName(fieldType), IndexField.GetTypeDescription(fieldType)))
 							{
-								RibbonForm.SetValue(EclipseRibbonItemID.EditIndexFieldType, IndexField.GetTypeName(Type));
-								JobsManager.SetCurrentIndexFieldType(Type);
+								RibbonForm.SetValue(EclipseRibbonItemID.EditIndexFieldType, IndexField.GetTypeName(fieldType));
+								JobsManager.SetCurrentIndexFieldType(fieldType);
 								// Read-only can only be set for types other than Auto.
-								RibbonForm.SetEnable(EclipseRibbonItemID.CheckIndexFieldReadOnly, Type != IndexFieldInfo.Type.Auto);
+								RibbonForm.SetEnable(EclipseRibbonItemID.CheckIndexFieldReadOnly, fieldType != IndexFieldInfo.Type.Auto);
 								break;
 							}
 						}

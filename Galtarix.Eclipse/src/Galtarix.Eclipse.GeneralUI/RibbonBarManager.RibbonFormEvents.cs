@@ -139,13 +139,13 @@ namespace Galtarix.Eclipse.GeneralUI {
         }
 
         private void RibbonForm_RibbonEditItemMouseUp(object sender, MouseEventArgs e) {
-            BaseEdit barEditItem = (BaseEdit)sender;
+            BaseEdit editor = (BaseEdit)sender;
             // Editors without an item ID in their tag are ignored, which also keeps the cast below
             // from failing.
-            if (!(barEditItem.Properties.Tag is EclipseRibbonItemID)) {
+            if (!(editor.Properties.Tag is EclipseRibbonItemID)) {
                 return;
             }
-            EclipseRibbonItemID ribbonItemIdentifier = (EclipseRibbonItemID)barEditItem.Properties.Tag;
+            EclipseRibbonItemID ribbonItemIdentifier = (EclipseRibbonItemID)editor.Properties.Tag;
 
             try {
                 switch (ribbonItemIdentifier) {
@@ -176,20 +176,20 @@ namespace Galtarix.Eclipse.GeneralUI {
             }
         }
 
-        private void ShowBalloon(BaseEdit barEditItem, string tooltip) {
-            Point globalLocation = barEditItem.PointToScreen(Point.Empty);
+        private void ShowBalloon(BaseEdit editor, string tooltip) {
+            Point globalLocation = editor.PointToScreen(Point.Empty);
             // The balloon is anchored at the editor's right edge, 10 pixels below its top: an
             // editor at screen (200, 50) that is 120 wide gives (320, 60).
-            globalLocation.Offset(barEditItem.Width, 10);
+            globalLocation.Offset(editor.Width, 10);
             RibbonForm.ShowBalloon(tooltip, ToolTipLocation.LeftBottom, globalLocation);
         }
 
         private void RibbonForm_RibbonEditItemEditValueChanging(object sender, ChangingEventArgs e) {
-            BaseEdit barEditItem = (BaseEdit)sender;
-            if (!(barEditItem.Properties.Tag is EclipseRibbonItemID)) {
+            BaseEdit editor = (BaseEdit)sender;
+            if (!(editor.Properties.Tag is EclipseRibbonItemID)) {
                 return;
             }
-            EclipseRibbonItemID ribbonItemIdentifier = (EclipseRibbonItemID)barEditItem.Properties.Tag;
+            EclipseRibbonItemID ribbonItemIdentifier = (EclipseRibbonItemID)editor.Properties.Tag;
 
             try {
                 switch (ribbonItemIdentifier) {
@@ -198,7 +198,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                         // validity; the change itself is not cancelled here.
                         ValidateIndexFieldFormat(sender, e);
                         if (!FormatString.IsValid(e.NewValue.ToString())) {
-                            ShowBalloon(barEditItem, Properties.Resources.RibbonBarManager_InvalidIndexFieldFormatString);
+                            ShowBalloon(editor, Properties.Resources.RibbonBarManager_InvalidIndexFieldFormatString);
                         } else {
                             RibbonForm.HideBalloon();
                         }
@@ -206,7 +206,7 @@ namespace Galtarix.Eclipse.GeneralUI {
                     case EclipseRibbonItemID.EditIndexSetupBarCodeFormat:
                         ValidateBarcodeFormat(sender, e);
                         if (!FormatString.IsValid(e.NewValue.ToString())) {
-                            ShowBalloon(barEditItem, Properties.Resources.RibbonBarManager_InvalidIndexFieldFormatString);
+                            ShowBalloon(editor, Properties.Resources.RibbonBarManager_InvalidIndexFieldFormatString);
                         } else {
                             RibbonForm.HideBalloon();
                         }
@@ -221,11 +221,11 @@ namespace Galtarix.Eclipse.GeneralUI {
                         // format is invalid; otherwise any warnings for the default value are
                         // shown, one per line.
                         if (textEdit.ForeColor == Color.Red && !FormatString.IsValid(e.NewValue.ToString())) {
-                            ShowBalloon(barEditItem, Properties.Resources.RibbonBarManager_InvalidIndexFieldFormatString);
+                            ShowBalloon(editor, Properties.Resources.RibbonBarManager_InvalidIndexFieldFormatString);
                         } else {
                             string[] warnings = JobsManager.CurrentJob.DefaultIndexValue.GetWarning(e.NewValue.ToString());
                             if (warnings.Length > 0) {
-                                ShowBalloon(barEditItem, string.Join(Environment.NewLine, warnings));
+                                ShowBalloon(editor, string.Join(Environment.NewLine, warnings));
                             } else {
                                 RibbonForm.HideBalloon();
                             }
@@ -259,8 +259,8 @@ namespace Galtarix.Eclipse.GeneralUI {
                         break;
                 }
             } catch (EclipseException ee) {
-                Point globalLocation = barEditItem.PointToScreen(Point.Empty);
-                globalLocation.Offset(barEditItem.Width, 10);
+                Point globalLocation = editor.PointToScreen(Point.Empty);
+                globalLocation.Offset(editor.Width, 10);
                 // Only the three name and number fields report errors as a balloon; every other
                 // item logs the exception and shows a message box.
                 switch (ribbonItemIdentifier) {
@@ -434,8 +434,8 @@ namespace Galtarix.Eclipse.GeneralUI {
                             break;
 
                         case EclipseRibbonItemID.ID_PG_INDEX_FIELDS_CURRENT_FIELD_DELETE_FIRST_PAGE:
-                            bool newbool_value = Convert.ToBoolean(barEditItem.EditValue);
-                            JobsManager.CurrentJob.Profile.DeleteFirstPageWhenReleasing = newbool_value;
+                            bool deleteFirstPage = Convert.ToBoolean(barEditItem.EditValue);
+                            JobsManager.CurrentJob.Profile.DeleteFirstPageWhenReleasing = deleteFirstPage;
                             break;
                         case EclipseRibbonItemID.ID_PG_EXPORT_OPTIONS_DELETE_BATCH_AFTER_EXPORT:
                             JobsManager.CurrentJob.Profile.IsDeleteBatchAfterExport = Convert.ToBoolean(barEditItem.EditValue);

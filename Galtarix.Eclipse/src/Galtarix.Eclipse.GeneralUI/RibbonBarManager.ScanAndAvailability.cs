@@ -659,8 +659,8 @@ namespace Galtarix.Eclipse.GeneralUI
                     break;
                 case EclipseRibbonItemID.bexbiBatchClasses:
                     // The current job's selected release script must be among the loaded scripts.
-                    IReleaseScript rs = JobsManager.ReleaseScripts.FirstOrDefault(r => { return r.Id == JobsManager.CurrentJob.Profile.CurrentReleaseScriptId; });
-                    bEnable = (rs != null);
+                    IReleaseScript releaseScript = JobsManager.ReleaseScripts.FirstOrDefault(r => { return r.Id == JobsManager.CurrentJob.Profile.CurrentReleaseScriptId; });
+                    bEnable = (releaseScript != null);
                     this.UpdateUI_SetAvailableForRibbonItem(ribbonItem, bEnable);
                     break;
                 case EclipseRibbonItemID.ItemPDFOptions:

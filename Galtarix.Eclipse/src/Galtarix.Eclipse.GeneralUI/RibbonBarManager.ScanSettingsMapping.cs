@@ -146,34 +146,34 @@ namespace Galtarix.Eclipse.GeneralUI
 		/// </summary>
 		private List<EclipseRibbonItemID> ScanSettings_GetRibbonItemIdList(ScanSettingsID scanSettingsType)
 		{
-			List<EclipseRibbonItemID> id = new List<EclipseRibbonItemID>();
+			List<EclipseRibbonItemID> ribbonItemIds = new List<EclipseRibbonItemID>();
 			switch (scanSettingsType)
 			{
 				case ScanSettingsID.Brightness:
 					{
-						id.Add(EclipseRibbonItemID.Brightness);
+						ribbonItemIds.Add(EclipseRibbonItemID.Brightness);
 						break;
 					}
 				case ScanSettingsID.Orientation:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PaperOrientation_Portrait);
-						id.Add(EclipseRibbonItemID.ScanSettings_PaperOrientation_Landscape);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PaperOrientation_Portrait);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PaperOrientation_Landscape);
 						break;
 					}
 				case ScanSettingsID.SystemSide:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Sides_Simplex);
-						id.Add(EclipseRibbonItemID.ScanSettings_Sides_Duplex);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Sides_Simplex);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Sides_Duplex);
 						break;
 					}
 				case ScanSettingsID.Thresholding:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Thresholding_Packkage);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Thresholding_Packkage);
 						break;
 					}
 				case ScanSettingsID.Despeckling:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Despeckling_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Despeckling_Package);
 						break;
 					}
 				// ScanMode and ScanModeAlternate share one button set, so the same three buttons
@@ -181,9 +181,9 @@ namespace Galtarix.Eclipse.GeneralUI
 				case ScanSettingsID.ScanMode:
 				case ScanSettingsID.ScanModeAlternate:
 					{
-						id.Add(EclipseRibbonItemID.ColorMode_Gray);
-						id.Add(EclipseRibbonItemID.ScanSettings_PlaneScanMode);
-						id.Add(EclipseRibbonItemID.ScanSettings_MicroScanMode);
+						ribbonItemIds.Add(EclipseRibbonItemID.ColorMode_Gray);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PlaneScanMode);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_MicroScanMode);
 						break;
 					}
 				// ColorMode and ColorModeAlternate share one button set. It is the
@@ -192,28 +192,28 @@ namespace Galtarix.Eclipse.GeneralUI
 				case ScanSettingsID.ColorMode:
 				case ScanSettingsID.ColorModeAlternate:
 					{
-						id.Add(EclipseRibbonItemID.ColorMode_BlackWhite);
-						id.Add(EclipseRibbonItemID.ColorMode_Color);
-						id.Add(EclipseRibbonItemID.ScanSettings_IdealScanMode);
+						ribbonItemIds.Add(EclipseRibbonItemID.ColorMode_BlackWhite);
+						ribbonItemIds.Add(EclipseRibbonItemID.ColorMode_Color);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_IdealScanMode);
 						break;
 					}
 				case ScanSettingsID.IdRunProfiles:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_IDRUN_Profiles_Normal);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_IDRUN_Profiles_Normal);
 						break;
 					}
 				// This group returns three buttons: the IDRUN clear-settings button ahead of the
 				// fast and slow buttons.
 				case ScanSettingsID.FeedSpeed:
 					{
-						id.Add(EclipseRibbonItemID.Settings_DropDownButton);
-						id.Add(EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast);
-						id.Add(EclipseRibbonItemID.ScanSettings_FeederSpeed_Slow);
+						ribbonItemIds.Add(EclipseRibbonItemID.Settings_DropDownButton);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_FeederSpeed_Fast);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_FeederSpeed_Slow);
 						break;
 					}
 				case ScanSettingsID.ErrorAction:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Package);
 						break;
 					}
 				// The options group ends with the error-action package button, which is the single
@@ -221,105 +221,105 @@ namespace Galtarix.Eclipse.GeneralUI
 				// button under either setting.
 				case ScanSettingsID.ErrorActionOptions:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Stop);
-						id.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Pause);
-						id.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Continue);
-						id.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Stop);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Pause);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Continue);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ErrorAction_Package);
 						break;
 					}
 				case ScanSettingsID.ColorDropout:
 					{
-						id.Add(EclipseRibbonItemID.ColorDropoutColor_None);
-						id.Add(EclipseRibbonItemID.ColorDropoutColor_Red);
-						id.Add(EclipseRibbonItemID.ColorDropoutColor_Green);
-						id.Add(EclipseRibbonItemID.ColorDropoutColor_Blue);
+						ribbonItemIds.Add(EclipseRibbonItemID.ColorDropoutColor_None);
+						ribbonItemIds.Add(EclipseRibbonItemID.ColorDropoutColor_Red);
+						ribbonItemIds.Add(EclipseRibbonItemID.ColorDropoutColor_Green);
+						ribbonItemIds.Add(EclipseRibbonItemID.ColorDropoutColor_Blue);
 						break;
 					}
 				case ScanSettingsID.ColorDropoutRemove:
 					{
-						id.Add(EclipseRibbonItemID.BWDropoutColor_None);
-						id.Add(EclipseRibbonItemID.BWDropoutColor_Red);
-						id.Add(EclipseRibbonItemID.BWDropoutColor_Green);
-						id.Add(EclipseRibbonItemID.BWDropoutColor_Blue);
+						ribbonItemIds.Add(EclipseRibbonItemID.BWDropoutColor_None);
+						ribbonItemIds.Add(EclipseRibbonItemID.BWDropoutColor_Red);
+						ribbonItemIds.Add(EclipseRibbonItemID.BWDropoutColor_Green);
+						ribbonItemIds.Add(EclipseRibbonItemID.BWDropoutColor_Blue);
 						break;
 					}
 				// Only the time button is listed for power saving. The level button is not
 				// returned for any setting here.
 				case ScanSettingsID.PowerSaving:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PowerSaving_Time);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PowerSaving_Time);
 						break;
 					}
 				case ScanSettingsID.AutoPageSeparation:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_AutoPageSeparation_KeepAll);
-						id.Add(EclipseRibbonItemID.ScanSettings_AutoPageSeparation_RemoveBlankPages);
-						id.Add(EclipseRibbonItemID.ScanSettings_AutoPageSeparation_RemoveMultifeedPages);
-						id.Add(EclipseRibbonItemID.ScanSettings_AutoPageSeparation_RemoveBlankAndMultifeedPages);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_AutoPageSeparation_KeepAll);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_AutoPageSeparation_RemoveBlankPages);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_AutoPageSeparation_RemoveMultifeedPages);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_AutoPageSeparation_RemoveBlankAndMultifeedPages);
 						break;
 					}
 				case ScanSettingsID.ColorDropoutStrong:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropoutStroing_Normal);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropoutStroing_Plane);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropoutStroing_Micro);
-						id.Add(EclipseRibbonItemID.ScanSettings_ColorDropoutStroing_Ideal);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ColorDropoutStroing_Normal);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ColorDropoutStroing_Plane);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ColorDropoutStroing_Micro);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ColorDropoutStroing_Ideal);
 						break;
 					}
 				case ScanSettingsID.IdRunOperationHigh:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_IDRUN_Operation_High);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_IDRUN_Operation_High);
 						break;
 					}
 				case ScanSettingsID.IdRunOperationStandard:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_IDRUN_Operation_Standard);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_IDRUN_Operation_Standard);
 						break;
 					}
 				case ScanSettingsID.VrsAutoDeskew:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_VRS_AutoDeskew);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRS_AutoDeskew);
 						break;
 					}
 				case ScanSettingsID.VrsAutoOrientation:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_VRS_AutoOrientation);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRS_AutoOrientation);
 						break;
 					}
 				case ScanSettingsID.PidPrefix:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PID_Prefix);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PID_Prefix);
 						break;
 					}
 				case ScanSettingsID.PidSuffix:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PID_Suffix);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PID_Suffix);
 						break;
 					}
 				case ScanSettingsID.Smoothing:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Smoothing);
-						id.Add(EclipseRibbonItemID.ScanSettings_Smoothing_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Smoothing);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Smoothing_Package);
 						break;
 					}
 				case ScanSettingsID.PaperSize:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PaperSize);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PaperSize);
 						break;
 					}
 				case ScanSettingsID.Resolution:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Resolution);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Resolution);
 						break;
 					}
 				case ScanSettingsID.PidCounter:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PID_Counter);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PID_Counter);
 						break;
 					}
 				case ScanSettingsID.Contrast:
 					{
-						id.Add(EclipseRibbonItemID.Contrast);
+						ribbonItemIds.Add(EclipseRibbonItemID.Contrast);
 						break;
 					}
 				// For Gamma, Sharpness and Rotation the package button is added before the plain
@@ -327,375 +327,375 @@ namespace Galtarix.Eclipse.GeneralUI
 				// list relies on this order per setting.
 				case ScanSettingsID.Gamma:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Gamma_Package);
-						id.Add(EclipseRibbonItemID.ScanSettings_Gamma);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Gamma_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Gamma);
 						break;
 					}
 				case ScanSettingsID.Sharpness:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Sharpness_Package);
-						id.Add(EclipseRibbonItemID.ScanSettings_Sharpness);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Sharpness_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Sharpness);
 						break;
 					}
 				case ScanSettingsID.Rotation:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Rotation_Package);
-						id.Add(EclipseRibbonItemID.ScanSettings_Rotation);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Rotation_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Rotation);
 						break;
 					}
 				case ScanSettingsID.ThreeGOperationNormal:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_3GOPERATION_Normal);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_3GOPERATION_Normal);
 						break;
 					}
 				case ScanSettingsID.ThreeGOperationMicrofilm:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_3GOPERATION_Microfilm);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_3GOPERATION_Microfilm);
 						break;
 					}
 				case ScanSettingsID.ImageAdjust:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_ImageAdjust_ImageAdjust);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ImageAdjust_ImageAdjust);
 						break;
 					}
 				case ScanSettingsID.BooleanDetectionIBmulti:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_BooleanDetection_IBmulti);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_BooleanDetection_IBmulti);
 						break;
 					}
 				case ScanSettingsID.BooleanDetectionOD:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_BooleanDetection_OD);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_BooleanDetection_OD);
 						break;
 					}
 				case ScanSettingsID.BackgroundSmoothing:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_BackgroundSmoothing_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_BackgroundSmoothing_Package);
 						break;
 					}
 				case ScanSettingsID.Emphasis:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Emphasis_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Emphasis_Package);
 						break;
 					}
 				case ScanSettingsID.DispPid:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_DispPID);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_DispPID);
 						break;
 					}
 				case ScanSettingsID.PidPosition:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PID_Position);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PID_Position);
 						break;
 					}
 				case ScanSettingsID.IdRunProfilesMicrofilm:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_IDRUN_Profiles_Microfilm);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_IDRUN_Profiles_Microfilm);
 						break;
 					}
 				case ScanSettingsID.EdgeCleanup:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_EdgeCleanup_Package);
-						id.Add(EclipseRibbonItemID.ScanSettings_EdgeCleanup);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_EdgeCleanup_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_EdgeCleanup);
 						break;
 					}
 				case ScanSettingsID.HoleFilling:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_HoleFilling_Package);
-						id.Add(EclipseRibbonItemID.ScanSettings_HoleFilling);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_HoleFilling_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_HoleFilling);
 						break;
 					}
 				case ScanSettingsID.PidDirection:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PID_Direction);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PID_Direction);
 						break;
 					}
 				// Scan1 carries the fast-processing package button, while Scan2 returns only its
 				// own button.
 				case ScanSettingsID.FastProcessingScan1:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_FastProcessing_Package);
-						id.Add(EclipseRibbonItemID.ScanSettings_FastProcessing_Scan1);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_FastProcessing_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_FastProcessing_Scan1);
 						break;
 					}
 				case ScanSettingsID.FastProcessingScan2:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_FastProcessing_Scan2);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_FastProcessing_Scan2);
 						break;
 					}
 				case ScanSettingsID.PidNameToLobFile:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PID_NameToLOBFile);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PID_NameToLOBFile);
 						break;
 					}
 				case ScanSettingsID.Vrs:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_VRS_Normal);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRS_None);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRS_Light);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRS_Normal);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRS_None);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRS_Light);
 						break;
 					}
 				// The extraction buttons are added in ascending suffix order. The numbering is not
 				// contiguous, so a list position does not equal the number in the button name.
 				case ScanSettingsID.VrsExtraction:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X1);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X4);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X8);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X10);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X13);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X15);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X19);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X24);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X31);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X33);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X35);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X39);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X40);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X42);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X44);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X46);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X49);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X51);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X53);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X55);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X56);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X57);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X58);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X60);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X64);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X65);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X66);
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X67);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X1);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X4);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X8);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X10);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X13);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X15);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X19);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X24);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X31);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X33);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X35);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X39);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X40);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X42);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X44);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X46);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X49);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X51);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X53);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X55);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X56);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X57);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X58);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X60);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X64);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X65);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X66);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSExtraction_X67);
 						break;
 					}
 				case ScanSettingsID.VrsZoneThresholdLevel:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSZoneThreshholdLevel);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSZoneThreshholdLevel);
 						break;
 					}
 				case ScanSettingsID.VrsImageAdjust:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_VRSImageAdjust);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_VRSImageAdjust);
 						break;
 					}
 				case ScanSettingsID.PidContents:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_PID_Contents);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_PID_Contents);
 						break;
 					}
 				case ScanSettingsID.JobKeepFolderFilter:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_JobKeepFolderFilter);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_JobKeepFolderFilter);
 						break;
 					}
 				case ScanSettingsID.ROIImageAdjust:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_ROIImageAdjust_Package);
-						id.Add(EclipseRibbonItemID.ScanSettings_ROIImageAdjust);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ROIImageAdjust_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_ROIImageAdjust);
 						break;
 					}
 				case ScanSettingsID.Saturation:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Saturation_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Saturation_Package);
 						break;
 					}
 				case ScanSettingsID.Hue:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Hue_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Hue_Package);
 						break;
 					}
 				case ScanSettingsID.Targeting:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Targeting_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Targeting_Package);
 						break;
 					}
 				case ScanSettingsID.Spotcolor:
 					{
-						id.Add(EclipseRibbonItemID.ScanSettings_Spotcolor_Package);
+						ribbonItemIds.Add(EclipseRibbonItemID.ScanSettings_Spotcolor_Package);
 						break;
 					}
 				case ScanSettingsID.FeedMode:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsFeedeMode);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsFeedeMode);
 						break;
 					}
 				case ScanSettingsID.SingleMode:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsSingleMode);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsSingleMode);
 						break;
 					}
 				case ScanSettingsID.SideSingle:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsSideSingle);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsSideSingle);
 						break;
 					}
 				case ScanSettingsID.SideDuplex:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsSideDuplex);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsSideDuplex);
 						break;
 					}
 				case ScanSettingsID.FastMode:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsFastMode);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsFastMode);
 						break;
 					}
 				case ScanSettingsID.RescanMode:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsRescanMode);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsRescanMode);
 						break;
 					}
 				case ScanSettingsID.RescanAll:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsRescanAll);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsRescanAll);
 						break;
 					}
 				case ScanSettingsID.RescanBlankImages:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsRescanBlankImages);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsRescanBlankImages);
 						break;
 					}
 				case ScanSettingsID.RescanRejected:
 					{
-						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsRescanRejected);
-						id.Add(EclipseRibbonItemID.VrsScanSettingsRescanRejected);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsMenuScanSettingsRescanRejected);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsRescanRejected);
 						break;
 					}
 				case ScanSettingsID.ForceBlankDetectionMode:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModeByValue);
-						id.Add(EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModebyEditor);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModeByValue);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsForceBlankDetectionModebyEditor);
 						break;
 					}
 				case ScanSettingsID.ReprocessMode:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsReprocessMode);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsReprocessMode);
 						break;
 					}
 				case ScanSettingsID.RotateDuplexBackSide:
 					{
-						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsRotateDuplexBackSide);
-						id.Add(EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackSide);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsMenuScanSettingsRotateDuplexBackSide);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsRotateDuplexBackSide);
 						break;
 					}
 				case ScanSettingsID.DiscardSeparationBarcode:
 					{
-						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsDocumentSeparationDiscardSeparationBarcode);
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationDiscardSeparationBarcode);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsMenuScanSettingsDocumentSeparationDiscardSeparationBarcode);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationDiscardSeparationBarcode);
 						break;
 					}
 				case ScanSettingsID.IncompletePageStrategyMergeToFront:
 					{
-						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToFront);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToFront);
 						break;
 					}
 				case ScanSettingsID.IncompletePageStrategyMergeToRear:
 					{
-						id.Add(EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToRear);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsMenuScanSettingsIncompletePageStrategyMergeToRear);
 						break;
 					}
 				case ScanSettingsID.KeepTransformation:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsKeepTransformation);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsKeepTransformation);
 						break;
 					}
 				case ScanSettingsID.BlankPageMinImageSize:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinImageSize);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinImageSize);
 						break;
 					}
 				case ScanSettingsID.BlankPageMinDarkPixels:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkPixels);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkPixels);
 						break;
 					}
 				case ScanSettingsID.BlankPageMinDarkRunLength:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkRunLength);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsBlankPageMinDarkRunLength);
 						break;
 					}
 				case ScanSettingsID.BarcodeNumber:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeNumber);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeNumber);
 						break;
 					}
 				case ScanSettingsID.BarcodeTimeout:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeTimeout);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeTimeout);
 						break;
 					}
 				case ScanSettingsID.BarcodeMaximumError:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeMaximumError);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeMaximumError);
 						break;
 					}
 				case ScanSettingsID.BarcodeDetectionDirectionStart:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionStart);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionStart);
 						break;
 					}
 				case ScanSettingsID.BarcodeDetectionDirectionEnd:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionEnd);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsBarcodeDetectionDirectionEnd);
 						break;
 					}
 				case ScanSettingsID.DocSepBarcodeNumber:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeNumber);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeNumber);
 						break;
 					}
 				case ScanSettingsID.DocSepBarcodeTimeout:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeTimeout);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeTimeout);
 						break;
 					}
 				case ScanSettingsID.DocSepBarcodeMaximumError:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeMaximumError);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBarcodeMaximumError);
 						break;
 					}
 				case ScanSettingsID.DocSepDetectionDirectionStart:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionStart);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionStart);
 						break;
 					}
 				case ScanSettingsID.DocSepDetectionDirectionEnd:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionEnd);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocSepDetectionDirectionEnd);
 						break;
 					}
 				case ScanSettingsID.PatchCodeCompareValue:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeCompareValue);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeCompareValue);
 						break;
 					}
 				case ScanSettingsID.PatchCodeFirstDistance:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeFirstDistance);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeFirstDistance);
 						break;
 					}
 				case ScanSettingsID.PatchCodeSecondDistance:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeSecondDistance);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationPatchCodeSecondDistance);
 						break;
 					}
 				case ScanSettingsID.SheetFeederStep:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationSheetFeederStep);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocumentSeparationSheetFeederStep);
 						break;
 					}
 				case ScanSettingsID.DeleteBlankPageMethod:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageMethod);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageMethod);
 						break;
 					}
 				case ScanSettingsID.DocSepBlankPageDetection:
 					{
-						id.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBlankPageDetection);
+						ribbonItemIds.Add(EclipseRibbonItemID.VrsScanSettingsDocSepBlankPageDetection);
 						break;
 					}
 			}
-			return id;
+			return ribbonItemIds;
 		}
 		#endregion
 	}

@@ -555,10 +555,10 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void barSubItemIndexSetupBarCodeFormat_SubItemClick(object sender, ItemClickEventArgs e)
         {
-            string s = e.Item.Tag.ToString();
-            s = s == FormatString.Clear.Sample ? string.Empty : RibbonForm.GetText(EclipseRibbonItemID.EditIndexSetupBarCodeFormat) + s;
-            RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexSetupBarCodeFormat, FormatColor(s));
-            RibbonForm.SetText(EclipseRibbonItemID.EditIndexSetupBarCodeFormat, s);
+            string formatText = e.Item.Tag.ToString();
+            formatText = formatText == FormatString.Clear.Sample ? string.Empty : RibbonForm.GetText(EclipseRibbonItemID.EditIndexSetupBarCodeFormat) + formatText;
+            RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexSetupBarCodeFormat, FormatColor(formatText));
+            RibbonForm.SetText(EclipseRibbonItemID.EditIndexSetupBarCodeFormat, formatText);
         }
 
         #endregion

@@ -327,7 +327,7 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         public void ScanSettings_ChecktoEnableScanSettings()
         {
-            bool bNotSupported = false;
+            bool bEnable = false;
             string sError = string.Empty;
 
             if (EclipseScanManager.CurrentScanMode != ScanMode.NotScanning)
@@ -336,7 +336,7 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             else if (ViewersManager.WorkingMode == EclipseWorkingMode.ReleasingBatchOnly)
             {
-                bNotSupported = true;
+                bEnable = true;
                 sError = Properties.Resources.RibbonBarManager_NotAvailableDuringReleasing;
             }
             else if (ViewersManager.WorkingMode == EclipseWorkingMode.KfiEditBatch)
@@ -349,10 +349,10 @@ namespace Galtarix.Eclipse.GeneralUI
             }
             else
             {
-                bNotSupported = true;
+                bEnable = true;
             }
 
-            EScanSettingsManager.SetEnable(bNotSupported, sError);
+            EScanSettingsManager.SetEnable(bEnable, sError);
         }
         #endregion
 
@@ -402,7 +402,7 @@ namespace Galtarix.Eclipse.GeneralUI
         /// </summary>
         private string Test_GetIDValueOfDynamicBarSubItem(BarItem barItemMenu, int intMenuItemIndex, int intSubMenuItemIndex)
         {
-            string sztemp = string.Empty;
+            string tagText = string.Empty;
 
             if (barItemMenu is BarSubItem)
             {
@@ -420,17 +420,17 @@ namespace Galtarix.Eclipse.GeneralUI
                              oBarSubItemChild.ItemLinks[intSubMenuItemIndex].Item != null)
                         {
                             BarItem oBarItemLevel3 = oBarSubItemChild.ItemLinks[intSubMenuItemIndex].Item;
-                            sztemp = oBarItemLevel3.Tag.ToString();
+                            tagText = oBarItemLevel3.Tag.ToString();
                         }
                     }
                     else if (oBarSubItemParent.ItemLinks[intMenuItemIndex].Item is BarButtonItem)
                     {
                         BarItem oBarSubItemLevel2 = oBarSubItemParent.ItemLinks[intMenuItemIndex].Item;
-                        sztemp = oBarSubItemLevel2.Tag.ToString();
+                        tagText = oBarSubItemLevel2.Tag.ToString();
                     }
                 }
             }
-            return sztemp;
+            return tagText;
         }
         #endregion
         #endregion

@@ -207,10 +207,10 @@ namespace Galtarix.Eclipse.GeneralUI
                     // is shown and the current page stays.
                     if (this.EScanSettingsManager.UseHVRS.Value)
                     {
-                        SingleImageViewerManager m = (SingleImageViewerManager)this.StatusBarManager.GetImageViewersManager(EclipseImageViewerID.ORIGINAL);
+                        SingleImageViewerManager originalViewerManager = (SingleImageViewerManager)this.StatusBarManager.GetImageViewersManager(EclipseImageViewerID.ORIGINAL);
                         // The tooltip delay is raised for the next hover only, so it does not pop
                         // up over the balloon shown next.
-                        m.SetTooltipInitialDelayOneTime(5000);
+                        originalViewerManager.SetTooltipInitialDelayOneTime(5000);
                         RibbonForm.ShowBalloon(Resources.RibbonBarManager_NoBackSidePreviewAvailable, ToolTipLocation.BottomCenter, BalloonDisplayLocation, ribbonItemID);
                     }
                     else if (actualPageType == Page.Type.FRONT)
@@ -225,8 +225,8 @@ namespace Galtarix.Eclipse.GeneralUI
                         }
                         else
                         {                      
-                            SingleImageViewerManager m = (SingleImageViewerManager)this.StatusBarManager.GetImageViewersManager(EclipseImageViewerID.ORIGINAL);
-                            m.SetTooltipInitialDelayOneTime(5000);
+                            SingleImageViewerManager originalViewerManager = (SingleImageViewerManager)this.StatusBarManager.GetImageViewersManager(EclipseImageViewerID.ORIGINAL);
+                            originalViewerManager.SetTooltipInitialDelayOneTime(5000);
                             RibbonForm.ShowBalloon(Resources.RibbonBarManager_NoBackSidePreviewAvailable, ToolTipLocation.BottomCenter, BalloonDisplayLocation, ribbonItemID);
                         }
                     }

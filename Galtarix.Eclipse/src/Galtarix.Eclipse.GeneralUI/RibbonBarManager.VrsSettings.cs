@@ -439,9 +439,9 @@ namespace Galtarix.Eclipse.GeneralUI
                     // FormatException, and a value outside the Int32 range throws
                     // OverflowException. Fractional values are rounded to even, so 2.5 becomes 2
                     // and 3.5 becomes 4.
-                    int i = Convert.ToInt32(newValue);
+                    int nNewValue = Convert.ToInt32(newValue);
                     scanSettingsId = Vrs_GetVrsScanSettingsID(ribbonItemID);
-                    EScanSettingsManager.SetValue(scanSettingsId, i, RibbonForm.IsRibbonItemShownEditor(ribbonItemID));
+                    EScanSettingsManager.SetValue(scanSettingsId, nNewValue, RibbonForm.IsRibbonItemShownEditor(ribbonItemID));
                     break;
                 case EclipseRibbonItemID.VrsScanSettingsDeleteBlankPageThreshold:
                     int threshold = Convert.ToInt32(newValue);
@@ -541,9 +541,9 @@ namespace Galtarix.Eclipse.GeneralUI
                 case EclipseRibbonItemID.VrsCorrectionsDespeckleMaxSize:
                 case EclipseRibbonItemID.VrsCorrectionsDeskewRejectAngle:
                 case EclipseRibbonItemID.VrsCorrectionsCompressionHeight:
-                    int i = Convert.ToInt32(newValue);
+                    int nNewValue = Convert.ToInt32(newValue);
                     vrsCorrectionsSettingsId = Vrs_GetVrsCorrectionsSettingsType(ribbonItemID);
-                    ECorrectionsManager.SetValue(vrsCorrectionsSettingsId, i, RibbonForm.IsRibbonItemShownEditor(ribbonItemID));
+                    ECorrectionsManager.SetValue(vrsCorrectionsSettingsId, nNewValue, RibbonForm.IsRibbonItemShownEditor(ribbonItemID));
                     break;
                 default:
                     EclipseToolsManager.FeatureNotAvailable();

@@ -678,14 +678,14 @@ namespace Galtarix.Eclipse.GeneralUI
                 return new string[0];
             }
 
-            List<DiskJob> vSortedJobNamesList = new List<DiskJob>(JobsManager.JobsList);
-            vSortedJobNamesList.Sort(CompareJobByName);
-            string[] vJobsList = new string[vSortedJobNamesList.Count];
+            List<DiskJob> vSortedJobsList = new List<DiskJob>(JobsManager.JobsList);
+            vSortedJobsList.Sort(CompareJobByName);
+            string[] vJobsList = new string[vSortedJobsList.Count];
 
-            int numberOfJobs = vSortedJobNamesList.Count;
+            int numberOfJobs = vSortedJobsList.Count;
             for (int i = 0; i < numberOfJobs; ++i)
             {
-                vJobsList[i] = vSortedJobNamesList[i].Name;
+                vJobsList[i] = vSortedJobsList[i].Name;
             }
 
             return vJobsList;

@@ -251,10 +251,10 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 RibbonForm.SetText(EclipseRibbonItemID.ID_MN_CURRENT_DOCUMENT, JobsManager.CurrentDocumentNumber.ToString());
             }
-            catch (Exception f1)
+            catch (Exception ex)
             {
-                LogManager.Log(this, f1, LogLevel2.Error);
-                EclipseMessageBox.ShowException(this, f1);
+                LogManager.Log(this, ex, LogLevel2.Error);
+                EclipseMessageBox.ShowException(this, ex);
             }
             // Paste is enabled only in Capture mode while the single-image viewer is not the
             // active viewer, and only if the jobs manager reports something it can paste.
@@ -590,17 +590,17 @@ namespace Galtarix.Eclipse.GeneralUI
         public void Initialize_TooltipFromToolkit()
         {
             string szTooltip ;
-            string szHowTo;
+            string szDisabledMessage;
 
             // Every value of EclipseRibbonItemID is checked; only items for which
-            // IsUseToolkitTooltip is true get their supertip from the toolkit. The how-to text is
-            // fetched but not shown.
+            // IsUseToolkitTooltip is true get their supertip from the toolkit. The disabled-reason
+            // text is fetched but not shown.
             foreach (EclipseRibbonItemID ribbonItemID in Enum.GetValues(typeof(EclipseRibbonItemID)))
             {
                 // only handle the item with Toolkit manages and not derive from base class
                 if (IsUseToolkitTooltip(ribbonItemID))
                 {
-                    GetTooltipFromToolkit(ribbonItemID, out szTooltip, out szHowTo);
+                    GetTooltipFromToolkit(ribbonItemID, out szTooltip, out szDisabledMessage);
                     RibbonForm.SetSupertipContents(ribbonItemID, szTooltip);
                 }
             }
