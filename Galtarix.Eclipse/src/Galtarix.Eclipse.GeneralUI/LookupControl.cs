@@ -542,16 +542,16 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void gridView_Click(object sender, EventArgs e)
         {
-            DXMouseEventArgs dx = e as DXMouseEventArgs;
-            if (dx != null)
+            DXMouseEventArgs mouseArgs = e as DXMouseEventArgs;
+            if (mouseArgs != null)
             {
-                if (dx.Button != MouseButtons.Left)
+                if (mouseArgs.Button != MouseButtons.Left)
                     return;
 
                 // When headers are shown, clicks inside the first row-height band are treated as
                 // header clicks and do not select anything.
                 if(gridView.OptionsView.ShowColumnHeaders)
-                    if (dx.Y < gridControl.Location.Y + gridView.RowHeight)
+                    if (mouseArgs.Y < gridControl.Location.Y + gridView.RowHeight)
                         return;
 
                 // Any failure while reading the clicked cell, such as a click with no focused row,

@@ -166,14 +166,14 @@ namespace Galtarix.Eclipse.GeneralUI
             string text = string.Empty;
             string[] values = m_PerformanceUI.Texts;
 
-            int r = 0;
+            int index = 0;
             // Pairs each label with the value at the same index. If there are fewer values than
             // labels, the extra labels get an empty value. Example: 3 labels and 2 values give a
             // third line of just the label and a tab.
-            foreach (string value in m_PerformanceUI.Labels)
+            foreach (string label in m_PerformanceUI.Labels)
             {
-                text += (value + "\t" + (r < values.Length ? values[r] : "") + "\r\n");
-                r++;
+                text += (label + "\t" + (index < values.Length ? values[index] : "") + "\r\n");
+                index++;
             }
 
             // Clipboard access needs an STA thread, which the UI thread handlers calling this

@@ -195,19 +195,19 @@ namespace Galtarix.Eclipse.GeneralUI
                 {
                     if (m_batchPerformance != null && this.xtraTreeListPerformance.Nodes.Count == ValueCount)
                     {
-                        bool outColumnsVisible = true;
-                        string outNodeValue = EScanSettingsManager.GetSettingsName(ScanSettingsID.BackSideRotation);
+                        bool backSideRotationVisible = true;
+                        string backSideRotationLabel = EScanSettingsManager.GetSettingsName(ScanSettingsID.BackSideRotation);
                         
                         if (m_batchPerformance.Sides == ScannerSetting.Sides.OneSide)
                         {
-                            outColumnsVisible = false;
+                            backSideRotationVisible = false;
                         }                    
                         
                         foreach (TreeListNode node in this.xtraTreeListPerformance.Nodes)
                         {
-                            if (node[0].ToString() == outNodeValue)
+                            if (node[0].ToString() == backSideRotationLabel)
                             {
-                                node.Visible = outColumnsVisible;
+                                node.Visible = backSideRotationVisible;
                             }
                         }
                     }
@@ -282,8 +282,8 @@ namespace Galtarix.Eclipse.GeneralUI
 
         private void PerformanceUI_Leave(object sender, EventArgs e)
         {
-            DevExpress.Skins.Skin lookupResult = DevExpress.Skins.CommonSkins.GetSkin(btnPerformanceTitle.LookAndFeel);
-            btnPerformanceTitle.ForeColor = lookupResult.Colors[DevExpress.Skins.CommonColors.DisabledText];
+            DevExpress.Skins.Skin skin = DevExpress.Skins.CommonSkins.GetSkin(btnPerformanceTitle.LookAndFeel);
+            btnPerformanceTitle.ForeColor = skin.Colors[DevExpress.Skins.CommonColors.DisabledText];
         }
 
         internal void SetColumnWidth(int columnIndex, int width)

@@ -26,7 +26,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
         // Public methods.
 
-        public void Initialize(XtraScrollableControl container, System.Drawing.Image iChecked, System.Drawing.Image iUnchecked,
+        public void Initialize(XtraScrollableControl container, System.Drawing.Image checkedImage, System.Drawing.Image uncheckedImage,
             AppSettingsManager appSettingsManager, JobsManager jobsManager, EclipseToolsManager eclipseToolsManager, ThemesManager themesManager)
         {
             m_AppSettingsManager = appSettingsManager;
@@ -36,7 +36,7 @@ namespace Galtarix.Eclipse.GeneralUI
 
             // The UI object is created before any job or theme event is subscribed, because every
             // handler below dereferences m_RecentJobsUI.
-            m_RecentJobsUI = new RecentJobsUI(container, iChecked, iUnchecked, themesManager);
+            m_RecentJobsUI = new RecentJobsUI(container, checkedImage, uncheckedImage, themesManager);
             m_RecentJobsUI.LabelClicked += new EventHandler(RecentJobsUI_LabelClicked);
             m_RecentJobsUI.LabelChecked += new EventHandler(RecentJobsUI_LabelChecked);
 
@@ -107,11 +107,11 @@ namespace Galtarix.Eclipse.GeneralUI
                 // The balloon is anchored near the label's top-right corner in screen coordinates.
                 // For example, a label at screen (100, 200) and 300 px wide gives a point of (390,
                 // 210).
-                System.Drawing.Point p = ((AppMenuFileLabel)sender).PointToScreen(System.Drawing.Point.Empty);
-                p.Offset(((AppMenuFileLabel)sender).Width - 10, 10);
+                System.Drawing.Point balloonLocation = ((AppMenuFileLabel)sender).PointToScreen(System.Drawing.Point.Empty);
+                balloonLocation.Offset(((AppMenuFileLabel)sender).Width - 10, 10);
 
                 ((AppMenuFileLabel)sender).Checked = false;
-                m_EclipseToolsManager.RibbonForm.ShowBalloon(Galtarix.Eclipse.GeneralUI.Properties.Resources.RecentJobs_CannotPin, ToolTipLocation.TopCenter, p);
+                m_EclipseToolsManager.RibbonForm.ShowBalloon(Galtarix.Eclipse.GeneralUI.Properties.Resources.RecentJobs_CannotPin, ToolTipLocation.TopCenter, balloonLocation);
 
             }
             else

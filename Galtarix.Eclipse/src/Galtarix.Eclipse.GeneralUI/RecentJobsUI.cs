@@ -47,16 +47,16 @@ namespace Galtarix.Eclipse.GeneralUI
         /// <summary>
         /// Initializes a new instance of the <see cref="RecentJobsUI" /> class.
         /// </summary>
-        /// <param name="cont">The cont.</param>
-        /// <param name="iChecked">The i checked.</param>
-        /// <param name="iUnchecked">The i unchecked.</param>
-        public RecentJobsUI(XtraScrollableControl cont, Image iChecked, Image iUnchecked,
+        /// <param name="scrollableContainer">The container of the labels.</param>
+        /// <param name="checkedImage">The checked image.</param>
+        /// <param name="uncheckedImage">The unchecked image.</param>
+        public RecentJobsUI(XtraScrollableControl scrollableContainer, Image checkedImage, Image uncheckedImage,
             ThemesManager themesManager)
         {
             m_AppSettingsManager = AppSettingsManager.GetInstance();
-            imgChecked = iChecked;
-            imgUncheked = iUnchecked;
-            container = cont;
+            imgChecked = checkedImage;
+            imgUncheked = uncheckedImage;
+            container = scrollableContainer;
 
             m_themesManager = themesManager;
         }

@@ -95,25 +95,25 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 if ((iOCREngine != null) && (iOCREngine.Capabilities != null) && (iOCREngine.Capabilities.PredefinedLanguages != null))
                 {
-                    foreach (OCRLanguage l in iOCREngine.Capabilities.PredefinedLanguages)
+                    foreach (OCRLanguage language in iOCREngine.Capabilities.PredefinedLanguages)
                     {
-                        OCRLanguage ocrLang = ocrEngineLoader.GetLanguage(l.InternalName);
+                        OCRLanguage ocrLang = ocrEngineLoader.GetLanguage(language.InternalName);
                         string displayName = (ocrLang != null) ? ocrLang.DisplayName : "";
                         if (string.IsNullOrEmpty(displayName))
                         {
-                            displayName = l.DisplayName;
+                            displayName = language.DisplayName;
                         }
  
                         // 셋팅의 언어와 OCR 엔진이 가진 언어 리스트를 비교하여 체크 상태로 표시한다.
-                        bool bChecked = m_Setting.Languages.Contains(l.InternalName);
+                        bool bChecked = m_Setting.Languages.Contains(language.InternalName);
                         // The value stored is the internal name, and that is what EditValue
                         // returns and what gets saved. The display name is shown only in the list.
-                        int index = checkedComboBoxEditLanguages.Properties.Items.Add(l.InternalName, displayName, (bChecked ? CheckState.Checked : CheckState.Unchecked), true); 
+                        int index = checkedComboBoxEditLanguages.Properties.Items.Add(language.InternalName, displayName, (bChecked ? CheckState.Checked : CheckState.Unchecked), true); 
                         
                         // OCR 엔진의 Default Language = default 컬럼, 만약 OCR 엔진이 null이고, 언어 리스트가 없으면 지정되지 않는다.
-                        if ((iOCREngine.Capabilities.DefaultLanguage != null)  && (l.InternalName.Equals(iOCREngine.Capabilities.DefaultLanguage.InternalName)))
+                        if ((iOCREngine.Capabilities.DefaultLanguage != null)  && (language.InternalName.Equals(iOCREngine.Capabilities.DefaultLanguage.InternalName)))
                         {
-                            checkedComboBoxEditLanguages.Tag = l.InternalName;
+                            checkedComboBoxEditLanguages.Tag = language.InternalName;
                         }
                     }
                 }
@@ -122,18 +122,18 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 if ((iOCREngine != null) && (iOCREngine.Capabilities != null) && (iOCREngine.Capabilities.ICRSupportedLanguages != null))
                 {
-                    foreach (OCRLanguage l in iOCREngine.Capabilities.ICRSupportedLanguages)
+                    foreach (OCRLanguage language in iOCREngine.Capabilities.ICRSupportedLanguages)
                     {
-                        OCRLanguage ocrLang = ocrEngineLoader.GetLanguage(l.InternalName);
+                        OCRLanguage ocrLang = ocrEngineLoader.GetLanguage(language.InternalName);
                         string displayName = (ocrLang != null) ? ocrLang.DisplayName : "";
                         if (string.IsNullOrEmpty(displayName))
                         {
-                            displayName = l.DisplayName;
+                            displayName = language.DisplayName;
                         }
                         
                         // 셋팅에서 언어리스트를 체크 상태로 표시
-                        bool bChecked = m_Setting.Languages.Contains(l.InternalName);
-                        int index = checkedComboBoxEditLanguages.Properties.Items.Add(l.InternalName, displayName, (bChecked ? CheckState.Checked : CheckState.Unchecked), true); 
+                        bool bChecked = m_Setting.Languages.Contains(language.InternalName);
+                        int index = checkedComboBoxEditLanguages.Properties.Items.Add(language.InternalName, displayName, (bChecked ? CheckState.Checked : CheckState.Unchecked), true); 
                     }
 
                 }
@@ -264,10 +264,10 @@ namespace Galtarix.Eclipse.GeneralUI
             settings.MemorizeZones = m_jobsManager.GetZonalOCRSetting(false).MemorizeZones;
             string strLang = checkedComboBoxEditLanguages.EditValue.ToString();
             string[] seperators = new string[] { "," };
-            String[] data = strLang.Split(seperators, StringSplitOptions.RemoveEmptyEntries);
+            String[] languageNames = strLang.Split(seperators, StringSplitOptions.RemoveEmptyEntries);
             // If no language is checked, EditValue splits into nothing and the engine default kept
             // in Tag, if any, is saved instead. That way Languages is never empty when Tag is set.
-            if (data.Length == 0 && checkedComboBoxEditLanguages.Tag != null)
+            if (languageNames.Length == 0 && checkedComboBoxEditLanguages.Tag != null)
             {
                 settings.Languages.Add(checkedComboBoxEditLanguages.Tag.ToString());
             }
@@ -275,9 +275,9 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 // EditValue joins the checked values with commas and spaces. For example, "eng,
                 // deu" becomes "eng" and "deu" after Trim.
-                for (int i = 0; i < data.Length; i++)
+                for (int i = 0; i < languageNames.Length; i++)
                 {
-                    settings.Languages.Add(data[i].Trim());
+                    settings.Languages.Add(languageNames[i].Trim());
                 }   
             }
             return settings;
@@ -359,16 +359,16 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 if ((iOCREngine != null) && (iOCREngine.Capabilities != null) && (iOCREngine.Capabilities.ICRSupportedLanguages != null))
                 {
-                    foreach (OCRLanguage l in iOCREngine.Capabilities.ICRSupportedLanguages)
+                    foreach (OCRLanguage language in iOCREngine.Capabilities.ICRSupportedLanguages)
                     {
-                        OCRLanguage ocrLang = ocrEngineLoader.GetLanguage(l.InternalName);
+                        OCRLanguage ocrLang = ocrEngineLoader.GetLanguage(language.InternalName);
                         string displayName = (ocrLang != null) ? ocrLang.DisplayName : "";
                         if (string.IsNullOrEmpty(displayName))
                         {
-                            displayName = l.DisplayName;
+                            displayName = language.DisplayName;
                         }
                         //selectedValues안에 리스트가 있으면, 체크를 표시한다.
-                        checkedComboBoxEditLanguages.Properties.Items.Add(l.InternalName, displayName, (selectedValues.Contains(l.InternalName) ? CheckState.Checked : CheckState.Unchecked), true);
+                        checkedComboBoxEditLanguages.Properties.Items.Add(language.InternalName, displayName, (selectedValues.Contains(language.InternalName) ? CheckState.Checked : CheckState.Unchecked), true);
                     }
                 }
 
@@ -383,20 +383,20 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 if ((iOCREngine != null) && (iOCREngine.Capabilities != null) && (iOCREngine.Capabilities.PredefinedLanguages != null))
                 {
-                    foreach (OCRLanguage l in iOCREngine.Capabilities.PredefinedLanguages)
+                    foreach (OCRLanguage language in iOCREngine.Capabilities.PredefinedLanguages)
                     {
-                        OCRLanguage ocrLang = ocrEngineLoader.GetLanguage(l.InternalName);
+                        OCRLanguage ocrLang = ocrEngineLoader.GetLanguage(language.InternalName);
                         string displayName = (ocrLang != null) ? ocrLang.DisplayName : "";
                         if (string.IsNullOrEmpty(displayName))
                         {
-                            displayName = l.DisplayName;
+                            displayName = language.DisplayName;
                         }
                         
-                        checkedComboBoxEditLanguages.Properties.Items.Add(l.InternalName, displayName, (selectedValues.Contains(l.InternalName) ? CheckState.Checked : CheckState.Unchecked), true);
+                        checkedComboBoxEditLanguages.Properties.Items.Add(language.InternalName, displayName, (selectedValues.Contains(language.InternalName) ? CheckState.Checked : CheckState.Unchecked), true);
                         if ((iOCREngine.Capabilities.DefaultLanguage != null)
-                            && (l.InternalName.Equals(iOCREngine.Capabilities.DefaultLanguage.InternalName)))
+                            && (language.InternalName.Equals(iOCREngine.Capabilities.DefaultLanguage.InternalName)))
                         {
-                            checkedComboBoxEditLanguages.Tag = l.InternalName;
+                            checkedComboBoxEditLanguages.Tag = language.InternalName;
                         }
                     }
                 }
@@ -451,7 +451,7 @@ namespace Galtarix.Eclipse.GeneralUI
             {
                 return;
             }
-            int nTestChecked = 0;
+            int nCheckedCount = 0;
             for (int i = 0; i < checkedComboBoxEditLanguages.Properties.Items.Count; i++)
             {
                 // Re-applies the saved languages to the existing items. Items not in the settings
@@ -459,7 +459,7 @@ namespace Galtarix.Eclipse.GeneralUI
                 bool bChecked = m_Setting.Languages.Contains(checkedComboBoxEditLanguages.Properties.Items[i].Value.ToString());
                 if (bChecked)
                 {
-                    nTestChecked++;
+                    nCheckedCount++;
                     checkedComboBoxEditLanguages.Properties.Items[i].CheckState = CheckState.Checked;
                 }
                 else
@@ -467,7 +467,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     checkedComboBoxEditLanguages.Properties.Items[i].CheckState = CheckState.Unchecked;
                 }
             }
-            if (nTestChecked == 0)
+            if (nCheckedCount == 0)
             {
                 //기본 언어 체크
                 UpdateUI_DefaultLanguage();
