@@ -141,9 +141,6 @@ namespace Galtarix.Eclipse.GeneralUI
         /// <summary>Indicates whether the settings are being loaded.</summary>
         private bool m_bLoading;
 
-        /// <summary>The colour the required marker had before any load changed it.</summary>
-        private System.Drawing.Color? m_oRequiredForeColor;
-
         /// <summary>The editor value last seen by the edit-value-changed handler.</summary>
         private object m_oLastEditValue;
 
@@ -476,10 +473,6 @@ namespace Galtarix.Eclipse.GeneralUI
                     // an optional field, it is recoloured with the skin's Control colour so that
                     // it blends in.
                     this.lblRequired.Visible = true;
-                    if (null == m_oRequiredForeColor)
-                    {
-                        m_oRequiredForeColor = this.lblRequired.ForeColor;
-                    }
 
                     if (!indexField.Required)
                     {
@@ -495,7 +488,7 @@ namespace Galtarix.Eclipse.GeneralUI
                     }
                     else
                     {
-                        this.lblRequired.ForeColor = m_oRequiredForeColor.Value;
+                        this.lblRequired.ForeColor = System.Drawing.Color.Black;
                     }
 
                     if (null != m_oIndexControl)

@@ -383,210 +383,210 @@ namespace Galtarix.Eclipse.GeneralUI
                 m_bLoading = true;
 		        try
 		        {
-		        IndexFieldControlType last = ControlType;
-		        IndexFieldControlType next = IndexFieldControlType.Unknown;
+		            IndexFieldControlType last = ControlType;
+		            IndexFieldControlType next = IndexFieldControlType.Unknown;
 
-		        // A field with no suggested values gets a plain text box. One or more suggested
-		        // values gets a drop-down list, so the count alone decides which editor is shown.
-		        if (indexField.SuggestedValues.Count < 1)
-		        {
-		            next = IndexFieldControlType.TextEdit;
-		        }
-		        else
-		        {
-		            next = IndexFieldControlType.ComboBoxEdit;
-		        }
-
-		        lblField.Text = indexField.Label;
-		        lblRequired.Visible = true;
-
-		        // Required fields show the black marker. Optional ones recolor it
-		        // to the skin's Control color, with DefaultForeColor as a fallback, so the
-		        // marker stays visible but blends in.
-		        if (!indexField.Required)
-		        {
-		            Skin s = CommonSkins.GetSkin(LookAndFeel);
-		            if (s.Colors.Contains("Control"))
+		            // A field with no suggested values gets a plain text box. One or more suggested
+		            // values gets a drop-down list, so the count alone decides which editor is shown.
+		            if (indexField.SuggestedValues.Count < 1)
 		            {
-		                lblRequired.ForeColor = s.Colors["Control"];
+		                next = IndexFieldControlType.TextEdit;
 		            }
 		            else
 		            {
-		                lblRequired.ForeColor = DefaultForeColor;
+		                next = IndexFieldControlType.ComboBoxEdit;
 		            }
-		        }
-		        else
-		        {
-		            lblRequired.ForeColor = Color.Black;
-		        }
 
-		        // The editor is rebuilt only when its kind changes. When the kind stays the same,
-		        // the existing editor is reused and only its enabled state and items are
-		        // refreshed.
-		        if (next != last)
-		        {
-		            tableLayoutPanelIndex.SuspendLayout();
-		            SuspendLayout();
+		            lblField.Text = indexField.Label;
+		            lblRequired.Visible = true;
 
-		            #region Remove old control
-		            if (m_oIndexControl != null)
+		            // Required fields show the black marker. Optional ones recolor it
+		            // to the skin's Control color, with DefaultForeColor as a fallback, so the
+		            // marker stays visible but blends in.
+		            if (!indexField.Required)
 		            {
+		                Skin s = CommonSkins.GetSkin(LookAndFeel);
+		                if (s.Colors.Contains("Control"))
+		                {
+		                    lblRequired.ForeColor = s.Colors["Control"];
+		                }
+		                else
+		                {
+		                    lblRequired.ForeColor = DefaultForeColor;
+		                }
+		            }
+		            else
+		            {
+		                lblRequired.ForeColor = Color.Black;
+		            }
+
+		            // The editor is rebuilt only when its kind changes. When the kind stays the same,
+		            // the existing editor is reused and only its enabled state and items are
+		            // refreshed.
+		            if (next != last)
+		            {
+		                tableLayoutPanelIndex.SuspendLayout();
+		                SuspendLayout();
+
+		                #region Remove old control
+		                if (m_oIndexControl != null)
+		                {
+		                    if (ControlType == IndexFieldControlType.TextEdit)
+		                    {
+		                        TextEdit oldIndexControl = (TextEdit) m_oIndexControl;
+		                        oldIndexControl.Properties.Enter -= IndexFieldValue_Properties_Enter;
+		                        oldIndexControl.Properties.Leave -= IndexFieldValue_Properties_Leave;
+		                        oldIndexControl.EditValueChanged -= IndexFieldValue_EditValueChanged;
+		                        oldIndexControl.MouseEnter -= IndexFieldValue_MouseEnter;
+		                        // The text box detaches MouseDown from Properties, but the combo box
+		                        // detaches it from the control. Each must mirror the matching
+		                        // subscription below, or the handler stays attached.
+		                        oldIndexControl.Properties.MouseDown -= IndexFieldValue_MouseClick;
+
+		                    }
+		                    else if (ControlType == IndexFieldControlType.ComboBoxEdit)
+		                    {
+		                        ComboBoxEdit oldIndexControl = (ComboBoxEdit) m_oIndexControl;
+		                        oldIndexControl.Properties.Enter -= IndexFieldValue_Properties_Enter;
+		                        oldIndexControl.Properties.Leave -= IndexFieldValue_Properties_Leave;
+		                        oldIndexControl.EditValueChanged -= IndexFieldValue_EditValueChanged;
+		                        oldIndexControl.MouseEnter -= IndexFieldValue_MouseEnter;
+		                        oldIndexControl.MouseDown -= IndexFieldValue_MouseClick;
+		                    }
+
+
+		                    tableLayoutPanelIndex.Controls.Remove(m_oIndexControl);
+		                    m_oIndexControl.Dispose();
+		                    m_oIndexControl = null;
+		                    // The type is reset to Unknown between removing the old editor and
+		                    // creating the new one. That way no accessor casts the disposed editor to
+		                    // the wrong type.
+		                    ControlType = IndexFieldControlType.Unknown;
+		                }
+
+		                #endregion
+
+
+		                if (indexField.SuggestedValues.Count < 1)
+		                {
+		                    ControlType = IndexFieldControlType.TextEdit;
+		                }
+		                else
+		                {
+		                    ControlType = IndexFieldControlType.ComboBoxEdit;
+		                }
+
+		                #region Create new control
 		                if (ControlType == IndexFieldControlType.TextEdit)
 		                {
-		                    TextEdit oldIndexControl = (TextEdit) m_oIndexControl;
-		                    oldIndexControl.Properties.Enter -= IndexFieldValue_Properties_Enter;
-		                    oldIndexControl.Properties.Leave -= IndexFieldValue_Properties_Leave;
-		                    oldIndexControl.EditValueChanged -= IndexFieldValue_EditValueChanged;
-		                    oldIndexControl.MouseEnter -= IndexFieldValue_MouseEnter;
-		                    // The text box detaches MouseDown from Properties, but the combo box
-		                    // detaches it from the control. Each must mirror the matching
-		                    // subscription below, or the handler stays attached.
-		                    oldIndexControl.Properties.MouseDown -= IndexFieldValue_MouseClick;
+		                    TextEdit newIndexControl = new TextEdit();
+		                    // The handlers are attached inside BeginInit/EndInit so the properties are
+		                    // not applied piecemeal while the editor is set up.
+		                    newIndexControl.Properties.BeginInit();
 
+		                    newIndexControl.Properties.Enter += IndexFieldValue_Properties_Enter;
+		                    newIndexControl.Properties.Leave += IndexFieldValue_Properties_Leave;
+		                    newIndexControl.EditValueChanged += IndexFieldValue_EditValueChanged;
+		                    newIndexControl.MouseEnter += IndexFieldValue_MouseEnter;
+		                    newIndexControl.Properties.MouseDown += IndexFieldValue_MouseClick;
+		                    // The field is editable only when read-only switching is enabled and the
+		                    // field is not read-only. For example, ReadOnlyEnabled=true with
+		                    // ReadOnly=false gives an enabled editor. Any other combination disables
+		                    // it.
+		                    newIndexControl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
+
+		                    newIndexControl.Properties.EndInit();
+		                    m_oIndexControl = newIndexControl;
 		                }
 		                else if (ControlType == IndexFieldControlType.ComboBoxEdit)
 		                {
-		                    ComboBoxEdit oldIndexControl = (ComboBoxEdit) m_oIndexControl;
-		                    oldIndexControl.Properties.Enter -= IndexFieldValue_Properties_Enter;
-		                    oldIndexControl.Properties.Leave -= IndexFieldValue_Properties_Leave;
-		                    oldIndexControl.EditValueChanged -= IndexFieldValue_EditValueChanged;
-		                    oldIndexControl.MouseEnter -= IndexFieldValue_MouseEnter;
-		                    oldIndexControl.MouseDown -= IndexFieldValue_MouseClick;
+		                    ComboBoxEdit newIndexControl = new ComboBoxEdit();
+		                    newIndexControl.Properties.Enter += IndexFieldValue_Properties_Enter;
+		                    newIndexControl.Properties.Leave += IndexFieldValue_Properties_Leave;
+		                    newIndexControl.EditValueChanged += IndexFieldValue_EditValueChanged;
+		                    newIndexControl.MouseEnter += IndexFieldValue_MouseEnter;
+		                    newIndexControl.MouseDown += IndexFieldValue_MouseClick;
+		                    newIndexControl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
+
+		                    ComboBoxItemCollection suggestedValues = newIndexControl.Properties.Items;
+
+		                    suggestedValues.BeginUpdate();
+		                    suggestedValues.Clear();
+		                    try
+		                    {
+		                        foreach (SuggestedValue sv in indexField.SuggestedValues)
+		                        {
+		                            suggestedValues.Add(sv.Value);
+		                        }
+		                    }
+		                    finally
+		                    {
+		                        suggestedValues.EndUpdate();
+		                    }
+
+		                    // The suggestions only fill the list. Clearing the selection leaves the
+		                    // text to the Value assignment below.
+		                    newIndexControl.SelectedIndex = -1;
+
+		                    m_oIndexControl = newIndexControl;
 		                }
+		                #endregion
 
+		                #region Add control to parent
+		                if (m_oIndexControl != null)
+		                {
+		                    // The editor goes in column 0, row 1, under the label in row 0 and beside
+		                    // the required marker in column 1, row 1.
+		                    tableLayoutPanelIndex.Controls.Add(m_oIndexControl, 0, 1);
+		                    m_oIndexControl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+		                    m_oIndexControl.TabIndex = 1;
+		                }
+                        #endregion
 
-		                tableLayoutPanelIndex.Controls.Remove(m_oIndexControl);
-		                m_oIndexControl.Dispose();
-		                m_oIndexControl = null;
-		                // The type is reset to Unknown between removing the old editor and
-		                // creating the new one. That way no accessor casts the disposed editor to
-		                // the wrong type.
-		                ControlType = IndexFieldControlType.Unknown;
-		            }
-
-		            #endregion
-
-
-		            if (indexField.SuggestedValues.Count < 1)
-		            {
-		                ControlType = IndexFieldControlType.TextEdit;
+                        // This resumes with false, then lays out once explicitly, so the panel is
+                        // arranged only after the editor is placed.
+                        tableLayoutPanelIndex.ResumeLayout(false);
+		                tableLayoutPanelIndex.PerformLayout();
+		                ResumeLayout(false);
 		            }
 		            else
 		            {
-		                ControlType = IndexFieldControlType.ComboBoxEdit;
-		            }
-
-		            #region Create new control
-		            if (ControlType == IndexFieldControlType.TextEdit)
-		            {
-		                TextEdit newIndexControl = new TextEdit();
-		                // The handlers are attached inside BeginInit/EndInit so the properties are
-		                // not applied piecemeal while the editor is set up.
-		                newIndexControl.Properties.BeginInit();
-
-		                newIndexControl.Properties.Enter += IndexFieldValue_Properties_Enter;
-		                newIndexControl.Properties.Leave += IndexFieldValue_Properties_Leave;
-		                newIndexControl.EditValueChanged += IndexFieldValue_EditValueChanged;
-		                newIndexControl.MouseEnter += IndexFieldValue_MouseEnter;
-		                newIndexControl.Properties.MouseDown += IndexFieldValue_MouseClick;
-		                // The field is editable only when read-only switching is enabled and the
-		                // field is not read-only. For example, ReadOnlyEnabled=true with
-		                // ReadOnly=false gives an enabled editor. Any other combination disables
-		                // it.
-		                newIndexControl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
-
-		                newIndexControl.Properties.EndInit();
-		                m_oIndexControl = newIndexControl;
-		            }
-		            else if (ControlType == IndexFieldControlType.ComboBoxEdit)
-		            {
-		                ComboBoxEdit newIndexControl = new ComboBoxEdit();
-		                newIndexControl.Properties.Enter += IndexFieldValue_Properties_Enter;
-		                newIndexControl.Properties.Leave += IndexFieldValue_Properties_Leave;
-		                newIndexControl.EditValueChanged += IndexFieldValue_EditValueChanged;
-		                newIndexControl.MouseEnter += IndexFieldValue_MouseEnter;
-		                newIndexControl.MouseDown += IndexFieldValue_MouseClick;
-		                newIndexControl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
-
-		                ComboBoxItemCollection suggestedValues = newIndexControl.Properties.Items;
-
-		                suggestedValues.BeginUpdate();
-		                suggestedValues.Clear();
-		                try
+		                if (ControlType == IndexFieldControlType.TextEdit)
 		                {
-		                    foreach (SuggestedValue sv in indexField.SuggestedValues)
+		                    TextEdit ctrl = (TextEdit) m_oIndexControl;
+		                    ctrl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
+		                }
+		                else if (ControlType == IndexFieldControlType.ComboBoxEdit)
+		                {
+		                    ComboBoxEdit ctrl = (ComboBoxEdit) m_oIndexControl;
+		                    ComboBoxItemCollection suggestedValues = ctrl.Properties.Items;
+
+		                    // BeginUpdate/EndUpdate in try/finally keeps the list from redrawing for
+		                    // each added item. It also makes sure updates resume if an add throws.
+		                    suggestedValues.BeginUpdate();
+		                    suggestedValues.Clear();
+		                    try
 		                    {
-		                        suggestedValues.Add(sv.Value);
+		                        foreach (SuggestedValue sv in indexField.SuggestedValues)
+		                        {
+		                            suggestedValues.Add(sv.Value);
+		                        }
 		                    }
-		                }
-		                finally
-		                {
-		                    suggestedValues.EndUpdate();
-		                }
-
-		                // The suggestions only fill the list. Clearing the selection leaves the
-		                // text to the Value assignment below.
-		                newIndexControl.SelectedIndex = -1;
-
-		                m_oIndexControl = newIndexControl;
-		            }
-		            #endregion
-
-		            #region Add control to parent
-		            if (m_oIndexControl != null)
-		            {
-		                // The editor goes in column 0, row 1, under the label in row 0 and beside
-		                // the required marker in column 1, row 1.
-		                tableLayoutPanelIndex.Controls.Add(m_oIndexControl, 0, 1);
-		                m_oIndexControl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		                m_oIndexControl.TabIndex = 1;
-		            }
-                    #endregion
-
-                    // This resumes with false, then lays out once explicitly, so the panel is
-                    // arranged only after the editor is placed.
-                    tableLayoutPanelIndex.ResumeLayout(false);
-		            tableLayoutPanelIndex.PerformLayout();
-		            ResumeLayout(false);
-		        }
-		        else
-		        {
-		            if (ControlType == IndexFieldControlType.TextEdit)
-		            {
-		                TextEdit ctrl = (TextEdit) m_oIndexControl;
-		                ctrl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
-		            }
-		            else if (ControlType == IndexFieldControlType.ComboBoxEdit)
-		            {
-		                ComboBoxEdit ctrl = (ComboBoxEdit) m_oIndexControl;
-		                ComboBoxItemCollection suggestedValues = ctrl.Properties.Items;
-
-		                // BeginUpdate/EndUpdate in try/finally keeps the list from redrawing for
-		                // each added item. It also makes sure updates resume if an add throws.
-		                suggestedValues.BeginUpdate();
-		                suggestedValues.Clear();
-		                try
-		                {
-		                    foreach (SuggestedValue sv in indexField.SuggestedValues)
+		                    finally
 		                    {
-		                        suggestedValues.Add(sv.Value);
+		                        suggestedValues.EndUpdate();
 		                    }
-		                }
-		                finally
-		                {
-		                    suggestedValues.EndUpdate();
-		                }
 
-		                ctrl.SelectedIndex = -1;
+		                    ctrl.SelectedIndex = -1;
 
-		                ctrl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
+		                    ctrl.Enabled = (indexField.ReadOnlyEnabled && (!indexField.ReadOnly));
+		                }
 		            }
-		        }
-		        // This goes through the Value setter, so it fires EditValueChanged. The host sees
-		        // FieldValueChanged and UpdateUI runs for every load. The cast requires the passed
-		        // field to be the EclipseModule subtype, or it throws InvalidCastException.
-		        Value = ((Galtarix.EclipseModule.IndexField) indexField).Value;
-		        m_Id = indexField.Id;
+		            // This goes through the Value setter, so it fires EditValueChanged. The host sees
+		            // FieldValueChanged and UpdateUI runs for every load. The cast requires the passed
+		            // field to be the EclipseModule subtype, or it throws InvalidCastException.
+		            Value = ((Galtarix.EclipseModule.IndexField) indexField).Value;
+		            m_Id = indexField.Id;
 		        }
 		        finally
 		        {
