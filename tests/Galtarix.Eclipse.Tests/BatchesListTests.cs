@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -198,7 +199,7 @@ namespace Galtarix.Eclipse.Tests
         }
 
         [Fact]
-        public void DeleteOfThePopupDeletesTheSelectedBatchesOnceConfirmed()
+        public void DeleteOfThePopupDeletesTheSelectedBatchesOnceConfirmedAndTheCreateKeyMakesABatch()
         {
             m_JobsManager.NewJob("Delete");
             DiskBatch first = NewBatch(string.Empty, BatchState.Scanning);
@@ -214,6 +215,12 @@ namespace Galtarix.Eclipse.Tests
             Assert.Equal(new[] { Resources.RibbonBarManager_CfmDeleteMultipleBatch }, m_Questions);
             Assert.Equal(new[] { "Delete/Batch 3" }, Shown(batchesListUI));
             Assert.False(Directory.Exists(first.BatchPath) || Directory.Exists(second.BatchPath));
+
+            batchesListUI.d_Batches_List.Selection.Add(Node(batchesListUI, "Batch 3"));
+            typeof(BatchesListUI).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(batchesListUI, new object[] { new Message(), Keys.Alt | Keys.N });
+            Assert.Single(m_Questions);
+            Assert.Equal(new[] { "Delete/Batch 1", "Delete/Batch 3" }, Shown(batchesListUI));
         }
 
         [Fact]

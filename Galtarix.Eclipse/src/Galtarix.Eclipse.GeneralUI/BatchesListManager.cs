@@ -1888,11 +1888,11 @@ namespace Galtarix.Eclipse.GeneralUI
 			{
 				case EclipseShortcutKeysMappingAction.AltN:
 					{
-						// Alt+N maps to AltN, and in this list it deletes, gated on both delete
-						// rights.
-						if (m_AppSettingsManager.Role.AppMenuDelete && m_AppSettingsManager.Role.BatchesDelete) //to enable and disable shortcut keys.
+						// The Create key (Alt+N) maps to AltN: in this list it makes a new batch of
+						// the open job, gated on the New right.
+						if (m_AppSettingsManager.Role.AppMenuNew) //to enable and disable shortcut keys.
 						{
-							DeleteBatch();
+							m_JobsManager.NewBatch(true);
 						}
 						break;
 					}
