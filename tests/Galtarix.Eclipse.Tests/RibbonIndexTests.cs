@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using Galtarix.Eclipse.CommonException;
+using Galtarix.Eclipse.EclipseStorage.Metadata;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
 using Galtarix.Eclipse.JobsManagement;
@@ -80,6 +81,12 @@ namespace Galtarix.Eclipse.Tests
 
             Edit(EclipseRibbonItemID.EditIndexFieldDefaultValue, "\t{JobName} ");
             Assert.Equal("{JobName}", field.Default);
+
+            IndexFieldInfo.Type choiceList = IndexFieldInfo.Type.ChoiceList;
+            Edit(EclipseRibbonItemID.EditIndexFieldType, IndexField.GetTypeName(choiceList) + " - " + IndexField.GetTypeDescription(choiceList));
+            ((BarSubItem)m_MainForm.GetRibbonItem(EclipseRibbonItemID.Index_Set_Up_Default_Value_Sub_Menu)).ItemLinks.Cast<BarItemLink>()
+                .Select(link => link.Item).Single(item => DefaultIndexValue.Clear.Tag.Equals(item.Tag)).PerformClick();
+            Assert.Equal(string.Empty, field.Default);
         }
 
         [Fact]

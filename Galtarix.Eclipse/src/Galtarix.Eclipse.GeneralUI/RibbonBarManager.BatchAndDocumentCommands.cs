@@ -656,13 +656,13 @@ namespace Galtarix.Eclipse.GeneralUI
                     defaultValue = defaultValue + strTag;
                 }
             }
-            // The colour is computed from the combined text, even though a List field displays
-            // only the tag.
+            // The colour is computed from the value shown: for a List field, the tag, or nothing
+            // after Clear.
             RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldDefaultValue,
                                    IndexSetupDefaultValueColor(defaultValue));
             if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.ChoiceList)
             {
-                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, strTag);
+                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, defaultValue);
             }
             else
             {
