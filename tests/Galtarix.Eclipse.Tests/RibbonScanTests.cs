@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using Galtarix.Eclipse.EclipseScanManagement;
 using Galtarix.Eclipse.EclipseTools;
 using Galtarix.Eclipse.GeneralUI;
@@ -108,6 +109,21 @@ namespace Galtarix.Eclipse.Tests
             Click(EclipseRibbonItemID.ItemScanBatch);
 
             Assert.Equal(new[] { 1, 2 }, m_JobsManager.CurrentBatch.Documents.Select(document => document.PageCount));
+        }
+
+        [Fact]
+        public void TheRawImageMenuButtonShowsTheBlackAndWhiteButtonForABlackAndWhiteRawImage()
+        {
+            m_JobsManager.NewJob("Raw");
+            string blackAndWhite = m_MainForm.GetRibbonItem(EclipseRibbonItemID.RawImageColor_Mixed).Caption;
+            BarItem menuButton = m_MainForm.GetRibbonItem(EclipseRibbonItemID.RawImageSetting_MenuButton);
+
+            Click(EclipseRibbonItemID.RawImageColor_Gray);
+            Click(EclipseRibbonItemID.RawImageColor_Mixed);
+            Assert.Equal(blackAndWhite, menuButton.Caption);
+            Click(EclipseRibbonItemID.RawImageColor_Gray);
+            m_ScanManager.EScanSettingsManager.SetValue(ScanSettingsID.RawImageColorMode, ColorMode.BlackAndWhite, true);
+            Assert.Equal(blackAndWhite, menuButton.Caption);
         }
 
         [Fact]

@@ -464,9 +464,10 @@ namespace Galtarix.Eclipse.GeneralUI
         case ColorMode.AutoColor:
           newRibbonID = EclipseRibbonItemID.RawImageColor_Mixed;
           break;
+        // B/W, and Mixed that the B/W button writes, show the B/W button as the checks above do.
         case ColorMode.BlackAndWhite:
-          // For BlackAndWhite, newRibbonID stays Invalid, and that value is passed on to
-          // SetImageAndTextFromRibbonItem below.
+        case ColorMode.Mixed:
+          newRibbonID = EclipseRibbonItemID.RawImageColor_Mixed;
           break;
         case ColorMode.Grayscale:
           newRibbonID = EclipseRibbonItemID.RawImageColor_Gray;
