@@ -535,19 +535,19 @@ namespace Galtarix.Eclipse.GeneralUI
 
       if (setterController.Enabled)
       {
-        // When only MultiSheet is possible, the caption reads Caption_BeepOnMultifeed. When only
-        // DoubleFed is possible, it reads Caption_StopOnMultifeed. In every other case it reads
-        // the generic caption.
+        // When only MultiSheet (stop) is possible, the caption reads Caption_StopOnMultifeed.
+        // When only DoubleFed (beep) is possible, it reads Caption_BeepOnMultifeed. In every other
+        // case it reads the generic caption.
         if (isMS && !doubleFeedController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed))
         {
           this.RibbonForm.SetText(EclipseRibbonItemID.MultiFeedDetection_Checked,
-                                  Properties.Resources.Caption_BeepOnMultifeed);
+                                  Properties.Resources.Caption_StopOnMultifeed);
         }
         else if (!isMS &&
           doubleFeedController.ValueCapable(ToolkitSetting.ErrorAction.DoubleFed))
         {
           this.RibbonForm.SetText(EclipseRibbonItemID.MultiFeedDetection_Checked,
-                                  Properties.Resources.Caption_StopOnMultifeed);
+                                  Properties.Resources.Caption_BeepOnMultifeed);
         }
         else
         {
