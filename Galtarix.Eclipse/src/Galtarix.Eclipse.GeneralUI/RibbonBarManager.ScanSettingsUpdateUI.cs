@@ -86,9 +86,8 @@ namespace Galtarix.Eclipse.GeneralUI
 
             bool capable = setterController.ValueCapable(setterValue);
             // Availability combines whether the scanner can do this particular colour with the
-            // enabled state of the settings manager as a whole, not the enabled state of this
-            // setting.
-            this.UpdateUI_SetAvailableForRibbonItem(ribbonItemID, capable && EScanSettingsManager.Enabled);
+            // enabled state of this setting.
+            this.UpdateUI_SetAvailableForRibbonItem(ribbonItemID, capable && setterController.Enabled);
             this.CheckToUpdateDisabledMessageFromToolkit(ribbonItemID);
             return;
           }
