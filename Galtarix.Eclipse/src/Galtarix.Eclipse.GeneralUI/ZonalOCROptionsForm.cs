@@ -285,9 +285,10 @@ namespace Galtarix.Eclipse.GeneralUI
         //OCR 세팅에 변경이 일어났는가?
         private bool IsSettingsChanged(ZonalOCRSettings settings, ref bool bNeedClassify)
         {
-            // The checks return at the first difference. bNeedClassify is therefore set only when
-            // fast mode, print type, content and the ICR options are all unchanged and the page
-            // matching threshold differs.
+            // The checks return at the first difference, so a changed page matching threshold
+            // asks for classification before any of them.
+            if (settings.PageMatchingConfidenceThreshold != m_Setting.PageMatchingConfidenceThreshold)
+                bNeedClassify = true;
             if (settings.FastMode != m_Setting.FastMode)
                 return true;
             if (settings.PrintType != m_Setting.PrintType)
