@@ -656,18 +656,10 @@ namespace Galtarix.Eclipse.GeneralUI
                     defaultValue = defaultValue + strTag;
                 }
             }
-            // The colour is computed from the value shown: for a List field, the tag, or nothing
-            // after Clear.
+            // The colour is computed from the value shown.
             RibbonForm.SetEditForeColor(EclipseRibbonItemID.EditIndexFieldDefaultValue,
                                    IndexSetupDefaultValueColor(defaultValue));
-            if (JobsManager.CurrentIndexField.FieldType == IndexFieldInfo.Type.ChoiceList)
-            {
-                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, defaultValue);
-            }
-            else
-            {
-                RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, defaultValue);
-            }
+            RibbonForm.SetText(EclipseRibbonItemID.EditIndexFieldDefaultValue, defaultValue);
             if (defaultValue != null && entryDefault != null)
             {
                 // After every change the caret moves to the end of the new text, and the

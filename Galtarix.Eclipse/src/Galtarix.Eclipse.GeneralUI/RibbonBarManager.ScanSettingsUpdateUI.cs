@@ -459,11 +459,9 @@ namespace Galtarix.Eclipse.GeneralUI
 
       switch (colorModeValue)
       {
-        // AutoColor shows the B/W button's image and text.
+        // AutoColor, B/W, and Mixed that the B/W button writes, show the B/W button's image and
+        // text, as the checks above do.
         case ColorMode.AutoColor:
-          newRibbonID = EclipseRibbonItemID.RawImageColor_Mixed;
-          break;
-        // B/W, and Mixed that the B/W button writes, show the B/W button as the checks above do.
         case ColorMode.BlackAndWhite:
         case ColorMode.Mixed:
           newRibbonID = EclipseRibbonItemID.RawImageColor_Mixed;

@@ -303,10 +303,7 @@ namespace Galtarix.Eclipse.GeneralUI
             if ((settings.PrintType == OCRPrintType.ICR) && (settings.CellCount != m_Setting.CellCount))
                 return true;
             if (settings.PageMatchingConfidenceThreshold != m_Setting.PageMatchingConfidenceThreshold)
-            {
-                bNeedClassify = true;
                 return true;
-            }
             if (settings.IndexFieldConfidenceThreshold != m_Setting.IndexFieldConfidenceThreshold)
                 return true;
             if (settings.Languages.Count != m_Setting.Languages.Count)
